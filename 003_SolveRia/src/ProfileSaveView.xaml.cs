@@ -1,0 +1,10 @@
+using System.Windows.Controls;
+
+namespace SolveRia;
+
+/// <summary>
+/// Interaction logic for ProfileSaveView.xaml
+/// </summary>
+public partial class ProfileSaveView : UserControl
+{
+}

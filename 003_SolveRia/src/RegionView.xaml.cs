@@ -1,0 +1,20 @@
+using System.Windows;
+using System.Windows.Controls;
+using CEScripting.agui.WPF;
+using Telerik.Windows.Controls;
+using Telerik.Windows.Interactivity;
+
+namespace SolveRia
+{
+    public partial class RegionView : UserControl
+	{
+		/// <summary>
+		/// Code-behind only builds the XAML tree; region editing is done through bindings, so this
+		/// constructor must keep calling InitializeComponent.
+		/// </summary>
+		public RegionView()
+		{
+			this.InitializeComponent();
+		}
+	}
+}

@@ -1,0 +1,10 @@
+namespace CECommonUI
+{
+	/// <summary>
+	/// Page with a display name.
+	/// </summary>
+	public interface IPageViewModel
+	{
+		string Name { get; }
+	}
+}

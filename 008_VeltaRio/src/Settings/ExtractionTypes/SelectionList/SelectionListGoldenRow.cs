@@ -1,0 +1,18 @@
+namespace VeltaRio.Settings.ExtractionTypes.SelectionList
+{
+    /// <summary>
+    /// Expected outcome for one file, used to compare sorting results; a null
+    /// ExpectedDecisionStatus leaves the status unchecked.
+    /// </summary>
+    public sealed class SelectionListGoldenRow
+    {
+        public int LineNumber { get; init; }
+        public string FileName { get; init; }
+        public string RelativePath { get; init; }
+        public string ExpectedProcessKey { get; init; }
+        public string ExpectedValuationRuleId { get; init; }
+        public SelectionListDecisionStatus? ExpectedDecisionStatus { get; init; }
+        public bool Ignore { get; init; }
+        public string Comment { get; init; }
+    }
+}
