@@ -1,4 +1,6 @@
 namespace SolveRia.Properties {
+    using System;
+    
     /// <summary>
     ///   A strongly-typed resource class, for looking up localized strings, etc.
     /// </summary>
@@ -1148,6 +1150,14890 @@ namespace SolveRia.Properties {
         public static string ArchivingView_KeepOriginalValues_ToolTip {
             get {
                 return ResourceManager.GetString("ArchivingView_KeepOriginalValues_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ArchivingView_SaveExportedFiles_Browse {
+            get {
+                return ResourceManager.GetString("ArchivingView_SaveExportedFiles_Browse", resourceCulture);
+            }
+        }
+        
+        public static string ArchivingView_SaveExportedFiles_CreateTrigger {
+            get {
+                return ResourceManager.GetString("ArchivingView_SaveExportedFiles_CreateTrigger", resourceCulture);
+            }
+        }
+        
+        public static string ArchivingView_SaveExportedFiles_Enabled {
+            get {
+                return ResourceManager.GetString("ArchivingView_SaveExportedFiles_Enabled", resourceCulture);
+            }
+        }
+        
+        public static string ArchivingView_SaveExportedFiles_Extension {
+            get {
+                return ResourceManager.GetString("ArchivingView_SaveExportedFiles_Extension", resourceCulture);
+            }
+        }
+        
+        public static string ArchivingView_SaveExportedFiles_Extension_ToolTip {
+            get {
+                return ResourceManager.GetString("ArchivingView_SaveExportedFiles_Extension_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ArchivingView_SaveExportedFiles_Filename {
+            get {
+                return ResourceManager.GetString("ArchivingView_SaveExportedFiles_Filename", resourceCulture);
+            }
+        }
+        
+        public static string ArchivingView_SaveExportedFiles_Filename_ToolTip {
+            get {
+                return ResourceManager.GetString("ArchivingView_SaveExportedFiles_Filename_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ArchivingView_SaveExportedFiles_Folder {
+            get {
+                return ResourceManager.GetString("ArchivingView_SaveExportedFiles_Folder", resourceCulture);
+            }
+        }
+        
+        public static string ArchivingView_SaveExportedFiles_Folder_ToolTip {
+            get {
+                return ResourceManager.GetString("ArchivingView_SaveExportedFiles_Folder_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ArchivingView_SaveExportedFiles_IgnoreFileExtension {
+            get {
+                return ResourceManager.GetString("ArchivingView_SaveExportedFiles_IgnoreFileExtension", resourceCulture);
+            }
+        }
+        
+        public static string ArchivingView_SaveExportedFiles_IgnoreFileExtension_ToolTip {
+            get {
+                return ResourceManager.GetString("ArchivingView_SaveExportedFiles_IgnoreFileExtension_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ArchivingView_SaveExportedFiles_Title {
+            get {
+                return ResourceManager.GetString("ArchivingView_SaveExportedFiles_Title", resourceCulture);
+            }
+        }
+        
+        public static string ArchivingView_SaveMessageFile_Browse {
+            get {
+                return ResourceManager.GetString("ArchivingView_SaveMessageFile_Browse", resourceCulture);
+            }
+        }
+        
+        public static string ArchivingView_SaveMessageFile_CreateTrigger {
+            get {
+                return ResourceManager.GetString("ArchivingView_SaveMessageFile_CreateTrigger", resourceCulture);
+            }
+        }
+        
+        public static string ArchivingView_SaveMessageFile_Enabled {
+            get {
+                return ResourceManager.GetString("ArchivingView_SaveMessageFile_Enabled", resourceCulture);
+            }
+        }
+        
+        public static string ArchivingView_SaveMessageFile_Extension {
+            get {
+                return ResourceManager.GetString("ArchivingView_SaveMessageFile_Extension", resourceCulture);
+            }
+        }
+        
+        public static string ArchivingView_SaveMessageFile_Extension_ToolTip {
+            get {
+                return ResourceManager.GetString("ArchivingView_SaveMessageFile_Extension_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ArchivingView_SaveMessageFile_Filename {
+            get {
+                return ResourceManager.GetString("ArchivingView_SaveMessageFile_Filename", resourceCulture);
+            }
+        }
+        
+        public static string ArchivingView_SaveMessageFile_Filename_ToolTip {
+            get {
+                return ResourceManager.GetString("ArchivingView_SaveMessageFile_Filename_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ArchivingView_SaveMessageFile_Folder {
+            get {
+                return ResourceManager.GetString("ArchivingView_SaveMessageFile_Folder", resourceCulture);
+            }
+        }
+        
+        public static string ArchivingView_SaveMessageFile_Folder_ToolTip {
+            get {
+                return ResourceManager.GetString("ArchivingView_SaveMessageFile_Folder_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ArchivingView_SaveMessageFile_IgnoreFileExtension {
+            get {
+                return ResourceManager.GetString("ArchivingView_SaveMessageFile_IgnoreFileExtension", resourceCulture);
+            }
+        }
+        
+        public static string ArchivingView_SaveMessageFile_IgnoreFileExtension_ToolTip {
+            get {
+                return ResourceManager.GetString("ArchivingView_SaveMessageFile_IgnoreFileExtension_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ArchivingView_SaveMessageFile_Title {
+            get {
+                return ResourceManager.GetString("ArchivingView_SaveMessageFile_Title", resourceCulture);
+            }
+        }
+        
+        public static string ArchivingView_SaveMessageReply_Browse {
+            get {
+                return ResourceManager.GetString("ArchivingView_SaveMessageReply_Browse", resourceCulture);
+            }
+        }
+        
+        public static string ArchivingView_SaveMessageReply_CreateTrigger {
+            get {
+                return ResourceManager.GetString("ArchivingView_SaveMessageReply_CreateTrigger", resourceCulture);
+            }
+        }
+        
+        public static string ArchivingView_SaveMessageReply_Enabled {
+            get {
+                return ResourceManager.GetString("ArchivingView_SaveMessageReply_Enabled", resourceCulture);
+            }
+        }
+        
+        public static string ArchivingView_SaveMessageReply_Extension {
+            get {
+                return ResourceManager.GetString("ArchivingView_SaveMessageReply_Extension", resourceCulture);
+            }
+        }
+        
+        public static string ArchivingView_SaveMessageReply_Extension_ToolTip {
+            get {
+                return ResourceManager.GetString("ArchivingView_SaveMessageReply_Extension_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ArchivingView_SaveMessageReply_Filename {
+            get {
+                return ResourceManager.GetString("ArchivingView_SaveMessageReply_Filename", resourceCulture);
+            }
+        }
+        
+        public static string ArchivingView_SaveMessageReply_Filename_ToolTip {
+            get {
+                return ResourceManager.GetString("ArchivingView_SaveMessageReply_Filename_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ArchivingView_SaveMessageReply_Folder {
+            get {
+                return ResourceManager.GetString("ArchivingView_SaveMessageReply_Folder", resourceCulture);
+            }
+        }
+        
+        public static string ArchivingView_SaveMessageReply_Folder_ToolTip {
+            get {
+                return ResourceManager.GetString("ArchivingView_SaveMessageReply_Folder_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ArchivingView_SaveMessageReply_Title {
+            get {
+                return ResourceManager.GetString("ArchivingView_SaveMessageReply_Title", resourceCulture);
+            }
+        }
+        
+        public static string ArchivingView_SaveMessageReplyFile_IgnoreFileExtension {
+            get {
+                return ResourceManager.GetString("ArchivingView_SaveMessageReplyFile_IgnoreFileExtension", resourceCulture);
+            }
+        }
+        
+        public static string ArchivingView_SaveMessageReplyFile_IgnoreFileExtension_ToolTip {
+            get {
+                return ResourceManager.GetString("ArchivingView_SaveMessageReplyFile_IgnoreFileExtension_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ArchivingView_SaveOriginalFiles_Browse {
+            get {
+                return ResourceManager.GetString("ArchivingView_SaveOriginalFiles_Browse", resourceCulture);
+            }
+        }
+        
+        public static string ArchivingView_SaveOriginalFiles_CreateTrigger {
+            get {
+                return ResourceManager.GetString("ArchivingView_SaveOriginalFiles_CreateTrigger", resourceCulture);
+            }
+        }
+        
+        public static string ArchivingView_SaveOriginalFiles_CreateTrigger_ToolTip {
+            get {
+                return ResourceManager.GetString("ArchivingView_SaveOriginalFiles_CreateTrigger_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ArchivingView_SaveOriginalFiles_Enabled {
+            get {
+                return ResourceManager.GetString("ArchivingView_SaveOriginalFiles_Enabled", resourceCulture);
+            }
+        }
+        
+        public static string ArchivingView_SaveOriginalFiles_Extension {
+            get {
+                return ResourceManager.GetString("ArchivingView_SaveOriginalFiles_Extension", resourceCulture);
+            }
+        }
+        
+        public static string ArchivingView_SaveOriginalFiles_Extension_ToolTip {
+            get {
+                return ResourceManager.GetString("ArchivingView_SaveOriginalFiles_Extension_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ArchivingView_SaveOriginalFiles_Filename {
+            get {
+                return ResourceManager.GetString("ArchivingView_SaveOriginalFiles_Filename", resourceCulture);
+            }
+        }
+        
+        public static string ArchivingView_SaveOriginalFiles_Filename_ToolTip {
+            get {
+                return ResourceManager.GetString("ArchivingView_SaveOriginalFiles_Filename_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ArchivingView_SaveOriginalFiles_Folder {
+            get {
+                return ResourceManager.GetString("ArchivingView_SaveOriginalFiles_Folder", resourceCulture);
+            }
+        }
+        
+        public static string ArchivingView_SaveOriginalFiles_Folder_ToolTip {
+            get {
+                return ResourceManager.GetString("ArchivingView_SaveOriginalFiles_Folder_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ArchivingView_SaveOriginalFiles_IgnoreFileExtension {
+            get {
+                return ResourceManager.GetString("ArchivingView_SaveOriginalFiles_IgnoreFileExtension", resourceCulture);
+            }
+        }
+        
+        public static string ArchivingView_SaveOriginalFiles_IgnoreFileExtension_ToolTip {
+            get {
+                return ResourceManager.GetString("ArchivingView_SaveOriginalFiles_IgnoreFileExtension_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ArchivingView_SaveOriginalFiles_Title {
+            get {
+                return ResourceManager.GetString("ArchivingView_SaveOriginalFiles_Title", resourceCulture);
+            }
+        }
+        
+        public static string AssembliesSettingsView_AddReference {
+            get {
+                return ResourceManager.GetString("AssembliesSettingsView_AddReference", resourceCulture);
+            }
+        }
+        
+        public static string AssembliesSettingsView_List_ToolTip {
+            get {
+                return ResourceManager.GetString("AssembliesSettingsView_List_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string AssembliesSettingsView_Text1_ToolTip {
+            get {
+                return ResourceManager.GetString("AssembliesSettingsView_Text1_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string AssembliesSettingsView_Title {
+            get {
+                return ResourceManager.GetString("AssembliesSettingsView_Title", resourceCulture);
+            }
+        }
+        
+        public static string BarcodeAnnotationView_AnnotationText {
+            get {
+                return ResourceManager.GetString("BarcodeAnnotationView_AnnotationText", resourceCulture);
+            }
+        }
+        
+        public static string BarcodeAnnotationView_BarcodeType {
+            get {
+                return ResourceManager.GetString("BarcodeAnnotationView_BarcodeType", resourceCulture);
+            }
+        }
+        
+        public static string BarcodeAnnotationView_BarcodeType_ToolTip {
+            get {
+                return ResourceManager.GetString("BarcodeAnnotationView_BarcodeType_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string BarcodeAnnotationView_Browse {
+            get {
+                return ResourceManager.GetString("BarcodeAnnotationView_Browse", resourceCulture);
+            }
+        }
+        
+        public static string BarcodeAnnotationView_CodeLocation {
+            get {
+                return ResourceManager.GetString("BarcodeAnnotationView_CodeLocation", resourceCulture);
+            }
+        }
+        
+        public static string BarcodeAnnotationView_CodeLocation_ToolTip {
+            get {
+                return ResourceManager.GetString("BarcodeAnnotationView_CodeLocation_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string BarcodeAnnotationView_CodeTextLocation {
+            get {
+                return ResourceManager.GetString("BarcodeAnnotationView_CodeTextLocation", resourceCulture);
+            }
+        }
+        
+        public static string BarcodeAnnotationView_CodeTextLocation_ToolTip {
+            get {
+                return ResourceManager.GetString("BarcodeAnnotationView_CodeTextLocation_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string BarcodeAnnotationView_CounterFile {
+            get {
+                return ResourceManager.GetString("BarcodeAnnotationView_CounterFile", resourceCulture);
+            }
+        }
+        
+        public static string BarcodeAnnotationView_CounterFile_ToolTip {
+            get {
+                return ResourceManager.GetString("BarcodeAnnotationView_CounterFile_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string BarcodeAnnotationView_CounterIncrement {
+            get {
+                return ResourceManager.GetString("BarcodeAnnotationView_CounterIncrement", resourceCulture);
+            }
+        }
+        
+        public static string BarcodeAnnotationView_CounterIncrement_ToolTip {
+            get {
+                return ResourceManager.GetString("BarcodeAnnotationView_CounterIncrement_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string BarcodeAnnotationView_DocumentLocation {
+            get {
+                return ResourceManager.GetString("BarcodeAnnotationView_DocumentLocation", resourceCulture);
+            }
+        }
+        
+        public static string BarcodeAnnotationView_DocumentLocation_ToolTip {
+            get {
+                return ResourceManager.GetString("BarcodeAnnotationView_DocumentLocation_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string BarcodeAnnotationView_Existing {
+            get {
+                return ResourceManager.GetString("BarcodeAnnotationView_Existing", resourceCulture);
+            }
+        }
+        
+        public static string BarcodeAnnotationView_Existing_ToolTip {
+            get {
+                return ResourceManager.GetString("BarcodeAnnotationView_Existing_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string BarcodeAnnotationView_Height {
+            get {
+                return ResourceManager.GetString("BarcodeAnnotationView_Height", resourceCulture);
+            }
+        }
+        
+        public static string BarcodeAnnotationView_Height_ToolTip {
+            get {
+                return ResourceManager.GetString("BarcodeAnnotationView_Height_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string BarcodeAnnotationView_InsertPageAt {
+            get {
+                return ResourceManager.GetString("BarcodeAnnotationView_InsertPageAt", resourceCulture);
+            }
+        }
+        
+        public static string BarcodeAnnotationView_InsertPageAt_ToolTip {
+            get {
+                return ResourceManager.GetString("BarcodeAnnotationView_InsertPageAt_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string BarcodeAnnotationView_LocationX {
+            get {
+                return ResourceManager.GetString("BarcodeAnnotationView_LocationX", resourceCulture);
+            }
+        }
+        
+        public static string BarcodeAnnotationView_LocationY {
+            get {
+                return ResourceManager.GetString("BarcodeAnnotationView_LocationY", resourceCulture);
+            }
+        }
+        
+        public static string BarcodeAnnotationView_Margin {
+            get {
+                return ResourceManager.GetString("BarcodeAnnotationView_Margin", resourceCulture);
+            }
+        }
+        
+        public static string BarcodeAnnotationView_Process {
+            get {
+                return ResourceManager.GetString("BarcodeAnnotationView_Process", resourceCulture);
+            }
+        }
+        
+        public static string BarcodeAnnotationView_ProcessMultiple {
+            get {
+                return ResourceManager.GetString("BarcodeAnnotationView_ProcessMultiple", resourceCulture);
+            }
+        }
+        
+        public static string BarcodeAnnotationView_Resolution {
+            get {
+                return ResourceManager.GetString("BarcodeAnnotationView_Resolution", resourceCulture);
+            }
+        }
+        
+        public static string BarcodeAnnotationView_Resolution_ToolTip {
+            get {
+                return ResourceManager.GetString("BarcodeAnnotationView_Resolution_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string BarcodeAnnotationView_Rotation {
+            get {
+                return ResourceManager.GetString("BarcodeAnnotationView_Rotation", resourceCulture);
+            }
+        }
+        
+        public static string BarcodeAnnotationView_Width {
+            get {
+                return ResourceManager.GetString("BarcodeAnnotationView_Width", resourceCulture);
+            }
+        }
+        
+        public static string BarcodeAnnotationView_WidthToolTip {
+            get {
+                return ResourceManager.GetString("BarcodeAnnotationView_WidthToolTip", resourceCulture);
+            }
+        }
+        
+        public static string BarcodeEngineView_BarcodeEngine {
+            get {
+                return ResourceManager.GetString("BarcodeEngineView_BarcodeEngine", resourceCulture);
+            }
+        }
+        
+        public static string BarcodeEngineView_BarcodeQuality {
+            get {
+                return ResourceManager.GetString("BarcodeEngineView_BarcodeQuality", resourceCulture);
+            }
+        }
+        
+        public static string BarcodeEngineView_Degrees0 {
+            get {
+                return ResourceManager.GetString("BarcodeEngineView_Degrees0", resourceCulture);
+            }
+        }
+        
+        public static string BarcodeEngineView_Degrees180 {
+            get {
+                return ResourceManager.GetString("BarcodeEngineView_Degrees180", resourceCulture);
+            }
+        }
+        
+        public static string BarcodeEngineView_Degrees270 {
+            get {
+                return ResourceManager.GetString("BarcodeEngineView_Degrees270", resourceCulture);
+            }
+        }
+        
+        public static string BarcodeEngineView_Degrees90 {
+            get {
+                return ResourceManager.GetString("BarcodeEngineView_Degrees90", resourceCulture);
+            }
+        }
+        
+        public static string BarcodeEngineView_LogicalProcessors {
+            get {
+                return ResourceManager.GetString("BarcodeEngineView_LogicalProcessors", resourceCulture);
+            }
+        }
+        
+        public static string BarcodeEngineView_LogicalProcessors_ToolTip {
+            get {
+                return ResourceManager.GetString("BarcodeEngineView_LogicalProcessors_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string BarcodeSettingsView_Abbyy {
+            get {
+                return ResourceManager.GetString("BarcodeSettingsView_Abbyy", resourceCulture);
+            }
+        }
+        
+        public static string BarcodeSettingsView_Aspose {
+            get {
+                return ResourceManager.GetString("BarcodeSettingsView_Aspose", resourceCulture);
+            }
+        }
+        
+        public static string BarcodeSettingsView_BarcodeTypes {
+            get {
+                return ResourceManager.GetString("BarcodeSettingsView_BarcodeTypes", resourceCulture);
+            }
+        }
+        
+        public static string BarcodeSettingsView_BarcodeTypes_PerformanceSettings {
+            get {
+                return ResourceManager.GetString("BarcodeSettingsView_BarcodeTypes_PerformanceSettings", resourceCulture);
+            }
+        }
+        
+        public static string BarcodeSettingsView_BarcodeTypes_SaveDeskewedCoordinates {
+            get {
+                return ResourceManager.GetString("BarcodeSettingsView_BarcodeTypes_SaveDeskewedCoordinates", resourceCulture);
+            }
+        }
+        
+        public static string BarcodeSettingsView_BarcodeTypes_SaveDeskewedCoordinates_ToolTip {
+            get {
+                return ResourceManager.GetString("BarcodeSettingsView_BarcodeTypes_SaveDeskewedCoordinates_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string BarcodeSettingsView_BarcodeTypes_SeparationLocator {
+            get {
+                return ResourceManager.GetString("BarcodeSettingsView_BarcodeTypes_SeparationLocator", resourceCulture);
+            }
+        }
+        
+        public static string BarcodeSettingsView_BarcodeTypes_SeparationLocator_ToolTip {
+            get {
+                return ResourceManager.GetString("BarcodeSettingsView_BarcodeTypes_SeparationLocator_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string BarcodeSettingsView_BarcodeTypes_ToolTip {
+            get {
+                return ResourceManager.GetString("BarcodeSettingsView_BarcodeTypes_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string BarcodeSettingsView_BarcodeTypes_ValidationExportFile {
+            get {
+                return ResourceManager.GetString("BarcodeSettingsView_BarcodeTypes_ValidationExportFile", resourceCulture);
+            }
+        }
+        
+        public static string BarcodeSettingsView_BarcodeTypes_ValidationExportFile_ToolTip {
+            get {
+                return ResourceManager.GetString("BarcodeSettingsView_BarcodeTypes_ValidationExportFile_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string BarcodeSettingsView_Orientation {
+            get {
+                return ResourceManager.GetString("BarcodeSettingsView_Orientation", resourceCulture);
+            }
+        }
+        
+        public static string BarcodeSettingsView_RecognitionProfile {
+            get {
+                return ResourceManager.GetString("BarcodeSettingsView_RecognitionProfile", resourceCulture);
+            }
+        }
+        
+        public static string BarcodeSettingsView_Title {
+            get {
+                return ResourceManager.GetString("BarcodeSettingsView_Title", resourceCulture);
+            }
+        }
+        
+        public static string BaseDestinationBrowseView_Browse {
+            get {
+                return ResourceManager.GetString("BaseDestinationBrowseView_Browse", resourceCulture);
+            }
+        }
+        
+        public static string BaseDocumentSettingsView_ContentType {
+            get {
+                return ResourceManager.GetString("BaseDocumentSettingsView_ContentType", resourceCulture);
+            }
+        }
+        
+        public static string BaseDocumentSettingsView_ContentType_ToolTip {
+            get {
+                return ResourceManager.GetString("BaseDocumentSettingsView_ContentType_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string BaseDocumentSettingsView_Title {
+            get {
+                return ResourceManager.GetString("BaseDocumentSettingsView_Title", resourceCulture);
+            }
+        }
+        
+        public static string BaseEmailNotificationView_AddReplyBody {
+            get {
+                return ResourceManager.GetString("BaseEmailNotificationView_AddReplyBody", resourceCulture);
+            }
+        }
+        
+        public static string BaseEmailNotificationView_AddReplyMessage {
+            get {
+                return ResourceManager.GetString("BaseEmailNotificationView_AddReplyMessage", resourceCulture);
+            }
+        }
+        
+        public static string BaseEmailNotificationView_Body {
+            get {
+                return ResourceManager.GetString("BaseEmailNotificationView_Body", resourceCulture);
+            }
+        }
+        
+        public static string BaseEmailNotificationView_Body_ToolTip {
+            get {
+                return ResourceManager.GetString("BaseEmailNotificationView_Body_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string BaseEmailNotificationView_BodyFile {
+            get {
+                return ResourceManager.GetString("BaseEmailNotificationView_BodyFile", resourceCulture);
+            }
+        }
+        
+        public static string BaseEmailNotificationView_BodyFile_ToolTip {
+            get {
+                return ResourceManager.GetString("BaseEmailNotificationView_BodyFile_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string BaseEmailNotificationView_BodyType {
+            get {
+                return ResourceManager.GetString("BaseEmailNotificationView_BodyType", resourceCulture);
+            }
+        }
+        
+        public static string BaseEmailNotificationView_BodyType_ToolTip {
+            get {
+                return ResourceManager.GetString("BaseEmailNotificationView_BodyType_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string BaseEmailNotificationView_Enabled {
+            get {
+                return ResourceManager.GetString("BaseEmailNotificationView_Enabled", resourceCulture);
+            }
+        }
+        
+        public static string BaseEmailNotificationView_FilenameFormat {
+            get {
+                return ResourceManager.GetString("BaseEmailNotificationView_FilenameFormat", resourceCulture);
+            }
+        }
+        
+        public static string BaseEmailNotificationView_FilenameFormat_ToolTip {
+            get {
+                return ResourceManager.GetString("BaseEmailNotificationView_FilenameFormat_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string BaseEmailNotificationView_IncludeConvertedAttachments {
+            get {
+                return ResourceManager.GetString("BaseEmailNotificationView_IncludeConvertedAttachments", resourceCulture);
+            }
+        }
+        
+        public static string BaseEmailNotificationView_IncludeOriginalAttachments {
+            get {
+                return ResourceManager.GetString("BaseEmailNotificationView_IncludeOriginalAttachments", resourceCulture);
+            }
+        }
+        
+        public static string BaseEmailNotificationView_Subject {
+            get {
+                return ResourceManager.GetString("BaseEmailNotificationView_Subject", resourceCulture);
+            }
+        }
+        
+        public static string BaseEmailNotificationView_To {
+            get {
+                return ResourceManager.GetString("BaseEmailNotificationView_To", resourceCulture);
+            }
+        }
+        
+        public static string BaseFolderTreeView_Add {
+            get {
+                return ResourceManager.GetString("BaseFolderTreeView_Add", resourceCulture);
+            }
+        }
+        
+        public static string BaseFolderTreeView_Add_ToolTip {
+            get {
+                return ResourceManager.GetString("BaseFolderTreeView_Add_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string BaseFolderTreeView_ContentType {
+            get {
+                return ResourceManager.GetString("BaseFolderTreeView_ContentType", resourceCulture);
+            }
+        }
+        
+        public static string BaseFolderTreeView_ContentType_ToolTip {
+            get {
+                return ResourceManager.GetString("BaseFolderTreeView_ContentType_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string BaseFolderTreeView_Folders {
+            get {
+                return ResourceManager.GetString("BaseFolderTreeView_Folders", resourceCulture);
+            }
+        }
+        
+        public static string BaseFolderTreeView_Remove {
+            get {
+                return ResourceManager.GetString("BaseFolderTreeView_Remove", resourceCulture);
+            }
+        }
+        
+        public static string BaseFolderTreeView_Remove_ToolTip {
+            get {
+                return ResourceManager.GetString("BaseFolderTreeView_Remove_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string BaseFolderTreeView_Title {
+            get {
+                return ResourceManager.GetString("BaseFolderTreeView_Title", resourceCulture);
+            }
+        }
+        
+        public static string BatchSplittingSettings_BatchSplitType {
+            get {
+                return ResourceManager.GetString("BatchSplittingSettings_BatchSplitType", resourceCulture);
+            }
+        }
+        
+        public static string BatchSplittingSettings_MaxDocumentCount {
+            get {
+                return ResourceManager.GetString("BatchSplittingSettings_MaxDocumentCount", resourceCulture);
+            }
+        }
+        
+        public static string BatchSplittingSettings_MaxDocumentCount_ToolTip {
+            get {
+                return ResourceManager.GetString("BatchSplittingSettings_MaxDocumentCount_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string BatchSplittingSettings_MaxPageCount {
+            get {
+                return ResourceManager.GetString("BatchSplittingSettings_MaxPageCount", resourceCulture);
+            }
+        }
+        
+        public static string BatchSplittingSettings_MaxPageCount_ToolTip {
+            get {
+                return ResourceManager.GetString("BatchSplittingSettings_MaxPageCount_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string BatchSplittingSettings_Title {
+            get {
+                return ResourceManager.GetString("BatchSplittingSettings_Title", resourceCulture);
+            }
+        }
+        
+        public static string ClassificationSettingsView_AllowMultipleDocumentTypes {
+            get {
+                return ResourceManager.GetString("ClassificationSettingsView_AllowMultipleDocumentTypes", resourceCulture);
+            }
+        }
+        
+        public static string ClassificationSettingsView_AllowMultipleDocumentTypes_ToolTip {
+            get {
+                return ResourceManager.GetString("ClassificationSettingsView_AllowMultipleDocumentTypes_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ClassificationSettingsView_ClassificationSettings {
+            get {
+                return ResourceManager.GetString("ClassificationSettingsView_ClassificationSettings", resourceCulture);
+            }
+        }
+        
+        public static string ClassificationSettingsView_ClassificationType {
+            get {
+                return ResourceManager.GetString("ClassificationSettingsView_ClassificationType", resourceCulture);
+            }
+        }
+        
+        public static string ClassificationSettingsView_Description {
+            get {
+                return ResourceManager.GetString("ClassificationSettingsView_Description", resourceCulture);
+            }
+        }
+        
+        public static string ClassificationSettingsView_DocumentTypes {
+            get {
+                return ResourceManager.GetString("ClassificationSettingsView_DocumentTypes", resourceCulture);
+            }
+        }
+        
+        public static string ClassificationSettingsView_ExtractionField {
+            get {
+                return ResourceManager.GetString("ClassificationSettingsView_ExtractionField", resourceCulture);
+            }
+        }
+        
+        public static string ClassificationSettingsView_Formatter {
+            get {
+                return ResourceManager.GetString("ClassificationSettingsView_Formatter", resourceCulture);
+            }
+        }
+        
+        public static string ClassificationSettingsView_IndexInParent {
+            get {
+                return ResourceManager.GetString("ClassificationSettingsView_IndexInParent", resourceCulture);
+            }
+        }
+        
+        public static string ClassificationSettingsView_IndexInParent_ToolTip {
+            get {
+                return ResourceManager.GetString("ClassificationSettingsView_IndexInParent_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ClassificationSettingsView_MatchPattern {
+            get {
+                return ResourceManager.GetString("ClassificationSettingsView_MatchPattern", resourceCulture);
+            }
+        }
+        
+        public static string ClassificationSettingsView_MatchPattern_ToolTip2 {
+            get {
+                return ResourceManager.GetString("ClassificationSettingsView_MatchPattern_ToolTip2", resourceCulture);
+            }
+        }
+        
+        public static string ClassificationSettingsView_Name {
+            get {
+                return ResourceManager.GetString("ClassificationSettingsView_Name", resourceCulture);
+            }
+        }
+        
+        public static string ClassificationSettingsView_OriginType {
+            get {
+                return ResourceManager.GetString("ClassificationSettingsView_OriginType", resourceCulture);
+            }
+        }
+        
+        public static string ClassificationSettingsView_OriginType_ToolTip {
+            get {
+                return ResourceManager.GetString("ClassificationSettingsView_OriginType_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ClassificationSettingsView_ValidationRule {
+            get {
+                return ResourceManager.GetString("ClassificationSettingsView_ValidationRule", resourceCulture);
+            }
+        }
+        
+        public static string CommonSettings_Required {
+            get {
+                return ResourceManager.GetString("CommonSettings_Required", resourceCulture);
+            }
+        }
+        
+        public static string CompletionSettings_TargetMailFolder {
+            get {
+                return ResourceManager.GetString("CompletionSettings_TargetMailFolder", resourceCulture);
+            }
+        }
+        
+        public static string CompletionSettings_TargetMailFolder_ToolTip {
+            get {
+                return ResourceManager.GetString("CompletionSettings_TargetMailFolder_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string CompressionSettingsView_ColorImageCompression {
+            get {
+                return ResourceManager.GetString("CompressionSettingsView_ColorImageCompression", resourceCulture);
+            }
+        }
+        
+        public static string CompressionSettingsView_ColorImageCompression_ToolTip {
+            get {
+                return ResourceManager.GetString("CompressionSettingsView_ColorImageCompression_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string CompressionSettingsView_CompatibleCompression {
+            get {
+                return ResourceManager.GetString("CompressionSettingsView_CompatibleCompression", resourceCulture);
+            }
+        }
+        
+        public static string CompressionSettingsView_CompatibleCompression_ToolTip {
+            get {
+                return ResourceManager.GetString("CompressionSettingsView_CompatibleCompression_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string CompressionSettingsView_ImageQuality {
+            get {
+                return ResourceManager.GetString("CompressionSettingsView_ImageQuality", resourceCulture);
+            }
+        }
+        
+        public static string CompressionSettingsView_MonoImageCompression {
+            get {
+                return ResourceManager.GetString("CompressionSettingsView_MonoImageCompression", resourceCulture);
+            }
+        }
+        
+        public static string CompressionSettingsView_MonoImageCompression_ToolTip {
+            get {
+                return ResourceManager.GetString("CompressionSettingsView_MonoImageCompression_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string CompressionSettingsView_ObjectStream {
+            get {
+                return ResourceManager.GetString("CompressionSettingsView_ObjectStream", resourceCulture);
+            }
+        }
+        
+        public static string CompressionSettingsView_Title {
+            get {
+                return ResourceManager.GetString("CompressionSettingsView_Title", resourceCulture);
+            }
+        }
+        
+        public static string ConfigurationView_AbbyyDesignerInstallation {
+            get {
+                return ResourceManager.GetString("ConfigurationView_AbbyyDesignerInstallation", resourceCulture);
+            }
+        }
+        
+        public static string ConfigurationView_AbbyyDesignerSerial_ToolTip {
+            get {
+                return ResourceManager.GetString("ConfigurationView_AbbyyDesignerSerial_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ConfigurationView_AbbyyFolder {
+            get {
+                return ResourceManager.GetString("ConfigurationView_AbbyyFolder", resourceCulture);
+            }
+        }
+        
+        public static string ConfigurationView_AbbyyFolder_ToolTip {
+            get {
+                return ResourceManager.GetString("ConfigurationView_AbbyyFolder_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ConfigurationView_AbbyyInstallation {
+            get {
+                return ResourceManager.GetString("ConfigurationView_AbbyyInstallation", resourceCulture);
+            }
+        }
+        
+        public static string ConfigurationView_AbbyyRefresh {
+            get {
+                return ResourceManager.GetString("ConfigurationView_AbbyyRefresh", resourceCulture);
+            }
+        }
+        
+        public static string ConfigurationView_AbbyySerial {
+            get {
+                return ResourceManager.GetString("ConfigurationView_AbbyySerial", resourceCulture);
+            }
+        }
+        
+        public static string ConfigurationView_AbbyySerial_ToolTip {
+            get {
+                return ResourceManager.GetString("ConfigurationView_AbbyySerial_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ConfigurationView_Activate {
+            get {
+                return ResourceManager.GetString("ConfigurationView_Activate", resourceCulture);
+            }
+        }
+        
+        public static string ConfigurationView_Authentication_Conn_Text1 {
+            get {
+                return ResourceManager.GetString("ConfigurationView_Authentication_Conn_Text1", resourceCulture);
+            }
+        }
+        
+        public static string ConfigurationView_Authentication_Conn_Text2 {
+            get {
+                return ResourceManager.GetString("ConfigurationView_Authentication_Conn_Text2", resourceCulture);
+            }
+        }
+        
+        public static string ConfigurationView_Authentication_LoginId {
+            get {
+                return ResourceManager.GetString("ConfigurationView_Authentication_LoginId", resourceCulture);
+            }
+        }
+        
+        public static string ConfigurationView_Authentication_Password {
+            get {
+                return ResourceManager.GetString("ConfigurationView_Authentication_Password", resourceCulture);
+            }
+        }
+        
+        public static string ConfigurationView_Authentication_StartupType {
+            get {
+                return ResourceManager.GetString("ConfigurationView_Authentication_StartupType", resourceCulture);
+            }
+        }
+        
+        public static string ConfigurationView_Authentication_StartupType_ToolTip {
+            get {
+                return ResourceManager.GetString("ConfigurationView_Authentication_StartupType_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ConfigurationView_Authentication_Title {
+            get {
+                return ResourceManager.GetString("ConfigurationView_Authentication_Title", resourceCulture);
+            }
+        }
+        
+        public static string ConfigurationView_Authentication_UserId {
+            get {
+                return ResourceManager.GetString("ConfigurationView_Authentication_UserId", resourceCulture);
+            }
+        }
+        
+        public static string ConfigurationView_AutomaticUpgrade {
+            get {
+                return ResourceManager.GetString("ConfigurationView_AutomaticUpgrade", resourceCulture);
+            }
+        }
+        
+        public static string ConfigurationView_AutomaticUpgrade_ToolTip {
+            get {
+                return ResourceManager.GetString("ConfigurationView_AutomaticUpgrade_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ConfigurationView_Browse {
+            get {
+                return ResourceManager.GetString("ConfigurationView_Browse", resourceCulture);
+            }
+        }
+        
+        public static string ConfigurationView_Browse_ToolTip {
+            get {
+                return ResourceManager.GetString("ConfigurationView_Browse_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ConfigurationView_Cleanup_CleanupNow {
+            get {
+                return ResourceManager.GetString("ConfigurationView_Cleanup_CleanupNow", resourceCulture);
+            }
+        }
+        
+        public static string ConfigurationView_Cleanup_Months {
+            get {
+                return ResourceManager.GetString("ConfigurationView_Cleanup_Months", resourceCulture);
+            }
+        }
+        
+        public static string ConfigurationView_Cleanup_ProcessServer {
+            get {
+                return ResourceManager.GetString("ConfigurationView_Cleanup_ProcessServer", resourceCulture);
+            }
+        }
+        
+        public static string ConfigurationView_Cleanup_ProcessServer_ToolTip {
+            get {
+                return ResourceManager.GetString("ConfigurationView_Cleanup_ProcessServer_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ConfigurationView_Cleanup_RemoveArchivedFiles {
+            get {
+                return ResourceManager.GetString("ConfigurationView_Cleanup_RemoveArchivedFiles", resourceCulture);
+            }
+        }
+        
+        public static string ConfigurationView_Cleanup_RemoveArchivedMessages {
+            get {
+                return ResourceManager.GetString("ConfigurationView_Cleanup_RemoveArchivedMessages", resourceCulture);
+            }
+        }
+        
+        public static string ConfigurationView_Cleanup_RemoveDatabaseStatistics {
+            get {
+                return ResourceManager.GetString("ConfigurationView_Cleanup_RemoveDatabaseStatistics", resourceCulture);
+            }
+        }
+        
+        public static string ConfigurationView_Cleanup_RemoveOlderThan {
+            get {
+                return ResourceManager.GetString("ConfigurationView_Cleanup_RemoveOlderThan", resourceCulture);
+            }
+        }
+        
+        public static string ConfigurationView_Cleanup_Title {
+            get {
+                return ResourceManager.GetString("ConfigurationView_Cleanup_Title", resourceCulture);
+            }
+        }
+        
+        public static string ConfigurationView_Configuration_Title {
+            get {
+                return ResourceManager.GetString("ConfigurationView_Configuration_Title", resourceCulture);
+            }
+        }
+        
+        public static string ConfigurationView_ConfigurationID {
+            get {
+                return ResourceManager.GetString("ConfigurationView_ConfigurationID", resourceCulture);
+            }
+        }
+        
+        public static string ConfigurationView_ConfigurationID_ToolTip {
+            get {
+                return ResourceManager.GetString("ConfigurationView_ConfigurationID_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ConfigurationView_Database_Title {
+            get {
+                return ResourceManager.GetString("ConfigurationView_Database_Title", resourceCulture);
+            }
+        }
+        
+        public static string ConfigurationView_DatabaseName {
+            get {
+                return ResourceManager.GetString("ConfigurationView_DatabaseName", resourceCulture);
+            }
+        }
+        
+        public static string ConfigurationView_DatabaseType {
+            get {
+                return ResourceManager.GetString("ConfigurationView_DatabaseType", resourceCulture);
+            }
+        }
+        
+        public static string ConfigurationView_DatabaseType_ToolTip {
+            get {
+                return ResourceManager.GetString("ConfigurationView_DatabaseType_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ConfigurationView_Deactivate {
+            get {
+                return ResourceManager.GetString("ConfigurationView_Deactivate", resourceCulture);
+            }
+        }
+        
+        public static string ConfigurationView_Designer {
+            get {
+                return ResourceManager.GetString("ConfigurationView_Designer", resourceCulture);
+            }
+        }
+        
+        public static string ConfigurationView_EndTime {
+            get {
+                return ResourceManager.GetString("ConfigurationView_EndTime", resourceCulture);
+            }
+        }
+        
+        public static string ConfigurationView_ErrorHandling_SendEmailInterval {
+            get {
+                return ResourceManager.GetString("ConfigurationView_ErrorHandling_SendEmailInterval", resourceCulture);
+            }
+        }
+        
+        public static string ConfigurationView_ErrorHandling_SendEmailInterval_ToolTip {
+            get {
+                return ResourceManager.GetString("ConfigurationView_ErrorHandling_SendEmailInterval_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ConfigurationView_ErrorHandling_SendEmailOnParseError {
+            get {
+                return ResourceManager.GetString("ConfigurationView_ErrorHandling_SendEmailOnParseError", resourceCulture);
+            }
+        }
+        
+        public static string ConfigurationView_ErrorHandling_SendEmailOnParseError_ToolTip {
+            get {
+                return ResourceManager.GetString("ConfigurationView_ErrorHandling_SendEmailOnParseError_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ConfigurationView_ErrorHandling_SendEmailOnTimeOut {
+            get {
+                return ResourceManager.GetString("ConfigurationView_ErrorHandling_SendEmailOnTimeOut", resourceCulture);
+            }
+        }
+        
+        public static string ConfigurationView_ErrorHandling_SendEmailOnTimeOut_ToolTip {
+            get {
+                return ResourceManager.GetString("ConfigurationView_ErrorHandling_SendEmailOnTimeOut_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ConfigurationView_ErrorHandling_SendEmailOnTimeOutSeconds_ToolTip {
+            get {
+                return ResourceManager.GetString("ConfigurationView_ErrorHandling_SendEmailOnTimeOutSeconds_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ConfigurationView_ErrorHandling_SendEmailOnUnfinishedImport {
+            get {
+                return ResourceManager.GetString("ConfigurationView_ErrorHandling_SendEmailOnUnfinishedImport", resourceCulture);
+            }
+        }
+        
+        public static string ConfigurationView_ErrorHandling_SendEmailOnUnfinishedImport_ToolTip {
+            get {
+                return ResourceManager.GetString("ConfigurationView_ErrorHandling_SendEmailOnUnfinishedImport_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ConfigurationView_ErrorHandling_Title {
+            get {
+                return ResourceManager.GetString("ConfigurationView_ErrorHandling_Title", resourceCulture);
+            }
+        }
+        
+        public static string ConfigurationView_ErrorHandling_To {
+            get {
+                return ResourceManager.GetString("ConfigurationView_ErrorHandling_To", resourceCulture);
+            }
+        }
+        
+        public static string ConfigurationView_Friday {
+            get {
+                return ResourceManager.GetString("ConfigurationView_Friday", resourceCulture);
+            }
+        }
+        
+        public static string ConfigurationView_GDPR_Attachment {
+            get {
+                return ResourceManager.GetString("ConfigurationView_GDPR_Attachment", resourceCulture);
+            }
+        }
+        
+        public static string ConfigurationView_GDPR_Attachment_ToolTip {
+            get {
+                return ResourceManager.GetString("ConfigurationView_GDPR_Attachment_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ConfigurationView_GDPR_SenderAddress {
+            get {
+                return ResourceManager.GetString("ConfigurationView_GDPR_SenderAddress", resourceCulture);
+            }
+        }
+        
+        public static string ConfigurationView_GDPR_SenderAddress_ToolTip {
+            get {
+                return ResourceManager.GetString("ConfigurationView_GDPR_SenderAddress_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ConfigurationView_GDPR_Subject {
+            get {
+                return ResourceManager.GetString("ConfigurationView_GDPR_Subject", resourceCulture);
+            }
+        }
+        
+        public static string ConfigurationView_GDPR_Subject_ToolTip {
+            get {
+                return ResourceManager.GetString("ConfigurationView_GDPR_Subject_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ConfigurationView_GDPR_Title {
+            get {
+                return ResourceManager.GetString("ConfigurationView_GDPR_Title", resourceCulture);
+            }
+        }
+        
+        public static string ConfigurationView_GenerateConfigurationID {
+            get {
+                return ResourceManager.GetString("ConfigurationView_GenerateConfigurationID", resourceCulture);
+            }
+        }
+        
+        public static string ConfigurationView_GenerateConfigurationID_ToolTip {
+            get {
+                return ResourceManager.GetString("ConfigurationView_GenerateConfigurationID_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ConfigurationView_Location {
+            get {
+                return ResourceManager.GetString("ConfigurationView_Location", resourceCulture);
+            }
+        }
+        
+        public static string ConfigurationView_Location_ToolTip {
+            get {
+                return ResourceManager.GetString("ConfigurationView_Location_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ConfigurationView_Migration_Title {
+            get {
+                return ResourceManager.GetString("ConfigurationView_Migration_Title", resourceCulture);
+            }
+        }
+        
+        public static string ConfigurationView_MigrationActivate_ToolTip {
+            get {
+                return ResourceManager.GetString("ConfigurationView_MigrationActivate_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ConfigurationView_MigrationApply {
+            get {
+                return ResourceManager.GetString("ConfigurationView_MigrationApply", resourceCulture);
+            }
+        }
+        
+        public static string ConfigurationView_MigrationApply_ToolTip {
+            get {
+                return ResourceManager.GetString("ConfigurationView_MigrationApply_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ConfigurationView_MigrationDeactivate_ToolTip {
+            get {
+                return ResourceManager.GetString("ConfigurationView_MigrationDeactivate_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ConfigurationView_MigrationFile {
+            get {
+                return ResourceManager.GetString("ConfigurationView_MigrationFile", resourceCulture);
+            }
+        }
+        
+        public static string ConfigurationView_MigrationFile_ToolTip {
+            get {
+                return ResourceManager.GetString("ConfigurationView_MigrationFile_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ConfigurationView_Monday {
+            get {
+                return ResourceManager.GetString("ConfigurationView_Monday", resourceCulture);
+            }
+        }
+        
+        public static string ConfigurationView_NotDeleteWorkingFolder {
+            get {
+                return ResourceManager.GetString("ConfigurationView_NotDeleteWorkingFolder", resourceCulture);
+            }
+        }
+        
+        public static string ConfigurationView_NotDeleteWorkingFolder_ToolTip {
+            get {
+                return ResourceManager.GetString("ConfigurationView_NotDeleteWorkingFolder_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ConfigurationView_PollingInterval_Text1 {
+            get {
+                return ResourceManager.GetString("ConfigurationView_PollingInterval_Text1", resourceCulture);
+            }
+        }
+        
+        public static string ConfigurationView_PollingInterval_ToolTip {
+            get {
+                return ResourceManager.GetString("ConfigurationView_PollingInterval_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ConfigurationView_RegenerateAll {
+            get {
+                return ResourceManager.GetString("ConfigurationView_RegenerateAll", resourceCulture);
+            }
+        }
+        
+        public static string ConfigurationView_RegenerateAll_ToolTip {
+            get {
+                return ResourceManager.GetString("ConfigurationView_RegenerateAll_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ConfigurationView_Reporting_ExternalReportPath {
+            get {
+                return ResourceManager.GetString("ConfigurationView_Reporting_ExternalReportPath", resourceCulture);
+            }
+        }
+        
+        public static string ConfigurationView_Reporting_ExternalReportPath_ToolTip {
+            get {
+                return ResourceManager.GetString("ConfigurationView_Reporting_ExternalReportPath_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ConfigurationView_Reporting_Title {
+            get {
+                return ResourceManager.GetString("ConfigurationView_Reporting_Title", resourceCulture);
+            }
+        }
+        
+        public static string ConfigurationView_Saturday {
+            get {
+                return ResourceManager.GetString("ConfigurationView_Saturday", resourceCulture);
+            }
+        }
+        
+        public static string ConfigurationView_Scheduling_Title {
+            get {
+                return ResourceManager.GetString("ConfigurationView_Scheduling_Title", resourceCulture);
+            }
+        }
+        
+        public static string ConfigurationView_Sec {
+            get {
+                return ResourceManager.GetString("ConfigurationView_Sec", resourceCulture);
+            }
+        }
+        
+        public static string ConfigurationView_ServerName {
+            get {
+                return ResourceManager.GetString("ConfigurationView_ServerName", resourceCulture);
+            }
+        }
+        
+        public static string ConfigurationView_ServerName_ToolTip {
+            get {
+                return ResourceManager.GetString("ConfigurationView_ServerName_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ConfigurationView_StartTime {
+            get {
+                return ResourceManager.GetString("ConfigurationView_StartTime", resourceCulture);
+            }
+        }
+        
+        public static string ConfigurationView_Sunday {
+            get {
+                return ResourceManager.GetString("ConfigurationView_Sunday", resourceCulture);
+            }
+        }
+        
+        public static string ConfigurationView_TestConnection {
+            get {
+                return ResourceManager.GetString("ConfigurationView_TestConnection", resourceCulture);
+            }
+        }
+        
+        public static string ConfigurationView_Thursday {
+            get {
+                return ResourceManager.GetString("ConfigurationView_Thursday", resourceCulture);
+            }
+        }
+        
+        public static string ConfigurationView_Title {
+            get {
+                return ResourceManager.GetString("ConfigurationView_Title", resourceCulture);
+            }
+        }
+        
+        public static string ConfigurationView_Tuesday {
+            get {
+                return ResourceManager.GetString("ConfigurationView_Tuesday", resourceCulture);
+            }
+        }
+        
+        public static string ConfigurationView_Wednesday {
+            get {
+                return ResourceManager.GetString("ConfigurationView_Wednesday", resourceCulture);
+            }
+        }
+        
+        public static string ConfigurationView_WorkingFolder {
+            get {
+                return ResourceManager.GetString("ConfigurationView_WorkingFolder", resourceCulture);
+            }
+        }
+        
+        public static string ConfigurationView_WorkingFolder_Title {
+            get {
+                return ResourceManager.GetString("ConfigurationView_WorkingFolder_Title", resourceCulture);
+            }
+        }
+        
+        public static string ConfigurationView_WorkingFolder_ToolTip {
+            get {
+                return ResourceManager.GetString("ConfigurationView_WorkingFolder_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ContextMenu_Add {
+            get {
+                return ResourceManager.GetString("ContextMenu_Add", resourceCulture);
+            }
+        }
+        
+        public static string ContextMenu_AddActivity {
+            get {
+                return ResourceManager.GetString("ContextMenu_AddActivity", resourceCulture);
+            }
+        }
+        
+        public static string ContextMenu_AddDictionary {
+            get {
+                return ResourceManager.GetString("ContextMenu_AddDictionary", resourceCulture);
+            }
+        }
+        
+        public static string ContextMenu_AddPlugin {
+            get {
+                return ResourceManager.GetString("ContextMenu_AddPlugin", resourceCulture);
+            }
+        }
+        
+        public static string ContextMenu_Checkmark {
+            get {
+                return ResourceManager.GetString("ContextMenu_Checkmark", resourceCulture);
+            }
+        }
+        
+        public static string ContextMenu_Clear {
+            get {
+                return ResourceManager.GetString("ContextMenu_Clear", resourceCulture);
+            }
+        }
+        
+        public static string ContextMenu_ClearList {
+            get {
+                return ResourceManager.GetString("ContextMenu_ClearList", resourceCulture);
+            }
+        }
+        
+        public static string ContextMenu_Copy {
+            get {
+                return ResourceManager.GetString("ContextMenu_Copy", resourceCulture);
+            }
+        }
+        
+        public static string ContextMenu_CreateGrid {
+            get {
+                return ResourceManager.GetString("ContextMenu_CreateGrid", resourceCulture);
+            }
+        }
+        
+        public static string ContextMenu_Cut {
+            get {
+                return ResourceManager.GetString("ContextMenu_Cut", resourceCulture);
+            }
+        }
+        
+        public static string ContextMenu_Delete {
+            get {
+                return ResourceManager.GetString("ContextMenu_Delete", resourceCulture);
+            }
+        }
+        
+        public static string ContextMenu_Duplicate {
+            get {
+                return ResourceManager.GetString("ContextMenu_Duplicate", resourceCulture);
+            }
+        }
+        
+        public static string ContextMenu_DuplicateExisting {
+            get {
+                return ResourceManager.GetString("ContextMenu_DuplicateExisting", resourceCulture);
+            }
+        }
+        
+        public static string ContextMenu_Edit {
+            get {
+                return ResourceManager.GetString("ContextMenu_Edit", resourceCulture);
+            }
+        }
+        
+        public static string ContextMenu_EditWithoutConnect {
+            get {
+                return ResourceManager.GetString("ContextMenu_EditWithoutConnect", resourceCulture);
+            }
+        }
+        
+        public static string ContextMenu_GroupZone {
+            get {
+                return ResourceManager.GetString("ContextMenu_GroupZone", resourceCulture);
+            }
+        }
+        
+        public static string ContextMenu_HideInheritedActivities {
+            get {
+                return ResourceManager.GetString("ContextMenu_HideInheritedActivities", resourceCulture);
+            }
+        }
+        
+        public static string ContextMenu_Keep {
+            get {
+                return ResourceManager.GetString("ContextMenu_Keep", resourceCulture);
+            }
+        }
+        
+        public static string ContextMenu_KeepExisting {
+            get {
+                return ResourceManager.GetString("ContextMenu_KeepExisting", resourceCulture);
+            }
+        }
+        
+        public static string ContextMenu_New {
+            get {
+                return ResourceManager.GetString("ContextMenu_New", resourceCulture);
+            }
+        }
+        
+        public static string ContextMenu_Override {
+            get {
+                return ResourceManager.GetString("ContextMenu_Override", resourceCulture);
+            }
+        }
+        
+        public static string ContextMenu_Overwrite {
+            get {
+                return ResourceManager.GetString("ContextMenu_Overwrite", resourceCulture);
+            }
+        }
+        
+        public static string ContextMenu_OverwriteExisting {
+            get {
+                return ResourceManager.GetString("ContextMenu_OverwriteExisting", resourceCulture);
+            }
+        }
+        
+        public static string ContextMenu_Paste {
+            get {
+                return ResourceManager.GetString("ContextMenu_Paste", resourceCulture);
+            }
+        }
+        
+        public static string ContextMenu_PasteCopy {
+            get {
+                return ResourceManager.GetString("ContextMenu_PasteCopy", resourceCulture);
+            }
+        }
+        
+        public static string ContextMenu_PasteLink {
+            get {
+                return ResourceManager.GetString("ContextMenu_PasteLink", resourceCulture);
+            }
+        }
+        
+        public static string ContextMenu_Process {
+            get {
+                return ResourceManager.GetString("ContextMenu_Process", resourceCulture);
+            }
+        }
+        
+        public static string ContextMenu_RegistrationField {
+            get {
+                return ResourceManager.GetString("ContextMenu_RegistrationField", resourceCulture);
+            }
+        }
+        
+        public static string ContextMenu_Remove {
+            get {
+                return ResourceManager.GetString("ContextMenu_Remove", resourceCulture);
+            }
+        }
+        
+        public static string ContextMenu_RemoveDictionary {
+            get {
+                return ResourceManager.GetString("ContextMenu_RemoveDictionary", resourceCulture);
+            }
+        }
+        
+        public static string ContextMenu_RemoveFIeld {
+            get {
+                return ResourceManager.GetString("ContextMenu_RemoveFIeld", resourceCulture);
+            }
+        }
+        
+        public static string ContextMenu_RemoveFromList {
+            get {
+                return ResourceManager.GetString("ContextMenu_RemoveFromList", resourceCulture);
+            }
+        }
+        
+        public static string ContextMenu_RemoveFromParent {
+            get {
+                return ResourceManager.GetString("ContextMenu_RemoveFromParent", resourceCulture);
+            }
+        }
+        
+        public static string ContextMenu_Rename {
+            get {
+                return ResourceManager.GetString("ContextMenu_Rename", resourceCulture);
+            }
+        }
+        
+        public static string ContextMenu_ReplaceBy {
+            get {
+                return ResourceManager.GetString("ContextMenu_ReplaceBy", resourceCulture);
+            }
+        }
+        
+        public static string ContextMenu_Select {
+            get {
+                return ResourceManager.GetString("ContextMenu_Select", resourceCulture);
+            }
+        }
+        
+        public static string ContextMenu_SelectAllObjects {
+            get {
+                return ResourceManager.GetString("ContextMenu_SelectAllObjects", resourceCulture);
+            }
+        }
+        
+        public static string ContextMenu_SelectAllSame {
+            get {
+                return ResourceManager.GetString("ContextMenu_SelectAllSame", resourceCulture);
+            }
+        }
+        
+        public static string ContextMenu_ShowInheritedActivities {
+            get {
+                return ResourceManager.GetString("ContextMenu_ShowInheritedActivities", resourceCulture);
+            }
+        }
+        
+        public static string ContextMenu_TestZone {
+            get {
+                return ResourceManager.GetString("ContextMenu_TestZone", resourceCulture);
+            }
+        }
+        
+        public static string ContextMenu_TextField {
+            get {
+                return ResourceManager.GetString("ContextMenu_TextField", resourceCulture);
+            }
+        }
+        
+        public static string ContextMenu_TextZone {
+            get {
+                return ResourceManager.GetString("ContextMenu_TextZone", resourceCulture);
+            }
+        }
+        
+        public static string ConversionScriptSettings_Title {
+            get {
+                return ResourceManager.GetString("ConversionScriptSettings_Title", resourceCulture);
+            }
+        }
+        
+        public static string ConversionSettingsView_ConversionFormats_SpecificSettings {
+            get {
+                return ResourceManager.GetString("ConversionSettingsView_ConversionFormats_SpecificSettings", resourceCulture);
+            }
+        }
+        
+        public static string ConversionSettingsView_ConversionFormats_SupportedTypes {
+            get {
+                return ResourceManager.GetString("ConversionSettingsView_ConversionFormats_SupportedTypes", resourceCulture);
+            }
+        }
+        
+        public static string ConversionSettingsView_ConversionFormats_SupportedTypes_ToolTip {
+            get {
+                return ResourceManager.GetString("ConversionSettingsView_ConversionFormats_SupportedTypes_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ConversionSettingsView_ConversionFormats_Title {
+            get {
+                return ResourceManager.GetString("ConversionSettingsView_ConversionFormats_Title", resourceCulture);
+            }
+        }
+        
+        public static string ConversionSettingsView_ConversionFormats_ToolTip1 {
+            get {
+                return ResourceManager.GetString("ConversionSettingsView_ConversionFormats_ToolTip1", resourceCulture);
+            }
+        }
+        
+        public static string ConversionSettingsView_ConversionFormats_ToolTip2 {
+            get {
+                return ResourceManager.GetString("ConversionSettingsView_ConversionFormats_ToolTip2", resourceCulture);
+            }
+        }
+        
+        public static string ConversionSettingsView_ConversionFormats_TypesToConvert {
+            get {
+                return ResourceManager.GetString("ConversionSettingsView_ConversionFormats_TypesToConvert", resourceCulture);
+            }
+        }
+        
+        public static string ConversionSettingsView_ConversionFormats_TypesToConvert_ToolTip {
+            get {
+                return ResourceManager.GetString("ConversionSettingsView_ConversionFormats_TypesToConvert_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ConversionSettingsView_DecryptionPassword {
+            get {
+                return ResourceManager.GetString("ConversionSettingsView_DecryptionPassword", resourceCulture);
+            }
+        }
+        
+        public static string ConversionSettingsView_DecryptionPassword_ToolTip {
+            get {
+                return ResourceManager.GetString("ConversionSettingsView_DecryptionPassword_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ConversionSettingsView_ExcelConversionSettings_ExcelConversionFormat {
+            get {
+                return ResourceManager.GetString("ConversionSettingsView_ExcelConversionSettings_ExcelConversionFormat", resourceCulture);
+            }
+        }
+        
+        public static string ConversionSettingsView_ExcelConversionSettings_ExcelConversionFormat_ToolTip {
+            get {
+                return ResourceManager.GetString("ConversionSettingsView_ExcelConversionSettings_ExcelConversionFormat_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ConversionSettingsView_ExcelConversionSettings_Separator {
+            get {
+                return ResourceManager.GetString("ConversionSettingsView_ExcelConversionSettings_Separator", resourceCulture);
+            }
+        }
+        
+        public static string ConversionSettingsView_ExcelConversionSettings_Separator_ToolTip {
+            get {
+                return ResourceManager.GetString("ConversionSettingsView_ExcelConversionSettings_Separator_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ConversionSettingsView_ExcelConversionSettings_Title {
+            get {
+                return ResourceManager.GetString("ConversionSettingsView_ExcelConversionSettings_Title", resourceCulture);
+            }
+        }
+        
+        public static string ConversionSettingsView_GeneralConversionSettings_ConversionFormat {
+            get {
+                return ResourceManager.GetString("ConversionSettingsView_GeneralConversionSettings_ConversionFormat", resourceCulture);
+            }
+        }
+        
+        public static string ConversionSettingsView_GeneralConversionSettings_ConversionFormat_ToolTip {
+            get {
+                return ResourceManager.GetString("ConversionSettingsView_GeneralConversionSettings_ConversionFormat_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ConversionSettingsView_GeneralConversionSettings_Title {
+            get {
+                return ResourceManager.GetString("ConversionSettingsView_GeneralConversionSettings_Title", resourceCulture);
+            }
+        }
+        
+        public static string ConversionSettingsView_SpecificConversionSettings_ConversionFormat {
+            get {
+                return ResourceManager.GetString("ConversionSettingsView_SpecificConversionSettings_ConversionFormat", resourceCulture);
+            }
+        }
+        
+        public static string ConversionSettingsView_SpecificConversionSettings_ConversionFormat_ToolTip {
+            get {
+                return ResourceManager.GetString("ConversionSettingsView_SpecificConversionSettings_ConversionFormat_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ConversionSettingsView_SpecificConversionSettings_Enable {
+            get {
+                return ResourceManager.GetString("ConversionSettingsView_SpecificConversionSettings_Enable", resourceCulture);
+            }
+        }
+        
+        public static string ConversionSettingsView_SpecificConversionSettings_Title {
+            get {
+                return ResourceManager.GetString("ConversionSettingsView_SpecificConversionSettings_Title", resourceCulture);
+            }
+        }
+        
+        public static string ConversionView_AutofitColumns {
+            get {
+                return ResourceManager.GetString("ConversionView_AutofitColumns", resourceCulture);
+            }
+        }
+        
+        public static string ConversionView_AutofitColumns_ToolTip {
+            get {
+                return ResourceManager.GetString("ConversionView_AutofitColumns_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ConversionView_DeleteBlankColumns {
+            get {
+                return ResourceManager.GetString("ConversionView_DeleteBlankColumns", resourceCulture);
+            }
+        }
+        
+        public static string ConversionView_DeleteBlankColumns_ToolTip {
+            get {
+                return ResourceManager.GetString("ConversionView_DeleteBlankColumns_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ConversionView_MergeSheets {
+            get {
+                return ResourceManager.GetString("ConversionView_MergeSheets", resourceCulture);
+            }
+        }
+        
+        public static string ConversionView_MergeSheets_ToolTip {
+            get {
+                return ResourceManager.GetString("ConversionView_MergeSheets_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ConversionView_OneDocPerSheet {
+            get {
+                return ResourceManager.GetString("ConversionView_OneDocPerSheet", resourceCulture);
+            }
+        }
+        
+        public static string ConversionView_OneDocPerSheet_ToolTip {
+            get {
+                return ResourceManager.GetString("ConversionView_OneDocPerSheet_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ConversionView_UBLToImage {
+            get {
+                return ResourceManager.GetString("ConversionView_UBLToImage", resourceCulture);
+            }
+        }
+        
+        public static string ConversionView_UBLToImage_ToolTip {
+            get {
+                return ResourceManager.GetString("ConversionView_UBLToImage_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string CustomAnnotationView_Browse {
+            get {
+                return ResourceManager.GetString("CustomAnnotationView_Browse", resourceCulture);
+            }
+        }
+        
+        public static string CustomAnnotationView_DocumentLocation {
+            get {
+                return ResourceManager.GetString("CustomAnnotationView_DocumentLocation", resourceCulture);
+            }
+        }
+        
+        public static string CustomAnnotationView_DocumentLocation_ToolTip {
+            get {
+                return ResourceManager.GetString("CustomAnnotationView_DocumentLocation_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string CustomAnnotationView_InsertPageAt {
+            get {
+                return ResourceManager.GetString("CustomAnnotationView_InsertPageAt", resourceCulture);
+            }
+        }
+        
+        public static string CustomAnnotationView_InsertPageAt_ToolTip {
+            get {
+                return ResourceManager.GetString("CustomAnnotationView_InsertPageAt_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string CustomAnnotationView_LocationX {
+            get {
+                return ResourceManager.GetString("CustomAnnotationView_LocationX", resourceCulture);
+            }
+        }
+        
+        public static string CustomAnnotationView_LocationY {
+            get {
+                return ResourceManager.GetString("CustomAnnotationView_LocationY", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        /// Each property re-reads its value through ResourceManager.GetString on every get and
+        /// holds no copy of its own. A change of resourceCulture or of the UI culture is therefore
+        /// seen on the next read, and callers that need a stable value should read it once. The key
+        /// passed in is the exact property name. Lookups are case-sensitive unless
+        /// ResourceManager.IgnoreCase is set, so renaming the property without renaming the
+        /// resource entry, or the other way round, makes the lookup miss. On a miss GetString
+        /// returns null rather than throwing.
+        /// </summary>
+        public static string CustomAnnotationView_SeparatorFile {
+            get {
+                // When resourceCulture is null, GetString uses the current UI culture of the
+                // calling thread. If the entry is absent for that culture, it falls back through
+                // parent cultures to the neutral resources, and returns null only if none of them
+                // holds the key.
+                return ResourceManager.GetString("CustomAnnotationView_SeparatorFile", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        /// The three DatabaseLocator_DatabaseField keys are separate entries. Each can be
+        /// translated or removed on its own, and a missing one yields null for that property only.
+        /// </summary>
+        public static string DatabaseLocator_DatabaseFieldMappingMissing {
+            get {
+                return ResourceManager.GetString("DatabaseLocator_DatabaseFieldMappingMissing", resourceCulture);
+            }
+        }
+        
+        public static string DatabaseLocator_DatabaseFieldMismatch {
+            get {
+                return ResourceManager.GetString("DatabaseLocator_DatabaseFieldMismatch", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        /// The _Title suffix marks a separate entry from the key without it. The two are looked up
+        /// independently, so one can exist in a culture while the other falls back to the neutral
+        /// resources.
+        /// </summary>
+        public static string DatabaseLocator_DatabaseFieldMismatch_Title {
+            get {
+                return ResourceManager.GetString("DatabaseLocator_DatabaseFieldMismatch_Title", resourceCulture);
+            }
+        }
+        
+        public static string DatabaseLocator_DatabaseFieldMissing {
+            get {
+                return ResourceManager.GetString("DatabaseLocator_DatabaseFieldMissing", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        /// Keys sharing the Databases_ prefix are only grouped by name. Nothing here ties them
+        /// together, and each resolves on its own.
+        /// </summary>
+        public static string Databases_Dictionaries {
+            get {
+                return ResourceManager.GetString("Databases_Dictionaries", resourceCulture);
+            }
+        }
+        
+        public static string Databases_LocalDatabases {
+            get {
+                return ResourceManager.GetString("Databases_LocalDatabases", resourceCulture);
+            }
+        }
+        
+        public static string Databases_RelationalDatabases {
+            get {
+                return ResourceManager.GetString("Databases_RelationalDatabases", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        /// The numbered suffixes Text1 and Text2 are part of the key string. Renumbering them
+        /// changes which entry is read, so any binding that names these properties must be updated
+        /// with them.
+        /// </summary>
+        public static string DatabasesView_Grid_Text1 {
+            get {
+                return ResourceManager.GetString("DatabasesView_Grid_Text1", resourceCulture);
+            }
+        }
+        
+        public static string DatabasesView_Grid_Text2 {
+            get {
+                return ResourceManager.GetString("DatabasesView_Grid_Text2", resourceCulture);
+            }
+        }
+        
+        public static string DbOracle_ConnectionSettings_Title {
+            get {
+                return ResourceManager.GetString("DbOracle_ConnectionSettings_Title", resourceCulture);
+            }
+        }
+        
+        public static string DbOracle_ConnectionString {
+            get {
+                return ResourceManager.GetString("DbOracle_ConnectionString", resourceCulture);
+            }
+        }
+        
+        public static string DbOracle_ConnectionString_Title {
+            get {
+                return ResourceManager.GetString("DbOracle_ConnectionString_Title", resourceCulture);
+            }
+        }
+        
+        public static string DbOracle_ConnectionType {
+            get {
+                return ResourceManager.GetString("DbOracle_ConnectionType", resourceCulture);
+            }
+        }
+        
+        public static string DbOracle_DataSource {
+            get {
+                return ResourceManager.GetString("DbOracle_DataSource", resourceCulture);
+            }
+        }
+        
+        public static string DbOracle_OracleAuthentication {
+            get {
+                return ResourceManager.GetString("DbOracle_OracleAuthentication", resourceCulture);
+            }
+        }
+        
+        public static string DbOracle_Prefix {
+            get {
+                return ResourceManager.GetString("DbOracle_Prefix", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        /// This key and the three that follow start with "DBOracle" while their neighbours start
+        /// with "DbOracle". The lookup matches case exactly, so the resource entries must keep the
+        /// same casing as the strings here.
+        /// </summary>
+        public static string DBOracle_Preview {
+            get {
+                return ResourceManager.GetString("DBOracle_Preview", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        /// A _ToolTip key is a separate entry from its base key. If it is missing, GetString
+        /// returns null for the tooltip even when the base text resolves.
+        /// </summary>
+        public static string DBOracle_Preview_ToolTip {
+            get {
+                return ResourceManager.GetString("DBOracle_Preview_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string DbOracle_Schema {
+            get {
+                return ResourceManager.GetString("DbOracle_Schema", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        /// DBOracle_Table and DBOracle_Tables are distinct keys that differ only by the trailing
+        /// letter. Each must exist on its own in the resource file.
+        /// </summary>
+        public static string DBOracle_Table {
+            get {
+                return ResourceManager.GetString("DBOracle_Table", resourceCulture);
+            }
+        }
+        
+        public static string DBOracle_Table_ToolTip {
+            get {
+                return ResourceManager.GetString("DBOracle_Table_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string DBOracle_Tables {
+            get {
+                return ResourceManager.GetString("DBOracle_Tables", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        /// This entry and DbOracle_TnsSettings_Title are independent lookups under the same name
+        /// prefix.
+        /// </summary>
+        public static string DbOracle_TnsSettings_InUse {
+            get {
+                return ResourceManager.GetString("DbOracle_TnsSettings_InUse", resourceCulture);
+            }
+        }
+        
+        public static string DbOracle_TnsSettings_Title {
+            get {
+                return ResourceManager.GetString("DbOracle_TnsSettings_Title", resourceCulture);
+            }
+        }
+        
+        public static string DbOracle_UserId {
+            get {
+                return ResourceManager.GetString("DbOracle_UserId", resourceCulture);
+            }
+        }
+        
+        public static string DbOracle_WindowsAuthentication {
+            get {
+                return ResourceManager.GetString("DbOracle_WindowsAuthentication", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        /// This is the only DbSql_ key in this class. Its casing follows the DbOracle_ keys, and
+        /// the lookup requires an exact match.
+        /// </summary>
+        public static string DbSql_ConnectionSettings_Title {
+            get {
+                return ResourceManager.GetString("DbSql_ConnectionSettings_Title", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        /// Department is a bare key with no view prefix. Any entry named exactly "Department" in
+        /// the resources is what this returns.
+        /// </summary>
+        public static string Department {
+            get {
+                return ResourceManager.GetString("Department", resourceCulture);
+            }
+        }
+        
+        public static string Department_ToolTip {
+            get {
+                return ResourceManager.GetString("Department_ToolTip", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        /// The DesignLookupFieldMappingView grid keys run from Text1 to Text3, each with a paired
+        /// _ToolTip key. That makes six entries that must all exist for every column header and
+        /// tooltip to resolve.
+        /// </summary>
+        public static string DesignLookupFieldMappingView_Grid_Text1 {
+            get {
+                return ResourceManager.GetString("DesignLookupFieldMappingView_Grid_Text1", resourceCulture);
+            }
+        }
+        
+        public static string DesignLookupFieldMappingView_Grid_Text1_ToolTip {
+            get {
+                return ResourceManager.GetString("DesignLookupFieldMappingView_Grid_Text1_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string DesignLookupFieldMappingView_Grid_Text2 {
+            get {
+                return ResourceManager.GetString("DesignLookupFieldMappingView_Grid_Text2", resourceCulture);
+            }
+        }
+        
+        public static string DesignLookupFieldMappingView_Grid_Text2_ToolTip {
+            get {
+                return ResourceManager.GetString("DesignLookupFieldMappingView_Grid_Text2_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string DesignLookupFieldMappingView_Grid_Text3 {
+            get {
+                return ResourceManager.GetString("DesignLookupFieldMappingView_Grid_Text3", resourceCulture);
+            }
+        }
+        
+        public static string DesignLookupFieldMappingView_Grid_Text3_ToolTip {
+            get {
+                return ResourceManager.GetString("DesignLookupFieldMappingView_Grid_Text3_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string DesignLookupFieldMappingView_OK {
+            get {
+                return ResourceManager.GetString("DesignLookupFieldMappingView_OK", resourceCulture);
+            }
+        }
+        
+        public static string DesignLookupFieldMappingView_Title {
+            get {
+                return ResourceManager.GetString("DesignLookupFieldMappingView_Title", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        /// The DesignLookupFieldVisibilityView keys mirror the mapping view's Text1 to Text3 and
+        /// _ToolTip layout. They are still separate entries, so translating one view does not cover
+        /// the other.
+        /// </summary>
+        public static string DesignLookupFieldVisibilityView_Grid_Text1 {
+            get {
+                return ResourceManager.GetString("DesignLookupFieldVisibilityView_Grid_Text1", resourceCulture);
+            }
+        }
+        
+        public static string DesignLookupFieldVisibilityView_Grid_Text1_ToolTip {
+            get {
+                return ResourceManager.GetString("DesignLookupFieldVisibilityView_Grid_Text1_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string DesignLookupFieldVisibilityView_Grid_Text2 {
+            get {
+                return ResourceManager.GetString("DesignLookupFieldVisibilityView_Grid_Text2", resourceCulture);
+            }
+        }
+        
+        public static string DesignLookupFieldVisibilityView_Grid_Text2_ToolTip {
+            get {
+                return ResourceManager.GetString("DesignLookupFieldVisibilityView_Grid_Text2_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string DesignLookupFieldVisibilityView_Grid_Text3 {
+            get {
+                return ResourceManager.GetString("DesignLookupFieldVisibilityView_Grid_Text3", resourceCulture);
+            }
+        }
+        
+        public static string DesignLookupFieldVisibilityView_Grid_Text3_ToolTip {
+            get {
+                return ResourceManager.GetString("DesignLookupFieldVisibilityView_Grid_Text3_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string DesignLookupFieldVisibilityView_OK {
+            get {
+                return ResourceManager.GetString("DesignLookupFieldVisibilityView_OK", resourceCulture);
+            }
+        }
+        
+        public static string DesignLookupFieldVisibilityView_Title {
+            get {
+                return ResourceManager.GetString("DesignLookupFieldVisibilityView_Title", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        /// DesignTableField_DisplayName has no _ToolTip partner in this class, while
+        /// DesignTableField_DisplayType has one.
+        /// </summary>
+        public static string DesignTableField_DisplayName {
+            get {
+                return ResourceManager.GetString("DesignTableField_DisplayName", resourceCulture);
+            }
+        }
+        
+        public static string DesignTableField_DisplayType {
+            get {
+                return ResourceManager.GetString("DesignTableField_DisplayType", resourceCulture);
+            }
+        }
+        
+        public static string DesignTableField_DisplayType_ToolTip {
+            get {
+                return ResourceManager.GetString("DesignTableField_DisplayType_ToolTip", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        /// Only the _ToolTip form of LargestWidth is looked up here. No base
+        /// DesignTableField_LargestWidth key is read by this class.
+        /// </summary>
+        public static string DesignTableField_LargestWidth_ToolTip {
+            get {
+                return ResourceManager.GetString("DesignTableField_LargestWidth_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string DesignTableField_ReadOnly {
+            get {
+                return ResourceManager.GetString("DesignTableField_ReadOnly", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        /// As with LargestWidth, only the tooltip entry for RemainingWidth is read through this
+        /// class.
+        /// </summary>
+        public static string DesignTableField_RemainingWidth_ToolTip {
+            get {
+                return ResourceManager.GetString("DesignTableField_RemainingWidth_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string DesignTableField_Title {
+            get {
+                return ResourceManager.GetString("DesignTableField_Title", resourceCulture);
+            }
+        }
+        
+        public static string DesignTableField_Visible {
+            get {
+                return ResourceManager.GetString("DesignTableField_Visible", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        /// The Dictionary_ keys are each looked up under their full name. A shared prefix does not
+        /// make them fall back to one another.
+        /// </summary>
+        public static string Dictionary_ColumnSelection {
+            get {
+                return ResourceManager.GetString("Dictionary_ColumnSelection", resourceCulture);
+            }
+        }
+        
+        public static string Dictionary_ContentType {
+            get {
+                return ResourceManager.GetString("Dictionary_ContentType", resourceCulture);
+            }
+        }
+        
+        public static string Dictionary_ContentType_ToolTip {
+            get {
+                return ResourceManager.GetString("Dictionary_ContentType_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string Dictionary_Delimiter {
+            get {
+                return ResourceManager.GetString("Dictionary_Delimiter", resourceCulture);
+            }
+        }
+        
+        public static string Dictionary_Description {
+            get {
+                return ResourceManager.GetString("Dictionary_Description", resourceCulture);
+            }
+        }
+        
+        public static string Dictionary_Edit {
+            get {
+                return ResourceManager.GetString("Dictionary_Edit", resourceCulture);
+            }
+        }
+        
+        public static string Dictionary_FirstLineLabel {
+            get {
+                return ResourceManager.GetString("Dictionary_FirstLineLabel", resourceCulture);
+            }
+        }
+        
+        public static string Dictionary_FuzzySearch {
+            get {
+                return ResourceManager.GetString("Dictionary_FuzzySearch", resourceCulture);
+            }
+        }
+        
+        public static string Dictionary_FuzzySearch_ToolTip {
+            get {
+                return ResourceManager.GetString("Dictionary_FuzzySearch_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string Dictionary_IgnoreCase {
+            get {
+                return ResourceManager.GetString("Dictionary_IgnoreCase", resourceCulture);
+            }
+        }
+        
+        public static string Dictionary_IgnoreCharacters {
+            get {
+                return ResourceManager.GetString("Dictionary_IgnoreCharacters", resourceCulture);
+            }
+        }
+        
+        public static string Dictionary_IgnoreSpaces {
+            get {
+                return ResourceManager.GetString("Dictionary_IgnoreSpaces", resourceCulture);
+            }
+        }
+        
+        public static string Dictionary_Path {
+            get {
+                return ResourceManager.GetString("Dictionary_Path", resourceCulture);
+            }
+        }
+        
+        public static string Dictionary_Path_ToolTip {
+            get {
+                return ResourceManager.GetString("Dictionary_Path_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string Dictionary_Replace {
+            get {
+                return ResourceManager.GetString("Dictionary_Replace", resourceCulture);
+            }
+        }
+        
+        public static string Dictionary_Replace_ToolTip {
+            get {
+                return ResourceManager.GetString("Dictionary_Replace_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string Dictionary_SelectedColumns {
+            get {
+                return ResourceManager.GetString("Dictionary_SelectedColumns", resourceCulture);
+            }
+        }
+        
+        public static string Dictionary_SelectedColumns_ToolTip {
+            get {
+                return ResourceManager.GetString("Dictionary_SelectedColumns_ToolTip", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        /// The key spells "UniqueID" with both letters capitalised, and the resource entry must
+        /// match that casing.
+        /// </summary>
+        public static string Dictionary_UniqueIDColumn {
+            get {
+                return ResourceManager.GetString("Dictionary_UniqueIDColumn", resourceCulture);
+            }
+        }
+        
+        public static string Dictionary_UniqueIDColumn_ToolTip {
+            get {
+                return ResourceManager.GetString("Dictionary_UniqueIDColumn_ToolTip", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        /// DocumentTypesView_Assigned and DocumentTypesView_Available are separate entries, each
+        /// resolved through the same culture fallback.
+        /// </summary>
+        public static string DocumentTypesView_Assigned {
+            get {
+                return ResourceManager.GetString("DocumentTypesView_Assigned", resourceCulture);
+            }
+        }
+        
+        public static string DocumentTypesView_Available {
+            get {
+                return ResourceManager.GetString("DocumentTypesView_Available", resourceCulture);
+            }
+        }
+        
+        public static string DocumentTypesView_EnableDocumentTypes {
+            get {
+                return ResourceManager.GetString("DocumentTypesView_EnableDocumentTypes", resourceCulture);
+            }
+        }
+        
+        public static string DocumentTypesView_EnableDocumentTypes_ToolTip {
+            get {
+                return ResourceManager.GetString("DocumentTypesView_EnableDocumentTypes_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string DocumentTypesView_Title {
+            get {
+                return ResourceManager.GetString("DocumentTypesView_Title", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        /// Every DocumentViewerImageView key below except _Title is a _ToolTip key. No base label
+        /// key is read for these buttons.
+        /// </summary>
+        public static string DocumentViewerImageView_FitToPage_ToolTip {
+            get {
+                return ResourceManager.GetString("DocumentViewerImageView_FitToPage_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string DocumentViewerImageView_NextPage_ToolTip {
+            get {
+                return ResourceManager.GetString("DocumentViewerImageView_NextPage_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string DocumentViewerImageView_PreviousPage_ToolTip {
+            get {
+                return ResourceManager.GetString("DocumentViewerImageView_PreviousPage_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string DocumentViewerImageView_ShowImage_ToolTip {
+            get {
+                return ResourceManager.GetString("DocumentViewerImageView_ShowImage_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string DocumentViewerImageView_ShowText_ToolTip {
+            get {
+                return ResourceManager.GetString("DocumentViewerImageView_ShowText_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string DocumentViewerImageView_Title {
+            get {
+                return ResourceManager.GetString("DocumentViewerImageView_Title", resourceCulture);
+            }
+        }
+        
+        public static string DocumentViewerImageView_ZoomIn_ToolTip {
+            get {
+                return ResourceManager.GetString("DocumentViewerImageView_ZoomIn_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string DocumentViewerImageView_ZoomOut_ToolTip {
+            get {
+                return ResourceManager.GetString("DocumentViewerImageView_ZoomOut_ToolTip", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        /// The ExchangeOutView_ConnectionSettings keys are distinct from the
+        /// ExchangeView_ConnectionSettings keys that follow. Both sets have Domain, HostName and
+        /// ProxyServer entries that are looked up independently.
+        /// </summary>
+        public static string ExchangeOutView_ConnectionSettings_Domain {
+            get {
+                return ResourceManager.GetString("ExchangeOutView_ConnectionSettings_Domain", resourceCulture);
+            }
+        }
+        
+        public static string ExchangeOutView_ConnectionSettings_From {
+            get {
+                return ResourceManager.GetString("ExchangeOutView_ConnectionSettings_From", resourceCulture);
+            }
+        }
+        
+        public static string ExchangeOutView_ConnectionSettings_From_ToolTip {
+            get {
+                return ResourceManager.GetString("ExchangeOutView_ConnectionSettings_From_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ExchangeOutView_ConnectionSettings_HostName {
+            get {
+                return ResourceManager.GetString("ExchangeOutView_ConnectionSettings_HostName", resourceCulture);
+            }
+        }
+        
+        public static string ExchangeOutView_ConnectionSettings_HostName_ToolTip {
+            get {
+                return ResourceManager.GetString("ExchangeOutView_ConnectionSettings_HostName_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ExchangeOutView_ConnectionSettings_Password {
+            get {
+                return ResourceManager.GetString("ExchangeOutView_ConnectionSettings_Password", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        /// ProxyPort exists only under ExchangeOutView in this class. ExchangeView reads
+        /// ProxyServer but has no ProxyPort key here.
+        /// </summary>
+        public static string ExchangeOutView_ConnectionSettings_ProxyPort {
+            get {
+                return ResourceManager.GetString("ExchangeOutView_ConnectionSettings_ProxyPort", resourceCulture);
+            }
+        }
+        
+        public static string ExchangeOutView_ConnectionSettings_ProxyServer {
+            get {
+                return ResourceManager.GetString("ExchangeOutView_ConnectionSettings_ProxyServer", resourceCulture);
+            }
+        }
+        
+        public static string ExchangeOutView_ConnectionSettings_Title {
+            get {
+                return ResourceManager.GetString("ExchangeOutView_ConnectionSettings_Title", resourceCulture);
+            }
+        }
+        
+        public static string ExchangeOutView_ConnectionSettings_UserName {
+            get {
+                return ResourceManager.GetString("ExchangeOutView_ConnectionSettings_UserName", resourceCulture);
+            }
+        }
+        
+        public static string ExchangeOutView_ConnectionSettings_UserName_ToolTip {
+            get {
+                return ResourceManager.GetString("ExchangeOutView_ConnectionSettings_UserName_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ExchangeView_AttachmentTypes {
+            get {
+                return ResourceManager.GetString("ExchangeView_AttachmentTypes", resourceCulture);
+            }
+        }
+        
+        public static string ExchangeView_AttachmentTypes_ToolTip {
+            get {
+                return ResourceManager.GetString("ExchangeView_AttachmentTypes_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ExchangeView_ConnectionSettings_Domain {
+            get {
+                return ResourceManager.GetString("ExchangeView_ConnectionSettings_Domain", resourceCulture);
+            }
+        }
+        
+        public static string ExchangeView_ConnectionSettings_HostName {
+            get {
+                return ResourceManager.GetString("ExchangeView_ConnectionSettings_HostName", resourceCulture);
+            }
+        }
+        
+        public static string ExchangeView_ConnectionSettings_HostName_ToolTip {
+            get {
+                return ResourceManager.GetString("ExchangeView_ConnectionSettings_HostName_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ExchangeView_ConnectionSettings_ImportRecursively {
+            get {
+                return ResourceManager.GetString("ExchangeView_ConnectionSettings_ImportRecursively", resourceCulture);
+            }
+        }
+        
+        public static string ExchangeView_ConnectionSettings_ImportRecursively_ToolTip {
+            get {
+                return ResourceManager.GetString("ExchangeView_ConnectionSettings_ImportRecursively_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ExchangeView_ConnectionSettings_ImportUnreadMessagesOnly {
+            get {
+                return ResourceManager.GetString("ExchangeView_ConnectionSettings_ImportUnreadMessagesOnly", resourceCulture);
+            }
+        }
+        
+        public static string ExchangeView_ConnectionSettings_ImportUnreadMessagesOnly_ToolTip {
+            get {
+                return ResourceManager.GetString("ExchangeView_ConnectionSettings_ImportUnreadMessagesOnly_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ExchangeView_ConnectionSettings_ProxyServer {
+            get {
+                return ResourceManager.GetString("ExchangeView_ConnectionSettings_ProxyServer", resourceCulture);
+            }
+        }
+        
+        public static string ExchangeView_ConnectionSettings_Title {
+            get {
+                return ResourceManager.GetString("ExchangeView_ConnectionSettings_Title", resourceCulture);
+            }
+        }
+        
+        public static string ExchangeView_DontReprocessPreviousIgnored {
+            get {
+                return ResourceManager.GetString("ExchangeView_DontReprocessPreviousIgnored", resourceCulture);
+            }
+        }
+        
+        public static string ExchangeView_DontReprocessPreviousIgnored_ToolTip {
+            get {
+                return ResourceManager.GetString("ExchangeView_DontReprocessPreviousIgnored_ToolTip", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        /// The key contains "TLS1_2" with an underscore, because the property name and key string
+        /// must be the same identifier.
+        /// </summary>
+        public static string ExchangeView_EnableTLS1_2 {
+            get {
+                return ResourceManager.GetString("ExchangeView_EnableTLS1_2", resourceCulture);
+            }
+        }
+        
+        public static string ExchangeView_EnableTLS1_2_ToolTip {
+            get {
+                return ResourceManager.GetString("ExchangeView_EnableTLS1_2_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ExchangeView_LoadAllFolders {
+            get {
+                return ResourceManager.GetString("ExchangeView_LoadAllFolders", resourceCulture);
+            }
+        }
+        
+        public static string ExchangeView_LoadAllFolders_ToolTip {
+            get {
+                return ResourceManager.GetString("ExchangeView_LoadAllFolders_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ExtractionSettingsView_EditExtractionScript {
+            get {
+                return ResourceManager.GetString("ExtractionSettingsView_EditExtractionScript", resourceCulture);
+            }
+        }
+        
+        public static string ExtractionSettingsView_EditExtractionScript_ToolTip {
+            get {
+                return ResourceManager.GetString("ExtractionSettingsView_EditExtractionScript_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ExtractionSettingsView_InheritFromParent {
+            get {
+                return ResourceManager.GetString("ExtractionSettingsView_InheritFromParent", resourceCulture);
+            }
+        }
+        
+        public static string ExtractionSettingsView_InheritFromParent_ToolTip {
+            get {
+                return ResourceManager.GetString("ExtractionSettingsView_InheritFromParent_ToolTip", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        /// The ExtractionSettingsView text keys are numbered Text1 to Text11 and Text14 to Text19.
+        /// No Text12 or Text13 property exists here, so reading those names would need new
+        /// properties and matching entries.
+        /// </summary>
+        public static string ExtractionSettingsView_Text1 {
+            get {
+                return ResourceManager.GetString("ExtractionSettingsView_Text1", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        /// Text10 sorts before Text2 in this class because ordering is by string, not by number.
+        /// The key strings themselves are unaffected.
+        /// </summary>
+        public static string ExtractionSettingsView_Text10 {
+            get {
+                return ResourceManager.GetString("ExtractionSettingsView_Text10", resourceCulture);
+            }
+        }
+        
+        public static string ExtractionSettingsView_Text10_ToolTip {
+            get {
+                return ResourceManager.GetString("ExtractionSettingsView_Text10_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ExtractionSettingsView_Text11 {
+            get {
+                return ResourceManager.GetString("ExtractionSettingsView_Text11", resourceCulture);
+            }
+        }
+        
+        public static string ExtractionSettingsView_Text11_ToolTip {
+            get {
+                return ResourceManager.GetString("ExtractionSettingsView_Text11_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ExtractionSettingsView_Text14 {
+            get {
+                return ResourceManager.GetString("ExtractionSettingsView_Text14", resourceCulture);
+            }
+        }
+        
+        public static string ExtractionSettingsView_Text14_ToolTip {
+            get {
+                return ResourceManager.GetString("ExtractionSettingsView_Text14_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ExtractionSettingsView_Text15 {
+            get {
+                return ResourceManager.GetString("ExtractionSettingsView_Text15", resourceCulture);
+            }
+        }
+        
+        public static string ExtractionSettingsView_Text15_ToolTip {
+            get {
+                return ResourceManager.GetString("ExtractionSettingsView_Text15_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ExtractionSettingsView_Text16 {
+            get {
+                return ResourceManager.GetString("ExtractionSettingsView_Text16", resourceCulture);
+            }
+        }
+        
+        public static string ExtractionSettingsView_Text16_ToolTip {
+            get {
+                return ResourceManager.GetString("ExtractionSettingsView_Text16_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ExtractionSettingsView_Text17 {
+            get {
+                return ResourceManager.GetString("ExtractionSettingsView_Text17", resourceCulture);
+            }
+        }
+        
+        public static string ExtractionSettingsView_Text17_ToolTip {
+            get {
+                return ResourceManager.GetString("ExtractionSettingsView_Text17_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ExtractionSettingsView_Text18 {
+            get {
+                return ResourceManager.GetString("ExtractionSettingsView_Text18", resourceCulture);
+            }
+        }
+        
+        public static string ExtractionSettingsView_Text18_ToolTip {
+            get {
+                return ResourceManager.GetString("ExtractionSettingsView_Text18_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ExtractionSettingsView_Text19 {
+            get {
+                return ResourceManager.GetString("ExtractionSettingsView_Text19", resourceCulture);
+            }
+        }
+        
+        public static string ExtractionSettingsView_Text19_ToolTip {
+            get {
+                return ResourceManager.GetString("ExtractionSettingsView_Text19_ToolTip", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        /// ExtractionSettingsView_Text2 has no _ToolTip partner, and neither does Text1.
+        /// </summary>
+        public static string ExtractionSettingsView_Text2 {
+            get {
+                return ResourceManager.GetString("ExtractionSettingsView_Text2", resourceCulture);
+            }
+        }
+        
+        public static string ExtractionSettingsView_Text3 {
+            get {
+                return ResourceManager.GetString("ExtractionSettingsView_Text3", resourceCulture);
+            }
+        }
+        
+        public static string ExtractionSettingsView_Text3_ToolTip {
+            get {
+                return ResourceManager.GetString("ExtractionSettingsView_Text3_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ExtractionSettingsView_Text4 {
+            get {
+                return ResourceManager.GetString("ExtractionSettingsView_Text4", resourceCulture);
+            }
+        }
+        
+        public static string ExtractionSettingsView_Text4_ToolTip {
+            get {
+                return ResourceManager.GetString("ExtractionSettingsView_Text4_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ExtractionSettingsView_Text5 {
+            get {
+                return ResourceManager.GetString("ExtractionSettingsView_Text5", resourceCulture);
+            }
+        }
+        
+        public static string ExtractionSettingsView_Text5_ToolTip {
+            get {
+                return ResourceManager.GetString("ExtractionSettingsView_Text5_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ExtractionSettingsView_Text6 {
+            get {
+                return ResourceManager.GetString("ExtractionSettingsView_Text6", resourceCulture);
+            }
+        }
+        
+        public static string ExtractionSettingsView_Text6_ToolTip {
+            get {
+                return ResourceManager.GetString("ExtractionSettingsView_Text6_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ExtractionSettingsView_Text7 {
+            get {
+                return ResourceManager.GetString("ExtractionSettingsView_Text7", resourceCulture);
+            }
+        }
+        
+        public static string ExtractionSettingsView_Text7_ToolTip {
+            get {
+                return ResourceManager.GetString("ExtractionSettingsView_Text7_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ExtractionSettingsView_Text8 {
+            get {
+                return ResourceManager.GetString("ExtractionSettingsView_Text8", resourceCulture);
+            }
+        }
+        
+        public static string ExtractionSettingsView_Text8_ToolTip {
+            get {
+                return ResourceManager.GetString("ExtractionSettingsView_Text8_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ExtractionSettingsView_Text9 {
+            get {
+                return ResourceManager.GetString("ExtractionSettingsView_Text9", resourceCulture);
+            }
+        }
+        
+        public static string ExtractionSettingsView_Text9_ToolTip {
+            get {
+                return ResourceManager.GetString("ExtractionSettingsView_Text9_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ExtractionSettingsView_Title {
+            get {
+                return ResourceManager.GetString("ExtractionSettingsView_Title", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        /// This key is the view name followed directly by _ToolTip, with no member name between
+        /// them. It is a separate entry from ExtractionSettingsView_Title.
+        /// </summary>
+        public static string ExtractionSettingsView_ToolTip {
+            get {
+                return ResourceManager.GetString("ExtractionSettingsView_ToolTip", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        /// FieldAdd_ToolTip has no base FieldAdd key in this class.
+        /// </summary>
+        public static string FieldAdd_ToolTip {
+            get {
+                return ResourceManager.GetString("FieldAdd_ToolTip", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        /// The digit 3 is part of the key name. Resource names must match it exactly.
+        /// </summary>
+        public static string FieldFormatterAmount_Allow3Decimals {
+            get {
+                return ResourceManager.GetString("FieldFormatterAmount_Allow3Decimals", resourceCulture);
+            }
+        }
+        
+        public static string FieldFormatterAmount_Allow3Decimals_ToolTip {
+            get {
+                return ResourceManager.GetString("FieldFormatterAmount_Allow3Decimals_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string FieldFormatterAmount_AllowNegative {
+            get {
+                return ResourceManager.GetString("FieldFormatterAmount_AllowNegative", resourceCulture);
+            }
+        }
+        
+        public static string FieldFormatterAmount_AllowNegative_ToolTip {
+            get {
+                return ResourceManager.GetString("FieldFormatterAmount_AllowNegative_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string FieldFormatterAmount_DecimalSeparator {
+            get {
+                return ResourceManager.GetString("FieldFormatterAmount_DecimalSeparator", resourceCulture);
+            }
+        }
+        
+        public static string FieldFormatterAmount_DecimalSeparator_ToolTip {
+            get {
+                return ResourceManager.GetString("FieldFormatterAmount_DecimalSeparator_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string FieldFormatterAmount_InputSettings_Title {
+            get {
+                return ResourceManager.GetString("FieldFormatterAmount_InputSettings_Title", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        /// The "0" in the key name is literal text of the key and carries no numeric value for the
+        /// lookup.
+        /// </summary>
+        public static string FieldFormatterAmount_InvalidFieldDefaultTo0 {
+            get {
+                return ResourceManager.GetString("FieldFormatterAmount_InvalidFieldDefaultTo0", resourceCulture);
+            }
+        }
+        
+        public static string FieldFormatterAmount_InvalidFieldDefaultTo0_ToolTip {
+            get {
+                return ResourceManager.GetString("FieldFormatterAmount_InvalidFieldDefaultTo0_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string FieldFormatterAmount_NumberOfDecimalDigits {
+            get {
+                return ResourceManager.GetString("FieldFormatterAmount_NumberOfDecimalDigits", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        /// The InputSettings_Title and OutputSettings_Title keys are separate entries for the two
+        /// groups of amount settings.
+        /// </summary>
+        public static string FieldFormatterAmount_OutputSettings_Title {
+            get {
+                return ResourceManager.GetString("FieldFormatterAmount_OutputSettings_Title", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        /// FieldFormatterDateView_AllowEmptyField has no _ToolTip key in this class.
+        /// </summary>
+        public static string FieldFormatterDateView_AllowEmptyField {
+            get {
+                return ResourceManager.GetString("FieldFormatterDateView_AllowEmptyField", resourceCulture);
+            }
+        }
+        
+        public static string FieldFormatterDateView_AmbiguousDateHandling {
+            get {
+                return ResourceManager.GetString("FieldFormatterDateView_AmbiguousDateHandling", resourceCulture);
+            }
+        }
+        
+        public static string FieldFormatterDateView_AmbiguousDateHandling_ToolTip {
+            get {
+                return ResourceManager.GetString("FieldFormatterDateView_AmbiguousDateHandling_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string FieldFormatterDateView_DateFormats {
+            get {
+                return ResourceManager.GetString("FieldFormatterDateView_DateFormats", resourceCulture);
+            }
+        }
+        
+        public static string FieldFormatterDateView_DateFormats_ToolTip {
+            get {
+                return ResourceManager.GetString("FieldFormatterDateView_DateFormats_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string FieldFormatterDateView_DateHandling {
+            get {
+                return ResourceManager.GetString("FieldFormatterDateView_DateHandling", resourceCulture);
+            }
+        }
+        
+        public static string FieldFormatterDateView_Months {
+            get {
+                return ResourceManager.GetString("FieldFormatterDateView_Months", resourceCulture);
+            }
+        }
+        
+        public static string FieldFormatterDateView_Months_ToolTip {
+            get {
+                return ResourceManager.GetString("FieldFormatterDateView_Months_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string FieldFormatterDateView_OutputFormat {
+            get {
+                return ResourceManager.GetString("FieldFormatterDateView_OutputFormat", resourceCulture);
+            }
+        }
+        
+        public static string FieldFormatterDateView_OutputFormat_ToolTip {
+            get {
+                return ResourceManager.GetString("FieldFormatterDateView_OutputFormat_ToolTip", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        /// Only the _ToolTip form of SelectedFormats is read. It is a separate entry from
+        /// FieldFormatterDateView_DateFormats and its tooltip.
+        /// </summary>
+        public static string FieldFormatterDateView_SelectedFormats_ToolTip {
+            get {
+                return ResourceManager.GetString("FieldFormatterDateView_SelectedFormats_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string FieldFormatterDateView_Title {
+            get {
+                return ResourceManager.GetString("FieldFormatterDateView_Title", resourceCulture);
+            }
+        }
+        
+        public static string FieldFormatterDateView_TwoDigitYearRounding {
+            get {
+                return ResourceManager.GetString("FieldFormatterDateView_TwoDigitYearRounding", resourceCulture);
+            }
+        }
+        
+        public static string FieldFormatterDateView_TwoDigitYearRounding_ToolTip {
+            get {
+                return ResourceManager.GetString("FieldFormatterDateView_TwoDigitYearRounding_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string FieldFormatterDateView_YearInterval {
+            get {
+                return ResourceManager.GetString("FieldFormatterDateView_YearInterval", resourceCulture);
+            }
+        }
+        
+        public static string FieldFormatterGroup_Amount {
+            get {
+                return ResourceManager.GetString("FieldFormatterGroup_Amount", resourceCulture);
+            }
+        }
+        
+        public static string FieldFormatterGroup_Date {
+            get {
+                return ResourceManager.GetString("FieldFormatterGroup_Date", resourceCulture);
+            }
+        }
+        
+        public static string FieldFormatterGroup_Script {
+            get {
+                return ResourceManager.GetString("FieldFormatterGroup_Script", resourceCulture);
+            }
+        }
+        
+        public static string FieldFormatterGroup_Standard {
+            get {
+                return ResourceManager.GetString("FieldFormatterGroup_Standard", resourceCulture);
+            }
+        }
+        
+        public static string FieldFormatterScript_ErrorList {
+            get {
+                return ResourceManager.GetString("FieldFormatterScript_ErrorList", resourceCulture);
+            }
+        }
+        
+        public static string FieldFormatterScript_Test {
+            get {
+                return ResourceManager.GetString("FieldFormatterScript_Test", resourceCulture);
+            }
+        }
+        
+        public static string FieldFormatterSimpleView_Description {
+            get {
+                return ResourceManager.GetString("FieldFormatterSimpleView_Description", resourceCulture);
+            }
+        }
+        
+        public static string FieldFormatterSimpleView_OutputFormat {
+            get {
+                return ResourceManager.GetString("FieldFormatterSimpleView_OutputFormat", resourceCulture);
+            }
+        }
+        
+        public static string FieldFormatterSimpleView_OutputFormat_ToolTip {
+            get {
+                return ResourceManager.GetString("FieldFormatterSimpleView_OutputFormat_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string FieldFormatterSimpleView_RemoveCharacters {
+            get {
+                return ResourceManager.GetString("FieldFormatterSimpleView_RemoveCharacters", resourceCulture);
+            }
+        }
+        
+        public static string FieldFormatterSimpleView_RemoveCharacters_ToolTip {
+            get {
+                return ResourceManager.GetString("FieldFormatterSimpleView_RemoveCharacters_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string FieldFormatterSimpleView_RemoveCharactersExcept {
+            get {
+                return ResourceManager.GetString("FieldFormatterSimpleView_RemoveCharactersExcept", resourceCulture);
+            }
+        }
+        
+        public static string FieldFormatterSimpleView_RemoveCharactersExcept_ToolTip {
+            get {
+                return ResourceManager.GetString("FieldFormatterSimpleView_RemoveCharactersExcept_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string FieldFormatterSimpleView_RemoveSpaces {
+            get {
+                return ResourceManager.GetString("FieldFormatterSimpleView_RemoveSpaces", resourceCulture);
+            }
+        }
+        
+        public static string FieldFormatterSimpleView_RemoveSpaces_ToolTIp {
+            get {
+                return ResourceManager.GetString("FieldFormatterSimpleView_RemoveSpaces_ToolTIp", resourceCulture);
+            }
+        }
+        
+        public static string FieldFormatterSimpleView_ReplaceCharacters {
+            get {
+                return ResourceManager.GetString("FieldFormatterSimpleView_ReplaceCharacters", resourceCulture);
+            }
+        }
+        
+        public static string FieldFormatterSimpleView_ReplaceCharacters_ToolTip {
+            get {
+                return ResourceManager.GetString("FieldFormatterSimpleView_ReplaceCharacters_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string FieldFormatterSimpleView_Title {
+            get {
+                return ResourceManager.GetString("FieldFormatterSimpleView_Title", resourceCulture);
+            }
+        }
+        
+        public static string FieldFormattersView_Grid_Text1 {
+            get {
+                return ResourceManager.GetString("FieldFormattersView_Grid_Text1", resourceCulture);
+            }
+        }
+        
+        public static string FieldFormattersView_Grid_Text2 {
+            get {
+                return ResourceManager.GetString("FieldFormattersView_Grid_Text2", resourceCulture);
+            }
+        }
+        
+        public static string FieldFormattersView_Grid_Text3 {
+            get {
+                return ResourceManager.GetString("FieldFormattersView_Grid_Text3", resourceCulture);
+            }
+        }
+        
+        public static string FieldMappingsView_Add {
+            get {
+                return ResourceManager.GetString("FieldMappingsView_Add", resourceCulture);
+            }
+        }
+        
+        public static string FieldMappingsView_Add_ToolTip {
+            get {
+                return ResourceManager.GetString("FieldMappingsView_Add_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string FieldMappingsView_AddAll {
+            get {
+                return ResourceManager.GetString("FieldMappingsView_AddAll", resourceCulture);
+            }
+        }
+        
+        public static string FieldMappingsView_AddAll_ToolTip {
+            get {
+                return ResourceManager.GetString("FieldMappingsView_AddAll_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string FieldMappingsView_AddBatchFields {
+            get {
+                return ResourceManager.GetString("FieldMappingsView_AddBatchFields", resourceCulture);
+            }
+        }
+        
+        public static string FieldMappingsView_AddBatchFields_ToolTip {
+            get {
+                return ResourceManager.GetString("FieldMappingsView_AddBatchFields_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string FieldMappingsView_AddDocumentFields {
+            get {
+                return ResourceManager.GetString("FieldMappingsView_AddDocumentFields", resourceCulture);
+            }
+        }
+        
+        public static string FieldMappingsView_AddDocumentFields_ToolTip {
+            get {
+                return ResourceManager.GetString("FieldMappingsView_AddDocumentFields_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string FieldMappingsView_Remove {
+            get {
+                return ResourceManager.GetString("FieldMappingsView_Remove", resourceCulture);
+            }
+        }
+        
+        public static string FieldMappingsView_Remove_ToolTip {
+            get {
+                return ResourceManager.GetString("FieldMappingsView_Remove_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string FieldMappingsView_Text1 {
+            get {
+                return ResourceManager.GetString("FieldMappingsView_Text1", resourceCulture);
+            }
+        }
+        
+        public static string FieldMappingsView_Text2 {
+            get {
+                return ResourceManager.GetString("FieldMappingsView_Text2", resourceCulture);
+            }
+        }
+        
+        public static string FieldRemove_ToolTip {
+            get {
+                return ResourceManager.GetString("FieldRemove_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string FileInsertionSettingsView_Add_ToolTip {
+            get {
+                return ResourceManager.GetString("FileInsertionSettingsView_Add_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string FileInsertionSettingsView_DocumentType {
+            get {
+                return ResourceManager.GetString("FileInsertionSettingsView_DocumentType", resourceCulture);
+            }
+        }
+        
+        public static string FileInsertionSettingsView_DownloadType {
+            get {
+                return ResourceManager.GetString("FileInsertionSettingsView_DownloadType", resourceCulture);
+            }
+        }
+        
+        public static string FileInsertionSettingsView_ExtractionField {
+            get {
+                return ResourceManager.GetString("FileInsertionSettingsView_ExtractionField", resourceCulture);
+            }
+        }
+        
+        public static string FileInsertionSettingsView_FileName {
+            get {
+                return ResourceManager.GetString("FileInsertionSettingsView_FileName", resourceCulture);
+            }
+        }
+        
+        public static string FileInsertionSettingsView_FileType {
+            get {
+                return ResourceManager.GetString("FileInsertionSettingsView_FileType", resourceCulture);
+            }
+        }
+        
+        public static string FileInsertionSettingsView_InsertLocation {
+            get {
+                return ResourceManager.GetString("FileInsertionSettingsView_InsertLocation", resourceCulture);
+            }
+        }
+        
+        public static string FileInsertionSettingsView_InsertLocation_ToolTip {
+            get {
+                return ResourceManager.GetString("FileInsertionSettingsView_InsertLocation_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string FileInsertionSettingsView_ListFiles_ToolTip {
+            get {
+                return ResourceManager.GetString("FileInsertionSettingsView_ListFiles_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string FileInsertionSettingsView_Remove_ToolTip {
+            get {
+                return ResourceManager.GetString("FileInsertionSettingsView_Remove_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string FileInsertionSettingsView_RemoveOriginal {
+            get {
+                return ResourceManager.GetString("FileInsertionSettingsView_RemoveOriginal", resourceCulture);
+            }
+        }
+        
+        public static string FileInsertionSettingsView_RemoveOriginal_ToolTip {
+            get {
+                return ResourceManager.GetString("FileInsertionSettingsView_RemoveOriginal_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string FileInsertionSettingsView_Title {
+            get {
+                return ResourceManager.GetString("FileInsertionSettingsView_Title", resourceCulture);
+            }
+        }
+        
+        public static string FolderView_AttachmentTypes {
+            get {
+                return ResourceManager.GetString("FolderView_AttachmentTypes", resourceCulture);
+            }
+        }
+        
+        public static string FolderView_AttachmentTypes_ToolTip {
+            get {
+                return ResourceManager.GetString("FolderView_AttachmentTypes_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string FolderView_ConnectionSettings_Browse {
+            get {
+                return ResourceManager.GetString("FolderView_ConnectionSettings_Browse", resourceCulture);
+            }
+        }
+        
+        public static string FolderView_ConnectionSettings_Folder {
+            get {
+                return ResourceManager.GetString("FolderView_ConnectionSettings_Folder", resourceCulture);
+            }
+        }
+        
+        public static string FolderView_ConnectionSettings_Title {
+            get {
+                return ResourceManager.GetString("FolderView_ConnectionSettings_Title", resourceCulture);
+            }
+        }
+        
+        public static string FolderView_ImportRecursively {
+            get {
+                return ResourceManager.GetString("FolderView_ImportRecursively", resourceCulture);
+            }
+        }
+        
+        public static string FolderView_ImportRecursively_ToolTip {
+            get {
+                return ResourceManager.GetString("FolderView_ImportRecursively_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string FormatLocatorView_AddCheckmark_ToolTip {
+            get {
+                return ResourceManager.GetString("FormatLocatorView_AddCheckmark_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string FormatLocatorView_AddGroup_ToolTip {
+            get {
+                return ResourceManager.GetString("FormatLocatorView_AddGroup_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string FormatLocatorView_AddRegistration_ToolTip {
+            get {
+                return ResourceManager.GetString("FormatLocatorView_AddRegistration_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string FormatLocatorView_AddText_ToolTip {
+            get {
+                return ResourceManager.GetString("FormatLocatorView_AddText_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string FormatLocatorView_CellCount {
+            get {
+                return ResourceManager.GetString("FormatLocatorView_CellCount", resourceCulture);
+            }
+        }
+        
+        public static string FormatLocatorView_CharacterSubstitution {
+            get {
+                return ResourceManager.GetString("FormatLocatorView_CharacterSubstitution", resourceCulture);
+            }
+        }
+        
+        public static string FormatLocatorView_CharacterSubstitution_ToolTip {
+            get {
+                return ResourceManager.GetString("FormatLocatorView_CharacterSubstitution_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string FormatLocatorView_CheckedValue {
+            get {
+                return ResourceManager.GetString("FormatLocatorView_CheckedValue", resourceCulture);
+            }
+        }
+        
+        public static string FormatLocatorView_CheckedValue_ToolTip {
+            get {
+                return ResourceManager.GetString("FormatLocatorView_CheckedValue_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string FormatLocatorView_CreateGrid_Title {
+            get {
+                return ResourceManager.GetString("FormatLocatorView_CreateGrid_Title", resourceCulture);
+            }
+        }
+        
+        public static string FormatLocatorView_Database {
+            get {
+                return ResourceManager.GetString("FormatLocatorView_Database", resourceCulture);
+            }
+        }
+        
+        public static string FormatLocatorView_Database_Title {
+            get {
+                return ResourceManager.GetString("FormatLocatorView_Database_Title", resourceCulture);
+            }
+        }
+        
+        public static string FormatLocatorView_DatatabaseFields_Text2 {
+            get {
+                return ResourceManager.GetString("FormatLocatorView_DatatabaseFields_Text2", resourceCulture);
+            }
+        }
+        
+        public static string FormatLocatorView_DatatabaseFields_Text2_ToolTip {
+            get {
+                return ResourceManager.GetString("FormatLocatorView_DatatabaseFields_Text2_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string FormatLocatorView_DatatabaseFields_Text3 {
+            get {
+                return ResourceManager.GetString("FormatLocatorView_DatatabaseFields_Text3", resourceCulture);
+            }
+        }
+        
+        public static string FormatLocatorView_DatatabaseFields_Text3_ToolTip {
+            get {
+                return ResourceManager.GetString("FormatLocatorView_DatatabaseFields_Text3_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string FormatLocatorView_DatatabaseFields_Text4 {
+            get {
+                return ResourceManager.GetString("FormatLocatorView_DatatabaseFields_Text4", resourceCulture);
+            }
+        }
+        
+        public static string FormatLocatorView_DatatabaseFields_Text4_ToolTip {
+            get {
+                return ResourceManager.GetString("FormatLocatorView_DatatabaseFields_Text4_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string FormatLocatorView_DatatabaseFields_Text5 {
+            get {
+                return ResourceManager.GetString("FormatLocatorView_DatatabaseFields_Text5", resourceCulture);
+            }
+        }
+        
+        public static string FormatLocatorView_DatatabaseFields_Text5_ToolTip {
+            get {
+                return ResourceManager.GetString("FormatLocatorView_DatatabaseFields_Text5_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string FormatLocatorView_DatatabaseFields_Text6 {
+            get {
+                return ResourceManager.GetString("FormatLocatorView_DatatabaseFields_Text6", resourceCulture);
+            }
+        }
+        
+        public static string FormatLocatorView_DatatabaseFields_Text6_ToolTip {
+            get {
+                return ResourceManager.GetString("FormatLocatorView_DatatabaseFields_Text6_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string FormatLocatorView_DatatabaseFields_Text7 {
+            get {
+                return ResourceManager.GetString("FormatLocatorView_DatatabaseFields_Text7", resourceCulture);
+            }
+        }
+        
+        public static string FormatLocatorView_DatatabaseFields_Text7_ToolTip {
+            get {
+                return ResourceManager.GetString("FormatLocatorView_DatatabaseFields_Text7_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string FormatLocatorView_Dynamic {
+            get {
+                return ResourceManager.GetString("FormatLocatorView_Dynamic", resourceCulture);
+            }
+        }
+        
+        public static string FormatLocatorView_Dynamic_ToolTip {
+            get {
+                return ResourceManager.GetString("FormatLocatorView_Dynamic_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string FormatLocatorView_FitPageWidth_ToolTip {
+            get {
+                return ResourceManager.GetString("FormatLocatorView_FitPageWidth_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string FormatLocatorView_FitToWindow_ToolTip {
+            get {
+                return ResourceManager.GetString("FormatLocatorView_FitToWindow_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string FormatLocatorView_FixedZone_ToolTip {
+            get {
+                return ResourceManager.GetString("FormatLocatorView_FixedZone_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string FormatLocatorView_Formats {
+            get {
+                return ResourceManager.GetString("FormatLocatorView_Formats", resourceCulture);
+            }
+        }
+        
+        public static string FormatLocatorView_Formats_Text1 {
+            get {
+                return ResourceManager.GetString("FormatLocatorView_Formats_Text1", resourceCulture);
+            }
+        }
+        
+        public static string FormatLocatorView_Formats_Text10 {
+            get {
+                return ResourceManager.GetString("FormatLocatorView_Formats_Text10", resourceCulture);
+            }
+        }
+        
+        public static string FormatLocatorView_Formats_Text10_ToolTip {
+            get {
+                return ResourceManager.GetString("FormatLocatorView_Formats_Text10_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string FormatLocatorView_Formats_Text11 {
+            get {
+                return ResourceManager.GetString("FormatLocatorView_Formats_Text11", resourceCulture);
+            }
+        }
+        
+        public static string FormatLocatorView_Formats_Text11_ToolTip {
+            get {
+                return ResourceManager.GetString("FormatLocatorView_Formats_Text11_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string FormatLocatorView_Formats_Text12 {
+            get {
+                return ResourceManager.GetString("FormatLocatorView_Formats_Text12", resourceCulture);
+            }
+        }
+        
+        public static string FormatLocatorView_Formats_Text12_ToolTip {
+            get {
+                return ResourceManager.GetString("FormatLocatorView_Formats_Text12_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string FormatLocatorView_Formats_Text13_ToolTip {
+            get {
+                return ResourceManager.GetString("FormatLocatorView_Formats_Text13_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string FormatLocatorView_Formats_Text14 {
+            get {
+                return ResourceManager.GetString("FormatLocatorView_Formats_Text14", resourceCulture);
+            }
+        }
+        
+        public static string FormatLocatorView_Formats_Text14_ToolTip {
+            get {
+                return ResourceManager.GetString("FormatLocatorView_Formats_Text14_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string FormatLocatorView_Formats_Text15 {
+            get {
+                return ResourceManager.GetString("FormatLocatorView_Formats_Text15", resourceCulture);
+            }
+        }
+        
+        public static string FormatLocatorView_Formats_Text15_ToolTip {
+            get {
+                return ResourceManager.GetString("FormatLocatorView_Formats_Text15_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string FormatLocatorView_Formats_Text16 {
+            get {
+                return ResourceManager.GetString("FormatLocatorView_Formats_Text16", resourceCulture);
+            }
+        }
+        
+        public static string FormatLocatorView_Formats_Text16_ToolTip {
+            get {
+                return ResourceManager.GetString("FormatLocatorView_Formats_Text16_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string FormatLocatorView_Formats_Text2 {
+            get {
+                return ResourceManager.GetString("FormatLocatorView_Formats_Text2", resourceCulture);
+            }
+        }
+        
+        public static string FormatLocatorView_Formats_Text3 {
+            get {
+                return ResourceManager.GetString("FormatLocatorView_Formats_Text3", resourceCulture);
+            }
+        }
+        
+        public static string FormatLocatorView_Formats_Text4_ToolTip {
+            get {
+                return ResourceManager.GetString("FormatLocatorView_Formats_Text4_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string FormatLocatorView_Formats_Text5_ToolTip {
+            get {
+                return ResourceManager.GetString("FormatLocatorView_Formats_Text5_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string FormatLocatorView_Formats_Text6 {
+            get {
+                return ResourceManager.GetString("FormatLocatorView_Formats_Text6", resourceCulture);
+            }
+        }
+        
+        public static string FormatLocatorView_Formats_Text6_ToolTip {
+            get {
+                return ResourceManager.GetString("FormatLocatorView_Formats_Text6_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string FormatLocatorView_Formats_Text7 {
+            get {
+                return ResourceManager.GetString("FormatLocatorView_Formats_Text7", resourceCulture);
+            }
+        }
+        
+        public static string FormatLocatorView_Formats_Text8_ToolTip {
+            get {
+                return ResourceManager.GetString("FormatLocatorView_Formats_Text8_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string FormatLocatorView_Formats_Text9 {
+            get {
+                return ResourceManager.GetString("FormatLocatorView_Formats_Text9", resourceCulture);
+            }
+        }
+        
+        public static string FormatLocatorView_Formats_Text9_ToolTip {
+            get {
+                return ResourceManager.GetString("FormatLocatorView_Formats_Text9_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string FormatLocatorView_General {
+            get {
+                return ResourceManager.GetString("FormatLocatorView_General", resourceCulture);
+            }
+        }
+        
+        public static string FormatLocatorView_Grid_Text1 {
+            get {
+                return ResourceManager.GetString("FormatLocatorView_Grid_Text1", resourceCulture);
+            }
+        }
+        
+        public static string FormatLocatorView_Grid_Text2 {
+            get {
+                return ResourceManager.GetString("FormatLocatorView_Grid_Text2", resourceCulture);
+            }
+        }
+        
+        public static string FormatLocatorView_Grid_Text3 {
+            get {
+                return ResourceManager.GetString("FormatLocatorView_Grid_Text3", resourceCulture);
+            }
+        }
+        
+        public static string FormatLocatorView_Grid_Text4 {
+            get {
+                return ResourceManager.GetString("FormatLocatorView_Grid_Text4", resourceCulture);
+            }
+        }
+        
+        public static string FormatLocatorView_Groups_Column1 {
+            get {
+                return ResourceManager.GetString("FormatLocatorView_Groups_Column1", resourceCulture);
+            }
+        }
+        
+        public static string FormatLocatorView_Groups_Column2 {
+            get {
+                return ResourceManager.GetString("FormatLocatorView_Groups_Column2", resourceCulture);
+            }
+        }
+        
+        public static string FormatLocatorView_Groups_Column3 {
+            get {
+                return ResourceManager.GetString("FormatLocatorView_Groups_Column3", resourceCulture);
+            }
+        }
+        
+        public static string FormatLocatorView_Groups_Column4 {
+            get {
+                return ResourceManager.GetString("FormatLocatorView_Groups_Column4", resourceCulture);
+            }
+        }
+        
+        public static string FormatLocatorView_Height {
+            get {
+                return ResourceManager.GetString("FormatLocatorView_Height", resourceCulture);
+            }
+        }
+        
+        public static string FormatLocatorView_IgnoreCharacters {
+            get {
+                return ResourceManager.GetString("FormatLocatorView_IgnoreCharacters", resourceCulture);
+            }
+        }
+        
+        public static string FormatLocatorView_IgnoreCharacters_ToolTip {
+            get {
+                return ResourceManager.GetString("FormatLocatorView_IgnoreCharacters_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string FormatLocatorView_IgnoreEmptyAlternatives {
+            get {
+                return ResourceManager.GetString("FormatLocatorView_IgnoreEmptyAlternatives", resourceCulture);
+            }
+        }
+        
+        public static string FormatLocatorView_IgnoreEmptyAlternatives_ToolTip {
+            get {
+                return ResourceManager.GetString("FormatLocatorView_IgnoreEmptyAlternatives_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string FormatLocatorView_IgnoreExistingText {
+            get {
+                return ResourceManager.GetString("FormatLocatorView_IgnoreExistingText", resourceCulture);
+            }
+        }
+        
+        public static string FormatLocatorView_IgnoreExistingText_ToolTip {
+            get {
+                return ResourceManager.GetString("FormatLocatorView_IgnoreExistingText_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string FormatLocatorView_IgnoreSpaces {
+            get {
+                return ResourceManager.GetString("FormatLocatorView_IgnoreSpaces", resourceCulture);
+            }
+        }
+        
+        public static string FormatLocatorView_IgnoreSpaces_ToolTip {
+            get {
+                return ResourceManager.GetString("FormatLocatorView_IgnoreSpaces_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string FormatLocatorView_Left {
+            get {
+                return ResourceManager.GetString("FormatLocatorView_Left", resourceCulture);
+            }
+        }
+        
+        public static string FormatLocatorView_Name {
+            get {
+                return ResourceManager.GetString("FormatLocatorView_Name", resourceCulture);
+            }
+        }
+        
+        public static string FormatLocatorView_PagesToSearch {
+            get {
+                return ResourceManager.GetString("FormatLocatorView_PagesToSearch", resourceCulture);
+            }
+        }
+        
+        public static string FormatLocatorView_PagesToSearch_Text1 {
+            get {
+                return ResourceManager.GetString("FormatLocatorView_PagesToSearch_Text1", resourceCulture);
+            }
+        }
+        
+        public static string FormatLocatorView_PagesToSearch_Text2 {
+            get {
+                return ResourceManager.GetString("FormatLocatorView_PagesToSearch_Text2", resourceCulture);
+            }
+        }
+        
+        public static string FormatLocatorView_PagesToSearch_Text3 {
+            get {
+                return ResourceManager.GetString("FormatLocatorView_PagesToSearch_Text3", resourceCulture);
+            }
+        }
+        
+        public static string FormatLocatorView_PagesToSearch_Text4 {
+            get {
+                return ResourceManager.GetString("FormatLocatorView_PagesToSearch_Text4", resourceCulture);
+            }
+        }
+        
+        public static string FormatLocatorView_PagesToSearch_Text5 {
+            get {
+                return ResourceManager.GetString("FormatLocatorView_PagesToSearch_Text5", resourceCulture);
+            }
+        }
+        
+        public static string FormatLocatorView_PagesToSearch_Text6 {
+            get {
+                return ResourceManager.GetString("FormatLocatorView_PagesToSearch_Text6", resourceCulture);
+            }
+        }
+        
+        public static string FormatLocatorView_PagesToSearch_Text7 {
+            get {
+                return ResourceManager.GetString("FormatLocatorView_PagesToSearch_Text7", resourceCulture);
+            }
+        }
+        
+        public static string FormatLocatorView_PagesToSearch_ToolTip {
+            get {
+                return ResourceManager.GetString("FormatLocatorView_PagesToSearch_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string FormatLocatorView_PerformOCR {
+            get {
+                return ResourceManager.GetString("FormatLocatorView_PerformOCR", resourceCulture);
+            }
+        }
+        
+        public static string FormatLocatorView_Process {
+            get {
+                return ResourceManager.GetString("FormatLocatorView_Process", resourceCulture);
+            }
+        }
+        
+        public static string FormatLocatorView_Properties {
+            get {
+                return ResourceManager.GetString("FormatLocatorView_Properties", resourceCulture);
+            }
+        }
+        
+        public static string FormatLocatorView_Regions {
+            get {
+                return ResourceManager.GetString("FormatLocatorView_Regions", resourceCulture);
+            }
+        }
+        
+        public static string FormatLocatorView_ResetPosition {
+            get {
+                return ResourceManager.GetString("FormatLocatorView_ResetPosition", resourceCulture);
+            }
+        }
+        
+        public static string FormatLocatorView_RootFolder {
+            get {
+                return ResourceManager.GetString("FormatLocatorView_RootFolder", resourceCulture);
+            }
+        }
+        
+        public static string FormatLocatorView_RowActionSet {
+            get {
+                return ResourceManager.GetString("FormatLocatorView_RowActionSet", resourceCulture);
+            }
+        }
+        
+        public static string FormatLocatorView_RowActionSet_ToolTip {
+            get {
+                return ResourceManager.GetString("FormatLocatorView_RowActionSet_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string FormatLocatorView_RowSubType {
+            get {
+                return ResourceManager.GetString("FormatLocatorView_RowSubType", resourceCulture);
+            }
+        }
+        
+        public static string FormatLocatorView_RowSubType_ToolTip {
+            get {
+                return ResourceManager.GetString("FormatLocatorView_RowSubType_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string FormatLocatorView_SearchPattern {
+            get {
+                return ResourceManager.GetString("FormatLocatorView_SearchPattern", resourceCulture);
+            }
+        }
+        
+        public static string FormatLocatorView_SearchPattern_ToolTip {
+            get {
+                return ResourceManager.GetString("FormatLocatorView_SearchPattern_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string FormatLocatorView_Settings {
+            get {
+                return ResourceManager.GetString("FormatLocatorView_Settings", resourceCulture);
+            }
+        }
+        
+        public static string FormatLocatorView_Show {
+            get {
+                return ResourceManager.GetString("FormatLocatorView_Show", resourceCulture);
+            }
+        }
+        
+        public static string FormatLocatorView_ShowFixedZones_ToolTip {
+            get {
+                return ResourceManager.GetString("FormatLocatorView_ShowFixedZones_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string FormatLocatorView_ShowGroupZones_ToolTip {
+            get {
+                return ResourceManager.GetString("FormatLocatorView_ShowGroupZones_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string FormatLocatorView_ShowOMRZones_ToolTip {
+            get {
+                return ResourceManager.GetString("FormatLocatorView_ShowOMRZones_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string FormatLocatorView_ShowRegistrationZones_ToolTip {
+            get {
+                return ResourceManager.GetString("FormatLocatorView_ShowRegistrationZones_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string FormatLocatorView_ShowTextZones_ToolTip {
+            get {
+                return ResourceManager.GetString("FormatLocatorView_ShowTextZones_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string FormatLocatorView_ShowZoneNames_ToolTip {
+            get {
+                return ResourceManager.GetString("FormatLocatorView_ShowZoneNames_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string FormatLocatorView_Template {
+            get {
+                return ResourceManager.GetString("FormatLocatorView_Template", resourceCulture);
+            }
+        }
+        
+        public static string FormatLocatorView_Test {
+            get {
+                return ResourceManager.GetString("FormatLocatorView_Test", resourceCulture);
+            }
+        }
+        
+        public static string FormatLocatorView_TestResults {
+            get {
+                return ResourceManager.GetString("FormatLocatorView_TestResults", resourceCulture);
+            }
+        }
+        
+        public static string FormatLocatorView_TestZone {
+            get {
+                return ResourceManager.GetString("FormatLocatorView_TestZone", resourceCulture);
+            }
+        }
+        
+        public static string FormatLocatorView_TextRecognition {
+            get {
+                return ResourceManager.GetString("FormatLocatorView_TextRecognition", resourceCulture);
+            }
+        }
+        
+        public static string FormatLocatorView_TextRecognition_ToolTip {
+            get {
+                return ResourceManager.GetString("FormatLocatorView_TextRecognition_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string FormatLocatorView_Top {
+            get {
+                return ResourceManager.GetString("FormatLocatorView_Top", resourceCulture);
+            }
+        }
+        
+        public static string FormatLocatorView_UncheckedValue {
+            get {
+                return ResourceManager.GetString("FormatLocatorView_UncheckedValue", resourceCulture);
+            }
+        }
+        
+        public static string FormatLocatorView_UncheckedValue_ToolTip {
+            get {
+                return ResourceManager.GetString("FormatLocatorView_UncheckedValue_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string FormatLocatorView_Validate {
+            get {
+                return ResourceManager.GetString("FormatLocatorView_Validate", resourceCulture);
+            }
+        }
+        
+        public static string FormatLocatorView_Width {
+            get {
+                return ResourceManager.GetString("FormatLocatorView_Width", resourceCulture);
+            }
+        }
+        
+        public static string FormatLocatorView_Zones {
+            get {
+                return ResourceManager.GetString("FormatLocatorView_Zones", resourceCulture);
+            }
+        }
+        
+        public static string FormatLocatorView_ZoomIn_ToolTip {
+            get {
+                return ResourceManager.GetString("FormatLocatorView_ZoomIn_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string FormatLocatorView_ZoomOut_ToolTip {
+            get {
+                return ResourceManager.GetString("FormatLocatorView_ZoomOut_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string GeneralSettingsView_Generate {
+            get {
+                return ResourceManager.GetString("GeneralSettingsView_Generate", resourceCulture);
+            }
+        }
+
+        public static string ICREngineViewAbby_CharacterSet {
+            get {
+                return ResourceManager.GetString("ICREngineViewAbby_CharacterSet", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Field Marking Type.
+        /// </summary>
+        public static string ICREngineViewAbby_FieldMarkingType {
+            get {
+                return ResourceManager.GetString("ICREngineViewAbby_FieldMarkingType", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Field marking type that will be used by ICR..
+        /// </summary>
+        public static string ICREngineViewAbby_FieldMarkingType_ToolTip {
+            get {
+                return ResourceManager.GetString("ICREngineViewAbby_FieldMarkingType_ToolTip", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Pattern.
+        /// </summary>
+        public static string ICREngineViewAbby_Pattern {
+            get {
+                return ResourceManager.GetString("ICREngineViewAbby_Pattern", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Pattern to be used by ICR..
+        /// </summary>
+        public static string ICREngineViewAbby_Pattern_ToolTip {
+            get {
+                return ResourceManager.GetString("ICREngineViewAbby_Pattern_ToolTip", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to ICR Engine.
+        /// </summary>
+        public static string ICRSettingsView_ICREngine {
+            get {
+                return ResourceManager.GetString("ICRSettingsView_ICREngine", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Settings.
+        /// </summary>
+        public static string ICRSettingsView_Title {
+            get {
+                return ResourceManager.GetString("ICRSettingsView_Title", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Blank page detection.
+        /// </summary>
+        public static string ImageCleanupAdvancedView_BlankPageDetection_Title {
+            get {
+                return ResourceManager.GetString("ImageCleanupAdvancedView_BlankPageDetection_Title", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Correct Geometrical Distortions.
+        /// </summary>
+        public static string ImageCleanUpAdvancedView_CameraOCR_CorrectGeometricalDistortions {
+            get {
+                return ResourceManager.GetString("ImageCleanUpAdvancedView_CameraOCR_CorrectGeometricalDistortions", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Has Large Characters.
+        /// </summary>
+        public static string ImageCleanUpAdvancedView_CameraOCR_HasLargeCharacters {
+            get {
+                return ResourceManager.GetString("ImageCleanUpAdvancedView_CameraOCR_HasLargeCharacters", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Remove Motion Blur.
+        /// </summary>
+        public static string ImageCleanUpAdvancedView_CameraOCR_RemoveMotionBlur {
+            get {
+                return ResourceManager.GetString("ImageCleanUpAdvancedView_CameraOCR_RemoveMotionBlur", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Remove Noise.
+        /// </summary>
+        public static string ImageCleanUpAdvancedView_CameraOCR_RemoveNoise {
+            get {
+                return ResourceManager.GetString("ImageCleanUpAdvancedView_CameraOCR_RemoveNoise", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Specific Algorithms for Camera-based OCR.
+        /// </summary>
+        public static string ImageCleanUpAdvancedView_CameraOCR_Title {
+            get {
+                return ResourceManager.GetString("ImageCleanUpAdvancedView_CameraOCR_Title", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Hue.
+        /// </summary>
+        public static string ImageCleanUpAdvancedView_ColorFiltering__Hue {
+            get {
+                return ResourceManager.GetString("ImageCleanUpAdvancedView_ColorFiltering__Hue", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Invert Image.
+        /// </summary>
+        public static string ImageCleanUpAdvancedView_ColorFiltering_InvertImage {
+            get {
+                return ResourceManager.GetString("ImageCleanUpAdvancedView_ColorFiltering_InvertImage", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Remove Objects.
+        /// </summary>
+        public static string ImageCleanUpAdvancedView_ColorFiltering_RemoveObjects {
+            get {
+                return ResourceManager.GetString("ImageCleanUpAdvancedView_ColorFiltering_RemoveObjects", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to S boundary.
+        /// </summary>
+        public static string ImageCleanUpAdvancedView_ColorFiltering_SBoundary {
+            get {
+                return ResourceManager.GetString("ImageCleanUpAdvancedView_ColorFiltering_SBoundary", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Suppress Color.
+        /// </summary>
+        public static string ImageCleanUpAdvancedView_ColorFiltering_SuppressColor {
+            get {
+                return ResourceManager.GetString("ImageCleanUpAdvancedView_ColorFiltering_SuppressColor", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Color Filtering.
+        /// </summary>
+        public static string ImageCleanUpAdvancedView_ColorFiltering_Title {
+            get {
+                return ResourceManager.GetString("ImageCleanUpAdvancedView_ColorFiltering_Title", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Enable.
+        /// </summary>
+        public static string ImageCleanupAdvancedView_Enable {
+            get {
+                return ResourceManager.GetString("ImageCleanupAdvancedView_Enable", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Correct Orientation.
+        /// </summary>
+        public static string ImageCleanUpAdvancedView_ImageCleanup_CorrectOrientation {
+            get {
+                return ResourceManager.GetString("ImageCleanUpAdvancedView_ImageCleanup_CorrectOrientation", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Correct Resolution.
+        /// </summary>
+        public static string ImageCleanUpAdvancedView_ImageCleanup_CorrectResolution {
+            get {
+                return ResourceManager.GetString("ImageCleanUpAdvancedView_ImageCleanup_CorrectResolution", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Restore the right resolution if it has been distorted..
+        /// </summary>
+        public static string ImageCleanUpAdvancedView_ImageCleanup_CorrectResolution_ToolTip {
+            get {
+                return ResourceManager.GetString("ImageCleanUpAdvancedView_ImageCleanup_CorrectResolution_ToolTip", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Crop Image.
+        /// </summary>
+        public static string ImageCleanUpAdvancedView_ImageCleanup_CropImage {
+            get {
+                return ResourceManager.GetString("ImageCleanUpAdvancedView_ImageCleanup_CropImage", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Deskew Image.
+        /// </summary>
+        public static string ImageCleanUpAdvancedView_ImageCleanup_DeskewImage {
+            get {
+                return ResourceManager.GetString("ImageCleanUpAdvancedView_ImageCleanup_DeskewImage", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to DPI.
+        /// </summary>
+        public static string ImageCleanUpAdvancedView_ImageCleanup_DPI {
+            get {
+                return ResourceManager.GetString("ImageCleanUpAdvancedView_ImageCleanup_DPI", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Enhance Local Contrast.
+        /// </summary>
+        public static string ImageCleanUpAdvancedView_ImageCleanup_EnhanceLocalContrast {
+            get {
+                return ResourceManager.GetString("ImageCleanUpAdvancedView_ImageCleanup_EnhanceLocalContrast", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Points.
+        /// </summary>
+        public static string ImageCleanUpAdvancedView_ImageCleanup_Points {
+            get {
+                return ResourceManager.GetString("ImageCleanUpAdvancedView_ImageCleanup_Points", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Remove Garbage.
+        /// </summary>
+        public static string ImageCleanUpAdvancedView_ImageCleanup_RemoveGarbage {
+            get {
+                return ResourceManager.GetString("ImageCleanUpAdvancedView_ImageCleanup_RemoveGarbage", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to A Zone has to exist on the image with the Id &apos;Sep&apos; and the Type Image Background (=4).
+        /// </summary>
+        public static string ImageCleanUpAdvancedView_ImageCleanup_RemoveGarbage_ToolTip {
+            get {
+                return ResourceManager.GetString("ImageCleanUpAdvancedView_ImageCleanup_RemoveGarbage_ToolTip", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Image Cleanup.
+        /// </summary>
+        public static string ImageCleanUpAdvancedView_ImageCleanup_Title {
+            get {
+                return ResourceManager.GetString("ImageCleanUpAdvancedView_ImageCleanup_Title", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Image Export.
+        /// </summary>
+        public static string ImageCleanupAdvancedView_ImageExport_Title {
+            get {
+                return ResourceManager.GetString("ImageCleanupAdvancedView_ImageExport_Title", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Image Replacement.
+        /// </summary>
+        public static string ImageCleanupAdvancedView_ImageReplacement {
+            get {
+                return ResourceManager.GetString("ImageCleanupAdvancedView_ImageReplacement", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Global setting. Activate this function to ensure that only one reprocessing is carried out per image..
+        /// </summary>
+        public static string ImageCleanupAdvancedView_ImageReplacement_ToolTip {
+            get {
+                return ResourceManager.GetString("ImageCleanupAdvancedView_ImageReplacement_ToolTip", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Max. Percentage of Black Pixels.
+        /// </summary>
+        public static string ImageCleanupAdvancedView_MaxBlack {
+            get {
+                return ResourceManager.GetString("ImageCleanupAdvancedView_MaxBlack", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Max percentage of black pixels in blank pages.
+        /// </summary>
+        public static string ImageCleanupAdvancedView_MaxBlack_ToolTip {
+            get {
+                return ResourceManager.GetString("ImageCleanupAdvancedView_MaxBlack_ToolTip", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Max. Characters.
+        /// </summary>
+        public static string ImageCleanupAdvancedView_MaxCharacters {
+            get {
+                return ResourceManager.GetString("ImageCleanupAdvancedView_MaxCharacters", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Max. number of identified characters in blank pages.
+        /// </summary>
+        public static string ImageCleanupAdvancedView_MaxCharacters_ToolTip {
+            get {
+                return ResourceManager.GetString("ImageCleanupAdvancedView_MaxCharacters_ToolTip", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Max. Objects.
+        /// </summary>
+        public static string ImageCleanupAdvancedView_MaxObjects {
+            get {
+                return ResourceManager.GetString("ImageCleanupAdvancedView_MaxObjects", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Maximum number of blank objects.
+        /// </summary>
+        public static string ImageCleanupAdvancedView_MaxObjects_ToolTip {
+            get {
+                return ResourceManager.GetString("ImageCleanupAdvancedView_MaxObjects_ToolTip", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Validation Image.
+        /// </summary>
+        public static string ImageCleanupAdvancedView_ValidationImage {
+            get {
+                return ResourceManager.GetString("ImageCleanupAdvancedView_ValidationImage", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Global setting. Activate this function to ensure that a Validation Image is generated for the image..
+        /// </summary>
+        public static string ImageCleanupAdvancedView_ValidationImage_ToolTip {
+            get {
+                return ResourceManager.GetString("ImageCleanupAdvancedView_ValidationImage_ToolTip", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Convert To BW.
+        /// </summary>
+        public static string ImageCleanUpAdvancedView_VisualEnhancements_ConvertToBW {
+            get {
+                return ResourceManager.GetString("ImageCleanUpAdvancedView_VisualEnhancements_ConvertToBW", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Enable Dithering.
+        /// </summary>
+        public static string ImageCleanUpAdvancedView_VisualEnhancements_EnableDithering {
+            get {
+                return ResourceManager.GetString("ImageCleanUpAdvancedView_VisualEnhancements_EnableDithering", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Equalize Brightness.
+        /// </summary>
+        public static string ImageCleanUpAdvancedView_VisualEnhancements_EqualizeBrightness {
+            get {
+                return ResourceManager.GetString("ImageCleanUpAdvancedView_VisualEnhancements_EqualizeBrightness", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Smooth Texture.
+        /// </summary>
+        public static string ImageCleanUpAdvancedView_VisualEnhancements_SmoothTexture {
+            get {
+                return ResourceManager.GetString("ImageCleanUpAdvancedView_VisualEnhancements_SmoothTexture", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Visual Enhancements.
+        /// </summary>
+        public static string ImageCleanUpAdvancedView_VisualEnhancements_Title {
+            get {
+                return ResourceManager.GetString("ImageCleanUpAdvancedView_VisualEnhancements_Title", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Auto Rotate.
+        /// </summary>
+        public static string ImageCleanUpView_AutoRotate {
+            get {
+                return ResourceManager.GetString("ImageCleanUpView_AutoRotate", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Border Removal.
+        /// </summary>
+        public static string ImageCleanUpView_BorderRemoval {
+            get {
+                return ResourceManager.GetString("ImageCleanUpView_BorderRemoval", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to B/W Conversion Method.
+        /// </summary>
+        public static string ImageCleanUpView_BWConversionMethod {
+            get {
+                return ResourceManager.GetString("ImageCleanUpView_BWConversionMethod", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Method to be used for B&amp;W conversion.
+        /// </summary>
+        public static string ImageCleanUpView_BWConversionMethod_ToolTip {
+            get {
+                return ResourceManager.GetString("ImageCleanUpView_BWConversionMethod_ToolTip", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Color Mode.
+        /// </summary>
+        public static string ImageCleanUpView_ColorMode {
+            get {
+                return ResourceManager.GetString("ImageCleanUpView_ColorMode", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Color-Mode supported by the ICP.
+        /// </summary>
+        public static string ImageCleanUpView_ColorMode_ToolTip {
+            get {
+                return ResourceManager.GetString("ImageCleanUpView_ColorMode_ToolTip", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Application.
+        /// </summary>
+        public static string ImageCleanUpView_CommandlineApplication {
+            get {
+                return ResourceManager.GetString("ImageCleanUpView_CommandlineApplication", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Path to Directory.
+        /// </summary>
+        public static string ImageCleanUpView_CommandlineApplication_ToolTip {
+            get {
+                return ResourceManager.GetString("ImageCleanUpView_CommandlineApplication_ToolTip", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Arguments.
+        /// </summary>
+        public static string ImageCleanUpView_CommandlineArguments {
+            get {
+                return ResourceManager.GetString("ImageCleanUpView_CommandlineArguments", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Arguments to call the application.
+        /// </summary>
+        public static string ImageCleanUpView_CommandlineArguments_ToolTip {
+            get {
+                return ResourceManager.GetString("ImageCleanUpView_CommandlineArguments_ToolTip", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to External Processing.
+        /// </summary>
+        public static string ImageCleanUpView_CommandlineProcessing {
+            get {
+                return ResourceManager.GetString("ImageCleanUpView_CommandlineProcessing", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Density.
+        /// </summary>
+        public static string ImageCleanUpView_Density {
+            get {
+                return ResourceManager.GetString("ImageCleanUpView_Density", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Modify image density.
+        /// </summary>
+        public static string ImageCleanUpView_Density_ToolTip {
+            get {
+                return ResourceManager.GetString("ImageCleanUpView_Density_ToolTip", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Deskew.
+        /// </summary>
+        public static string ImageCleanUpView_Deskew {
+            get {
+                return ResourceManager.GetString("ImageCleanUpView_Deskew", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Despeckle.
+        /// </summary>
+        public static string ImageCleanUpView_Despeckle {
+            get {
+                return ResourceManager.GetString("ImageCleanUpView_Despeckle", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Edit.
+        /// </summary>
+        public static string ImageCleanUpView_Edit {
+            get {
+                return ResourceManager.GetString("ImageCleanUpView_Edit", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Horizontal Line Removal.
+        /// </summary>
+        public static string ImageCleanUpView_HorizontalLineRemoval {
+            get {
+                return ResourceManager.GetString("ImageCleanUpView_HorizontalLineRemoval", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Internal Processing.
+        /// </summary>
+        public static string ImageCleanUpView_InternalProcessing {
+            get {
+                return ResourceManager.GetString("ImageCleanUpView_InternalProcessing", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Max. Height.
+        /// </summary>
+        public static string ImageCleanUpView_MaxHeight {
+            get {
+                return ResourceManager.GetString("ImageCleanUpView_MaxHeight", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Max. Width.
+        /// </summary>
+        public static string ImageCleanUpView_MaxWidth {
+            get {
+                return ResourceManager.GetString("ImageCleanUpView_MaxWidth", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Predefined Processing.
+        /// </summary>
+        public static string ImageCleanUpView_PredefinedProcessing {
+            get {
+                return ResourceManager.GetString("ImageCleanUpView_PredefinedProcessing", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Only execute this function if image is not predefined..
+        /// </summary>
+        public static string ImageCleanUpView_PredefinedProcessing_ToolTip {
+            get {
+                return ResourceManager.GetString("ImageCleanUpView_PredefinedProcessing_ToolTip", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Resample.
+        /// </summary>
+        public static string ImageCleanUpView_Resample {
+            get {
+                return ResourceManager.GetString("ImageCleanUpView_Resample", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Maximum pixel-count allowed for image..
+        /// </summary>
+        public static string ImageCleanUpView_ResampleLimit_ToolTip {
+            get {
+                return ResourceManager.GetString("ImageCleanUpView_ResampleLimit_ToolTip", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Rescale.
+        /// </summary>
+        public static string ImageCleanUpView_Rescale {
+            get {
+                return ResourceManager.GetString("ImageCleanUpView_Rescale", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Rotation.
+        /// </summary>
+        public static string ImageCleanUpView_Rotation {
+            get {
+                return ResourceManager.GetString("ImageCleanUpView_Rotation", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Angle to rotate image.
+        /// </summary>
+        public static string ImageCleanUpView_Rotation_ToolTip {
+            get {
+                return ResourceManager.GetString("ImageCleanUpView_Rotation_ToolTip", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Scale to Size.
+        /// </summary>
+        public static string ImageCleanUpView_ScaleToSize {
+            get {
+                return ResourceManager.GetString("ImageCleanUpView_ScaleToSize", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Streak Removal.
+        /// </summary>
+        public static string ImageCleanUpView_StreakRemoval {
+            get {
+                return ResourceManager.GetString("ImageCleanUpView_StreakRemoval", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Main Image.
+        /// </summary>
+        public static string ImageCleanUpView_Title {
+            get {
+                return ResourceManager.GetString("ImageCleanUpView_Title", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Vertical Line Removal.
+        /// </summary>
+        public static string ImageCleanUpView_VerticalLineRemoval {
+            get {
+                return ResourceManager.GetString("ImageCleanUpView_VerticalLineRemoval", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Host name, e.g. IMAPS:// or IMAP://.
+        /// </summary>
+        public static string ImapView_ConnectionSettings_HostName {
+            get {
+                return ResourceManager.GetString("ImapView_ConnectionSettings_HostName", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Import unread messages only.
+        /// </summary>
+        public static string ImapView_ConnectionSettings_ImportUnreadMessagesOnly {
+            get {
+                return ResourceManager.GetString("ImapView_ConnectionSettings_ImportUnreadMessagesOnly", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Only unread messages are imported, irrespective of how the message is handled.
+        /// </summary>
+        public static string ImapView_ConnectionSettings_ImportUnreadMessagesOnly_ToolTip {
+            get {
+                return ResourceManager.GetString("ImapView_ConnectionSettings_ImportUnreadMessagesOnly_ToolTip", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Port.
+        /// </summary>
+        public static string ImapView_ConnectionSettings_Port {
+            get {
+                return ResourceManager.GetString("ImapView_ConnectionSettings_Port", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Proxy.
+        /// </summary>
+        public static string ImapView_ConnectionSettings_ProxyServer {
+            get {
+                return ResourceManager.GetString("ImapView_ConnectionSettings_ProxyServer", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Proxy server.
+        /// </summary>
+        public static string ImapView_ConnectionSettings_ProxyServer_ToolTip {
+            get {
+                return ResourceManager.GetString("ImapView_ConnectionSettings_ProxyServer_ToolTip", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Connection Settings.
+        /// </summary>
+        public static string ImapView_ConnectionSettings_Title {
+            get {
+                return ResourceManager.GetString("ImapView_ConnectionSettings_Title", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Message Handling.
+        /// </summary>
+        public static string ImportSettingsView_MessageHandling {
+            get {
+                return ResourceManager.GetString("ImportSettingsView_MessageHandling", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Defines an additional type of processing to be used (i.e. whether the message.
+        /// </summary>
+        public static string ImportSettingsView_MessageHandling_ToolTip {
+            get {
+                return ResourceManager.GetString("ImportSettingsView_MessageHandling_ToolTip", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Conversion.
+        /// </summary>
+        public static string JpegConversionView_Title {
+            get {
+                return ResourceManager.GetString("JpegConversionView_Title", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Authentication.
+        /// </summary>
+        public static string KcAuthenticationView_Authentication_Title {
+            get {
+                return ResourceManager.GetString("KcAuthenticationView_Authentication_Title", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to As defined in Kofax Capture Conn.
+        /// </summary>
+        public static string KcAuthenticationView_AuthenticationMode_Conn_KofaxCaptureUserProfile {
+            get {
+                return ResourceManager.GetString("KcAuthenticationView_AuthenticationMode_Conn_KofaxCaptureUserProfile", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to As defined in Kofax Capture Conn.
+        /// </summary>
+        public static string KcAuthenticationView_AuthenticationMode_Conn_WindowsCredentials {
+            get {
+                return ResourceManager.GetString("KcAuthenticationView_AuthenticationMode_Conn_WindowsCredentials", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Password.
+        /// </summary>
+        public static string KcAuthenticationView_AuthenticationMode_Password {
+            get {
+                return ResourceManager.GetString("KcAuthenticationView_AuthenticationMode_Password", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Authentication Mode.
+        /// </summary>
+        public static string KcAuthenticationView_AuthenticationMode_Title {
+            get {
+                return ResourceManager.GetString("KcAuthenticationView_AuthenticationMode_Title", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to User Name.
+        /// </summary>
+        public static string KcAuthenticationView_AuthenticationMode_UserName {
+            get {
+                return ResourceManager.GetString("KcAuthenticationView_AuthenticationMode_UserName", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Batch Fields.
+        /// </summary>
+        public static string KcFieldMapping_BatchFields {
+            get {
+                return ResourceManager.GetString("KcFieldMapping_BatchFields", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Document Fields.
+        /// </summary>
+        public static string KcFieldMapping_DocumentFields {
+            get {
+                return ResourceManager.GetString("KcFieldMapping_DocumentFields", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Folder Fields.
+        /// </summary>
+        public static string KcFieldMapping_FolderFields {
+            get {
+                return ResourceManager.GetString("KcFieldMapping_FolderFields", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Batch Fields.
+        /// </summary>
+        public static string KcSettingsView_BatchFields {
+            get {
+                return ResourceManager.GetString("KcSettingsView_BatchFields", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Description.
+        /// </summary>
+        public static string KcSettingsView_BatchSettings_BatchDescription {
+            get {
+                return ResourceManager.GetString("KcSettingsView_BatchSettings_BatchDescription", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Batch description.
+        /// </summary>
+        public static string KcSettingsView_BatchSettings_BatchDescription_ToolTip {
+            get {
+                return ResourceManager.GetString("KcSettingsView_BatchSettings_BatchDescription_ToolTip", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Batch Name Format.
+        /// </summary>
+        public static string KcSettingsView_BatchSettings_BatchnameFormat {
+            get {
+                return ResourceManager.GetString("KcSettingsView_BatchSettings_BatchnameFormat", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Provides formatting instructions for the creation of a new batch with batch prefix and suffix..
+        /// </summary>
+        public static string KcSettingsView_BatchSettings_BatchnameFormat_ToolTip {
+            get {
+                return ResourceManager.GetString("KcSettingsView_BatchSettings_BatchnameFormat_ToolTip", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Batch Priority.
+        /// </summary>
+        public static string KcSettingsView_BatchSettings_BatchPriority {
+            get {
+                return ResourceManager.GetString("KcSettingsView_BatchSettings_BatchPriority", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Batch priority.
+        /// </summary>
+        public static string KcSettingsView_BatchSettings_BatchPriority_ToolTip {
+            get {
+                return ResourceManager.GetString("KcSettingsView_BatchSettings_BatchPriority_ToolTip", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Timeout (in sec).
+        /// </summary>
+        public static string KcSettingsView_BatchSettings_Timeout {
+            get {
+                return ResourceManager.GetString("KcSettingsView_BatchSettings_Timeout", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Timeout (in sec).
+        /// </summary>
+        public static string KcSettingsView_BatchSettings_Timeout_ToolTip {
+            get {
+                return ResourceManager.GetString("KcSettingsView_BatchSettings_Timeout_ToolTip", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Enable automatic separation if fields are mismatched.
+        /// </summary>
+        public static string KcSettingsView_BatchSettings_EnableAutomaticSeparationAndFormId {
+            get {
+                return ResourceManager.GetString("KcSettingsView_BatchSettings_EnableAutomaticSeparationAndFormId", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Enable Automatic Separation since mismatched Fields and wants to by pass mismatched fields behavior..
+        /// </summary>
+        public static string KcSettingsView_BatchSettings_EnableAutomaticSeparationAndFormId_ToolTip {
+            get {
+                return ResourceManager.GetString("KcSettingsView_BatchSettings_EnableAutomaticSeparationAndFormId_ToolTip", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Batch Settings.
+        /// </summary>
+        public static string KcSettingsView_BatchSettings_Title {
+            get {
+                return ResourceManager.GetString("KcSettingsView_BatchSettings_Title", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Batch Class.
+        /// </summary>
+        public static string KcSettingsView_BatchStructure_BatchClass {
+            get {
+                return ResourceManager.GetString("KcSettingsView_BatchStructure_BatchClass", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Batch class to be used.
+        /// </summary>
+        public static string KcSettingsView_BatchStructure_BatchClass_ToolTip {
+            get {
+                return ResourceManager.GetString("KcSettingsView_BatchStructure_BatchClass_ToolTip", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Document Class.
+        /// </summary>
+        public static string KcSettingsView_BatchStructure_DocumentClass {
+            get {
+                return ResourceManager.GetString("KcSettingsView_BatchStructure_DocumentClass", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Document class to be used.
+        /// </summary>
+        public static string KcSettingsView_BatchStructure_DocumentClass_ToolTip {
+            get {
+                return ResourceManager.GetString("KcSettingsView_BatchStructure_DocumentClass_ToolTip", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Folder Class.
+        /// </summary>
+        public static string KcSettingsView_BatchStructure_FolderClass {
+            get {
+                return ResourceManager.GetString("KcSettingsView_BatchStructure_FolderClass", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Folder class to be used.
+        /// </summary>
+        public static string KcSettingsView_BatchStructure_FolderClass_ToolTip {
+            get {
+                return ResourceManager.GetString("KcSettingsView_BatchStructure_FolderClass_ToolTip", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Form Type.
+        /// </summary>
+        public static string KcSettingsView_BatchStructure_FormType {
+            get {
+                return ResourceManager.GetString("KcSettingsView_BatchStructure_FormType", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Form Type to be used.
+        /// </summary>
+        public static string KcSettingsView_BatchStructure_FormType_ToolTip {
+            get {
+                return ResourceManager.GetString("KcSettingsView_BatchStructure_FormType_ToolTip", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Batch Structure.
+        /// </summary>
+        public static string KcSettingsView_BatchStructure_Title {
+            get {
+                return ResourceManager.GetString("KcSettingsView_BatchStructure_Title", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Document Fields.
+        /// </summary>
+        public static string KcSettingsView_DocumentFields {
+            get {
+                return ResourceManager.GetString("KcSettingsView_DocumentFields", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Handling Of Messages With Mismatched Fields.
+        /// </summary>
+        public static string KcSettingsView_ErrorHandling_HandlingOfMessagesWithMismatchedFields {
+            get {
+                return ResourceManager.GetString("KcSettingsView_ErrorHandling_HandlingOfMessagesWithMismatchedFields", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Error Handling.
+        /// </summary>
+        public static string KcSettingsView_ErrorHandling_Title {
+            get {
+                return ResourceManager.GetString("KcSettingsView_ErrorHandling_Title", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Folder Fields.
+        /// </summary>
+        public static string KcSettingsView_FolderFields {
+            get {
+                return ResourceManager.GetString("KcSettingsView_FolderFields", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to File.
+        /// </summary>
+        public static string LicenseView_File {
+            get {
+                return ResourceManager.GetString("LicenseView_File", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Import License.
+        /// </summary>
+        public static string LicenseView_ImportLicence {
+            get {
+                return ResourceManager.GetString("LicenseView_ImportLicence", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Import license file.
+        /// </summary>
+        public static string LicenseView_ImportLicence_ToolTip {
+            get {
+                return ResourceManager.GetString("LicenseView_ImportLicence_ToolTip", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Addons.
+        /// </summary>
+        public static string LicenseView_LicenseInformation_Addons {
+            get {
+                return ResourceManager.GetString("LicenseView_LicenseInformation_Addons", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Remaining Volume.
+        /// </summary>
+        public static string LicenseView_LicenseInformation_AvailableVolume {
+            get {
+                return ResourceManager.GetString("LicenseView_LicenseInformation_AvailableVolume", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to End User.
+        /// </summary>
+        public static string LicenseView_LicenseInformation_EndUser {
+            get {
+                return ResourceManager.GetString("LicenseView_LicenseInformation_EndUser", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Available Import Types.
+        /// </summary>
+        public static string LicenseView_LicenseInformation_ImportTypes {
+            get {
+                return ResourceManager.GetString("LicenseView_LicenseInformation_ImportTypes", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to License Number.
+        /// </summary>
+        public static string LicenseView_LicenseInformation_LicenseNumber {
+            get {
+                return ResourceManager.GetString("LicenseView_LicenseInformation_LicenseNumber", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Copy license number.
+        /// </summary>
+        public static string LicenseView_LicenseInformation_LicenseNumberCopy_ToolTip {
+            get {
+                return ResourceManager.GetString("LicenseView_LicenseInformation_LicenseNumberCopy_ToolTip", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to One Time Volume.
+        /// </summary>
+        public static string LicenseView_LicenseInformation_OneTimeUse {
+            get {
+                return ResourceManager.GetString("LicenseView_LicenseInformation_OneTimeUse", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Refreshing Period.
+        /// </summary>
+        public static string LicenseView_LicenseInformation_RefreshingPeriod {
+            get {
+                return ResourceManager.GetString("LicenseView_LicenseInformation_RefreshingPeriod", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Reseller.
+        /// </summary>
+        public static string LicenseView_LicenseInformation_Reseller {
+            get {
+                return ResourceManager.GetString("LicenseView_LicenseInformation_Reseller", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Status.
+        /// </summary>
+        public static string LicenseView_LicenseInformation_Status {
+            get {
+                return ResourceManager.GetString("LicenseView_LicenseInformation_Status", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to License Information.
+        /// </summary>
+        public static string LicenseView_LicenseInformation_Title {
+            get {
+                return ResourceManager.GetString("LicenseView_LicenseInformation_Title", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Total Volume.
+        /// </summary>
+        public static string LicenseView_LicenseInformation_TotalVolume {
+            get {
+                return ResourceManager.GetString("LicenseView_LicenseInformation_TotalVolume", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Type.
+        /// </summary>
+        public static string LicenseView_LicenseInformation_Type {
+            get {
+                return ResourceManager.GetString("LicenseView_LicenseInformation_Type", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Used.
+        /// </summary>
+        public static string LicenseView_LicenseInformation_UsedVolume {
+            get {
+                return ResourceManager.GetString("LicenseView_LicenseInformation_UsedVolume", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Recurring Volume.
+        /// </summary>
+        public static string LicenseView_LicenseInformation_YearlyVolume {
+            get {
+                return ResourceManager.GetString("LicenseView_LicenseInformation_YearlyVolume", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Abbyy.
+        /// </summary>
+        public static string LicenseView_LicenseInformationAbbyy_Title {
+            get {
+                return ResourceManager.GetString("LicenseView_LicenseInformationAbbyy_Title", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Designer.
+        /// </summary>
+        public static string LicenseView_LicenseInformationDesignerAbbyy_Title {
+            get {
+                return ResourceManager.GetString("LicenseView_LicenseInformationDesignerAbbyy_Title", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Invoice AI.
+        /// </summary>
+        public static string LicenseView_LicenseInformationInvoice_Title {
+            get {
+                return ResourceManager.GetString("LicenseView_LicenseInformationInvoice_Title", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Brateria.
+        /// </summary>
+        public static string LicenseView_LicenseInformationBrateria_Title {
+            get {
+                return ResourceManager.GetString("LicenseView_LicenseInformationBrateria_Title", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to License Types.
+        /// </summary>
+        public static string LicenseView_LicenseTypes {
+            get {
+                return ResourceManager.GetString("LicenseView_LicenseTypes", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to License File Location.
+        /// </summary>
+        public static string LicenseView_Location {
+            get {
+                return ResourceManager.GetString("LicenseView_Location", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Presents the location of the current license. Open license file at its current location..
+        /// </summary>
+        public static string LicenseView_Location_ToolTip {
+            get {
+                return ResourceManager.GetString("LicenseView_Location_ToolTip", resourceCulture);
+            }
+        }
+        public static string LicenseView_Mail {
+            get {
+                return ResourceManager.GetString("LicenseView_Mail", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Refresh License.
+        /// </summary>
+        public static string LicenseView_RefreshLicense {
+            get {
+                return ResourceManager.GetString("LicenseView_RefreshLicense", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Refresh license information.
+        /// </summary>
+        public static string LicenseView_RefreshLicense_ToolTip {
+            get {
+                return ResourceManager.GetString("LicenseView_RefreshLicense_ToolTip", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Request License.
+        /// </summary>
+        public static string LicenseView_RequestLicense {
+            get {
+                return ResourceManager.GetString("LicenseView_RequestLicense", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Send email with file attached to request a new license..
+        /// </summary>
+        public static string LicenseView_RequestLicense_ToolTip {
+            get {
+                return ResourceManager.GetString("LicenseView_RequestLicense_ToolTip", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Dear Customer, the available volume capacity for your one time volume purchase is running out. Please get in contact with your consultant for an offer. Kind regards, your consultant at.
+        /// </summary>
+        public static string LicenseView_SendOneTimeVolumeWarning {
+            get {
+                return ResourceManager.GetString("LicenseView_SendOneTimeVolumeWarning", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Dear Customer, the available volume capacity for your recurring volume is running out. Please get in contact with your consultant for an offer. Kind regards, your consultant at.
+        /// </summary>
+        public static string LicenseView_SendRecurringVolumeWarning {
+            get {
+                return ResourceManager.GetString("LicenseView_SendRecurringVolumeWarning", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Alert sent from SolveRia.
+        /// </summary>
+        public static string LicenseView_SendVolumeWarning {
+            get {
+                return ResourceManager.GetString("LicenseView_SendVolumeWarning", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to License.
+        /// </summary>
+        public static string LicenseView_Title {
+            get {
+                return ResourceManager.GetString("LicenseView_Title", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Volume Alert.
+        /// </summary>
+        public static string LicenseView_VolumeAlert_Title {
+            get {
+                return ResourceManager.GetString("LicenseView_VolumeAlert_Title", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to To.
+        /// </summary>
+        public static string LicenseView_VolumeAlert_To {
+            get {
+                return ResourceManager.GetString("LicenseView_VolumeAlert_To", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to From.
+        /// </summary>
+        public static string LicenseView_VolumeUsage_From {
+            get {
+                return ResourceManager.GetString("LicenseView_VolumeUsage_From", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Import Type.
+        /// </summary>
+        public static string LicenseView_VolumeUsage_ImportType {
+            get {
+                return ResourceManager.GetString("LicenseView_VolumeUsage_ImportType", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to View.
+        /// </summary>
+        public static string LicenseView_VolumeUsage_Show {
+            get {
+                return ResourceManager.GetString("LicenseView_VolumeUsage_Show", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Volume Usage.
+        /// </summary>
+        public static string LicenseView_VolumeUsage_Title {
+            get {
+                return ResourceManager.GetString("LicenseView_VolumeUsage_Title", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to To.
+        /// </summary>
+        public static string LicenseView_VolumeUsage_To {
+            get {
+                return ResourceManager.GetString("LicenseView_VolumeUsage_To", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Volume.
+        /// </summary>
+        public static string LicenseView_VolumeUsage_Volume {
+            get {
+                return ResourceManager.GetString("LicenseView_VolumeUsage_Volume", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Import.
+        /// </summary>
+        public static string LocalDataBaseView_ImportOptions_Title {
+            get {
+                return ResourceManager.GetString("LocalDataBaseView_ImportOptions_Title", resourceCulture);
+            }
+        }
+        
+        public static string LocatorAnchorsView_IgnoreCharacters {
+            get {
+                return ResourceManager.GetString("LocatorAnchorsView_IgnoreCharacters", resourceCulture);
+            }
+        }
+        
+        public static string LocatorAnchorsView_Title {
+            get {
+                return ResourceManager.GetString("LocatorAnchorsView_Title", resourceCulture);
+            }
+        }
+        
+        public static string LocatorCombo_AddLocator_ToolTip {
+            get {
+                return ResourceManager.GetString("LocatorCombo_AddLocator_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string LocatorCombo_RemoveLocator_ToolTip {
+            get {
+                return ResourceManager.GetString("LocatorCombo_RemoveLocator_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string LocatorComboView_AssignedLocators {
+            get {
+                return ResourceManager.GetString("LocatorComboView_AssignedLocators", resourceCulture);
+            }
+        }
+        
+        public static string LocatorComboView_AssignedLocators_ToolTip {
+            get {
+                return ResourceManager.GetString("LocatorComboView_AssignedLocators_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string LocatorComboView_AvailableLocators {
+            get {
+                return ResourceManager.GetString("LocatorComboView_AvailableLocators", resourceCulture);
+            }
+        }
+        
+        public static string LocatorDatabase_ShowFound {
+            get {
+                return ResourceManager.GetString("LocatorDatabase_ShowFound", resourceCulture);
+            }
+        }
+        
+        public static string LocatorDatabase_ShowFound_ToolTip {
+            get {
+                return ResourceManager.GetString("LocatorDatabase_ShowFound_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string LocatorDatabaseView_MaxResults {
+            get {
+                return ResourceManager.GetString("LocatorDatabaseView_MaxResults", resourceCulture);
+            }
+        }
+        
+        public static string LocatorDatabaseView_MaxResults_ToolTip {
+            get {
+                return ResourceManager.GetString("LocatorDatabaseView_MaxResults_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string LocatorDatabaseView_MinimumConfidence {
+            get {
+                return ResourceManager.GetString("LocatorDatabaseView_MinimumConfidence", resourceCulture);
+            }
+        }
+        
+        public static string LocatorDatabaseView_MinimumConfidence_ToolTip {
+            get {
+                return ResourceManager.GetString("LocatorDatabaseView_MinimumConfidence_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string LocatorDatabaseView_ResultFiltering {
+            get {
+                return ResourceManager.GetString("LocatorDatabaseView_ResultFiltering", resourceCulture);
+            }
+        }
+        
+        public static string LocatorDatabaseView_Sorting {
+            get {
+                return ResourceManager.GetString("LocatorDatabaseView_Sorting", resourceCulture);
+            }
+        }
+        
+        public static string LocatorDatabaseView_Sorting_ToolTip {
+            get {
+                return ResourceManager.GetString("LocatorDatabaseView_Sorting_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string LocatorExcludePatternsView_Grid_ToolTip {
+            get {
+                return ResourceManager.GetString("LocatorExcludePatternsView_Grid_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string LocatorExcludePatternsView_Title {
+            get {
+                return ResourceManager.GetString("LocatorExcludePatternsView_Title", resourceCulture);
+            }
+        }
+        
+        public static string LocatorFilter_AllowNegativeConfidences {
+            get {
+                return ResourceManager.GetString("LocatorFilter_AllowNegativeConfidences", resourceCulture);
+            }
+        }
+        
+        public static string LocatorFilter_AllowNegativeConfidences_ToolTip {
+            get {
+                return ResourceManager.GetString("LocatorFilter_AllowNegativeConfidences_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string LocatorFilter_MinConfidence {
+            get {
+                return ResourceManager.GetString("LocatorFilter_MinConfidence", resourceCulture);
+            }
+        }
+        
+        public static string LocatorFilter_MinConfidence_ToolTip {
+            get {
+                return ResourceManager.GetString("LocatorFilter_MinConfidence_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string LocatorFilter_Result {
+            get {
+                return ResourceManager.GetString("LocatorFilter_Result", resourceCulture);
+            }
+        }
+        
+        public static string LocatorFilter_Sorting {
+            get {
+                return ResourceManager.GetString("LocatorFilter_Sorting", resourceCulture);
+            }
+        }
+        
+        public static string LocatorFilter_Sorting_ToolTip {
+            get {
+                return ResourceManager.GetString("LocatorFilter_Sorting_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string LocatorFunctionFile_AllowMultipleMatches {
+            get {
+                return ResourceManager.GetString("LocatorFunctionFile_AllowMultipleMatches", resourceCulture);
+            }
+        }
+        
+        public static string LocatorFunctionFile_AllowMultipleMatches_ToolTip {
+            get {
+                return ResourceManager.GetString("LocatorFunctionFile_AllowMultipleMatches_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string LocatorFunctionFile_ExtractMatchLocations {
+            get {
+                return ResourceManager.GetString("LocatorFunctionFile_ExtractMatchLocations", resourceCulture);
+            }
+        }
+        
+        public static string LocatorFunctionFile_ExtractMatchLocations_ToolTip {
+            get {
+                return ResourceManager.GetString("LocatorFunctionFile_ExtractMatchLocations_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string LocatorFunctionFile_UpdateResultFile {
+            get {
+                return ResourceManager.GetString("LocatorFunctionFile_UpdateResultFile", resourceCulture);
+            }
+        }
+        
+        public static string LocatorFunctionFile_UpdateResultFile_ToolTip {
+            get {
+                return ResourceManager.GetString("LocatorFunctionFile_UpdateResultFile_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string LocatorFunctionFileView_RootFolder_Browse_ToolTip {
+            get {
+                return ResourceManager.GetString("LocatorFunctionFileView_RootFolder_Browse_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string LocatorGroups_Amount {
+            get {
+                return ResourceManager.GetString("LocatorGroups_Amount", resourceCulture);
+            }
+        }
+        
+        public static string LocatorGroups_Barcode {
+            get {
+                return ResourceManager.GetString("LocatorGroups_Barcode", resourceCulture);
+            }
+        }
+        
+        public static string LocatorGroups_Combo {
+            get {
+                return ResourceManager.GetString("LocatorGroups_Combo", resourceCulture);
+            }
+        }
+        
+        public static string LocatorGroups_Database {
+            get {
+                return ResourceManager.GetString("LocatorGroups_Database", resourceCulture);
+            }
+        }
+        
+        public static string LocatorGroups_Format {
+            get {
+                return ResourceManager.GetString("LocatorGroups_Format", resourceCulture);
+            }
+        }
+        
+        public static string LocatorGroups_FunctionFile {
+            get {
+                return ResourceManager.GetString("LocatorGroups_FunctionFile", resourceCulture);
+            }
+        }
+        
+        public static string LocatorGroups_Script {
+            get {
+                return ResourceManager.GetString("LocatorGroups_Script", resourceCulture);
+            }
+        }
+        
+        public static string LocatorGroups_Table {
+            get {
+                return ResourceManager.GetString("LocatorGroups_Table", resourceCulture);
+            }
+        }
+        
+        public static string LocatorGroups_Trainable {
+            get {
+                return ResourceManager.GetString("LocatorGroups_Trainable", resourceCulture);
+            }
+        }
+        
+        public static string LocatorGroups_Zone {
+            get {
+                return ResourceManager.GetString("LocatorGroups_Zone", resourceCulture);
+            }
+        }
+        
+        public static string LocatorInvoiceView_Compare {
+            get {
+                return ResourceManager.GetString("LocatorInvoiceView_Compare", resourceCulture);
+            }
+        }
+        
+        public static string LocatorInvoiceView_Grid_Text1 {
+            get {
+                return ResourceManager.GetString("LocatorInvoiceView_Grid_Text1", resourceCulture);
+            }
+        }
+        
+        public static string LocatorInvoiceView_Grid_Text10 {
+            get {
+                return ResourceManager.GetString("LocatorInvoiceView_Grid_Text10", resourceCulture);
+            }
+        }
+        
+        public static string LocatorInvoiceView_Grid_Text11 {
+            get {
+                return ResourceManager.GetString("LocatorInvoiceView_Grid_Text11", resourceCulture);
+            }
+        }
+        
+        public static string LocatorInvoiceView_Grid_Text12 {
+            get {
+                return ResourceManager.GetString("LocatorInvoiceView_Grid_Text12", resourceCulture);
+            }
+        }
+        
+        public static string LocatorInvoiceView_Grid_Text13 {
+            get {
+                return ResourceManager.GetString("LocatorInvoiceView_Grid_Text13", resourceCulture);
+            }
+        }
+        
+        public static string LocatorInvoiceView_Grid_Text14 {
+            get {
+                return ResourceManager.GetString("LocatorInvoiceView_Grid_Text14", resourceCulture);
+            }
+        }
+        
+        public static string LocatorInvoiceView_Grid_Text15 {
+            get {
+                return ResourceManager.GetString("LocatorInvoiceView_Grid_Text15", resourceCulture);
+            }
+        }
+        
+        public static string LocatorInvoiceView_Grid_Text16 {
+            get {
+                return ResourceManager.GetString("LocatorInvoiceView_Grid_Text16", resourceCulture);
+            }
+        }
+        
+        public static string LocatorInvoiceView_Grid_Text17 {
+            get {
+                return ResourceManager.GetString("LocatorInvoiceView_Grid_Text17", resourceCulture);
+            }
+        }
+        
+        public static string LocatorInvoiceView_Grid_Text18 {
+            get {
+                return ResourceManager.GetString("LocatorInvoiceView_Grid_Text18", resourceCulture);
+            }
+        }
+        
+        public static string LocatorInvoiceView_Grid_Text19 {
+            get {
+                return ResourceManager.GetString("LocatorInvoiceView_Grid_Text19", resourceCulture);
+            }
+        }
+        
+        public static string LocatorInvoiceView_Grid_Text2 {
+            get {
+                return ResourceManager.GetString("LocatorInvoiceView_Grid_Text2", resourceCulture);
+            }
+        }
+        
+        public static string LocatorInvoiceView_Grid_Text20 {
+            get {
+                return ResourceManager.GetString("LocatorInvoiceView_Grid_Text20", resourceCulture);
+            }
+        }
+        
+        public static string LocatorInvoiceView_Grid_Text21 {
+            get {
+                return ResourceManager.GetString("LocatorInvoiceView_Grid_Text21", resourceCulture);
+            }
+        }
+        
+        public static string LocatorInvoiceView_Grid_Text3 {
+            get {
+                return ResourceManager.GetString("LocatorInvoiceView_Grid_Text3", resourceCulture);
+            }
+        }
+        
+        public static string LocatorInvoiceView_Grid_Text4 {
+            get {
+                return ResourceManager.GetString("LocatorInvoiceView_Grid_Text4", resourceCulture);
+            }
+        }
+        
+        public static string LocatorInvoiceView_Grid_Text5 {
+            get {
+                return ResourceManager.GetString("LocatorInvoiceView_Grid_Text5", resourceCulture);
+            }
+        }
+        
+        public static string LocatorInvoiceView_Grid_Text6 {
+            get {
+                return ResourceManager.GetString("LocatorInvoiceView_Grid_Text6", resourceCulture);
+            }
+        }
+        
+        public static string LocatorInvoiceView_Grid_Text7 {
+            get {
+                return ResourceManager.GetString("LocatorInvoiceView_Grid_Text7", resourceCulture);
+            }
+        }
+        
+        public static string LocatorInvoiceView_Grid_Text8 {
+            get {
+                return ResourceManager.GetString("LocatorInvoiceView_Grid_Text8", resourceCulture);
+            }
+        }
+        
+        public static string LocatorInvoiceView_Grid_Text9 {
+            get {
+                return ResourceManager.GetString("LocatorInvoiceView_Grid_Text9", resourceCulture);
+            }
+        }
+        
+        public static string LocatorInvoiceView_ResultsFile {
+            get {
+                return ResourceManager.GetString("LocatorInvoiceView_ResultsFile", resourceCulture);
+            }
+        }
+        
+        public static string LocatorInvoiceView_ResultsFile_ToolTip {
+            get {
+                return ResourceManager.GetString("LocatorInvoiceView_ResultsFile_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string Locators_Text1 {
+            get {
+                return ResourceManager.GetString("Locators_Text1", resourceCulture);
+            }
+        }
+        
+        public static string Locators_Text2 {
+            get {
+                return ResourceManager.GetString("Locators_Text2", resourceCulture);
+            }
+        }
+        
+        public static string Locators_Text5 {
+            get {
+                return ResourceManager.GetString("Locators_Text5", resourceCulture);
+            }
+        }
+        
+        public static string Locators_Text6 {
+            get {
+                return ResourceManager.GetString("Locators_Text6", resourceCulture);
+            }
+        }
+        
+        public static string LocatorTableView_EndTableLocator {
+            get {
+                return ResourceManager.GetString("LocatorTableView_EndTableLocator", resourceCulture);
+            }
+        }
+        
+        public static string LocatorTableView_Groups_Title {
+            get {
+                return ResourceManager.GetString("LocatorTableView_Groups_Title", resourceCulture);
+            }
+        }
+        
+        public static string LocatorTableView_LineItemLocator {
+            get {
+                return ResourceManager.GetString("LocatorTableView_LineItemLocator", resourceCulture);
+            }
+        }
+        
+        public static string LocatorTableView_LocatorFields {
+            get {
+                return ResourceManager.GetString("LocatorTableView_LocatorFields", resourceCulture);
+            }
+        }
+        
+        public static string LocatorTableView_LocatorFields_Title {
+            get {
+                return ResourceManager.GetString("LocatorTableView_LocatorFields_Title", resourceCulture);
+            }
+        }
+        
+        public static string LocatorTableView_MergeCharacter {
+            get {
+                return ResourceManager.GetString("LocatorTableView_MergeCharacter", resourceCulture);
+            }
+        }
+        
+        public static string LocatorTableView_MergeCharacter_ToolTip {
+            get {
+                return ResourceManager.GetString("LocatorTableView_MergeCharacter_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string LocatorTableView_RegionLocators {
+            get {
+                return ResourceManager.GetString("LocatorTableView_RegionLocators", resourceCulture);
+            }
+        }
+        
+        public static string LocatorTableView_StartTableLocator {
+            get {
+                return ResourceManager.GetString("LocatorTableView_StartTableLocator", resourceCulture);
+            }
+        }
+        
+        public static string LocatorTrainableView_ActivateTraining {
+            get {
+                return ResourceManager.GetString("LocatorTrainableView_ActivateTraining", resourceCulture);
+            }
+        }
+        
+        public static string LocatorTrainableView_ActivateTraining_ToolTip {
+            get {
+                return ResourceManager.GetString("LocatorTrainableView_ActivateTraining_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string LocatorTrainableView_AmountFormatter {
+            get {
+                return ResourceManager.GetString("LocatorTrainableView_AmountFormatter", resourceCulture);
+            }
+        }
+        
+        public static string LocatorTrainableView_AmountFormatter_ToolTip {
+            get {
+                return ResourceManager.GetString("LocatorTrainableView_AmountFormatter_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string LocatorTrainableView_AmountsLocator {
+            get {
+                return ResourceManager.GetString("LocatorTrainableView_AmountsLocator", resourceCulture);
+            }
+        }
+        
+        public static string LocatorTrainableView_AmountsLocator_ToolTip {
+            get {
+                return ResourceManager.GetString("LocatorTrainableView_AmountsLocator_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string LocatorTrainableView_CountryLocator {
+            get {
+                return ResourceManager.GetString("LocatorTrainableView_CountryLocator", resourceCulture);
+            }
+        }
+        
+        public static string LocatorTrainableView_CountryLocator_ToolTip {
+            get {
+                return ResourceManager.GetString("LocatorTrainableView_CountryLocator_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string LocatorTrainableView_CreditnoteIdentifier {
+            get {
+                return ResourceManager.GetString("LocatorTrainableView_CreditnoteIdentifier", resourceCulture);
+            }
+        }
+        
+        public static string LocatorTrainableView_CreditnoteIdentifier_ToolTip {
+            get {
+                return ResourceManager.GetString("LocatorTrainableView_CreditnoteIdentifier_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string LocatorTrainableView_CreditnoteLocator {
+            get {
+                return ResourceManager.GetString("LocatorTrainableView_CreditnoteLocator", resourceCulture);
+            }
+        }
+        
+        public static string LocatorTrainableView_CreditnoteLocator_ToolTip {
+            get {
+                return ResourceManager.GetString("LocatorTrainableView_CreditnoteLocator_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string LocatorTrainableView_CurrencyLocator {
+            get {
+                return ResourceManager.GetString("LocatorTrainableView_CurrencyLocator", resourceCulture);
+            }
+        }
+        
+        public static string LocatorTrainableView_CurrencyLocator_ToolTip {
+            get {
+                return ResourceManager.GetString("LocatorTrainableView_CurrencyLocator_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string LocatorTrainableView_DefaultCurrency {
+            get {
+                return ResourceManager.GetString("LocatorTrainableView_DefaultCurrency", resourceCulture);
+            }
+        }
+        
+        public static string LocatorTrainableView_DefaultCurrency_ToolTip {
+            get {
+                return ResourceManager.GetString("LocatorTrainableView_DefaultCurrency_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string LocatorTrainableView_Edit {
+            get {
+                return ResourceManager.GetString("LocatorTrainableView_Edit", resourceCulture);
+            }
+        }
+        
+        public static string LocatorTrainableView_EditDB_ToolTip {
+            get {
+                return ResourceManager.GetString("LocatorTrainableView_EditDB_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string LocatorTrainableView_Field {
+            get {
+                return ResourceManager.GetString("LocatorTrainableView_Field", resourceCulture);
+            }
+        }
+        
+        public static string LocatorTrainableView_Field_ToolTip {
+            get {
+                return ResourceManager.GetString("LocatorTrainableView_Field_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string LocatorTrainableView_Fields_Text1 {
+            get {
+                return ResourceManager.GetString("LocatorTrainableView_Fields_Text1", resourceCulture);
+            }
+        }
+        
+        public static string LocatorTrainableView_Fields_Text1_ToolTip {
+            get {
+                return ResourceManager.GetString("LocatorTrainableView_Fields_Text1_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string LocatorTrainableView_Fields_Text10 {
+            get {
+                return ResourceManager.GetString("LocatorTrainableView_Fields_Text10", resourceCulture);
+            }
+        }
+        
+        public static string LocatorTrainableView_Fields_Text10_ToolTip {
+            get {
+                return ResourceManager.GetString("LocatorTrainableView_Fields_Text10_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string LocatorTrainableView_Fields_Text2 {
+            get {
+                return ResourceManager.GetString("LocatorTrainableView_Fields_Text2", resourceCulture);
+            }
+        }
+        
+        public static string LocatorTrainableView_Fields_Text3 {
+            get {
+                return ResourceManager.GetString("LocatorTrainableView_Fields_Text3", resourceCulture);
+            }
+        }
+        
+        public static string LocatorTrainableView_Fields_Text3_ToolTip {
+            get {
+                return ResourceManager.GetString("LocatorTrainableView_Fields_Text3_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string LocatorTrainableView_Fields_Text4 {
+            get {
+                return ResourceManager.GetString("LocatorTrainableView_Fields_Text4", resourceCulture);
+            }
+        }
+        
+        public static string LocatorTrainableView_Fields_Text4_ToolTip {
+            get {
+                return ResourceManager.GetString("LocatorTrainableView_Fields_Text4_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string LocatorTrainableView_Fields_Text5 {
+            get {
+                return ResourceManager.GetString("LocatorTrainableView_Fields_Text5", resourceCulture);
+            }
+        }
+        
+        public static string LocatorTrainableView_Fields_Text5_ToolTip {
+            get {
+                return ResourceManager.GetString("LocatorTrainableView_Fields_Text5_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string LocatorTrainableView_Fields_Text6 {
+            get {
+                return ResourceManager.GetString("LocatorTrainableView_Fields_Text6", resourceCulture);
+            }
+        }
+        
+        public static string LocatorTrainableView_Fields_Text6_ToolTip {
+            get {
+                return ResourceManager.GetString("LocatorTrainableView_Fields_Text6_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string LocatorTrainableView_Fields_Text7 {
+            get {
+                return ResourceManager.GetString("LocatorTrainableView_Fields_Text7", resourceCulture);
+            }
+        }
+        
+        public static string LocatorTrainableView_Fields_Text7_ToolTip {
+            get {
+                return ResourceManager.GetString("LocatorTrainableView_Fields_Text7_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string LocatorTrainableView_Fields_Text8 {
+            get {
+                return ResourceManager.GetString("LocatorTrainableView_Fields_Text8", resourceCulture);
+            }
+        }
+        
+        public static string LocatorTrainableView_Fields_Text8_ToolTip {
+            get {
+                return ResourceManager.GetString("LocatorTrainableView_Fields_Text8_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string LocatorTrainableView_Fields_Text9 {
+            get {
+                return ResourceManager.GetString("LocatorTrainableView_Fields_Text9", resourceCulture);
+            }
+        }
+        
+        public static string LocatorTrainableView_Fields_Text9_ToolTip {
+            get {
+                return ResourceManager.GetString("LocatorTrainableView_Fields_Text9_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string LocatorTrainableView_InvoiceDateLocator {
+            get {
+                return ResourceManager.GetString("LocatorTrainableView_InvoiceDateLocator", resourceCulture);
+            }
+        }
+        
+        public static string LocatorTrainableView_InvoiceDateLocator_ToolTip {
+            get {
+                return ResourceManager.GetString("LocatorTrainableView_InvoiceDateLocator_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string LocatorTrainableView_InvoiceIdentifier {
+            get {
+                return ResourceManager.GetString("LocatorTrainableView_InvoiceIdentifier", resourceCulture);
+            }
+        }
+        
+        public static string LocatorTrainableView_InvoiceIdentifier_ToolTip {
+            get {
+                return ResourceManager.GetString("LocatorTrainableView_InvoiceIdentifier_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string LocatorTrainableView_InvoiceNumberLocator {
+            get {
+                return ResourceManager.GetString("LocatorTrainableView_InvoiceNumberLocator", resourceCulture);
+            }
+        }
+        
+        public static string LocatorTrainableView_InvoiceNumberLocator_ToolTip {
+            get {
+                return ResourceManager.GetString("LocatorTrainableView_InvoiceNumberLocator_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string LocatorTrainableView_Locators {
+            get {
+                return ResourceManager.GetString("LocatorTrainableView_Locators", resourceCulture);
+            }
+        }
+        
+        public static string LocatorTrainableView_MarginX {
+            get {
+                return ResourceManager.GetString("LocatorTrainableView_MarginX", resourceCulture);
+            }
+        }
+        
+        public static string LocatorTrainableView_MarginX_ToolTip {
+            get {
+                return ResourceManager.GetString("LocatorTrainableView_MarginX_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string LocatorTrainableView_MarginY {
+            get {
+                return ResourceManager.GetString("LocatorTrainableView_MarginY", resourceCulture);
+            }
+        }
+        
+        public static string LocatorTrainableView_MarginY_ToolTip {
+            get {
+                return ResourceManager.GetString("LocatorTrainableView_MarginY_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string LocatorTrainableView_Reset {
+            get {
+                return ResourceManager.GetString("LocatorTrainableView_Reset", resourceCulture);
+            }
+        }
+        
+        public static string LocatorTrainableView_ResetDB_ToolTip {
+            get {
+                return ResourceManager.GetString("LocatorTrainableView_ResetDB_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string LocatorTrainableView_TaxRatesDatabase {
+            get {
+                return ResourceManager.GetString("LocatorTrainableView_TaxRatesDatabase", resourceCulture);
+            }
+        }
+        
+        public static string LocatorTrainableView_TaxRatesDatabase_ToolTip {
+            get {
+                return ResourceManager.GetString("LocatorTrainableView_TaxRatesDatabase_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string LocatorTrainableView_TaxRatesLocator {
+            get {
+                return ResourceManager.GetString("LocatorTrainableView_TaxRatesLocator", resourceCulture);
+            }
+        }
+        
+        public static string LocatorTrainableView_TaxRatesLocator_ToolTip {
+            get {
+                return ResourceManager.GetString("LocatorTrainableView_TaxRatesLocator_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string LocatorTrainableView_TemplateField {
+            get {
+                return ResourceManager.GetString("LocatorTrainableView_TemplateField", resourceCulture);
+            }
+        }
+        
+        public static string LocatorTrainableView_TemplateField_ToolTip {
+            get {
+                return ResourceManager.GetString("LocatorTrainableView_TemplateField_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string LocatorTrainableView_TemplateLocator {
+            get {
+                return ResourceManager.GetString("LocatorTrainableView_TemplateLocator", resourceCulture);
+            }
+        }
+        
+        public static string LocatorTrainableView_TemplateLocator_ToolTip {
+            get {
+                return ResourceManager.GetString("LocatorTrainableView_TemplateLocator_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string LocatorTrainableView_Tolerance {
+            get {
+                return ResourceManager.GetString("LocatorTrainableView_Tolerance", resourceCulture);
+            }
+        }
+        
+        public static string LocatorTrainableView_Tolerance_ToolTip {
+            get {
+                return ResourceManager.GetString("LocatorTrainableView_Tolerance_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string LocatorTrainableView_TotalAmountLocator {
+            get {
+                return ResourceManager.GetString("LocatorTrainableView_TotalAmountLocator", resourceCulture);
+            }
+        }
+        
+        public static string LocatorTrainableView_TotalAmountLocator_ToolTip {
+            get {
+                return ResourceManager.GetString("LocatorTrainableView_TotalAmountLocator_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string LocatorTrainableView_TrainingDB {
+            get {
+                return ResourceManager.GetString("LocatorTrainableView_TrainingDB", resourceCulture);
+            }
+        }
+        
+        public static string LocatorTrainableView_TrainingDB_ToolTip {
+            get {
+                return ResourceManager.GetString("LocatorTrainableView_TrainingDB_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string LocatorView_AutoLearn {
+            get {
+                return ResourceManager.GetString("LocatorView_AutoLearn", resourceCulture);
+            }
+        }
+        
+        public static string LocatorView_AutoLearn_Currency {
+            get {
+                return ResourceManager.GetString("LocatorView_AutoLearn_Currency", resourceCulture);
+            }
+        }
+        
+        public static string LocatorView_AutoLearn_InvoiceDate {
+            get {
+                return ResourceManager.GetString("LocatorView_AutoLearn_InvoiceDate", resourceCulture);
+            }
+        }
+        
+        public static string LocatorView_AutoLearn_InvoiceNumber {
+            get {
+                return ResourceManager.GetString("LocatorView_AutoLearn_InvoiceNumber", resourceCulture);
+            }
+        }
+        
+        public static string LocatorView_AutoLearn_NetAmounts {
+            get {
+                return ResourceManager.GetString("LocatorView_AutoLearn_NetAmounts", resourceCulture);
+            }
+        }
+        
+        public static string LocatorView_AutoLearn_SubTotal {
+            get {
+                return ResourceManager.GetString("LocatorView_AutoLearn_SubTotal", resourceCulture);
+            }
+        }
+        
+        public static string LocatorView_AutoLearn_TaxAmounts {
+            get {
+                return ResourceManager.GetString("LocatorView_AutoLearn_TaxAmounts", resourceCulture);
+            }
+        }
+        
+        public static string LocatorView_AutoLearn_TaxTotal {
+            get {
+                return ResourceManager.GetString("LocatorView_AutoLearn_TaxTotal", resourceCulture);
+            }
+        }
+        
+        public static string LocatorView_AutoLearn_Total {
+            get {
+                return ResourceManager.GetString("LocatorView_AutoLearn_Total", resourceCulture);
+            }
+        }
+        
+        public static string LocatorView_AutoLearn_Total_ToolTip {
+            get {
+                return ResourceManager.GetString("LocatorView_AutoLearn_Total_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string LocatorView_ProcessingDocument {
+            get {
+                return ResourceManager.GetString("LocatorView_ProcessingDocument", resourceCulture);
+            }
+        }
+        
+        public static string LocatorView_ProcessingDocumentResults {
+            get {
+                return ResourceManager.GetString("LocatorView_ProcessingDocumentResults", resourceCulture);
+            }
+        }
+        
+        public static string LocatorZoneFieldsView_Fields_Title {
+            get {
+                return ResourceManager.GetString("LocatorZoneFieldsView_Fields_Title", resourceCulture);
+            }
+        }
+        
+        public static string LocatorZoneFieldsView_Locator {
+            get {
+                return ResourceManager.GetString("LocatorZoneFieldsView_Locator", resourceCulture);
+            }
+        }
+        
+        public static string LocatorZoneGroupView_AssignedFields {
+            get {
+                return ResourceManager.GetString("LocatorZoneGroupView_AssignedFields", resourceCulture);
+            }
+        }
+        
+        public static string LocatorZoneGroupView_AssignedFields_Title {
+            get {
+                return ResourceManager.GetString("LocatorZoneGroupView_AssignedFields_Title", resourceCulture);
+            }
+        }
+        
+        public static string LocatorZoneGroupView_AvailableFields {
+            get {
+                return ResourceManager.GetString("LocatorZoneGroupView_AvailableFields", resourceCulture);
+            }
+        }
+        
+        public static string LocatorZoneGroupView_MaxFields {
+            get {
+                return ResourceManager.GetString("LocatorZoneGroupView_MaxFields", resourceCulture);
+            }
+        }
+        
+        public static string LocatorZoneGroupView_MaxFields_ToolTip {
+            get {
+                return ResourceManager.GetString("LocatorZoneGroupView_MaxFields_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string LocatorZoneGroupView_MinFields {
+            get {
+                return ResourceManager.GetString("LocatorZoneGroupView_MinFields", resourceCulture);
+            }
+        }
+        
+        public static string LocatorZoneGroupView_MinFields_ToolTip {
+            get {
+                return ResourceManager.GetString("LocatorZoneGroupView_MinFields_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string LocatorZoneGroupView_Properties {
+            get {
+                return ResourceManager.GetString("LocatorZoneGroupView_Properties", resourceCulture);
+            }
+        }
+        
+        public static string LocatorZoneRegFieldsView_Locator {
+            get {
+                return ResourceManager.GetString("LocatorZoneRegFieldsView_Locator", resourceCulture);
+            }
+        }
+        
+        public static string LocatorZoneRegFieldsView_RegistrationFields {
+            get {
+                return ResourceManager.GetString("LocatorZoneRegFieldsView_RegistrationFields", resourceCulture);
+            }
+        }
+        
+        public static string LocatorZoneView_Offset_ToolTip {
+            get {
+                return ResourceManager.GetString("LocatorZoneView_Offset_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string LocatorZoneView_PagesToProcess {
+            get {
+                return ResourceManager.GetString("LocatorZoneView_PagesToProcess", resourceCulture);
+            }
+        }
+        
+        public static string LocatorZoneView_PagesToProcess_ToolTip {
+            get {
+                return ResourceManager.GetString("LocatorZoneView_PagesToProcess_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string LocatorZoneView_Results_Text1 {
+            get {
+                return ResourceManager.GetString("LocatorZoneView_Results_Text1", resourceCulture);
+            }
+        }
+        
+        public static string LocatorZoneView_Results_Text2 {
+            get {
+                return ResourceManager.GetString("LocatorZoneView_Results_Text2", resourceCulture);
+            }
+        }
+        
+        public static string LocatorZoneView_Results_Text3 {
+            get {
+                return ResourceManager.GetString("LocatorZoneView_Results_Text3", resourceCulture);
+            }
+        }
+        
+        public static string LocatorZoneView_Results_Text4 {
+            get {
+                return ResourceManager.GetString("LocatorZoneView_Results_Text4", resourceCulture);
+            }
+        }
+        
+        public static string LocatorZoneView_Results_Text5 {
+            get {
+                return ResourceManager.GetString("LocatorZoneView_Results_Text5", resourceCulture);
+            }
+        }
+        
+        public static string LocatorZoneView_Results_Text6 {
+            get {
+                return ResourceManager.GetString("LocatorZoneView_Results_Text6", resourceCulture);
+            }
+        }
+        
+        public static string LocatorZoneView_Results_Text7 {
+            get {
+                return ResourceManager.GetString("LocatorZoneView_Results_Text7", resourceCulture);
+            }
+        }
+        
+        public static string LocatorZoneView_Results_Text8 {
+            get {
+                return ResourceManager.GetString("LocatorZoneView_Results_Text8", resourceCulture);
+            }
+        }
+        
+        public static string LocatorZoneView_Template {
+            get {
+                return ResourceManager.GetString("LocatorZoneView_Template", resourceCulture);
+            }
+        }
+        
+        public static string LocatorZoneView_Template_ToolTip {
+            get {
+                return ResourceManager.GetString("LocatorZoneView_Template_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string LocatorZoneView_ZoneMarkingOnly {
+            get {
+                return ResourceManager.GetString("LocatorZoneView_ZoneMarkingOnly", resourceCulture);
+            }
+        }
+        
+        public static string LocatorZoneView_ZoneMarkingOnly_ToolTip {
+            get {
+                return ResourceManager.GetString("LocatorZoneView_ZoneMarkingOnly_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string LoggingServerView_EnableLogList_ToolTip {
+            get {
+                return ResourceManager.GetString("LoggingServerView_EnableLogList_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string LoggingServerView_TextLines_ToolTip {
+            get {
+                return ResourceManager.GetString("LoggingServerView_TextLines_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string LoggingServerView_TextLog_ToolTip {
+            get {
+                return ResourceManager.GetString("LoggingServerView_TextLog_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string LoggingServerView_Title {
+            get {
+                return ResourceManager.GetString("LoggingServerView_Title", resourceCulture);
+            }
+        }
+        
+        public static string LoggingView_Browse {
+            get {
+                return ResourceManager.GetString("LoggingView_Browse", resourceCulture);
+            }
+        }
+        
+        public static string LoggingView_Browse_ToolTip {
+            get {
+                return ResourceManager.GetString("LoggingView_Browse_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string LoggingView_Cleanup {
+            get {
+                return ResourceManager.GetString("LoggingView_Cleanup", resourceCulture);
+            }
+        }
+        
+        public static string LoggingView_Cleanup_ToolTip {
+            get {
+                return ResourceManager.GetString("LoggingView_Cleanup_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string LoggingView_GDPR_Filenames {
+            get {
+                return ResourceManager.GetString("LoggingView_GDPR_Filenames", resourceCulture);
+            }
+        }
+        
+        public static string LoggingView_GDPR_Filenames_ToolTip {
+            get {
+                return ResourceManager.GetString("LoggingView_GDPR_Filenames_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string LoggingView_GDPR_SenderAddress {
+            get {
+                return ResourceManager.GetString("LoggingView_GDPR_SenderAddress", resourceCulture);
+            }
+        }
+        
+        public static string LoggingView_GDPR_SenderAddress_ToolTip {
+            get {
+                return ResourceManager.GetString("LoggingView_GDPR_SenderAddress_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string LoggingView_GDPR_Subject {
+            get {
+                return ResourceManager.GetString("LoggingView_GDPR_Subject", resourceCulture);
+            }
+        }
+        
+        public static string LoggingView_GDPR_Subject_ToolTip {
+            get {
+                return ResourceManager.GetString("LoggingView_GDPR_Subject_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string LoggingView_LoggingLevel {
+            get {
+                return ResourceManager.GetString("LoggingView_LoggingLevel", resourceCulture);
+            }
+        }
+        
+        public static string LoggingView_LoggingStructure {
+            get {
+                return ResourceManager.GetString("LoggingView_LoggingStructure", resourceCulture);
+            }
+        }
+        
+        public static string LoggingView_LoggingStructure_ToolTip {
+            get {
+                return ResourceManager.GetString("LoggingView_LoggingStructure_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string LoggingView_LogToFolder {
+            get {
+                return ResourceManager.GetString("LoggingView_LogToFolder", resourceCulture);
+            }
+        }
+        
+        public static string LoggingView_LogToFolder_ToolTip {
+            get {
+                return ResourceManager.GetString("LoggingView_LogToFolder_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string LoggingView_RefreshLogging {
+            get {
+                return ResourceManager.GetString("LoggingView_RefreshLogging", resourceCulture);
+            }
+        }
+        
+        public static string LoggingView_ShowStructure {
+            get {
+                return ResourceManager.GetString("LoggingView_ShowStructure", resourceCulture);
+            }
+        }
+        
+        public static string LoggingView_ShowStructure_ToolTip {
+            get {
+                return ResourceManager.GetString("LoggingView_ShowStructure_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string LoggingView_Title {
+            get {
+                return ResourceManager.GetString("LoggingView_Title", resourceCulture);
+            }
+        }
+        
+        public static string M2CAuthenticationView_Authentication_AuthenticationMode_SpecifiedCredentials {
+            get {
+                return ResourceManager.GetString("M2CAuthenticationView_Authentication_AuthenticationMode_SpecifiedCredentials", resourceCulture);
+            }
+        }
+        
+        public static string M2CAuthenticationView_Authentication_Password {
+            get {
+                return ResourceManager.GetString("M2CAuthenticationView_Authentication_Password", resourceCulture);
+            }
+        }
+        
+        public static string M2CAuthenticationView_Authentication_Title {
+            get {
+                return ResourceManager.GetString("M2CAuthenticationView_Authentication_Title", resourceCulture);
+            }
+        }
+        
+        public static string M2CAuthenticationView_Authentication_UserName {
+            get {
+                return ResourceManager.GetString("M2CAuthenticationView_Authentication_UserName", resourceCulture);
+            }
+        }
+        
+        public static string M2CView_AuthenticationSettings {
+            get {
+                return ResourceManager.GetString("M2CView_AuthenticationSettings", resourceCulture);
+            }
+        }
+        
+        public static string MailAccountFolderAlias_Aliases {
+            get {
+                return ResourceManager.GetString("MailAccountFolderAlias_Aliases", resourceCulture);
+            }
+        }
+        
+        public static string MailAccountFolderAlias_Aliases_ToolTip {
+            get {
+                return ResourceManager.GetString("MailAccountFolderAlias_Aliases_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string MailAccountFolderAlias_Title {
+            get {
+                return ResourceManager.GetString("MailAccountFolderAlias_Title", resourceCulture);
+            }
+        }
+        
+        public static string MailAccountFoldersView_Title {
+            get {
+                return ResourceManager.GetString("MailAccountFoldersView_Title", resourceCulture);
+            }
+        }
+        
+        public static string MailAccountPropertiesView_ConnectionType_IncludeAllUsers {
+            get {
+                return ResourceManager.GetString("MailAccountPropertiesView_ConnectionType_IncludeAllUsers", resourceCulture);
+            }
+        }
+        
+        public static string MailAccountPropertiesView_ConnectionType_IncludeAllUsers_ToolTip {
+            get {
+                return ResourceManager.GetString("MailAccountPropertiesView_ConnectionType_IncludeAllUsers_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string MailAccountPropertiesView_ConnectionType_IncludeRuleMatching {
+            get {
+                return ResourceManager.GetString("MailAccountPropertiesView_ConnectionType_IncludeRuleMatching", resourceCulture);
+            }
+        }
+        
+        public static string MailAccountPropertiesView_ConnectionType_IncludeRuleMatching_ToolTip {
+            get {
+                return ResourceManager.GetString("MailAccountPropertiesView_ConnectionType_IncludeRuleMatching_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string MailAccountPropertiesView_ConnectionType_TestConnection {
+            get {
+                return ResourceManager.GetString("MailAccountPropertiesView_ConnectionType_TestConnection", resourceCulture);
+            }
+        }
+        
+        public static string MailAccountPropertiesView_ConnectionType_TestConnection_ToolTip {
+            get {
+                return ResourceManager.GetString("MailAccountPropertiesView_ConnectionType_TestConnection_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string MailAccountPropertiesView_ConnectionType_Title {
+            get {
+                return ResourceManager.GetString("MailAccountPropertiesView_ConnectionType_Title", resourceCulture);
+            }
+        }
+        
+        public static string MailAccountPropertiesView_ConnectionType_Type {
+            get {
+                return ResourceManager.GetString("MailAccountPropertiesView_ConnectionType_Type", resourceCulture);
+            }
+        }
+        
+        public static string MailAccountPropertiesView_ConnectionType_Type_ToolTip {
+            get {
+                return ResourceManager.GetString("MailAccountPropertiesView_ConnectionType_Type_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string MailAccountPropertiesView_GeneralSettings_Description {
+            get {
+                return ResourceManager.GetString("MailAccountPropertiesView_GeneralSettings_Description", resourceCulture);
+            }
+        }
+        
+        public static string MailAccountPropertiesView_GeneralSettings_Description_ToolTip {
+            get {
+                return ResourceManager.GetString("MailAccountPropertiesView_GeneralSettings_Description_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string MailAccountPropertiesView_GeneralSettings_Enabled {
+            get {
+                return ResourceManager.GetString("MailAccountPropertiesView_GeneralSettings_Enabled", resourceCulture);
+            }
+        }
+        
+        public static string MailAccountPropertiesView_GeneralSettings_Enabled_ToolTip {
+            get {
+                return ResourceManager.GetString("MailAccountPropertiesView_GeneralSettings_Enabled_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string MailAccountPropertiesView_GeneralSettings_ImportFromDate {
+            get {
+                return ResourceManager.GetString("MailAccountPropertiesView_GeneralSettings_ImportFromDate", resourceCulture);
+            }
+        }
+        
+        public static string MailAccountPropertiesView_GeneralSettings_ImportFromDate_ToolTip {
+            get {
+                return ResourceManager.GetString("MailAccountPropertiesView_GeneralSettings_ImportFromDate_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string MailAccountPropertiesView_GeneralSettings_ImportToDate {
+            get {
+                return ResourceManager.GetString("MailAccountPropertiesView_GeneralSettings_ImportToDate", resourceCulture);
+            }
+        }
+        
+        public static string MailAccountPropertiesView_GeneralSettings_ImportToDate_ToolTip {
+            get {
+                return ResourceManager.GetString("MailAccountPropertiesView_GeneralSettings_ImportToDate_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string MailAccountPropertiesView_GeneralSettings_MaxBatchsize {
+            get {
+                return ResourceManager.GetString("MailAccountPropertiesView_GeneralSettings_MaxBatchsize", resourceCulture);
+            }
+        }
+        
+        public static string MailAccountPropertiesView_GeneralSettings_MaxBatchsize_ToolTip {
+            get {
+                return ResourceManager.GetString("MailAccountPropertiesView_GeneralSettings_MaxBatchsize_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string MailAccountPropertiesView_GeneralSettings_MaxPollingsize {
+            get {
+                return ResourceManager.GetString("MailAccountPropertiesView_GeneralSettings_MaxPollingsize", resourceCulture);
+            }
+        }
+        
+        public static string MailAccountPropertiesView_GeneralSettings_MaxPollingsize_ToolTip {
+            get {
+                return ResourceManager.GetString("MailAccountPropertiesView_GeneralSettings_MaxPollingsize_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string MailAccountPropertiesView_GeneralSettings_Name {
+            get {
+                return ResourceManager.GetString("MailAccountPropertiesView_GeneralSettings_Name", resourceCulture);
+            }
+        }
+        
+        public static string MailAccountPropertiesView_GeneralSettings_ProcessServer {
+            get {
+                return ResourceManager.GetString("MailAccountPropertiesView_GeneralSettings_ProcessServer", resourceCulture);
+            }
+        }
+        
+        public static string MailAccountPropertiesView_GeneralSettings_ProcessServer_ToolTip {
+            get {
+                return ResourceManager.GetString("MailAccountPropertiesView_GeneralSettings_ProcessServer_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string MailAccountPropertiesView_GeneralSettings_Title {
+            get {
+                return ResourceManager.GetString("MailAccountPropertiesView_GeneralSettings_Title", resourceCulture);
+            }
+        }
+        
+        public static string MailAccountPropertiesView_SortType {
+            get {
+                return ResourceManager.GetString("MailAccountPropertiesView_SortType", resourceCulture);
+            }
+        }
+        
+        public static string MailAccountPropertiesView_SortType_ToolTip {
+            get {
+                return ResourceManager.GetString("MailAccountPropertiesView_SortType_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string MailAccountUsersView_Text1 {
+            get {
+                return ResourceManager.GetString("MailAccountUsersView_Text1", resourceCulture);
+            }
+        }
+        
+        public static string MailAccountUsersView_Text1_ToolTip {
+            get {
+                return ResourceManager.GetString("MailAccountUsersView_Text1_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string MailAccountUsersView_Text2 {
+            get {
+                return ResourceManager.GetString("MailAccountUsersView_Text2", resourceCulture);
+            }
+        }
+        
+        public static string MailAccountUsersView_Text2_ToolTip {
+            get {
+                return ResourceManager.GetString("MailAccountUsersView_Text2_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string MailAccountUsersView_Text3 {
+            get {
+                return ResourceManager.GetString("MailAccountUsersView_Text3", resourceCulture);
+            }
+        }
+        
+        public static string MailAccountUsersView_Text3_ToolTip {
+            get {
+                return ResourceManager.GetString("MailAccountUsersView_Text3_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string MailAccountUsersView_Text4_ToolTip {
+            get {
+                return ResourceManager.GetString("MailAccountUsersView_Text4_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string MailAccountUsersView_Text5 {
+            get {
+                return ResourceManager.GetString("MailAccountUsersView_Text5", resourceCulture);
+            }
+        }
+        
+        public static string MailAccountUsersView_Text5_ToolTip {
+            get {
+                return ResourceManager.GetString("MailAccountUsersView_Text5_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string MailAccountUsersView_Title {
+            get {
+                return ResourceManager.GetString("MailAccountUsersView_Title", resourceCulture);
+            }
+        }
+        
+        public static string MainView_PublishConfiguration {
+            get {
+                return ResourceManager.GetString("MainView_PublishConfiguration", resourceCulture);
+            }
+        }
+        
+        public static string MainView_PublishConfiguration_ToolTip {
+            get {
+                return ResourceManager.GetString("MainView_PublishConfiguration_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string MainView_Publishing {
+            get {
+                return ResourceManager.GetString("MainView_Publishing", resourceCulture);
+            }
+        }
+        
+        public static string MainView_Validating {
+            get {
+                return ResourceManager.GetString("MainView_Validating", resourceCulture);
+            }
+        }
+        
+        public static string MainWindow_No {
+            get {
+                return ResourceManager.GetString("MainWindow_No", resourceCulture);
+            }
+        }
+        
+        public static string MainWindow_Yes {
+            get {
+                return ResourceManager.GetString("MainWindow_Yes", resourceCulture);
+            }
+        }
+        
+        public static string MainWindow_NoInitialValidation {
+            get {
+                return ResourceManager.GetString("MainWindow_NoInitialValidation", resourceCulture);
+            }
+        }
+        
+        public static string MainWindow_NoInitialValidation_ToolTip {
+            get {
+                return ResourceManager.GetString("MainWindow_NoInitialValidation_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string MergeSettingsView_AllowMismatch {
+            get {
+                return ResourceManager.GetString("MergeSettingsView_AllowMismatch", resourceCulture);
+            }
+        }
+        
+        public static string MergeSettingsView_AllowMismatch_ToolTip {
+            get {
+                return ResourceManager.GetString("MergeSettingsView_AllowMismatch_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string MergeSettingsView_CopyMediaToParent {
+            get {
+                return ResourceManager.GetString("MergeSettingsView_CopyMediaToParent", resourceCulture);
+            }
+        }
+        
+        public static string MergeSettingsView_CopyMediaToParent_ToolTip {
+            get {
+                return ResourceManager.GetString("MergeSettingsView_CopyMediaToParent_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string MergeSettingsView_DocumentCount {
+            get {
+                return ResourceManager.GetString("MergeSettingsView_DocumentCount", resourceCulture);
+            }
+        }
+        
+        public static string MergeSettingsView_DocumentCount_ToolTip {
+            get {
+                return ResourceManager.GetString("MergeSettingsView_DocumentCount_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string MergeSettingsView_MergeLevel {
+            get {
+                return ResourceManager.GetString("MergeSettingsView_MergeLevel", resourceCulture);
+            }
+        }
+        
+        public static string MergeSettingsView_MergeMedia {
+            get {
+                return ResourceManager.GetString("MergeSettingsView_MergeMedia", resourceCulture);
+            }
+        }
+        
+        public static string MergeSettingsView_MergeMedia_ToolTip {
+            get {
+                return ResourceManager.GetString("MergeSettingsView_MergeMedia_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string MergeSettingsView_MergeStructure {
+            get {
+                return ResourceManager.GetString("MergeSettingsView_MergeStructure", resourceCulture);
+            }
+        }
+        
+        public static string MergeSettingsView_MergeStructure_ToolTip {
+            get {
+                return ResourceManager.GetString("MergeSettingsView_MergeStructure_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string MergeSettingsView_MergeType {
+            get {
+                return ResourceManager.GetString("MergeSettingsView_MergeType", resourceCulture);
+            }
+        }
+        
+        public static string MergeSettingsView_MergeType_ToolTip {
+            get {
+                return ResourceManager.GetString("MergeSettingsView_MergeType_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string MergeSettingsView_RestrictToParent {
+            get {
+                return ResourceManager.GetString("MergeSettingsView_RestrictToParent", resourceCulture);
+            }
+        }
+        
+        public static string MergeSettingsView_RestrictToParent_ToolTip {
+            get {
+                return ResourceManager.GetString("MergeSettingsView_RestrictToParent_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string MergeSettingsView_TargetType {
+            get {
+                return ResourceManager.GetString("MergeSettingsView_TargetType", resourceCulture);
+            }
+        }
+        
+        public static string MergeSettingsView_TargetType_ToolTip {
+            get {
+                return ResourceManager.GetString("MergeSettingsView_TargetType_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string MergeSettingsView_Title {
+            get {
+                return ResourceManager.GetString("MergeSettingsView_Title", resourceCulture);
+            }
+        }
+        
+        public static string Message_Account_Added {
+            get {
+                return ResourceManager.GetString("Message_Account_Added", resourceCulture);
+            }
+        }
+        
+        public static string Message_Account_Removed {
+            get {
+                return ResourceManager.GetString("Message_Account_Removed", resourceCulture);
+            }
+        }
+        
+        public static string Message_Accounts_Title {
+            get {
+                return ResourceManager.GetString("Message_Accounts_Title", resourceCulture);
+            }
+        }
+        
+        public static string Message_ActivateConfiguration_Title {
+            get {
+                return ResourceManager.GetString("Message_ActivateConfiguration_Title", resourceCulture);
+            }
+        }
+        
+        public static string Message_Add {
+            get {
+                return ResourceManager.GetString("Message_Add", resourceCulture);
+            }
+        }
+        
+        public static string Message_AddonLicenseAdded {
+            get {
+                return ResourceManager.GetString("Message_AddonLicenseAdded", resourceCulture);
+            }
+        }
+        
+        public static string Message_AddonLicenseAdded_Title {
+            get {
+                return ResourceManager.GetString("Message_AddonLicenseAdded_Title", resourceCulture);
+            }
+        }
+        
+        public static string Message_AnnotationFields {
+            get {
+                return ResourceManager.GetString("Message_AnnotationFields", resourceCulture);
+            }
+        }
+        
+        public static string Message_CancelEditProfile {
+            get {
+                return ResourceManager.GetString("Message_CancelEditProfile", resourceCulture);
+            }
+        }
+        
+        public static string Message_ConfigurationActive {
+            get {
+                return ResourceManager.GetString("Message_ConfigurationActive", resourceCulture);
+            }
+        }
+        
+        public static string Message_ConfigurationChanged {
+            get {
+                return ResourceManager.GetString("Message_ConfigurationChanged", resourceCulture);
+            }
+        }
+        
+        public static string Message_ConfigurationDeActive {
+            get {
+                return ResourceManager.GetString("Message_ConfigurationDeActive", resourceCulture);
+            }
+        }
+        
+        public static string Message_ConfigurationFileSaved {
+            get {
+                return ResourceManager.GetString("Message_ConfigurationFileSaved", resourceCulture);
+            }
+        }
+        
+        public static string Message_ConfigurationFileSavedWithErrors {
+            get {
+                return ResourceManager.GetString("Message_ConfigurationFileSavedWithErrors", resourceCulture);
+            }
+        }
+        
+        public static string Message_ConfigurationLoad_Title {
+            get {
+                return ResourceManager.GetString("Message_ConfigurationLoad_Title", resourceCulture);
+            }
+        }
+        
+        public static string Message_ConfigurationNew_Title {
+            get {
+                return ResourceManager.GetString("Message_ConfigurationNew_Title", resourceCulture);
+            }
+        }
+        
+        public static string Message_ConfigurationSave_Title {
+            get {
+                return ResourceManager.GetString("Message_ConfigurationSave_Title", resourceCulture);
+            }
+        }
+        
+        public static string Message_ConfigurationUpgrade_Title {
+            get {
+                return ResourceManager.GetString("Message_ConfigurationUpgrade_Title", resourceCulture);
+            }
+        }
+        
+        public static string Message_Connecting {
+            get {
+                return ResourceManager.GetString("Message_Connecting", resourceCulture);
+            }
+        }
+        
+        public static string Message_Connection_Failed {
+            get {
+                return ResourceManager.GetString("Message_Connection_Failed", resourceCulture);
+            }
+        }
+        
+        public static string Message_Connection_Successfull {
+            get {
+                return ResourceManager.GetString("Message_Connection_Successfull", resourceCulture);
+            }
+        }
+        
+        public static string Message_Content_IgnoredFileFormat {
+            get {
+                return ResourceManager.GetString("Message_Content_IgnoredFileFormat", resourceCulture);
+            }
+        }
+        
+        public static string Message_Copy {
+            get {
+                return ResourceManager.GetString("Message_Copy", resourceCulture);
+            }
+        }
+        
+        public static string Message_Database_Title {
+            get {
+                return ResourceManager.GetString("Message_Database_Title", resourceCulture);
+            }
+        }
+        
+        public static string Message_DeactivateConfiguration_Title {
+            get {
+                return ResourceManager.GetString("Message_DeactivateConfiguration_Title", resourceCulture);
+            }
+        }
+        
+        public static string Message_DocumentClassification {
+            get {
+                return ResourceManager.GetString("Message_DocumentClassification", resourceCulture);
+            }
+        }
+        
+        public static string Message_DocumentClassification_Title {
+            get {
+                return ResourceManager.GetString("Message_DocumentClassification_Title", resourceCulture);
+            }
+        }
+        
+        public static string Message_DocumentNotClassified {
+            get {
+                return ResourceManager.GetString("Message_DocumentNotClassified", resourceCulture);
+            }
+        }
+        
+        public static string Message_DocumentViewer_Title {
+            get {
+                return ResourceManager.GetString("Message_DocumentViewer_Title", resourceCulture);
+            }
+        }
+        
+        public static string Message_Edit {
+            get {
+                return ResourceManager.GetString("Message_Edit", resourceCulture);
+            }
+        }
+        
+        public static string Message_EditProfile {
+            get {
+                return ResourceManager.GetString("Message_EditProfile", resourceCulture);
+            }
+        }
+        
+        public static string Message_EmailNotification_IncludeFiles {
+            get {
+                return ResourceManager.GetString("Message_EmailNotification_IncludeFiles", resourceCulture);
+            }
+        }
+        
+        public static string Message_EmailNotification_IncludeOriginalMsg {
+            get {
+                return ResourceManager.GetString("Message_EmailNotification_IncludeOriginalMsg", resourceCulture);
+            }
+        }
+        
+        public static string Message_Error_ActivatingConfiguration_Title {
+            get {
+                return ResourceManager.GetString("Message_Error_ActivatingConfiguration_Title", resourceCulture);
+            }
+        }
+        
+        public static string Message_Error_ActivatingMigration_Title {
+            get {
+                return ResourceManager.GetString("Message_Error_ActivatingMigration_Title", resourceCulture);
+            }
+        }
+        
+        public static string Message_Error_AddingService {
+            get {
+                return ResourceManager.GetString("Message_Error_AddingService", resourceCulture);
+            }
+        }
+        
+        public static string Message_Error_AddonLicense {
+            get {
+                return ResourceManager.GetString("Message_Error_AddonLicense", resourceCulture);
+            }
+        }
+        
+        public static string Message_Error_Browsing {
+            get {
+                return ResourceManager.GetString("Message_Error_Browsing", resourceCulture);
+            }
+        }
+        
+        public static string Message_Error_CClassNameNotValid {
+            get {
+                return ResourceManager.GetString("Message_Error_CClassNameNotValid", resourceCulture);
+            }
+        }
+        
+        public static string Message_Error_CleanupFile_Title {
+            get {
+                return ResourceManager.GetString("Message_Error_CleanupFile_Title", resourceCulture);
+            }
+        }
+        
+        public static string Message_Error_ConfigurationActive {
+            get {
+                return ResourceManager.GetString("Message_Error_ConfigurationActive", resourceCulture);
+            }
+        }
+        
+        public static string Message_Error_ConfigurationActive_Error {
+            get {
+                return ResourceManager.GetString("Message_Error_ConfigurationActive_Error", resourceCulture);
+            }
+        }
+        
+        public static string Message_Error_ConfigurationActive_Logfile {
+            get {
+                return ResourceManager.GetString("Message_Error_ConfigurationActive_Logfile", resourceCulture);
+            }
+        }
+        
+        public static string Message_Error_ConfigurationBackupFolder {
+            get {
+                return ResourceManager.GetString("Message_Error_ConfigurationBackupFolder", resourceCulture);
+            }
+        }
+        
+        public static string Message_Error_ConfigurationDeActive_Logfile {
+            get {
+                return ResourceManager.GetString("Message_Error_ConfigurationDeActive_Logfile", resourceCulture);
+            }
+        }
+        
+        public static string Message_Error_ConfigurationDoesNotExist {
+            get {
+                return ResourceManager.GetString("Message_Error_ConfigurationDoesNotExist", resourceCulture);
+            }
+        }
+        
+        public static string Message_Error_ConfigurationFileSaved {
+            get {
+                return ResourceManager.GetString("Message_Error_ConfigurationFileSaved", resourceCulture);
+            }
+        }
+        
+        public static string Message_Error_ConfigurationLoad {
+            get {
+                return ResourceManager.GetString("Message_Error_ConfigurationLoad", resourceCulture);
+            }
+        }
+        
+        public static string Message_Error_ConfigurationNew {
+            get {
+                return ResourceManager.GetString("Message_Error_ConfigurationNew", resourceCulture);
+            }
+        }
+        
+        public static string Message_Error_ConfigurationReadOnly {
+            get {
+                return ResourceManager.GetString("Message_Error_ConfigurationReadOnly", resourceCulture);
+            }
+        }
+        
+        public static string Message_Error_ConfigurationSaveFailed_Title {
+            get {
+                return ResourceManager.GetString("Message_Error_ConfigurationSaveFailed_Title", resourceCulture);
+            }
+        }
+        
+        public static string Message_Error_ConfigurationSaveOriginalConfig {
+            get {
+                return ResourceManager.GetString("Message_Error_ConfigurationSaveOriginalConfig", resourceCulture);
+            }
+        }
+        
+        public static string Message_Error_ConfigurationUpgrade {
+            get {
+                return ResourceManager.GetString("Message_Error_ConfigurationUpgrade", resourceCulture);
+            }
+        }
+        
+        public static string Message_Error_ConfigurationUpgradeVersion {
+            get {
+                return ResourceManager.GetString("Message_Error_ConfigurationUpgradeVersion", resourceCulture);
+            }
+        }
+        
+        public static string Message_Error_Connection_Title {
+            get {
+                return ResourceManager.GetString("Message_Error_Connection_Title", resourceCulture);
+            }
+        }
+        
+        public static string Message_Error_ConnectionTest {
+            get {
+                return ResourceManager.GetString("Message_Error_ConnectionTest", resourceCulture);
+            }
+        }
+        
+        public static string Message_Error_ConnectKofax {
+            get {
+                return ResourceManager.GetString("Message_Error_ConnectKofax", resourceCulture);
+            }
+        }
+        
+        public static string Message_Error_DatabaseCopy_Title {
+            get {
+                return ResourceManager.GetString("Message_Error_DatabaseCopy_Title", resourceCulture);
+            }
+        }
+        
+        public static string Message_Error_DatabaseColumnMismatch_Title {
+            get {
+                return ResourceManager.GetString("Message_Error_DatabaseColumnMismatch_Title", resourceCulture);
+            }
+        }
+        
+        public static string Message_Error_DatabaseColumnMismatch {
+            get {
+                return ResourceManager.GetString("Message_Error_DatabaseColumnMismatch", resourceCulture);
+            }
+        }
+        
+        public static string Message_Error_DatabaseInvalid {
+            get {
+                return ResourceManager.GetString("Message_Error_DatabaseInvalid", resourceCulture);
+            }
+        }
+        
+        public static string Message_Error_DatabaseInvalidColumn {
+            get {
+                return ResourceManager.GetString("Message_Error_DatabaseInvalidColumn", resourceCulture);
+            }
+        }
+        
+        public static string Message_Error_DatabasePaste_Title {
+            get {
+                return ResourceManager.GetString("Message_Error_DatabasePaste_Title", resourceCulture);
+            }
+        }
+        
+        public static string Message_Error_DeactivatingConfiguration_Title {
+            get {
+                return ResourceManager.GetString("Message_Error_DeactivatingConfiguration_Title", resourceCulture);
+            }
+        }
+        
+        public static string Message_Error_DeactivatingMigration_Title {
+            get {
+                return ResourceManager.GetString("Message_Error_DeactivatingMigration_Title", resourceCulture);
+            }
+        }
+        
+        public static string Message_Error_DictionaryFileNotFound {
+            get {
+                return ResourceManager.GetString("Message_Error_DictionaryFileNotFound", resourceCulture);
+            }
+        }
+        
+        public static string Message_Error_DocumentNotPDFOrImage {
+            get {
+                return ResourceManager.GetString("Message_Error_DocumentNotPDFOrImage", resourceCulture);
+            }
+        }
+        
+        public static string Message_Error_DocumentViewer {
+            get {
+                return ResourceManager.GetString("Message_Error_DocumentViewer", resourceCulture);
+            }
+        }
+        
+        public static string Message_Error_ExternalProjectCopy_Title {
+            get {
+                return ResourceManager.GetString("Message_Error_ExternalProjectCopy_Title", resourceCulture);
+            }
+        }
+        
+        public static string Message_Error_ExternalProjectPaste_Title {
+            get {
+                return ResourceManager.GetString("Message_Error_ExternalProjectPaste_Title", resourceCulture);
+            }
+        }
+        
+        public static string Message_Error_FieldFormatterCopy {
+            get {
+                return ResourceManager.GetString("Message_Error_FieldFormatterCopy", resourceCulture);
+            }
+        }
+        
+        public static string Message_Error_FieldFormatterInvalid {
+            get {
+                return ResourceManager.GetString("Message_Error_FieldFormatterInvalid", resourceCulture);
+            }
+        }
+        
+        public static string Message_Error_FIeldFormatterPaste {
+            get {
+                return ResourceManager.GetString("Message_Error_FIeldFormatterPaste", resourceCulture);
+            }
+        }
+        
+        public static string Message_Error_FileDoesNotExist {
+            get {
+                return ResourceManager.GetString("Message_Error_FileDoesNotExist", resourceCulture);
+            }
+        }
+        
+        public static string Message_Error_FileNotFound_Title {
+            get {
+                return ResourceManager.GetString("Message_Error_FileNotFound_Title", resourceCulture);
+            }
+        }
+        
+        public static string Message_Error_FormatterNameExists {
+            get {
+                return ResourceManager.GetString("Message_Error_FormatterNameExists", resourceCulture);
+            }
+        }
+        
+        public static string Message_Error_GenerateSeparator {
+            get {
+                return ResourceManager.GetString("Message_Error_GenerateSeparator", resourceCulture);
+            }
+        }
+        
+        public static string Message_Error_IgnoredFileFormat {
+            get {
+                return ResourceManager.GetString("Message_Error_IgnoredFileFormat", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Format Invalid.
+        /// </summary>
+        public static string Message_Error_ImageFormatInvalid_Title {
+            get {
+                return ResourceManager.GetString("Message_Error_ImageFormatInvalid_Title", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The location specified, &quot;{0}&quot;, is not a valid folder.
+        ///
+        ///Please select a valid folder.
+        ///.
+        /// </summary>
+        public static string Message_Error_InvalidPluginLocation {
+            get {
+                return ResourceManager.GetString("Message_Error_InvalidPluginLocation", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Invalid Plugin Location.
+        /// </summary>
+        public static string Message_Error_InvalidPluginLocation_Title {
+            get {
+                return ResourceManager.GetString("Message_Error_InvalidPluginLocation_Title", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The substitution variable name specfied contains invalid characters.
+        ///
+        ///Please modify the name to make it valid.
+        ///.
+        /// </summary>
+        public static string Message_Error_InvalidSubstitution {
+            get {
+                return ResourceManager.GetString("Message_Error_InvalidSubstitution", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Invalid Substitution.
+        /// </summary>
+        public static string Message_Error_InvalidSubstitution_Title {
+            get {
+                return ResourceManager.GetString("Message_Error_InvalidSubstitution_Title", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The selected batch class is not configured properly within Kofax TotalAgility.
+        ///
+        ///Please select a valid batch class.
+        ///.
+        /// </summary>
+        public static string Message_Error_Kofax_BatchClass {
+            get {
+                return ResourceManager.GetString("Message_Error_Kofax_BatchClass", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The selected batch collection (&quot;{0}&quot;) for this batch class does not exist.
+        ///
+        ///It&apos;s not possible to create a new collection.
+        ///Please select a valid batch collection..
+        /// </summary>
+        public static string Message_Error_Kofax_BatchCollection {
+            get {
+                return ResourceManager.GetString("Message_Error_Kofax_BatchCollection", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The specified document class does not exist.
+        ///
+        ///It&apos;s not possible to create a new document class.
+        ///Please select a valid document type..
+        /// </summary>
+        public static string Message_Error_Kofax_DocumentClass {
+            get {
+                return ResourceManager.GetString("Message_Error_Kofax_DocumentClass", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The specified folder class does not exist.
+        ///
+        ///It&apos;s not possible to create a new folder type.
+        ///Please select a valid folder type..
+        /// </summary>
+        public static string Message_Error_Kofax_FolderClass {
+            get {
+                return ResourceManager.GetString("Message_Error_Kofax_FolderClass", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The form type specified does not exist.
+        ///
+        ///It&apos;s not possible to create a new form type.
+        ///Please select a valid form type..
+        /// </summary>
+        public static string Message_Error_Kofax_FormType {
+            get {
+                return ResourceManager.GetString("Message_Error_Kofax_FormType", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Kofax Release 2025.1 has been detected which is currently unsupported.
+        ///
+        ///It will be supported in the next release.
+        ///.
+        /// </summary>
+        public static string Message_Error_Kofax_Version {
+            get {
+                return ResourceManager.GetString("Message_Error_Kofax_Version", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Unable to create license request due to missing system information.
+        ///
+        ///Please check that all hardware devices are enabled and reboot your system before creating a license request..
+        /// </summary>
+        public static string Message_Error_LicenseRequestCreate {
+            get {
+                return ResourceManager.GetString("Message_Error_LicenseRequestCreate", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Loading Configuration.
+        /// </summary>
+        public static string Message_Error_LoadingConfiguration_Title {
+            get {
+                return ResourceManager.GetString("Message_Error_LoadingConfiguration_Title", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to An error has occurred while trying to load the patterns. Please correct these and then retry.
+        ///
+        ///{0}.
+        /// </summary>
+        public static string Message_Error_LoadingPatterns {
+            get {
+                return ResourceManager.GetString("Message_Error_LoadingPatterns", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Load Settings.
+        /// </summary>
+        public static string Message_Error_LoadSettings_Title {
+            get {
+                return ResourceManager.GetString("Message_Error_LoadSettings_Title", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Locator Copy.
+        /// </summary>
+        public static string Message_Error_LocatorCopy_Title {
+            get {
+                return ResourceManager.GetString("Message_Error_LocatorCopy_Title", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The name specified, &quot;{0}&quot;, already exists.
+        ///
+        ///Please specify a different name.
+        ///.
+        /// </summary>
+        public static string Message_Error_LocatorNameExists {
+            get {
+                return ResourceManager.GetString("Message_Error_LocatorNameExists", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Locator Paste.
+        /// </summary>
+        public static string Message_Error_LocatorPaste_Title {
+            get {
+                return ResourceManager.GetString("Message_Error_LocatorPaste_Title", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Login failed. Please check the user name and password.
+        /// </summary>
+        public static string Message_Error_LoginFailed {
+            get {
+                return ResourceManager.GetString("Message_Error_LoginFailed", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Connecting to Content Server ...
+        /// </summary>
+        public static string Message_Error_M2C_Connecting {
+            get {
+                return ResourceManager.GetString("Message_Error_M2C_Connecting", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Message Handling.
+        /// </summary>
+        public static string Message_Error_MainHandling {
+            get {
+                return ResourceManager.GetString("Message_Error_MainHandling", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Migrating active configuration to the latest version format. Configuration files and database no longer compatible.
+        /// </summary>
+        public static string Message_Error_MigratingFile {
+            get {
+                return ResourceManager.GetString("Message_Error_MigratingFile", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to No accounts selected for the service.
+        ///
+        ///Please select at least one account..
+        /// </summary>
+        public static string Message_Error_NoAccounts {
+            get {
+                return ResourceManager.GetString("Message_Error_NoAccounts", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to You must specify the name of the database.
+        /// </summary>
+        public static string Message_Error_NoFilename {
+            get {
+                return ResourceManager.GetString("Message_Error_NoFilename", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to No license for this product has been found.
+        ///
+        ///   Please select Help || License Information to check the license status..
+        /// </summary>
+        public static string Message_Error_NoLicenseFound {
+            get {
+                return ResourceManager.GetString("Message_Error_NoLicenseFound", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Pattern Matching.
+        /// </summary>
+        public static string Message_Error_PatternMatching {
+            get {
+                return ResourceManager.GetString("Message_Error_PatternMatching", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Document Processing.
+        /// </summary>
+        public static string Message_Error_ProcessingDocument_Title {
+            get {
+                return ResourceManager.GetString("Message_Error_ProcessingDocument_Title", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to File Processing.
+        /// </summary>
+        public static string Message_Error_ProcessingFile_Title {
+            get {
+                return ResourceManager.GetString("Message_Error_ProcessingFile_Title", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Processing Service.
+        /// </summary>
+        public static string Message_Error_ProcessingService_Title {
+            get {
+                return ResourceManager.GetString("Message_Error_ProcessingService_Title", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Profile Copy.
+        /// </summary>
+        public static string Message_Error_ProfileCopy_Title {
+            get {
+                return ResourceManager.GetString("Message_Error_ProfileCopy_Title", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The name specified, &quot;{0}&quot;, already exists.
+        ///
+        ///Please specify a different name.
+        ///.
+        /// </summary>
+        public static string Message_Error_ProfileNameExists {
+            get {
+                return ResourceManager.GetString("Message_Error_ProfileNameExists", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The name specified, &quot;{0}&quot;, is not valid.
+        ///
+        ///Please specify a different name.
+        ///.
+        /// </summary>
+        public static string Message_Error_ProfileNameInvalid {
+            get {
+                return ResourceManager.GetString("Message_Error_ProfileNameInvalid", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Profile Paste.
+        /// </summary>
+        public static string Message_Error_ProfilePaste_Title {
+            get {
+                return ResourceManager.GetString("Message_Error_ProfilePaste_Title", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to File &quot;{0}&quot; is already being used by another project.
+        ///
+        ///Please specify a different path or project name..
+        /// </summary>
+        public static string Message_Error_ProjectFileExists {
+            get {
+                return ResourceManager.GetString("Message_Error_ProjectFileExists", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Folder &quot;{0}&quot; is readonly or does not exist.
+        ///
+        ///Please specify a different path..
+        /// </summary>
+        public static string Message_Error_ProjectFolderInvalid {
+            get {
+                return ResourceManager.GetString("Message_Error_ProjectFolderInvalid", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to An error has occurred while trying to publish the configuration for use by the service. Please correct these and then retry.
+        ///
+        ///{0}.
+        /// </summary>
+        public static string Message_Error_PublishingConfiguration {
+            get {
+                return ResourceManager.GetString("Message_Error_PublishingConfiguration", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Publish Configuration.
+        /// </summary>
+        public static string Message_Error_PublishingConfiguration_Title {
+            get {
+                return ResourceManager.GetString("Message_Error_PublishingConfiguration_Title", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Purging Database.
+        /// </summary>
+        public static string Message_Error_PurgingDatabase_Title {
+            get {
+                return ResourceManager.GetString("Message_Error_PurgingDatabase_Title", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The active project is read-only.
+        ///
+        ///This option is disabled..
+        /// </summary>
+        public static string Message_Error_ReadOnly {
+            get {
+                return ResourceManager.GetString("Message_Error_ReadOnly", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Recognizing File.
+        /// </summary>
+        public static string Message_Error_RecognizingFile_Title {
+            get {
+                return ResourceManager.GetString("Message_Error_RecognizingFile_Title", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to &lt;Registration Failure&gt;
+        ///
+        ///*** UNREGISTERED COPY ***
+        ///This information was determined from the product registration.
+        ///  This copy has not been properly registered. It is only for
+        ///  evaluation purposes..
+        /// </summary>
+        public static string Message_Error_RegistrationFailed {
+            get {
+                return ResourceManager.GetString("Message_Error_RegistrationFailed", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Registration Failure.
+        /// </summary>
+        public static string Message_Error_RegistrationFailed_Title {
+            get {
+                return ResourceManager.GetString("Message_Error_RegistrationFailed_Title", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Instructions are only available for pages.
+        ///
+        ///This option is disabled..
+        /// </summary>
+        public static string Message_Error_RemovalPagesOnly {
+            get {
+                return ResourceManager.GetString("Message_Error_RemovalPagesOnly", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Removing Service.
+        /// </summary>
+        public static string Message_Error_RemovingService {
+            get {
+                return ResourceManager.GetString("Message_Error_RemovingService", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Scripting activities are not supported with the selected &apos;File&apos; type.
+        ///
+        ///To rename using scripting, the &apos;File&apos; type must be &quot;Standard Windows&quot;..
+        /// </summary>
+        public static string Message_Error_RenameActivitiesWithScriptingNotInStandardMode {
+            get {
+                return ResourceManager.GetString("Message_Error_RenameActivitiesWithScriptingNotInStandardMode", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Activity Pattern Matching is not supported with the selected &apos;File&apos; type.
+        ///
+        ///To use Pattern Matching the &apos;File&apos; type must be &quot;Standard Windows&quot;..
+        /// </summary>
+        public static string Message_Error_Rule_Settings_PatternMatched {
+            get {
+                return ResourceManager.GetString("Message_Error_Rule_Settings_PatternMatched", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to An error has occurred while trying to remove the rule.
+        ///
+        ///Please check &quot;{0}&quot; rule as it may be disabled. Please enable the rule and try again..
+        /// </summary>
+        public static string Message_Error_RuleRemove {
+            get {
+                return ResourceManager.GetString("Message_Error_RuleRemove", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Save Configuration.
+        /// </summary>
+        public static string Message_Error_SaveConfiguration_Title {
+            get {
+                return ResourceManager.GetString("Message_Error_SaveConfiguration_Title", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Add Script.
+        /// </summary>
+        public static string Message_Error_SaveScriptFailed_Title {
+            get {
+                return ResourceManager.GetString("Message_Error_SaveScriptFailed_Title", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to A problem was encountered while trying to create a script environment.
+        ///
+        ///{0}.
+        /// </summary>
+        public static string Message_Error_ScriptEnvironmentException {
+            get {
+                return ResourceManager.GetString("Message_Error_ScriptEnvironmentException", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The name specified, &quot;{0}&quot;, already exists.
+        ///
+        ///Please specify a different name..
+        /// </summary>
+        public static string Message_Error_ScriptNameExists {
+            get {
+                return ResourceManager.GetString("Message_Error_ScriptNameExists", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Scripting activities are not supported with the selected &apos;File&apos; type.
+        ///
+        ///To use scripting, the &apos;File&apos; type must be &quot;Standard Windows&quot;..
+        /// </summary>
+        public static string Message_Error_ScriptsNotInStandardMode {
+            get {
+                return ResourceManager.GetString("Message_Error_ScriptsNotInStandardMode", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Service Enable Check.
+        /// </summary>
+        public static string Message_Error_ServiceEnableCheck_Title {
+            get {
+                return ResourceManager.GetString("Message_Error_ServiceEnableCheck_Title", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Connecting to SharePoint ...
+        /// </summary>
+        public static string Message_Error_Sharepoint_Connecting {
+            get {
+                return ResourceManager.GetString("Message_Error_Sharepoint_Connecting", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to New SharePoint Content Type (&quot;{0}&quot;) has been added.
+        ///
+        ///Please map required metadata column..
+        /// </summary>
+        public static string Message_Error_Sharepoint_ContentType {
+            get {
+                return ResourceManager.GetString("Message_Error_Sharepoint_ContentType", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to An error has occurred while trying to start the &quot;{0}&quot; service.
+        ///
+        ///{1}.
+        /// </summary>
+        public static string Message_Error_StartService {
+            get {
+                return ResourceManager.GetString("Message_Error_StartService", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to An error has occurred while trying to start the services. Please correct this and then retry.
+        ///
+        ///{0}.
+        /// </summary>
+        public static string Message_Error_StartService_NotAllStarted {
+            get {
+                return ResourceManager.GetString("Message_Error_StartService_NotAllStarted", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Starting Service.
+        /// </summary>
+        public static string Message_Error_StartService_Title {
+            get {
+                return ResourceManager.GetString("Message_Error_StartService_Title", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to An error has occurred while trying to stop the services. Please correct this and then retry.
+        ///
+        ///{0}.
+        /// </summary>
+        public static string Message_Error_StopService_NotAllStopped {
+            get {
+                return ResourceManager.GetString("Message_Error_StopService_NotAllStopped", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Stop Service.
+        /// </summary>
+        public static string Message_Error_StopService_Title {
+            get {
+                return ResourceManager.GetString("Message_Error_StopService_Title", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The training database, &quot;{0}&quot;, could not be found.
+        ///
+        ///Please check the the folder exists and then re-open the profile..
+        /// </summary>
+        public static string Message_Error_TrainingDatabaseNotFound {
+            get {
+                return ResourceManager.GetString("Message_Error_TrainingDatabaseNotFound", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Updating Credentials.
+        /// </summary>
+        public static string Message_Error_UpdatingCredentials_Title {
+            get {
+                return ResourceManager.GetString("Message_Error_UpdatingCredentials_Title", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Upgrade configuration from version 2.x is only supported when &apos;File&apos; type is &quot;Standard Windows&quot;..
+        /// </summary>
+        public static string Message_Error_UpgradeConfigurationNotInStandardMode {
+            get {
+                return ResourceManager.GetString("Message_Error_UpgradeConfigurationNotInStandardMode", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Validation Failure.
+        /// </summary>
+        public static string Message_Error_Validation {
+            get {
+                return ResourceManager.GetString("Message_Error_Validation", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The field cannot be assigned a value specified as the field does not exist. Please import the file format paying specific attention to the &apos;Full fields&apos; as they are required for an index to adjust the field values being mapped..
+        /// </summary>
+        public static string Message_Error_ValidationItemDoesNotExist {
+            get {
+                return ResourceManager.GetString("Message_Error_ValidationItemDoesNotExist", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Validation Rule Copy.
+        /// </summary>
+        public static string Message_Error_ValidationRuleCopy_Title {
+            get {
+                return ResourceManager.GetString("Message_Error_ValidationRuleCopy_Title", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The rule specified, &quot;{0}&quot;, already exists.
+        ///
+        ///Please specify a different name..
+        /// </summary>
+        public static string Message_Error_ValidationRuleExists {
+            get {
+                return ResourceManager.GetString("Message_Error_ValidationRuleExists", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Validation Rule Paste.
+        /// </summary>
+        public static string Message_Error_ValidationRulePaste_Title {
+            get {
+                return ResourceManager.GetString("Message_Error_ValidationRulePaste_Title", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Please set the path to a working folder in which to &apos;un-zip&apos; files too.
+        /// </summary>
+        public static string Message_Error_WorkingFolderNotSet {
+            get {
+                return ResourceManager.GetString("Message_Error_WorkingFolderNotSet", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Unable to determine the location of the selected area due to an error with Kofax Transformation.
+        ///
+        ///Please try a different location..
+        /// </summary>
+        public static string Message_Error_ZoneTest {
+            get {
+                return ResourceManager.GetString("Message_Error_ZoneTest", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Zone Processing.
+        /// </summary>
+        public static string Message_Error_ZoneTest_Title {
+            get {
+                return ResourceManager.GetString("Message_Error_ZoneTest_Title", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Field Formatter complete.
+        /// </summary>
+        public static string Message_FieldFormatter_Title {
+            get {
+                return ResourceManager.GetString("Message_FieldFormatter_Title", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Format File.
+        /// </summary>
+        public static string Message_FileFormats_Title {
+            get {
+                return ResourceManager.GetString("Message_FileFormats_Title", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Failed to read the format File.
+        /// </summary>
+        public static string Message_FileLoad_Title {
+            get {
+                return ResourceManager.GetString("Message_FileLoad_Title", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Folder Validation.
+        /// </summary>
+        public static string Message_Folders_Title {
+            get {
+                return ResourceManager.GetString("Message_Folders_Title", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Unable to open the Help file, &quot;{0}&quot;.
+        ///
+        ///Please check that the file has been copied correctly..
+        /// </summary>
+        public static string Message_Error_HelpFileNotFound {
+            get {
+                return ResourceManager.GetString("Message_Error_HelpFileNotFound", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Missing Rule.
+        /// </summary>
+        public static string Message_GenerateSeparator_Title {
+            get {
+                return ResourceManager.GetString("Message_GenerateSeparator_Title", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to ------------------------------------------------------
+        ///  GROUP ZONE PROCESSING RESULT
+        ///------------------------------------------------------
+        ///
+        ///Page Position: &lt;missing&gt;.
+        /// </summary>
+        public static string Message_GroupZoneResult {
+            get {
+                return ResourceManager.GetString("Message_GroupZoneResult", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Group Zone.
+        /// </summary>
+        public static string Message_GroupZoneResult_Title {
+            get {
+                return ResourceManager.GetString("Message_GroupZoneResult_Title", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Connecting to Kofax Capture ...
+        /// </summary>
+        public static string Message_KofaxConnection_Title {
+            get {
+                return ResourceManager.GetString("Message_KofaxConnection_Title", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to License AddOn.
+        /// </summary>
+        public static string Message_LicenseAddOn_Title {
+            get {
+                return ResourceManager.GetString("Message_LicenseAddOn_Title", resourceCulture);
+            }
+        }
+        
+        public static string Message_LicenseDisabled {
+            get {
+                return ResourceManager.GetString("Message_LicenseDisabled", resourceCulture);
+            }
+        }
+        
+        public static string Message_LicenseInvalid {
+            get {
+                return ResourceManager.GetString("Message_LicenseInvalid", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to License Status: &lt;Not Present&gt;
+        ///
+        ///No license for this product has been found..
+        /// </summary>
+        public static string Message_LicenseNotPresent {
+            get {
+                return ResourceManager.GetString("Message_LicenseNotPresent", resourceCulture);
+            }
+        }
+        
+        public static string Message_LicenseOutdated {
+            get {
+                return ResourceManager.GetString("Message_LicenseOutdated", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to License expires &quot;{0:MMMM dd, yyyy}&quot;.
+        /// </summary>
+        public static string Message_LicenseOutdated_ContactReseller {
+            get {
+                return ResourceManager.GetString("Message_LicenseOutdated_ContactReseller", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to License information has been refreshed successfully..
+        /// </summary>
+        public static string Message_LicenseRefreshed {
+            get {
+                return ResourceManager.GetString("Message_LicenseRefreshed", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Request License.
+        /// </summary>
+        public static string Message_LicenseRequest_Title {
+            get {
+                return ResourceManager.GetString("Message_LicenseRequest_Title", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to A license request file, &quot;{0}&quot;, has been created.
+        ///
+        ///Please email this file to your nearest Reseller or to &quot;info@vendor.example&quot;..
+        /// </summary>
+        public static string Message_LicenseRequestCreated {
+            get {
+                return ResourceManager.GetString("Message_LicenseRequestCreated", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to License Status: &lt;Valid&gt;
+        ///
+        ///This license allows the processing of documents.
+        ///.
+        /// </summary>
+        public static string Message_LicenseValid {
+            get {
+                return ResourceManager.GetString("Message_LicenseValid", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to &lt;Yearly&gt;.
+        /// </summary>
+        public static string Message_LicenseYearly {
+            get {
+                return ResourceManager.GetString("Message_LicenseYearly", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Load as Fixed.
+        /// </summary>
+        public static string Message_LoadAsFixed {
+            get {
+                return ResourceManager.GetString("Message_LoadAsFixed", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Load as Regex.
+        /// </summary>
+        public static string Message_LoadAsRegex {
+            get {
+                return ResourceManager.GetString("Message_LoadAsRegex", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Load from File.
+        /// </summary>
+        public static string Message_LoadFromFile {
+            get {
+                return ResourceManager.GetString("Message_LoadFromFile", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to ------------------------------------------------------
+        ///  LOCATOR PROCESSING RESULT
+        ///------------------------------------------------------
+        ///
+        ///Locator:&lt;missing&gt;
+        ///Page Position: &lt;missing&gt;.
+        /// </summary>
+        public static string Message_LocatorResults {
+            get {
+                return ResourceManager.GetString("Message_LocatorResults", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Locator.
+        /// </summary>
+        public static string Message_LocatorResults_Title {
+            get {
+                return ResourceManager.GetString("Message_LocatorResults_Title", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to ------------------------------------------------------
+        ///  SCRIPTING LOGGING RESULT
+        ///------------------------------------------------------
+        ///
+        ///Logging is not enabled.
+        ///Please edit the current configuration to enable logging..
+        /// </summary>
+        public static string Message_LoggingNotEnabled {
+            get {
+                return ResourceManager.GetString("Message_LoggingNotEnabled", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to User Login.
+        /// </summary>
+        public static string Message_Login_Title {
+            get {
+                return ResourceManager.GetString("Message_Login_Title", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Connected.
+        /// </summary>
+        public static string Message_M2C_Connected {
+            get {
+                return ResourceManager.GetString("Message_M2C_Connected", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Connecting to M-Files Content Server ...
+        /// </summary>
+        public static string Message_M2C_Connecting {
+            get {
+                return ResourceManager.GetString("Message_M2C_Connecting", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to M-Files Content Server Connection.
+        /// </summary>
+        public static string Message_MCSConnection_Title {
+            get {
+                return ResourceManager.GetString("Message_MCSConnection_Title", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The configuration file has been modified to fully support profiles. Special considerations must be taken as the previous configuration file is incompatible with this version and can not be read again by the previous version.
+        /// </summary>
+        public static string Message_MigrationActivated {
+            get {
+                return ResourceManager.GetString("Message_MigrationActivated", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Migration Activated.
+        /// </summary>
+        public static string Message_MigrationActivated_Title {
+            get {
+                return ResourceManager.GetString("Message_MigrationActivated_Title", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The migration function has been applied to the configuration file to remove the unused functions, &quot;Clear Layout&quot;, &quot;Found Text, &quot;Assign Span&quot; and &quot;Fixed Text&quot;.
+        /// </summary>
+        public static string Message_MigrationApplied {
+            get {
+                return ResourceManager.GetString("Message_MigrationApplied", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The configuration file has been modified to remove profile support..
+        /// </summary>
+        public static string Message_MigrationDeactivated {
+            get {
+                return ResourceManager.GetString("Message_MigrationDeactivated", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Migration Deactivated.
+        /// </summary>
+        public static string Message_MigrationDeactivated_Title {
+            get {
+                return ResourceManager.GetString("Message_MigrationDeactivated_Title", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Configuration File migration.
+        /// </summary>
+        public static string Message_MigrationFile_Title {
+            get {
+                return ResourceManager.GetString("Message_MigrationFile_Title", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to It is not possible to assign a value for a batch field &quot;{0}&quot; as the batch field does not exist,
+        ///or to which this document belongs.
+        ///
+        ///The batch fields should be imported correctly before assigning a value..
+        /// </summary>
+        public static string Message_MissingBatchField {
+            get {
+                return ResourceManager.GetString("Message_MissingBatchField", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Missing Field.
+        /// </summary>
+        public static string Message_MissingField_Title {
+            get {
+                return ResourceManager.GetString("Message_MissingField_Title", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to It is not possible to assign a value for a folder field &quot;{0}&quot; as the folder field does not exist.
+        ///
+        ///The folder fields should be created correctly before assigning a value..
+        /// </summary>
+        public static string Message_MissingFolderField {
+            get {
+                return ResourceManager.GetString("Message_MissingFolderField", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to It is not possible to assign a value for a document field &quot;{0}&quot; as the field does not exist.
+        ///
+        ///The document fields should be imported correctly before assigning a value..
+        /// </summary>
+        public static string Message_MissingIndexField {
+            get {
+                return ResourceManager.GetString("Message_MissingIndexField", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Create New Configuration.
+        /// </summary>
+        public static string Message_NewConfiguration {
+            get {
+                return ResourceManager.GetString("Message_NewConfiguration", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Name.
+        /// </summary>
+        public static string Message_ObjectName_Title {
+            get {
+                return ResourceManager.GetString("Message_ObjectName_Title", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Pattern Loading.
+        /// </summary>
+        public static string Message_PatternLoading_Title {
+            get {
+                return ResourceManager.GetString("Message_PatternLoading_Title", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Pattern Matching.
+        /// </summary>
+        public static string Message_PatternMatching_Title {
+            get {
+                return ResourceManager.GetString("Message_PatternMatching_Title", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Pattern Testing.
+        /// </summary>
+        public static string Message_PatternTesting_Title {
+            get {
+                return ResourceManager.GetString("Message_PatternTesting_Title", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Processing of file &quot;{0}&quot; ended.
+        /// </summary>
+        public static string Message_ProcessingFileComplete {
+            get {
+                return ResourceManager.GetString("Message_ProcessingFileComplete", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Processing File Complete.
+        /// </summary>
+        public static string Message_ProcessingFileComplete_Title {
+            get {
+                return ResourceManager.GetString("Message_ProcessingFileComplete_Title", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Page removal instructions have been added.
+        /// </summary>
+        public static string Message_ProcessingRemovalComplete {
+            get {
+                return ResourceManager.GetString("Message_ProcessingRemovalComplete", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Separation instructions have been added.
+        /// </summary>
+        public static string Message_ProcessingSeparationComplete {
+            get {
+                return ResourceManager.GetString("Message_ProcessingSeparationComplete", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Profile Name.
+        /// </summary>
+        public static string Message_ProfileName_Title {
+            get {
+                return ResourceManager.GetString("Message_ProfileName_Title", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Set Working Folder.
+        /// </summary>
+        public static string Message_ProjectFolder_Title {
+            get {
+                return ResourceManager.GetString("Message_ProjectFolder_Title", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Would you like to purge the local index database now?.
+        /// </summary>
+        public static string Message_PurgeNow {
+            get {
+                return ResourceManager.GetString("Message_PurgeNow", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Purging Local Index Database.
+        /// </summary>
+        public static string Message_PurgingDatabase_Title {
+            get {
+                return ResourceManager.GetString("Message_PurgingDatabase_Title", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Purging completed.
+        /// </summary>
+        public static string Message_PurgingEnded {
+            get {
+                return ResourceManager.GetString("Message_PurgingEnded", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Purging Local Index Database....
+        /// </summary>
+        public static string Message_PurgingStarted {
+            get {
+                return ResourceManager.GetString("Message_PurgingStarted", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Recognition completed.
+        /// </summary>
+        public static string Message_RecognitionCompleted {
+            get {
+                return ResourceManager.GetString("Message_RecognitionCompleted", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Registration File has been found.
+        /// </summary>
+        public static string Message_RegistrationFound {
+            get {
+                return ResourceManager.GetString("Message_RegistrationFound", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Registration.
+        /// </summary>
+        public static string Message_RegistrationFound_Title {
+            get {
+                return ResourceManager.GetString("Message_RegistrationFound_Title", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Registration File has not been found.
+        /// </summary>
+        public static string Message_RegistrationNotFound {
+            get {
+                return ResourceManager.GetString("Message_RegistrationNotFound", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Registration.
+        /// </summary>
+        public static string Message_RegistrationNotFound_Title {
+            get {
+                return ResourceManager.GetString("Message_RegistrationNotFound_Title", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to All {0} {1} will be removed and the source {2} will be removed.
+        ///
+        ///Any associated details held within the database will also be removed..
+        /// </summary>
+        public static string Message_Remove {
+            get {
+                return ResourceManager.GetString("Message_Remove", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Are you sure you want to remove the folder &quot;{0}&quot;
+        ///from the list of folders being monitored for new messages ?.
+        /// </summary>
+        public static string Message_RemoveMailFolder {
+            get {
+                return ResourceManager.GetString("Message_RemoveMailFolder", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Rule Removal.
+        /// </summary>
+        public static string Message_RuleRemove_Title {
+            get {
+                return ResourceManager.GetString("Message_RuleRemove_Title", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Distribution Folder Name.
+        /// </summary>
+        public static string Message_RuleSettings_Attachments {
+            get {
+                return ResourceManager.GetString("Message_RuleSettings_Attachments", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Additional Information.
+        /// </summary>
+        public static string Message_RuleSettings_Body {
+            get {
+                return ResourceManager.GetString("Message_RuleSettings_Body", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Additional Information.
+        /// </summary>
+        public static string Message_RuleSettings_FilesInFolder {
+            get {
+                return ResourceManager.GetString("Message_RuleSettings_FilesInFolder", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Email From Name.
+        /// </summary>
+        public static string Message_RuleSettings_From {
+            get {
+                return ResourceManager.GetString("Message_RuleSettings_From", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Full filename.
+        /// </summary>
+        public static string Message_RuleSettings_FullFileName {
+            get {
+                return ResourceManager.GetString("Message_RuleSettings_FullFileName", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Full folder name.
+        /// </summary>
+        public static string Message_RuleSettings_FullFolderName {
+            get {
+                return ResourceManager.GetString("Message_RuleSettings_FullFolderName", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Pattern Matching should be used to obtain information.
+        /// </summary>
+        public static string Message_RuleSettings_PatternMatched {
+            get {
+                return ResourceManager.GetString("Message_RuleSettings_PatternMatched", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Additional Information.
+        /// </summary>
+        public static string Message_RuleSettings_Subject {
+            get {
+                return ResourceManager.GetString("Message_RuleSettings_Subject", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Email To Name.
+        /// </summary>
+        public static string Message_RuleSettings_To {
+            get {
+                return ResourceManager.GetString("Message_RuleSettings_To", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Do you want to save this profile before loading another configuration ?.
+        /// </summary>
+        public static string Message_SaveAsProfile {
+            get {
+                return ResourceManager.GetString("Message_SaveAsProfile", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to You have made changes to the &quot;{0}&quot;.
+        ///
+        ///Would you like to save these changes now ?.
+        /// </summary>
+        public static string Message_SaveChanges {
+            get {
+                return ResourceManager.GetString("Message_SaveChanges", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Save Configuration.
+        /// </summary>
+        public static string Message_SaveConfiguration_Title {
+            get {
+                return ResourceManager.GetString("Message_SaveConfiguration_Title", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to This configuration has been loaded using the advanced configuration settings.
+        ///
+        ///Do you want to save this configuration before loading another configuration ?.
+        /// </summary>
+        public static string Message_SaveProfile {
+            get {
+                return ResourceManager.GetString("Message_SaveProfile", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to A problem was encountered while trying to create a script environment.
+        /// </summary>
+        public static string Message_ScriptEnvironmentException {
+            get {
+                return ResourceManager.GetString("Message_ScriptEnvironmentException", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Do you want to apply the changes ?.
+        /// </summary>
+        public static string Message_SettingsChanged {
+            get {
+                return ResourceManager.GetString("Message_SettingsChanged", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Connected.
+        /// </summary>
+        public static string Message_Sharepoint_Connected {
+            get {
+                return ResourceManager.GetString("Message_Sharepoint_Connected", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Connecting to SharePoint ...
+        /// </summary>
+        public static string Message_Sharepoint_Connecting {
+            get {
+                return ResourceManager.GetString("Message_Sharepoint_Connecting", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to New SharePoint Content Type (&quot;{0}&quot;) has been added.
+        /// </summary>
+        public static string Message_Sharepoint_ContentTypeChanged {
+            get {
+                return ResourceManager.GetString("Message_Sharepoint_ContentTypeChanged", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Are you sure you wish to start the &quot;{0}&quot; service ?.
+        /// </summary>
+        public static string Message_StartService {
+            get {
+                return ResourceManager.GetString("Message_StartService", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Start Service.
+        /// </summary>
+        public static string Message_StartService_Title {
+            get {
+                return ResourceManager.GetString("Message_StartService_Title", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The station name specified, &quot;{0}&quot;, is not valid.
+        ///
+        ///Please specify a different name..
+        /// </summary>
+        public static string Message_Error_StationInvalid {
+            get {
+                return ResourceManager.GetString("Message_Error_StationInvalid", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Are you sure you wish to stop the &quot;{0}&quot; service ?.
+        /// </summary>
+        public static string Message_StopService {
+            get {
+                return ResourceManager.GetString("Message_StopService", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Stop Service.
+        /// </summary>
+        public static string Message_StopService_Title {
+            get {
+                return ResourceManager.GetString("Message_StopService_Title", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Zone Test complete.
+        /// </summary>
+        public static string Message_TestCompleted {
+            get {
+                return ResourceManager.GetString("Message_TestCompleted", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Test.
+        /// </summary>
+        public static string Message_TestCompleted_Title {
+            get {
+                return ResourceManager.GetString("Message_TestCompleted_Title", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Confidence:.
+        /// </summary>
+        public static string Message_TextZoneConfidence {
+            get {
+                return ResourceManager.GetString("Message_TextZoneConfidence", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Text Zone Test.
+        /// </summary>
+        public static string Message_TextZoneTest {
+            get {
+                return ResourceManager.GetString("Message_TextZoneTest", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Zone Test.
+        /// </summary>
+        public static string Message_TextZoneTest_Title {
+            get {
+                return ResourceManager.GetString("Message_TextZoneTest_Title", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Training Database.
+        /// </summary>
+        public static string Message_TrainingDatabase_Title {
+            get {
+                return ResourceManager.GetString("Message_TrainingDatabase_Title", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Connect to MCS.
+        /// </summary>
+        public static string Message_UpdateCredentials {
+            get {
+                return ResourceManager.GetString("Message_UpdateCredentials", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Update Credentials.
+        /// </summary>
+        public static string Message_UpdateCredentials_Title {
+            get {
+                return ResourceManager.GetString("Message_UpdateCredentials_Title", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Upgrade configuration from version 2.x ?.
+        /// </summary>
+        public static string Message_UpgradeConfiguration {
+            get {
+                return ResourceManager.GetString("Message_UpgradeConfiguration", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The configuration file being loaded was from version 2.x of the product.
+        ///
+        ///Some changes between version 2.x and 3.x require all message handling processes be purged which will impact the existing processing queue, historical information and settings..
+        /// </summary>
+        public static string Message_UpgradeConfigurationFromVersion2 {
+            get {
+                return ResourceManager.GetString("Message_UpgradeConfigurationFromVersion2", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Validation.
+        /// </summary>
+        public static string Message_Validation_Title {
+            get {
+                return ResourceManager.GetString("Message_Validation_Title", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Set Working Folder Prior.
+        /// </summary>
+        public static string Message_WorkingFolderInformation_Title {
+            get {
+                return ResourceManager.GetString("Message_WorkingFolderInformation_Title", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Add Message Header To Body.
+        /// </summary>
+        public static string MessageContentView_ContentHandling_AddMessageHeaderToBody {
+            get {
+                return ResourceManager.GetString("MessageContentView_ContentHandling_AddMessageHeaderToBody", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Whether the message headers should be added into the body.
+        ///
+        ///Available options:
+        ///- &quot;No&quot; - Do not add the message headers.
+        ///- &quot;Append&quot; - Append the message headers at the end of the body.
+        ///- &quot;Prefix&quot; - Add the message headers at the start of the body.
+        ///- &quot;-&quot; - Unchanged in the rule.
+        ///.
+        /// </summary>
+        public static string MessageContentView_ContentHandling_AddMessageHeaderToBody_ToolTip {
+            get {
+                return ResourceManager.GetString("MessageContentView_ContentHandling_AddMessageHeaderToBody_ToolTip", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Attachment Type.
+        /// </summary>
+        public static string MessageContentView_ContentHandling_AttachmentType {
+            get {
+                return ResourceManager.GetString("MessageContentView_ContentHandling_AttachmentType", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Configure handling for content that is originally attached.
+        ///This will be used for separating and validation of attachment within the activities..
+        /// </summary>
+        public static string MessageContentView_ContentHandling_AttachmentType_ToolTip {
+            get {
+                return ResourceManager.GetString("MessageContentView_ContentHandling_AttachmentType_ToolTip", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Message File Within File Handling.
+        /// </summary>
+        public static string MessageContentView_ContentHandling_EmbeddedMessageFileHandling {
+            get {
+                return ResourceManager.GetString("MessageContentView_ContentHandling_EmbeddedMessageFileHandling", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Embedded e-mail messages within email can be ignored or included in output depending on the configuration required..
+        /// </summary>
+        public static string MessageContentView_ContentHandling_EmbeddedMessageFileHandling_ToolTip {
+            get {
+                return ResourceManager.GetString("MessageContentView_ContentHandling_EmbeddedMessageFileHandling_ToolTip", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Import Embedded Structure.
+        /// </summary>
+        public static string MessageContentView_ContentHandling_ImportContentStructure {
+            get {
+                return ResourceManager.GetString("MessageContentView_ContentHandling_ImportContentStructure", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to If enabled, any structure within the email will be imported to be used during activity processing..
+        /// </summary>
+        public static string MessageContentView_ContentHandling_ImportContentStructure_ToolTip {
+            get {
+                return ResourceManager.GetString("MessageContentView_ContentHandling_ImportContentStructure_ToolTip", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Import Message File.
+        /// </summary>
+        public static string MessageContentView_ContentHandling_ImportMessageFile {
+            get {
+                return ResourceManager.GetString("MessageContentView_ContentHandling_ImportMessageFile", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Messages are saved as .msg files. The file will then be imported as a document page which can then be extracted..
+        /// </summary>
+        public static string MessageContentView_ContentHandling_ImportMessageFile_ToolTip {
+            get {
+                return ResourceManager.GetString("MessageContentView_ContentHandling_ImportMessageFile_ToolTip", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Import Original Attachments.
+        /// </summary>
+        public static string MessageContentView_ContentHandling_ImportOriginalAttachments {
+            get {
+                return ResourceManager.GetString("MessageContentView_ContentHandling_ImportOriginalAttachments", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Import the original attachments as saved within the original email.
+        ///
+        ///This will bypass any issues associated with extracting the attachment types where they have been embedded within the html message.
+        ///The files will be imported as Unknown Files.
+        ///.
+        /// </summary>
+        public static string MessageContentView_ContentHandling_ImportOriginalAttachments_ToolTip {
+            get {
+                return ResourceManager.GetString("MessageContentView_ContentHandling_ImportOriginalAttachments_ToolTip", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Message File Save Format.
+        /// </summary>
+        public static string MessageContentView_ContentHandling_MessageSaveFormat {
+            get {
+                return ResourceManager.GetString("MessageContentView_ContentHandling_MessageSaveFormat", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to If the &apos;Import Message File&apos; is enabled, this relates to the format that the message is saved in and hence importer..
+        /// </summary>
+        public static string MessageContentView_ContentHandling_MessageSaveFormat_ToolTip {
+            get {
+                return ResourceManager.GetString("MessageContentView_ContentHandling_MessageSaveFormat_ToolTip", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Reply Handling.
+        /// </summary>
+        public static string MessageContentView_ContentHandling_ReplyHandling {
+            get {
+                return ResourceManager.GetString("MessageContentView_ContentHandling_ReplyHandling", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Handling of messages originating from the local client application.
+        ///
+        ///Available options:
+        ///- &quot;Reject&quot; - Do not process.
+        ///- &quot;Accept&quot; - Process as normal.
+        ///- &quot;-&quot; - Unchanged in the rule.
+        ///.
+        /// </summary>
+        public static string MessageContentView_ContentHandling_ReplyHandling_ToolTip {
+            get {
+                return ResourceManager.GetString("MessageContentView_ContentHandling_ReplyHandling_ToolTip", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Separate Process.
+        /// </summary>
+        public static string MessageContentView_ContentHandling_SeparateProcess {
+            get {
+                return ResourceManager.GetString("MessageContentView_ContentHandling_SeparateProcess", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to This activity is configured to separate attachments from zipped email messages using the settings selected..
+        /// </summary>
+        public static string MessageContentView_ContentHandling_SeparateProcess_ToolTip {
+            get {
+                return ResourceManager.GetString("MessageContentView_ContentHandling_SeparateProcess_ToolTip", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Message Content Handling.
+        /// </summary>
+        public static string MessageContentView_ContentHandling_Title {
+            get {
+                return ResourceManager.GetString("MessageContentView_ContentHandling_Title", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Zip Files.
+        /// </summary>
+        public static string MessageContentView_ContentHandling_ZipFiles {
+            get {
+                return ResourceManager.GetString("MessageContentView_ContentHandling_ZipFiles", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Unzip Password.
+        /// </summary>
+        public static string MessageContentView_ContentHandling_ZipFiles_Password {
+            get {
+                return ResourceManager.GetString("MessageContentView_ContentHandling_ZipFiles_Password", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Logic to handle zip files.
+        ///{0} should be appended with the &quot;Working Folder&quot; as defined in &quot;File Handling&quot;.
+        ///.
+        /// </summary>
+        public static string MessageContentView_ContentHandling_ZipFiles_ToolTip {
+            get {
+                return ResourceManager.GetString("MessageContentView_ContentHandling_ZipFiles_ToolTip", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The select Kofax version is out of date and it is recommended that the Project property &apos;Version&apos; is changed to &quot;{0}&quot;..
+        /// </summary>
+        public static string MessageContentView_Extension_Text1 {
+            get {
+                return ResourceManager.GetString("MessageContentView_Extension_Text1", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The selected Kofax version is a later version than the Project property &apos;Version&apos;. Please check the product is licensed for this version and if so, update the &apos;Version&apos; property to &quot;{0}&quot; from &quot;{1}&quot;..
+        /// </summary>
+        public static string MessageContentView_Extension_Text1_ToolTip {
+            get {
+                return ResourceManager.GetString("MessageContentView_Extension_Text1_ToolTip", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The Project property &apos;Version&apos; is the correct version to use..
+        /// </summary>
+        public static string MessageContentView_Extension_Text2 {
+            get {
+                return ResourceManager.GetString("MessageContentView_Extension_Text2", resourceCulture);
+            }
+        }
+        
+        public static string MessageContentView_Extension_Text2_ToolTip {
+            get {
+                return ResourceManager.GetString("MessageContentView_Extension_Text2_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string MessageContentView_ExtensionReplacements_Title {
+            get {
+                return ResourceManager.GetString("MessageContentView_ExtensionReplacements_Title", resourceCulture);
+            }
+        }
+        
+        public static string MessageContentView_FileTypes_Add {
+            get {
+                return ResourceManager.GetString("MessageContentView_FileTypes_Add", resourceCulture);
+            }
+        }
+        
+        public static string MessageContentView_FileTypes_Add_ToolTip {
+            get {
+                return ResourceManager.GetString("MessageContentView_FileTypes_Add_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string MessageContentView_FileTypes_IgnoredFileFormats {
+            get {
+                return ResourceManager.GetString("MessageContentView_FileTypes_IgnoredFileFormats", resourceCulture);
+            }
+        }
+        
+        public static string MessageContentView_FileTypes_IgnoredFileFormats_ToolTip1 {
+            get {
+                return ResourceManager.GetString("MessageContentView_FileTypes_IgnoredFileFormats_ToolTip1", resourceCulture);
+            }
+        }
+        
+        public static string MessageContentView_FileTypes_IgnoredFileFormats_ToolTip2 {
+            get {
+                return ResourceManager.GetString("MessageContentView_FileTypes_IgnoredFileFormats_ToolTip2", resourceCulture);
+            }
+        }
+        
+        public static string MessageContentView_FileTypes_Remove {
+            get {
+                return ResourceManager.GetString("MessageContentView_FileTypes_Remove", resourceCulture);
+            }
+        }
+        
+        public static string MessageContentView_FileTypes_Remove_ToolTip {
+            get {
+                return ResourceManager.GetString("MessageContentView_FileTypes_Remove_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string MessageContentView_FileTypes_SupportedTypes {
+            get {
+                return ResourceManager.GetString("MessageContentView_FileTypes_SupportedTypes", resourceCulture);
+            }
+        }
+        
+        public static string MessageContentView_FileTypes_SupportedTypes_ToolTip {
+            get {
+                return ResourceManager.GetString("MessageContentView_FileTypes_SupportedTypes_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string MessageContentView_FileTypes_Title {
+            get {
+                return ResourceManager.GetString("MessageContentView_FileTypes_Title", resourceCulture);
+            }
+        }
+        
+        public static string MessageContentView_FileTypes_ToolTip1 {
+            get {
+                return ResourceManager.GetString("MessageContentView_FileTypes_ToolTip1", resourceCulture);
+            }
+        }
+        
+        public static string MessageContentView_FileTypes_ToolTip2 {
+            get {
+                return ResourceManager.GetString("MessageContentView_FileTypes_ToolTip2", resourceCulture);
+            }
+        }
+        
+        public static string MessageContentView_FileTypes_TypesToImport {
+            get {
+                return ResourceManager.GetString("MessageContentView_FileTypes_TypesToImport", resourceCulture);
+            }
+        }
+        
+        public static string MessageContentView_FileTypes_TypesToImport_ToolTip {
+            get {
+                return ResourceManager.GetString("MessageContentView_FileTypes_TypesToImport_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string MessageContentView_FileTypes_UnsupportedContentHandling {
+            get {
+                return ResourceManager.GetString("MessageContentView_FileTypes_UnsupportedContentHandling", resourceCulture);
+            }
+        }
+        
+        public static string MessageContentView_FileTypes_UnsupportedContentHandling_ToolTip {
+            get {
+                return ResourceManager.GetString("MessageContentView_FileTypes_UnsupportedContentHandling_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string OcrSettingsView_Abbyy {
+            get {
+                return ResourceManager.GetString("OcrSettingsView_Abbyy", resourceCulture);
+            }
+        }
+        
+        public static string OcrSettingsView_AllowOnlyDictionary {
+            get {
+                return ResourceManager.GetString("OcrSettingsView_AllowOnlyDictionary", resourceCulture);
+            }
+        }
+        
+        public static string OcrSettingsView_AllowOnlyDictionary_ToolTip {
+            get {
+                return ResourceManager.GetString("OcrSettingsView_AllowOnlyDictionary_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string OcrSettingsView_Dictionary {
+            get {
+                return ResourceManager.GetString("OcrSettingsView_Dictionary", resourceCulture);
+            }
+        }
+        
+        public static string OcrSettingsView_Dictionary_ToolTip {
+            get {
+                return ResourceManager.GetString("OcrSettingsView_Dictionary_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string OcrSettingsView_Enabled {
+            get {
+                return ResourceManager.GetString("OcrSettingsView_Enabled", resourceCulture);
+            }
+        }
+        
+        public static string OcrSettingsView_EqualizeHeight {
+            get {
+                return ResourceManager.GetString("OcrSettingsView_EqualizeHeight", resourceCulture);
+            }
+        }
+        
+        public static string OcrSettingsView_EqualizeHeight_ToolTip {
+            get {
+                return ResourceManager.GetString("OcrSettingsView_EqualizeHeight_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string OcrSettingsView_IgnoreBarcodeSeparator {
+            get {
+                return ResourceManager.GetString("OcrSettingsView_IgnoreBarcodeSeparator", resourceCulture);
+            }
+        }
+        
+        public static string OcrSettingsView_IgnoreBarcodeSeparator_ToolTip {
+            get {
+                return ResourceManager.GetString("OcrSettingsView_IgnoreBarcodeSeparator_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string OcrSettingsView_Languages {
+            get {
+                return ResourceManager.GetString("OcrSettingsView_Languages", resourceCulture);
+            }
+        }
+        
+        public static string OcrSettingsView_Languages_ToolTip {
+            get {
+                return ResourceManager.GetString("OcrSettingsView_Languages_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string OcrSettingsView_OcrEngine {
+            get {
+                return ResourceManager.GetString("OcrSettingsView_OcrEngine", resourceCulture);
+            }
+        }
+        
+        public static string OcrSettingsView_OCRPatternFile {
+            get {
+                return ResourceManager.GetString("OcrSettingsView_OCRPatternFile", resourceCulture);
+            }
+        }
+        
+        public static string OcrSettingsView_OCRPatternFile_ToolTip {
+            get {
+                return ResourceManager.GetString("OcrSettingsView_OCRPatternFile_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string OcrSettingsView_OptimizeAmountRecognition {
+            get {
+                return ResourceManager.GetString("OcrSettingsView_OptimizeAmountRecognition", resourceCulture);
+            }
+        }
+        
+        public static string OcrSettingsView_OptimizeAmountRecognition_ToolTip {
+            get {
+                return ResourceManager.GetString("OcrSettingsView_OptimizeAmountRecognition_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string OcrSettingsView_PreferExistingText {
+            get {
+                return ResourceManager.GetString("OcrSettingsView_PreferExistingText", resourceCulture);
+            }
+        }
+        
+        public static string OcrSettingsView_PreferExistingText_ToolTip {
+            get {
+                return ResourceManager.GetString("OcrSettingsView_PreferExistingText_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string OcrSettingsView_RecognitionProfile {
+            get {
+                return ResourceManager.GetString("OcrSettingsView_RecognitionProfile", resourceCulture);
+            }
+        }
+        
+        public static string OcrSettingsView_RecognitionProfile_ToolTip {
+            get {
+                return ResourceManager.GetString("OcrSettingsView_RecognitionProfile_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string OcrSettingsView_SaveDeskewedCoordinates {
+            get {
+                return ResourceManager.GetString("OcrSettingsView_SaveDeskewedCoordinates", resourceCulture);
+            }
+        }
+        
+        public static string OcrSettingsView_SaveDeskewedCoordinates_ToolTip {
+            get {
+                return ResourceManager.GetString("OcrSettingsView_SaveDeskewedCoordinates_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string OcrSettingsView_StoreCharacterInfo {
+            get {
+                return ResourceManager.GetString("OcrSettingsView_StoreCharacterInfo", resourceCulture);
+            }
+        }
+        
+        public static string OcrSettingsView_StoreCharacterInfo_ToolTip {
+            get {
+                return ResourceManager.GetString("OcrSettingsView_StoreCharacterInfo_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string OcrSettingsView_Title {
+            get {
+                return ResourceManager.GetString("OcrSettingsView_Title", resourceCulture);
+            }
+        }
+        
+        public static string OcrSettingsView_UseOCRPatternFile {
+            get {
+                return ResourceManager.GetString("OcrSettingsView_UseOCRPatternFile", resourceCulture);
+            }
+        }
+        
+        public static string OcrSettingsView_UseOCRPatternFile_ToolTip {
+            get {
+                return ResourceManager.GetString("OcrSettingsView_UseOCRPatternFile_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string OcrSettingsView_ValidationExportFile {
+            get {
+                return ResourceManager.GetString("OcrSettingsView_ValidationExportFile", resourceCulture);
+            }
+        }
+        
+        public static string OcrSettingsView_ValidationExportFile_ToolTip {
+            get {
+                return ResourceManager.GetString("OcrSettingsView_ValidationExportFile_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string OcrSettingsView_WordSepExclChar {
+            get {
+                return ResourceManager.GetString("OcrSettingsView_WordSepExclChar", resourceCulture);
+            }
+        }
+        
+        public static string OcrSettingsView_WordSepExclChar_ToolTip {
+            get {
+                return ResourceManager.GetString("OcrSettingsView_WordSepExclChar_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string OcrZoneSettingsView_Title {
+            get {
+                return ResourceManager.GetString("OcrZoneSettingsView_Title", resourceCulture);
+            }
+        }
+        
+        public static string OMRSettingsView_CheckmarkType {
+            get {
+                return ResourceManager.GetString("OMRSettingsView_CheckmarkType", resourceCulture);
+            }
+        }
+        
+        public static string OMRSettingsView_CheckmarkType_ToolTip {
+            get {
+                return ResourceManager.GetString("OMRSettingsView_CheckmarkType_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string OMRSettingsView_MinFill {
+            get {
+                return ResourceManager.GetString("OMRSettingsView_MinFill", resourceCulture);
+            }
+        }
+        
+        public static string OMRSettingsView_MinFill_ToolTip {
+            get {
+                return ResourceManager.GetString("OMRSettingsView_MinFill_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string OMRSettingsView_Title {
+            get {
+                return ResourceManager.GetString("OMRSettingsView_Title", resourceCulture);
+            }
+        }
+        
+        public static string OutgoingMail_Title {
+            get {
+                return ResourceManager.GetString("OutgoingMail_Title", resourceCulture);
+            }
+        }
+        
+        public static string OutgoingMailSettingsView_ConnectionType_Title {
+            get {
+                return ResourceManager.GetString("OutgoingMailSettingsView_ConnectionType_Title", resourceCulture);
+            }
+        }
+        
+        public static string OutgoingMailSettingsView_ConnectionType_Type {
+            get {
+                return ResourceManager.GetString("OutgoingMailSettingsView_ConnectionType_Type", resourceCulture);
+            }
+        }
+        
+        public static string OutgoingMailSettingsView_ConnectionType_Type_ToolTip {
+            get {
+                return ResourceManager.GetString("OutgoingMailSettingsView_ConnectionType_Type_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string OutgoingMailSettingsView_TestSettings_SendTestMail {
+            get {
+                return ResourceManager.GetString("OutgoingMailSettingsView_TestSettings_SendTestMail", resourceCulture);
+            }
+        }
+        
+        public static string OutgoingMailSettingsView_TestSettings_SendTestMail_ToolTip {
+            get {
+                return ResourceManager.GetString("OutgoingMailSettingsView_TestSettings_SendTestMail_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string OutgoingMailSettingsView_TestSettings_Title {
+            get {
+                return ResourceManager.GetString("OutgoingMailSettingsView_TestSettings_Title", resourceCulture);
+            }
+        }
+        
+        public static string OutgoingMailSettingsView_TestSettings_To {
+            get {
+                return ResourceManager.GetString("OutgoingMailSettingsView_TestSettings_To", resourceCulture);
+            }
+        }
+        
+        public static string OutgoingMailSettingsView_Title {
+            get {
+                return ResourceManager.GetString("OutgoingMailSettingsView_Title", resourceCulture);
+            }
+        }
+        
+        public static string OutputView_ClearLog_ToolTip {
+            get {
+                return ResourceManager.GetString("OutputView_ClearLog_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string PackageSettingsView_Encrypt {
+            get {
+                return ResourceManager.GetString("PackageSettingsView_Encrypt", resourceCulture);
+            }
+        }
+        
+        public static string PackageSettingsView_Encrypt_ToolTip {
+            get {
+                return ResourceManager.GetString("PackageSettingsView_Encrypt_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string PackageSettingsView_Password {
+            get {
+                return ResourceManager.GetString("PackageSettingsView_Password", resourceCulture);
+            }
+        }
+        
+        public static string PatternTypeImportFieldView_FieldName {
+            get {
+                return ResourceManager.GetString("PatternTypeImportFieldView_FieldName", resourceCulture);
+            }
+        }
+        
+        public static string PatternTypeImportFieldView_FieldName_ToolTip {
+            get {
+                return ResourceManager.GetString("PatternTypeImportFieldView_FieldName_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string PatternTypeLocatorView_FileCriteria {
+            get {
+                return ResourceManager.GetString("PatternTypeLocatorView_FileCriteria", resourceCulture);
+            }
+        }
+        
+        public static string PatternTypeLocatorView_Locator {
+            get {
+                return ResourceManager.GetString("PatternTypeLocatorView_Locator", resourceCulture);
+            }
+        }
+        
+        public static string PatternTypeLocatorView_Target {
+            get {
+                return ResourceManager.GetString("PatternTypeLocatorView_Target", resourceCulture);
+            }
+        }
+        
+        public static string PatternTypeLocatorView_Target_ToolTip {
+            get {
+                return ResourceManager.GetString("PatternTypeLocatorView_Target_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string PatternTypeLocatorView_Type {
+            get {
+                return ResourceManager.GetString("PatternTypeLocatorView_Type", resourceCulture);
+            }
+        }
+        
+        public static string PDFExportSettings_PDFEngine {
+            get {
+                return ResourceManager.GetString("PDFExportSettings_PDFEngine", resourceCulture);
+            }
+        }
+        
+        public static string PDFExportSettings_Title {
+            get {
+                return ResourceManager.GetString("PDFExportSettings_Title", resourceCulture);
+            }
+        }
+        
+        public static string PdfExportTypeAbby_BWImageFormat {
+            get {
+                return ResourceManager.GetString("PdfExportTypeAbby_BWImageFormat", resourceCulture);
+            }
+        }
+        
+        public static string PdfExportTypeAbby_ColorImageFormat {
+            get {
+                return ResourceManager.GetString("PdfExportTypeAbby_ColorImageFormat", resourceCulture);
+            }
+        }
+        
+        public static string PdfExportTypeAbby_ColorMode {
+            get {
+                return ResourceManager.GetString("PdfExportTypeAbby_ColorMode", resourceCulture);
+            }
+        }
+        
+        public static string PdfExportTypeAbby_ExportMode {
+            get {
+                return ResourceManager.GetString("PdfExportTypeAbby_ExportMode", resourceCulture);
+            }
+        }
+        
+        public static string PdfExportTypeAbby_MrcMode {
+            get {
+                return ResourceManager.GetString("PdfExportTypeAbby_MrcMode", resourceCulture);
+            }
+        }
+        
+        public static string PdfExportTypeAbby_Quality {
+            get {
+                return ResourceManager.GetString("PdfExportTypeAbby_Quality", resourceCulture);
+            }
+        }
+        
+        public static string PdfExportTypeAbby_Resolution {
+            get {
+                return ResourceManager.GetString("PdfExportTypeAbby_Resolution", resourceCulture);
+            }
+        }
+        
+        public static string PdfExportTypeAbby_Scenario {
+            get {
+                return ResourceManager.GetString("PdfExportTypeAbby_Scenario", resourceCulture);
+            }
+        }
+        
+        public static string PDFSettingsView_AlternativeExport {
+            get {
+                return ResourceManager.GetString("PDFSettingsView_AlternativeExport", resourceCulture);
+            }
+        }
+        
+        public static string PDFSettingsView_AlternativeExport_ToolTip {
+            get {
+                return ResourceManager.GetString("PDFSettingsView_AlternativeExport_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string PDFSettingsView_Compliance {
+            get {
+                return ResourceManager.GetString("PDFSettingsView_Compliance", resourceCulture);
+            }
+        }
+        
+        public static string PDFSettingsView_Compliance_ToolTip {
+            get {
+                return ResourceManager.GetString("PDFSettingsView_Compliance_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string PDFSettingsView_EnableOptionsLargeImages {
+            get {
+                return ResourceManager.GetString("PDFSettingsView_EnableOptionsLargeImages", resourceCulture);
+            }
+        }
+        
+        public static string PDFSettingsView_EnableOptionsLargeImages_ToolTip {
+            get {
+                return ResourceManager.GetString("PDFSettingsView_EnableOptionsLargeImages_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string PDFSettingsView_ForcePDFGeneratedFiles {
+            get {
+                return ResourceManager.GetString("PDFSettingsView_ForcePDFGeneratedFiles", resourceCulture);
+            }
+        }
+        
+        public static string PDFSettingsView_ForcePDFGeneratedFiles_ToolTip {
+            get {
+                return ResourceManager.GetString("PDFSettingsView_ForcePDFGeneratedFiles_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string PDFSettingsView_PreventPDFRegeneration {
+            get {
+                return ResourceManager.GetString("PDFSettingsView_PreventPDFRegeneration", resourceCulture);
+            }
+        }
+        
+        public static string PDFSettingsView_PreventPDFRegeneration_ToolTip {
+            get {
+                return ResourceManager.GetString("PDFSettingsView_PreventPDFRegeneration_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string PDFSettingsView_Scaling {
+            get {
+                return ResourceManager.GetString("PDFSettingsView_Scaling", resourceCulture);
+            }
+        }
+        
+        public static string PDFSettingsView_Scaling_ToolTip {
+            get {
+                return ResourceManager.GetString("PDFSettingsView_Scaling_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string PDFSettingsView_Title {
+            get {
+                return ResourceManager.GetString("PDFSettingsView_Title", resourceCulture);
+            }
+        }
+        
+        public static string Preview_ToolTip {
+            get {
+                return ResourceManager.GetString("Preview_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ProfileGroups_Annotations {
+            get {
+                return ResourceManager.GetString("ProfileGroups_Annotations", resourceCulture);
+            }
+        }
+        
+        public static string ProfileGroups_Archiving {
+            get {
+                return ResourceManager.GetString("ProfileGroups_Archiving", resourceCulture);
+            }
+        }
+        
+        public static string ProfileGroups_Classification {
+            get {
+                return ResourceManager.GetString("ProfileGroups_Classification", resourceCulture);
+            }
+        }
+        
+        public static string ProfileGroups_Completion {
+            get {
+                return ResourceManager.GetString("ProfileGroups_Completion", resourceCulture);
+            }
+        }
+        
+        public static string ProfileGroups_Compression {
+            get {
+                return ResourceManager.GetString("ProfileGroups_Compression", resourceCulture);
+            }
+        }
+        
+        public static string ProfileGroups_Condition {
+            get {
+                return ResourceManager.GetString("ProfileGroups_Condition", resourceCulture);
+            }
+        }
+        
+        public static string ProfileGroups_Content {
+            get {
+                return ResourceManager.GetString("ProfileGroups_Content", resourceCulture);
+            }
+        }
+        
+        public static string ProfileGroups_Conversion {
+            get {
+                return ResourceManager.GetString("ProfileGroups_Conversion", resourceCulture);
+            }
+        }
+        
+        public static string ProfileGroups_Export {
+            get {
+                return ResourceManager.GetString("ProfileGroups_Export", resourceCulture);
+            }
+        }
+        
+        public static string ProfileGroups_Extraction {
+            get {
+                return ResourceManager.GetString("ProfileGroups_Extraction", resourceCulture);
+            }
+        }
+        
+        public static string ProfileGroups_FileInsertion {
+            get {
+                return ResourceManager.GetString("ProfileGroups_FileInsertion", resourceCulture);
+            }
+        }
+        
+        public static string ProfileGroups_ImageCleanup {
+            get {
+                return ResourceManager.GetString("ProfileGroups_ImageCleanup", resourceCulture);
+            }
+        }
+        
+        public static string ProfileGroups_Merging {
+            get {
+                return ResourceManager.GetString("ProfileGroups_Merging", resourceCulture);
+            }
+        }
+        
+        public static string ProfileGroups_Notifications {
+            get {
+                return ResourceManager.GetString("ProfileGroups_Notifications", resourceCulture);
+            }
+        }
+        
+        public static string ProfileGroups_Packaging {
+            get {
+                return ResourceManager.GetString("ProfileGroups_Packaging", resourceCulture);
+            }
+        }
+        
+        public static string ProfileGroups_PlugIns {
+            get {
+                return ResourceManager.GetString("ProfileGroups_PlugIns", resourceCulture);
+            }
+        }
+        
+        public static string ProfileGroups_Recognition {
+            get {
+                return ResourceManager.GetString("ProfileGroups_Recognition", resourceCulture);
+            }
+        }
+        
+        public static string ProfileGroups_Removal {
+            get {
+                return ResourceManager.GetString("ProfileGroups_Removal", resourceCulture);
+            }
+        }
+        
+        public static string ProfileGroups_Routing {
+            get {
+                return ResourceManager.GetString("ProfileGroups_Routing", resourceCulture);
+            }
+        }
+        
+        public static string ProfileGroups_Scripting {
+            get {
+                return ResourceManager.GetString("ProfileGroups_Scripting", resourceCulture);
+            }
+        }
+        
+        public static string ProfileGroups_Separation {
+            get {
+                return ResourceManager.GetString("ProfileGroups_Separation", resourceCulture);
+            }
+        }
+        
+        public static string ProfileGroups_Sorting {
+            get {
+                return ResourceManager.GetString("ProfileGroups_Sorting", resourceCulture);
+            }
+        }
+        
+        public static string ProfileGroups_Validation {
+            get {
+                return ResourceManager.GetString("ProfileGroups_Validation", resourceCulture);
+            }
+        }
+        
+        public static string ProfileGroups_ZoneRemoval {
+            get {
+                return ResourceManager.GetString("ProfileGroups_ZoneRemoval", resourceCulture);
+            }
+        }
+        
+        public static string ProfileSaveView_Cancel {
+            get {
+                return ResourceManager.GetString("ProfileSaveView_Cancel", resourceCulture);
+            }
+        }
+        
+        public static string ProfileSaveView_Cancel_ToolTip {
+            get {
+                return ResourceManager.GetString("ProfileSaveView_Cancel_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ProfileSaveView_Save {
+            get {
+                return ResourceManager.GetString("ProfileSaveView_Save", resourceCulture);
+            }
+        }
+        
+        public static string ProfileSaveView_Save_ToolTip {
+            get {
+                return ResourceManager.GetString("ProfileSaveView_Save_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ProfileSaveView_SaveAs {
+            get {
+                return ResourceManager.GetString("ProfileSaveView_SaveAs", resourceCulture);
+            }
+        }
+        
+        public static string ProfileSaveView_SaveAs_ToolTip {
+            get {
+                return ResourceManager.GetString("ProfileSaveView_SaveAs_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ProfileSaveView_SaveProfileAs {
+            get {
+                return ResourceManager.GetString("ProfileSaveView_SaveProfileAs", resourceCulture);
+            }
+        }
+        
+        public static string ProfileSaveView_StoreBatchState {
+            get {
+                return ResourceManager.GetString("ProfileSaveView_StoreBatchState", resourceCulture);
+            }
+        }
+        
+        public static string ProfileSaveView_StoreBatchState_Title {
+            get {
+                return ResourceManager.GetString("ProfileSaveView_StoreBatchState_Title", resourceCulture);
+            }
+        }
+        
+        public static string ProfileSaveView_StoreBatchState_ToolTip {
+            get {
+                return ResourceManager.GetString("ProfileSaveView_StoreBatchState_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ProfileSaveView_Text {
+            get {
+                return ResourceManager.GetString("ProfileSaveView_Text", resourceCulture);
+            }
+        }
+        
+        public static string ProfileSaveView_Text_ToolTip {
+            get {
+                return ResourceManager.GetString("ProfileSaveView_Text_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ProfileSelectView_Edit {
+            get {
+                return ResourceManager.GetString("ProfileSelectView_Edit", resourceCulture);
+            }
+        }
+        
+        public static string ProfileSelectView_Edit_ToolTip {
+            get {
+                return ResourceManager.GetString("ProfileSelectView_Edit_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ProfileSelectView_GotoParent {
+            get {
+                return ResourceManager.GetString("ProfileSelectView_GotoParent", resourceCulture);
+            }
+        }
+        
+        public static string ProfileSelectView_GotoParent_ToolTip {
+            get {
+                return ResourceManager.GetString("ProfileSelectView_GotoParent_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ProfileSelectView_Inherited {
+            get {
+                return ResourceManager.GetString("ProfileSelectView_Inherited", resourceCulture);
+            }
+        }
+        
+        public static string ProfileSelectView_Inherited_ToolTip {
+            get {
+                return ResourceManager.GetString("ProfileSelectView_Inherited_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ProfileSelectView_Profiles {
+            get {
+                return ResourceManager.GetString("ProfileSelectView_Profiles", resourceCulture);
+            }
+        }
+        
+        public static string ProfileSelectView_Profiles_ToolTip {
+            get {
+                return ResourceManager.GetString("ProfileSelectView_Profiles_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ProfilesView_Annotation_Barcode {
+            get {
+                return ResourceManager.GetString("ProfilesView_Annotation_Barcode", resourceCulture);
+            }
+        }
+        
+        public static string ProfilesView_Annotation_Custom {
+            get {
+                return ResourceManager.GetString("ProfilesView_Annotation_Custom", resourceCulture);
+            }
+        }
+        
+        public static string ProfilesView_Annotation_Text {
+            get {
+                return ResourceManager.GetString("ProfilesView_Annotation_Text", resourceCulture);
+            }
+        }
+        
+        public static string ProfilesView_Archive_Error {
+            get {
+                return ResourceManager.GetString("ProfilesView_Archive_Error", resourceCulture);
+            }
+        }
+        
+        public static string ProfilesView_Archive_Imported {
+            get {
+                return ResourceManager.GetString("ProfilesView_Archive_Imported", resourceCulture);
+            }
+        }
+        
+        public static string ProfilesView_BatchMerging {
+            get {
+                return ResourceManager.GetString("ProfilesView_BatchMerging", resourceCulture);
+            }
+        }
+        
+        public static string ProfilesView_BatchSplitting {
+            get {
+                return ResourceManager.GetString("ProfilesView_BatchSplitting", resourceCulture);
+            }
+        }
+        
+        public static string ProfilesView_Classification {
+            get {
+                return ResourceManager.GetString("ProfilesView_Classification", resourceCulture);
+            }
+        }
+        
+        public static string ProfilesView_Cleanup_Advanced {
+            get {
+                return ResourceManager.GetString("ProfilesView_Cleanup_Advanced", resourceCulture);
+            }
+        }
+        
+        public static string ProfilesView_Cleanup_Standard {
+            get {
+                return ResourceManager.GetString("ProfilesView_Cleanup_Standard", resourceCulture);
+            }
+        }
+        
+        public static string ProfilesView_Completion {
+            get {
+                return ResourceManager.GetString("ProfilesView_Completion", resourceCulture);
+            }
+        }
+        
+        public static string ProfilesView_CompletionError {
+            get {
+                return ResourceManager.GetString("ProfilesView_CompletionError", resourceCulture);
+            }
+        }
+        
+        public static string ProfilesView_Compression_JPG {
+            get {
+                return ResourceManager.GetString("ProfilesView_Compression_JPG", resourceCulture);
+            }
+        }
+        
+        public static string ProfilesView_Compression_PDF {
+            get {
+                return ResourceManager.GetString("ProfilesView_Compression_PDF", resourceCulture);
+            }
+        }
+        
+        public static string ProfilesView_Compression_TIFF {
+            get {
+                return ResourceManager.GetString("ProfilesView_Compression_TIFF", resourceCulture);
+            }
+        }
+        
+        public static string ProfilesView_Condition {
+            get {
+                return ResourceManager.GetString("ProfilesView_Condition", resourceCulture);
+            }
+        }
+        
+        public static string ProfilesView_Content {
+            get {
+                return ResourceManager.GetString("ProfilesView_Content", resourceCulture);
+            }
+        }
+        
+        public static string ProfilesView_Conversion {
+            get {
+                return ResourceManager.GetString("ProfilesView_Conversion", resourceCulture);
+            }
+        }
+        
+        public static string ProfilesView_Export_Alfresco {
+            get {
+                return ResourceManager.GetString("ProfilesView_Export_Alfresco", resourceCulture);
+            }
+        }
+        
+        public static string ProfilesView_Export_Alfresco_Authentication {
+            get {
+                return ResourceManager.GetString("ProfilesView_Export_Alfresco_Authentication", resourceCulture);
+            }
+        }
+        
+        public static string ProfilesView_Export_General {
+            get {
+                return ResourceManager.GetString("ProfilesView_Export_General", resourceCulture);
+            }
+        }
+        
+        public static string ProfilesView_Export_Kofax {
+            get {
+                return ResourceManager.GetString("ProfilesView_Export_Kofax", resourceCulture);
+            }
+        }
+        
+        public static string ProfilesView_Export_Kofax_Authentication {
+            get {
+                return ResourceManager.GetString("ProfilesView_Export_Kofax_Authentication", resourceCulture);
+            }
+        }
+        
+        public static string ProfilesView_Export_SharePoint {
+            get {
+                return ResourceManager.GetString("ProfilesView_Export_SharePoint", resourceCulture);
+            }
+        }
+        
+        public static string ProfilesView_Export_SharePoint_Authentication {
+            get {
+                return ResourceManager.GetString("ProfilesView_Export_SharePoint_Authentication", resourceCulture);
+            }
+        }
+        
+        public static string ProfilesView_Extraction {
+            get {
+                return ResourceManager.GetString("ProfilesView_Extraction", resourceCulture);
+            }
+        }
+        
+        public static string ProfilesView_FileInsert {
+            get {
+                return ResourceManager.GetString("ProfilesView_FileInsert", resourceCulture);
+            }
+        }
+        
+        public static string ProfilesView_GridMain_Text1 {
+            get {
+                return ResourceManager.GetString("ProfilesView_GridMain_Text1", resourceCulture);
+            }
+        }
+        
+        public static string ProfilesView_GridMain_Text2 {
+            get {
+                return ResourceManager.GetString("ProfilesView_GridMain_Text2", resourceCulture);
+            }
+        }
+        
+        public static string ProfilesView_GridMain_Text3 {
+            get {
+                return ResourceManager.GetString("ProfilesView_GridMain_Text3", resourceCulture);
+            }
+        }
+        
+        public static string ProfilesView_Import {
+            get {
+                return ResourceManager.GetString("ProfilesView_Import", resourceCulture);
+            }
+        }
+        
+        public static string ProfilesView_Merging {
+            get {
+                return ResourceManager.GetString("ProfilesView_Merging", resourceCulture);
+            }
+        }
+        
+        public static string ProfilesView_Notification_Forward {
+            get {
+                return ResourceManager.GetString("ProfilesView_Notification_Forward", resourceCulture);
+            }
+        }
+        
+        public static string ProfilesView_Notification_Forward_Error {
+            get {
+                return ResourceManager.GetString("ProfilesView_Notification_Forward_Error", resourceCulture);
+            }
+        }
+        
+        public static string ProfilesView_Notification_Other {
+            get {
+                return ResourceManager.GetString("ProfilesView_Notification_Other", resourceCulture);
+            }
+        }
+        
+        public static string ProfilesView_Notification_Other_Error {
+            get {
+                return ResourceManager.GetString("ProfilesView_Notification_Other_Error", resourceCulture);
+            }
+        }
+        
+        public static string ProfilesView_Notification_Outgoing {
+            get {
+                return ResourceManager.GetString("ProfilesView_Notification_Outgoing", resourceCulture);
+            }
+        }
+        
+        public static string ProfilesView_Notification_Reply {
+            get {
+                return ResourceManager.GetString("ProfilesView_Notification_Reply", resourceCulture);
+            }
+        }
+        
+        public static string ProfilesView_Notification_Reply_Error {
+            get {
+                return ResourceManager.GetString("ProfilesView_Notification_Reply_Error", resourceCulture);
+            }
+        }
+        
+        public static string ProfilesView_Packaging {
+            get {
+                return ResourceManager.GetString("ProfilesView_Packaging", resourceCulture);
+            }
+        }
+        
+        public static string ProfilesView_Recognition {
+            get {
+                return ResourceManager.GetString("ProfilesView_Recognition", resourceCulture);
+            }
+        }
+        
+        public static string ProfilesView_Recognition_Barcode {
+            get {
+                return ResourceManager.GetString("ProfilesView_Recognition_Barcode", resourceCulture);
+            }
+        }
+        
+        public static string ProfilesView_Recognition_Barcode_Zonal {
+            get {
+                return ResourceManager.GetString("ProfilesView_Recognition_Barcode_Zonal", resourceCulture);
+            }
+        }
+
+        public static string ProfilesView_Recognition_ICR {
+            get {
+                return ResourceManager.GetString("ProfilesView_Recognition_ICR", resourceCulture);
+            }
+        }
+        
+        public static string ProfilesView_Recognition_OCR {
+            get {
+                return ResourceManager.GetString("ProfilesView_Recognition_OCR", resourceCulture);
+            }
+        }
+        
+        public static string ProfilesView_Recognition_OCR_Zonal {
+            get {
+                return ResourceManager.GetString("ProfilesView_Recognition_OCR_Zonal", resourceCulture);
+            }
+        }
+        
+        public static string ProfilesView_Recognition_OMR {
+            get {
+                return ResourceManager.GetString("ProfilesView_Recognition_OMR", resourceCulture);
+            }
+        }
+        
+        public static string ProfilesView_Removal {
+            get {
+                return ResourceManager.GetString("ProfilesView_Removal", resourceCulture);
+            }
+        }
+        
+        public static string ProfilesView_Routing {
+            get {
+                return ResourceManager.GetString("ProfilesView_Routing", resourceCulture);
+            }
+        }
+        
+        public static string ProfilesView_Scripting {
+            get {
+                return ResourceManager.GetString("ProfilesView_Scripting", resourceCulture);
+            }
+        }
+        
+        public static string ProfilesView_Separation {
+            get {
+                return ResourceManager.GetString("ProfilesView_Separation", resourceCulture);
+            }
+        }
+        
+        public static string ProfilesView_Sorting {
+            get {
+                return ResourceManager.GetString("ProfilesView_Sorting", resourceCulture);
+            }
+        }
+        
+        public static string ProfilesView_Validation {
+            get {
+                return ResourceManager.GetString("ProfilesView_Validation", resourceCulture);
+            }
+        }
+        
+        public static string ProfilesView_ZoneSelection {
+            get {
+                return ResourceManager.GetString("ProfilesView_ZoneSelection", resourceCulture);
+            }
+        }
+        
+        public static string Progress_ExecutingLocator {
+            get {
+                return ResourceManager.GetString("Progress_ExecutingLocator", resourceCulture);
+            }
+        }
+        
+        public static string ProjectFolder_CreateProject {
+            get {
+                return ResourceManager.GetString("ProjectFolder_CreateProject", resourceCulture);
+            }
+        }
+        
+        public static string ProjectFolder_ProjectName {
+            get {
+                return ResourceManager.GetString("ProjectFolder_ProjectName", resourceCulture);
+            }
+        }
+        
+        public static string ProjectFolderView_ProjectFolder {
+            get {
+                return ResourceManager.GetString("ProjectFolderView_ProjectFolder", resourceCulture);
+            }
+        }
+        
+        public static string ProjectFolderView_Title {
+            get {
+                return ResourceManager.GetString("ProjectFolderView_Title", resourceCulture);
+            }
+        }
+        
+        public static string ProjectView_ProjectPath {
+            get {
+                return ResourceManager.GetString("ProjectView_ProjectPath", resourceCulture);
+            }
+        }
+        
+        public static string RecognitionSettings_General {
+            get {
+                return ResourceManager.GetString("RecognitionSettings_General", resourceCulture);
+            }
+        }
+        
+        public static string RecognitionSettingsView_Locator {
+            get {
+                return ResourceManager.GetString("RecognitionSettingsView_Locator", resourceCulture);
+            }
+        }
+        
+        public static string RecognitionSettingsView_Locator_ToolTip {
+            get {
+                return ResourceManager.GetString("RecognitionSettingsView_Locator_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string RecognitionSettingsView_ProcessCount {
+            get {
+                return ResourceManager.GetString("RecognitionSettingsView_ProcessCount", resourceCulture);
+            }
+        }
+        
+        public static string RecognitionSettingsView_ProcessCount_ToolTip {
+            get {
+                return ResourceManager.GetString("RecognitionSettingsView_ProcessCount_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string RecognitionSettingsView_ZoneLocator_Title {
+            get {
+                return ResourceManager.GetString("RecognitionSettingsView_ZoneLocator_Title", resourceCulture);
+            }
+        }
+        
+        public static string RemovalSettingsView_EmptyMedia {
+            get {
+                return ResourceManager.GetString("RemovalSettingsView_EmptyMedia", resourceCulture);
+            }
+        }
+        
+        public static string RemovalSettingsView_EmptyMedia_ToolTip {
+            get {
+                return ResourceManager.GetString("RemovalSettingsView_EmptyMedia_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string RemovalSettingsView_PageType {
+            get {
+                return ResourceManager.GetString("RemovalSettingsView_PageType", resourceCulture);
+            }
+        }
+        
+        public static string RemovalSettingsView_PageType_ToolTip {
+            get {
+                return ResourceManager.GetString("RemovalSettingsView_PageType_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string RemovalSettingsView_Title {
+            get {
+                return ResourceManager.GetString("RemovalSettingsView_Title", resourceCulture);
+            }
+        }
+        
+        public static string RemovalSettingsView_Type {
+            get {
+                return ResourceManager.GetString("RemovalSettingsView_Type", resourceCulture);
+            }
+        }
+        
+        public static string RemovalSettingsView_Type_ToolTip {
+            get {
+                return ResourceManager.GetString("RemovalSettingsView_Type_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string RoutingSettingsView_ExternalProject {
+            get {
+                return ResourceManager.GetString("RoutingSettingsView_ExternalProject", resourceCulture);
+            }
+        }
+        
+        public static string RoutingSettingsView_InitialActivity {
+            get {
+                return ResourceManager.GetString("RoutingSettingsView_InitialActivity", resourceCulture);
+            }
+        }
+        
+        public static string RoutingSettingsView_Rule {
+            get {
+                return ResourceManager.GetString("RoutingSettingsView_Rule", resourceCulture);
+            }
+        }
+        
+        public static string RoutingSettingsView_StopAfterRouting {
+            get {
+                return ResourceManager.GetString("RoutingSettingsView_StopAfterRouting", resourceCulture);
+            }
+        }
+        
+        public static string RoutingSettingsView_StopAfterRouting_ToolTip {
+            get {
+                return ResourceManager.GetString("RoutingSettingsView_StopAfterRouting_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string RoutingSettingsView_Title {
+            get {
+                return ResourceManager.GetString("RoutingSettingsView_Title", resourceCulture);
+            }
+        }
+        
+        public static string RoutingSettingsView_Workflow {
+            get {
+                return ResourceManager.GetString("RoutingSettingsView_Workflow", resourceCulture);
+            }
+        }
+        
+        public static string RuleSettingsView_General_CriticalActivity {
+            get {
+                return ResourceManager.GetString("RuleSettingsView_General_CriticalActivity", resourceCulture);
+            }
+        }
+        
+        public static string RuleSettingsView_General_CriticalActivity_ToolTip {
+            get {
+                return ResourceManager.GetString("RuleSettingsView_General_CriticalActivity_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string RuleSettingsView_General_Description {
+            get {
+                return ResourceManager.GetString("RuleSettingsView_General_Description", resourceCulture);
+            }
+        }
+        
+        public static string RuleSettingsView_General_Description_ToolTip {
+            get {
+                return ResourceManager.GetString("RuleSettingsView_General_Description_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string RuleSettingsView_General_Enabled {
+            get {
+                return ResourceManager.GetString("RuleSettingsView_General_Enabled", resourceCulture);
+            }
+        }
+        
+        public static string RuleSettingsView_General_Enabled_ToolTip {
+            get {
+                return ResourceManager.GetString("RuleSettingsView_General_Enabled_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string RuleSettingsView_General_ErrorFolder {
+            get {
+                return ResourceManager.GetString("RuleSettingsView_General_ErrorFolder", resourceCulture);
+            }
+        }
+        
+        public static string RuleSettingsView_General_ErrorFolder_ToolTip {
+            get {
+                return ResourceManager.GetString("RuleSettingsView_General_ErrorFolder_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string RuleSettingsView_General_ExecutionMode {
+            get {
+                return ResourceManager.GetString("RuleSettingsView_General_ExecutionMode", resourceCulture);
+            }
+        }
+        
+        public static string RuleSettingsView_General_ExecutionMode_ToolTip {
+            get {
+                return ResourceManager.GetString("RuleSettingsView_General_ExecutionMode_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string RuleSettingsView_General_FlagAsRead {
+            get {
+                return ResourceManager.GetString("RuleSettingsView_General_FlagAsRead", resourceCulture);
+            }
+        }
+        
+        public static string RuleSettingsView_General_FlagAsReadError {
+            get {
+                return ResourceManager.GetString("RuleSettingsView_General_FlagAsReadError", resourceCulture);
+            }
+        }
+        
+        public static string RuleSettingsView_General_FlagAsReadError_ToolTip {
+            get {
+                return ResourceManager.GetString("RuleSettingsView_General_FlagAsReadError_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string RuleSettingsView_General_FlagAsReadProcessed {
+            get {
+                return ResourceManager.GetString("RuleSettingsView_General_FlagAsReadProcessed", resourceCulture);
+            }
+        }
+        
+        public static string RuleSettingsView_General_FlagAsReadProcessed_ToolTip {
+            get {
+                return ResourceManager.GetString("RuleSettingsView_General_FlagAsReadProcessed_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string RuleSettingsView_General_MessageDeletion_ToolTip {
+            get {
+                return ResourceManager.GetString("RuleSettingsView_General_MessageDeletion_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string RuleSettingsView_General_MoveToFolder {
+            get {
+                return ResourceManager.GetString("RuleSettingsView_General_MoveToFolder", resourceCulture);
+            }
+        }
+        
+        public static string RuleSettingsView_General_Name {
+            get {
+                return ResourceManager.GetString("RuleSettingsView_General_Name", resourceCulture);
+            }
+        }
+        
+        public static string RuleSettingsView_General_OptimizeWorkingFolder {
+            get {
+                return ResourceManager.GetString("RuleSettingsView_General_OptimizeWorkingFolder", resourceCulture);
+            }
+        }
+        
+        public static string RuleSettingsView_General_OptimizeWorkingFolder_ToolTip {
+            get {
+                return ResourceManager.GetString("RuleSettingsView_General_OptimizeWorkingFolder_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string RuleSettingsView_General_ProcessedFolder {
+            get {
+                return ResourceManager.GetString("RuleSettingsView_General_ProcessedFolder", resourceCulture);
+            }
+        }
+        
+        public static string RuleSettingsView_General_ProcessedFolder_ToolTip {
+            get {
+                return ResourceManager.GetString("RuleSettingsView_General_ProcessedFolder_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string RuleSettingsView_General_ProcessingFolder_ToolTip {
+            get {
+                return ResourceManager.GetString("RuleSettingsView_General_ProcessingFolder_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string RuleSettingsView_General_ProcessingFolder {
+            get {
+                return ResourceManager.GetString("RuleSettingsView_General_ProcessingFolder", resourceCulture);
+            }
+        }
+        
+        public static string RuleSettingsView_General_SetAsFinalRule {
+            get {
+                return ResourceManager.GetString("RuleSettingsView_General_SetAsFinalRule", resourceCulture);
+            }
+        }
+        
+        public static string RuleSettingsView_General_SetAsFinalRule_ToolTip {
+            get {
+                return ResourceManager.GetString("RuleSettingsView_General_SetAsFinalRule_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string RuleSettingsView_General_ShowInherited {
+            get {
+                return ResourceManager.GetString("RuleSettingsView_General_ShowInherited", resourceCulture);
+            }
+        }
+        
+        public static string RuleSettingsView_General_ShowInherited_ToolTip {
+            get {
+                return ResourceManager.GetString("RuleSettingsView_General_ShowInherited_ToolTip", resourceCulture);
+            }
+        }
+
+        public static string RuleSettingsView_General_StoreBatchStates {
+            get {
+                return ResourceManager.GetString("RuleSettingsView_General_StoreBatchStates", resourceCulture);
+            }
+        }
+        
+        public static string RuleSettingsView_General_StoreBatchStates_ToolTip {
+            get {
+                return ResourceManager.GetString("RuleSettingsView_General_StoreBatchStates_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string RuleSettingsView_General_Title {
+            get {
+                return ResourceManager.GetString("RuleSettingsView_General_Title", resourceCulture);
+            }
+        }
+        
+        public static string RuleSettingsView_General_ValidResult {
+            get {
+                return ResourceManager.GetString("RuleSettingsView_General_ValidResult", resourceCulture);
+            }
+        }
+        
+        public static string RuleSettingsView_General_ValidResult_ToolTip {
+            get {
+                return ResourceManager.GetString("RuleSettingsView_General_ValidResult_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string RuleSettingsView_Pattern_Title {
+            get {
+                return ResourceManager.GetString("RuleSettingsView_Pattern_Title", resourceCulture);
+            }
+        }
+        
+        public static string RuleSettingsView_Patterns_AdditionalParameters_ToolTip {
+            get {
+                return ResourceManager.GetString("RuleSettingsView_Patterns_AdditionalParameters_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string RuleSettingsView_Patterns_AttachmentType {
+            get {
+                return ResourceManager.GetString("RuleSettingsView_Patterns_AttachmentType", resourceCulture);
+            }
+        }
+        
+        public static string RuleSettingsView_Patterns_Comparator {
+            get {
+                return ResourceManager.GetString("RuleSettingsView_Patterns_Comparator", resourceCulture);
+            }
+        }
+        
+        public static string RuleSettingsView_Patterns_Comparator_ToolTip {
+            get {
+                return ResourceManager.GetString("RuleSettingsView_Patterns_Comparator_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string RuleSettingsView_Patterns_Comparator_ToolTip2 {
+            get {
+                return ResourceManager.GetString("RuleSettingsView_Patterns_Comparator_ToolTip2", resourceCulture);
+            }
+        }
+        
+        public static string RuleSettingsView_Patterns_Count {
+            get {
+                return ResourceManager.GetString("RuleSettingsView_Patterns_Count", resourceCulture);
+            }
+        }
+        
+        public static string RuleSettingsView_Patterns_MatchLogic {
+            get {
+                return ResourceManager.GetString("RuleSettingsView_Patterns_MatchLogic", resourceCulture);
+            }
+        }
+        
+        public static string RuleSettingsView_Patterns_MatchLogic_ToolTip {
+            get {
+                return ResourceManager.GetString("RuleSettingsView_Patterns_MatchLogic_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string RuleSettingsView_Patterns_MatchObject {
+            get {
+                return ResourceManager.GetString("RuleSettingsView_Patterns_MatchObject", resourceCulture);
+            }
+        }
+        
+        public static string RuleSettingsView_Patterns_MatchObject_ToolTip {
+            get {
+                return ResourceManager.GetString("RuleSettingsView_Patterns_MatchObject_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string RuleSettingsView_Patterns_ObjectType {
+            get {
+                return ResourceManager.GetString("RuleSettingsView_Patterns_ObjectType", resourceCulture);
+            }
+        }
+        
+        public static string RuleSettingsView_Patterns_ObjectType_ToolTip {
+            get {
+                return ResourceManager.GetString("RuleSettingsView_Patterns_ObjectType_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string RuleSettingsView_Patterns_PatternType {
+            get {
+                return ResourceManager.GetString("RuleSettingsView_Patterns_PatternType", resourceCulture);
+            }
+        }
+        
+        public static string RuleSettingsView_Patterns_PatternType_ToolTip {
+            get {
+                return ResourceManager.GetString("RuleSettingsView_Patterns_PatternType_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string RuleSettingsView_Patterns_ScriptName {
+            get {
+                return ResourceManager.GetString("RuleSettingsView_Patterns_ScriptName", resourceCulture);
+            }
+        }
+        
+        public static string RuleSettingsView_Patterns_Title {
+            get {
+                return ResourceManager.GetString("RuleSettingsView_Patterns_Title", resourceCulture);
+            }
+        }
+        
+        public static string RuleSettingsView_RuleType {
+            get {
+                return ResourceManager.GetString("RuleSettingsView_RuleType", resourceCulture);
+            }
+        }
+        
+        public static string RuleSettingsView_RuleType_ToolTip {
+            get {
+                return ResourceManager.GetString("RuleSettingsView_RuleType_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string RuleSettingsView_TestPattern_Test {
+            get {
+                return ResourceManager.GetString("RuleSettingsView_TestPattern_Test", resourceCulture);
+            }
+        }
+        
+        public static string RuleSettingsView_TestPattern_Test_ToolTip {
+            get {
+                return ResourceManager.GetString("RuleSettingsView_TestPattern_Test_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string RuleSettingsView_TestPattern_Title {
+            get {
+                return ResourceManager.GetString("RuleSettingsView_TestPattern_Title", resourceCulture);
+            }
+        }
+        
+        public static string RulesFlow_Title {
+            get {
+                return ResourceManager.GetString("RulesFlow_Title", resourceCulture);
+            }
+        }
+        
+        public static string RuleSettingsView_Title {
+            get {
+                return ResourceManager.GetString("RuleSettingsView_Title", resourceCulture);
+            }
+        }
+        
+        public static string RulesView_Dragging {
+            get {
+                return ResourceManager.GetString("RulesView_Dragging", resourceCulture);
+            }
+        }
+        
+        public static string RulesView_Rules_Add {
+            get {
+                return ResourceManager.GetString("RulesView_Rules_Add", resourceCulture);
+            }
+        }
+        
+        public static string RulesView_Rules_Add_ToolTip {
+            get {
+                return ResourceManager.GetString("RulesView_Rules_Add_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string RulesView_Rules_Copy {
+            get {
+                return ResourceManager.GetString("RulesView_Rules_Copy", resourceCulture);
+            }
+        }
+        
+        public static string RulesView_Rules_Copy_ToolTip {
+            get {
+                return ResourceManager.GetString("RulesView_Rules_Copy_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string RulesView_Rules_Remove {
+            get {
+                return ResourceManager.GetString("RulesView_Rules_Remove", resourceCulture);
+            }
+        }
+        
+        public static string RulesView_Rules_Remove_ToolTip {
+            get {
+                return ResourceManager.GetString("RulesView_Rules_Remove_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string RulesView_Rules_Text1 {
+            get {
+                return ResourceManager.GetString("RulesView_Rules_Text1", resourceCulture);
+            }
+        }
+        
+        public static string RulesView_Rules_Text10 {
+            get {
+                return ResourceManager.GetString("RulesView_Rules_Text10", resourceCulture);
+            }
+        }
+        
+        public static string RulesView_Rules_Text2 {
+            get {
+                return ResourceManager.GetString("RulesView_Rules_Text2", resourceCulture);
+            }
+        }
+        
+        public static string RulesView_Rules_Text4 {
+            get {
+                return ResourceManager.GetString("RulesView_Rules_Text4", resourceCulture);
+            }
+        }
+        
+        public static string RulesView_Rules_Text5 {
+            get {
+                return ResourceManager.GetString("RulesView_Rules_Text5", resourceCulture);
+            }
+        }
+        
+        public static string RulesView_Rules_Text6 {
+            get {
+                return ResourceManager.GetString("RulesView_Rules_Text6", resourceCulture);
+            }
+        }
+        
+        public static string RulesView_Rules_Text7 {
+            get {
+                return ResourceManager.GetString("RulesView_Rules_Text7", resourceCulture);
+            }
+        }
+        
+        public static string RulesView_Rules_Text9 {
+            get {
+                return ResourceManager.GetString("RulesView_Rules_Text9", resourceCulture);
+            }
+        }
+        
+        public static string RulesView_Rules_ToolTip {
+            get {
+                return ResourceManager.GetString("RulesView_Rules_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string RulesView_Title {
+            get {
+                return ResourceManager.GetString("RulesView_Title", resourceCulture);
+            }
+        }
+        
+        public static string ScriptActivity_CustomProperties {
+            get {
+                return ResourceManager.GetString("ScriptActivity_CustomProperties", resourceCulture);
+            }
+        }
+        
+        public static string ScriptActivity_CustomProperties_ToolTip {
+            get {
+                return ResourceManager.GetString("ScriptActivity_CustomProperties_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ScriptActivity_EditScript {
+            get {
+                return ResourceManager.GetString("ScriptActivity_EditScript", resourceCulture);
+            }
+        }
+        
+        public static string ScriptActivity_EditScript_ToolTip {
+            get {
+                return ResourceManager.GetString("ScriptActivity_EditScript_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ScriptActivity_Grid_Text1 {
+            get {
+                return ResourceManager.GetString("ScriptActivity_Grid_Text1", resourceCulture);
+            }
+        }
+        
+        public static string ScriptActivity_Grid_Text1_ToolTip {
+            get {
+                return ResourceManager.GetString("ScriptActivity_Grid_Text1_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ScriptActivity_Grid_Text2 {
+            get {
+                return ResourceManager.GetString("ScriptActivity_Grid_Text2", resourceCulture);
+            }
+        }
+        
+        public static string ScriptActivity_Grid_Text2_ToolTip {
+            get {
+                return ResourceManager.GetString("ScriptActivity_Grid_Text2_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ScriptActivity_Grid_Text3 {
+            get {
+                return ResourceManager.GetString("ScriptActivity_Grid_Text3", resourceCulture);
+            }
+        }
+        
+        public static string ScriptActivity_Grid_Text3_ToolTip {
+            get {
+                return ResourceManager.GetString("ScriptActivity_Grid_Text3_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ScriptActivity_Title {
+            get {
+                return ResourceManager.GetString("ScriptActivity_Title", resourceCulture);
+            }
+        }
+        
+        public static string ScriptDialog_ErrorList {
+            get {
+                return ResourceManager.GetString("ScriptDialog_ErrorList", resourceCulture);
+            }
+        }
+        
+        public static string ScriptDialog_Events {
+            get {
+                return ResourceManager.GetString("ScriptDialog_Events", resourceCulture);
+            }
+        }
+        
+        public static string ScriptDialog_Test {
+            get {
+                return ResourceManager.GetString("ScriptDialog_Test", resourceCulture);
+            }
+        }
+        
+        public static string ScriptDialog_Title {
+            get {
+                return ResourceManager.GetString("ScriptDialog_Title", resourceCulture);
+            }
+        }
+        
+        public static string ScriptingView_AddGlobalAssembly {
+            get {
+                return ResourceManager.GetString("ScriptingView_AddGlobalAssembly", resourceCulture);
+            }
+        }
+        
+        public static string ScriptingView_AddGlobalAssembly_ToolTip {
+            get {
+                return ResourceManager.GetString("ScriptingView_AddGlobalAssembly_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ScriptingView_AddLocalAssembly {
+            get {
+                return ResourceManager.GetString("ScriptingView_AddLocalAssembly", resourceCulture);
+            }
+        }
+        
+        public static string ScriptingView_AddLocalAssembly_ToolTip {
+            get {
+                return ResourceManager.GetString("ScriptingView_AddLocalAssembly_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ScriptingView_Assembly_Text1 {
+            get {
+                return ResourceManager.GetString("ScriptingView_Assembly_Text1", resourceCulture);
+            }
+        }
+        
+        public static string ScriptingView_Assembly_Text1_ToolTip {
+            get {
+                return ResourceManager.GetString("ScriptingView_Assembly_Text1_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ScriptingView_Assembly_Text2 {
+            get {
+                return ResourceManager.GetString("ScriptingView_Assembly_Text2", resourceCulture);
+            }
+        }
+        
+        public static string ScriptingView_Assembly_Text3 {
+            get {
+                return ResourceManager.GetString("ScriptingView_Assembly_Text3", resourceCulture);
+            }
+        }
+        
+        public static string ScriptingView_Collections {
+            get {
+                return ResourceManager.GetString("ScriptingView_Collections", resourceCulture);
+            }
+        }
+        
+        public static string ScriptingView_Edit {
+            get {
+                return ResourceManager.GetString("ScriptingView_Edit", resourceCulture);
+            }
+        }
+        
+        public static string ScriptingView_ListAssemblies_ToolTip {
+            get {
+                return ResourceManager.GetString("ScriptingView_ListAssemblies_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ScriptingView_New {
+            get {
+                return ResourceManager.GetString("ScriptingView_New", resourceCulture);
+            }
+        }
+        
+        public static string ScriptingView_NewScript_Title {
+            get {
+                return ResourceManager.GetString("ScriptingView_NewScript_Title", resourceCulture);
+            }
+        }
+        
+        public static string ScriptingView_ProjectReferences {
+            get {
+                return ResourceManager.GetString("ScriptingView_ProjectReferences", resourceCulture);
+            }
+        }
+        
+        public static string ScriptingView_Remove {
+            get {
+                return ResourceManager.GetString("ScriptingView_Remove", resourceCulture);
+            }
+        }
+        
+        public static string ScriptingView_RemoveAssembly {
+            get {
+                return ResourceManager.GetString("ScriptingView_RemoveAssembly", resourceCulture);
+            }
+        }
+        
+        public static string ScriptingView_Rename {
+            get {
+                return ResourceManager.GetString("ScriptingView_Rename", resourceCulture);
+            }
+        }
+        
+        public static string ScriptingView_ScriptType {
+            get {
+                return ResourceManager.GetString("ScriptingView_ScriptType", resourceCulture);
+            }
+        }
+        
+        public static string ScriptingView_ScriptType_Text1 {
+            get {
+                return ResourceManager.GetString("ScriptingView_ScriptType_Text1", resourceCulture);
+            }
+        }
+        
+        public static string ScriptingView_ScriptType_Text1_ToolTip {
+            get {
+                return ResourceManager.GetString("ScriptingView_ScriptType_Text1_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ScriptingView_ScriptType_Text2 {
+            get {
+                return ResourceManager.GetString("ScriptingView_ScriptType_Text2", resourceCulture);
+            }
+        }
+        
+        public static string ScriptingView_ScriptType_ToolTip {
+            get {
+                return ResourceManager.GetString("ScriptingView_ScriptType_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ScriptingView_Title {
+            get {
+                return ResourceManager.GetString("ScriptingView_Title", resourceCulture);
+            }
+        }
+        
+        public static string ScriptNameView_ScriptName {
+            get {
+                return ResourceManager.GetString("ScriptNameView_ScriptName", resourceCulture);
+            }
+        }
+        
+        public static string ScriptNameView_ScriptName_ToolTip {
+            get {
+                return ResourceManager.GetString("ScriptNameView_ScriptName_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string SeparationSettingsView_CreateNewDocuments {
+            get {
+                return ResourceManager.GetString("SeparationSettingsView_CreateNewDocuments", resourceCulture);
+            }
+        }
+        
+        public static string SeparationSettingsView_CreateNewDocuments_ToolTip {
+            get {
+                return ResourceManager.GetString("SeparationSettingsView_CreateNewDocuments_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string SeparationSettingsView_FirstPageSeparator {
+            get {
+                return ResourceManager.GetString("SeparationSettingsView_FirstPageSeparator", resourceCulture);
+            }
+        }
+        
+        public static string SeparationSettingsView_FirstPageSeparator_ToolTip {
+            get {
+                return ResourceManager.GetString("SeparationSettingsView_FirstPageSeparator_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string SeparationSettingsView_Locator {
+            get {
+                return ResourceManager.GetString("SeparationSettingsView_Locator", resourceCulture);
+            }
+        }
+        
+        public static string SeparationSettingsView_LocatorType {
+            get {
+                return ResourceManager.GetString("SeparationSettingsView_LocatorType", resourceCulture);
+            }
+        }
+        
+        public static string SeparationSettingsView_PagesIndices {
+            get {
+                return ResourceManager.GetString("SeparationSettingsView_PagesIndices", resourceCulture);
+            }
+        }
+        
+        public static string SeparationSettingsView_PagesIndices_ToolTip {
+            get {
+                return ResourceManager.GetString("SeparationSettingsView_PagesIndices_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string SeparationSettingsView_PagesToRemove {
+            get {
+                return ResourceManager.GetString("SeparationSettingsView_PagesToRemove", resourceCulture);
+            }
+        }
+        
+        public static string SeparationSettingsView_PagesToRemove_ToolTip {
+            get {
+                return ResourceManager.GetString("SeparationSettingsView_PagesToRemove_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string SeparationSettingsView_Position {
+            get {
+                return ResourceManager.GetString("SeparationSettingsView_Position", resourceCulture);
+            }
+        }
+        
+        public static string SeparationSettingsView_Position_ToolTip {
+            get {
+                return ResourceManager.GetString("SeparationSettingsView_Position_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string SeparationSettingsView_SeparateOn {
+            get {
+                return ResourceManager.GetString("SeparationSettingsView_SeparateOn", resourceCulture);
+            }
+        }
+        
+        public static string SeparationSettingsView_SeparateOn_ToolTip {
+            get {
+                return ResourceManager.GetString("SeparationSettingsView_SeparateOn_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string SeparationSettingsView_SeparationType {
+            get {
+                return ResourceManager.GetString("SeparationSettingsView_SeparationType", resourceCulture);
+            }
+        }
+        
+        public static string SeparationSettingsView_Step {
+            get {
+                return ResourceManager.GetString("SeparationSettingsView_Step", resourceCulture);
+            }
+        }
+        
+        public static string SeparationSettingsView_Step_ToolTip {
+            get {
+                return ResourceManager.GetString("SeparationSettingsView_Step_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string SeparationSettingsView_Title {
+            get {
+                return ResourceManager.GetString("SeparationSettingsView_Title", resourceCulture);
+            }
+        }
+        
+        public static string SeparatorSheets_BarcodeValue {
+            get {
+                return ResourceManager.GetString("SeparatorSheets_BarcodeValue", resourceCulture);
+            }
+        }
+        
+        public static string SeparatorSheets_BarcodeValue_ToolTip {
+            get {
+                return ResourceManager.GetString("SeparatorSheets_BarcodeValue_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string SeparatorSheets_DocumentType {
+            get {
+                return ResourceManager.GetString("SeparatorSheets_DocumentType", resourceCulture);
+            }
+        }
+        
+        public static string SeparatorSheets_DocumentType_ToolTip {
+            get {
+                return ResourceManager.GetString("SeparatorSheets_DocumentType_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string SeparatorSheets_Generate {
+            get {
+                return ResourceManager.GetString("SeparatorSheets_Generate", resourceCulture);
+            }
+        }
+        
+        public static string SeparatorSheets_GenerateSeparatorSheet {
+            get {
+                return ResourceManager.GetString("SeparatorSheets_GenerateSeparatorSheet", resourceCulture);
+            }
+        }
+        
+        public static string SeparatorSheets_OpenFolder {
+            get {
+                return ResourceManager.GetString("SeparatorSheets_OpenFolder", resourceCulture);
+            }
+        }
+        
+        public static string SeparatorSheets_SeparatorFileExists {
+            get {
+                return ResourceManager.GetString("SeparatorSheets_SeparatorFileExists", resourceCulture);
+            }
+        }
+        
+        public static string SeparatorSheets_Settings {
+            get {
+                return ResourceManager.GetString("SeparatorSheets_Settings", resourceCulture);
+            }
+        }
+        
+        public static string SeparatorSheets_Title {
+            get {
+                return ResourceManager.GetString("SeparatorSheets_Title", resourceCulture);
+            }
+        }
+        
+        public static string ServiceSchedulingDialog_Title {
+            get {
+                return ResourceManager.GetString("ServiceSchedulingDialog_Title", resourceCulture);
+            }
+        }
+        
+        public static string ServiceServerView_AddService {
+            get {
+                return ResourceManager.GetString("ServiceServerView_AddService", resourceCulture);
+            }
+        }
+        
+        public static string ServiceServerView_ChangeCredentials {
+            get {
+                return ResourceManager.GetString("ServiceServerView_ChangeCredentials", resourceCulture);
+            }
+        }
+        
+        public static string ServiceServerView_ChangeScheduling {
+            get {
+                return ResourceManager.GetString("ServiceServerView_ChangeScheduling", resourceCulture);
+            }
+        }
+        
+        public static string ServiceServerView_EditScheduling {
+            get {
+                return ResourceManager.GetString("ServiceServerView_EditScheduling", resourceCulture);
+            }
+        }
+        
+        public static string ServiceServerView_Grid_Text1 {
+            get {
+                return ResourceManager.GetString("ServiceServerView_Grid_Text1", resourceCulture);
+            }
+        }
+        
+        public static string ServiceServerView_Grid_Text2 {
+            get {
+                return ResourceManager.GetString("ServiceServerView_Grid_Text2", resourceCulture);
+            }
+        }
+        
+        public static string ServiceServerView_Grid_Text3 {
+            get {
+                return ResourceManager.GetString("ServiceServerView_Grid_Text3", resourceCulture);
+            }
+        }
+        
+        public static string ServiceServerView_Grid_Text4 {
+            get {
+                return ResourceManager.GetString("ServiceServerView_Grid_Text4", resourceCulture);
+            }
+        }
+        
+        public static string ServiceServerView_RemoveService {
+            get {
+                return ResourceManager.GetString("ServiceServerView_RemoveService", resourceCulture);
+            }
+        }
+        
+        public static string ServiceServerView_SaveCredentials {
+            get {
+                return ResourceManager.GetString("ServiceServerView_SaveCredentials", resourceCulture);
+            }
+        }
+        
+        public static string ServiceServerView_ServiceName {
+            get {
+                return ResourceManager.GetString("ServiceServerView_ServiceName", resourceCulture);
+            }
+        }
+        
+        public static string ServiceServerView_Start {
+            get {
+                return ResourceManager.GetString("ServiceServerView_Start", resourceCulture);
+            }
+        }
+        
+        public static string ServiceServerView_StartAll {
+            get {
+                return ResourceManager.GetString("ServiceServerView_StartAll", resourceCulture);
+            }
+        }
+        
+        public static string ServiceServerView_StartMode {
+            get {
+                return ResourceManager.GetString("ServiceServerView_StartMode", resourceCulture);
+            }
+        }
+        
+        public static string ServiceServerView_Status {
+            get {
+                return ResourceManager.GetString("ServiceServerView_Status", resourceCulture);
+            }
+        }
+        
+        public static string ServiceServerView_Stop {
+            get {
+                return ResourceManager.GetString("ServiceServerView_Stop", resourceCulture);
+            }
+        }
+        
+        public static string ServiceServerView_StopAll {
+            get {
+                return ResourceManager.GetString("ServiceServerView_StopAll", resourceCulture);
+            }
+        }
+        
+        public static string ServiceServerView_WindowsUser {
+            get {
+                return ResourceManager.GetString("ServiceServerView_WindowsUser", resourceCulture);
+            }
+        }
+        
+        public static string ServiceView_RemoveService {
+            get {
+                return ResourceManager.GetString("ServiceView_RemoveService", resourceCulture);
+            }
+        }
+        
+        public static string ServiceView_Title {
+            get {
+                return ResourceManager.GetString("ServiceView_Title", resourceCulture);
+            }
+        }
+        
+        public static string SharepointAuthenticationView_Authentication_AuthenticationMode {
+            get {
+                return ResourceManager.GetString("SharepointAuthenticationView_Authentication_AuthenticationMode", resourceCulture);
+            }
+        }
+        
+        public static string SharepointAuthenticationView_Authentication_AuthenticationMode_FormsAuthentication {
+            get {
+                return ResourceManager.GetString("SharepointAuthenticationView_Authentication_AuthenticationMode_FormsAuthentication", resourceCulture);
+            }
+        }
+        
+        public static string SharepointAuthenticationView_Authentication_AuthenticationMode_Office365 {
+            get {
+                return ResourceManager.GetString("SharepointAuthenticationView_Authentication_AuthenticationMode_Office365", resourceCulture);
+            }
+        }
+        
+        public static string SharepointAuthenticationView_Authentication_AuthenticationMode_SpecifiedCredentials {
+            get {
+                return ResourceManager.GetString("SharepointAuthenticationView_Authentication_AuthenticationMode_SpecifiedCredentials", resourceCulture);
+            }
+        }
+        
+        public static string SharepointAuthenticationView_Authentication_AuthenticationMode_WindowsCredentials {
+            get {
+                return ResourceManager.GetString("SharepointAuthenticationView_Authentication_AuthenticationMode_WindowsCredentials", resourceCulture);
+            }
+        }
+        
+        public static string SharepointAuthenticationView_Authentication_Domain {
+            get {
+                return ResourceManager.GetString("SharepointAuthenticationView_Authentication_Domain", resourceCulture);
+            }
+        }
+        
+        public static string SharepointAuthenticationView_Authentication_Password {
+            get {
+                return ResourceManager.GetString("SharepointAuthenticationView_Authentication_Password", resourceCulture);
+            }
+        }
+        
+        public static string SharepointAuthenticationView_Authentication_Title {
+            get {
+                return ResourceManager.GetString("SharepointAuthenticationView_Authentication_Title", resourceCulture);
+            }
+        }
+        
+        public static string SharepointAuthenticationView_Authentication_UserName {
+            get {
+                return ResourceManager.GetString("SharepointAuthenticationView_Authentication_UserName", resourceCulture);
+            }
+        }
+        
+        public static string SharepointSettingsView_DestinationSettings_FolderName {
+            get {
+                return ResourceManager.GetString("SharepointSettingsView_DestinationSettings_FolderName", resourceCulture);
+            }
+        }
+        
+        public static string SharepointSettingsView_DestinationSettings_FolderName_ToolTip {
+            get {
+                return ResourceManager.GetString("SharepointSettingsView_DestinationSettings_FolderName_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string SharepointSettingsView_DestinationSettings_LibraryName {
+            get {
+                return ResourceManager.GetString("SharepointSettingsView_DestinationSettings_LibraryName", resourceCulture);
+            }
+        }
+        
+        public static string SharepointSettingsView_DestinationSettings_LibraryName_ToolTip {
+            get {
+                return ResourceManager.GetString("SharepointSettingsView_DestinationSettings_LibraryName_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string SharepointSettingsView_DestinationSettings_SubSiteUrl {
+            get {
+                return ResourceManager.GetString("SharepointSettingsView_DestinationSettings_SubSiteUrl", resourceCulture);
+            }
+        }
+        
+        public static string SharepointSettingsView_DestinationSettings_SubSiteUrl_ToolTip {
+            get {
+                return ResourceManager.GetString("SharepointSettingsView_DestinationSettings_SubSiteUrl_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string SharepointSettingsView_DestinationSettings_Title {
+            get {
+                return ResourceManager.GetString("SharepointSettingsView_DestinationSettings_Title", resourceCulture);
+            }
+        }
+        
+        public static string SharepointSettingsView_DestinationSettings_UseDynamicDestination {
+            get {
+                return ResourceManager.GetString("SharepointSettingsView_DestinationSettings_UseDynamicDestination", resourceCulture);
+            }
+        }
+        
+        public static string SharepointSettingsView_DestinationSettings_UseFixedDestination {
+            get {
+                return ResourceManager.GetString("SharepointSettingsView_DestinationSettings_UseFixedDestination", resourceCulture);
+            }
+        }
+        
+        public static string SharepointSettingsView_SiteUrl_Connect {
+            get {
+                return ResourceManager.GetString("SharepointSettingsView_SiteUrl_Connect", resourceCulture);
+            }
+        }
+        
+        public static string SharepointSettingsView_SiteUrl_Connect_ToolTip {
+            get {
+                return ResourceManager.GetString("SharepointSettingsView_SiteUrl_Connect_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string SharepointSettingsView_SiteUrl_SiteUrl {
+            get {
+                return ResourceManager.GetString("SharepointSettingsView_SiteUrl_SiteUrl", resourceCulture);
+            }
+        }
+        
+        public static string SharepointSettingsView_SiteUrl_SiteUrl_ToolTip {
+            get {
+                return ResourceManager.GetString("SharepointSettingsView_SiteUrl_SiteUrl_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string SharepointSettingsView_SiteUrl_Title {
+            get {
+                return ResourceManager.GetString("SharepointSettingsView_SiteUrl_Title", resourceCulture);
+            }
+        }
+        
+        public static string SmtpView_ConnectionSettings_From {
+            get {
+                return ResourceManager.GetString("SmtpView_ConnectionSettings_From", resourceCulture);
+            }
+        }
+        
+        public static string SmtpView_ConnectionSettings_From_ToolTip {
+            get {
+                return ResourceManager.GetString("SmtpView_ConnectionSettings_From_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string SmtpView_ConnectionSettings_HostName {
+            get {
+                return ResourceManager.GetString("SmtpView_ConnectionSettings_HostName", resourceCulture);
+            }
+        }
+        
+        public static string SmtpView_ConnectionSettings_HostName_ToolTip {
+            get {
+                return ResourceManager.GetString("SmtpView_ConnectionSettings_HostName_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string SmtpView_ConnectionSettings_Password {
+            get {
+                return ResourceManager.GetString("SmtpView_ConnectionSettings_Password", resourceCulture);
+            }
+        }
+        
+        public static string SmtpView_ConnectionSettings_Port {
+            get {
+                return ResourceManager.GetString("SmtpView_ConnectionSettings_Port", resourceCulture);
+            }
+        }
+        
+        public static string SmtpView_ConnectionSettings_Title {
+            get {
+                return ResourceManager.GetString("SmtpView_ConnectionSettings_Title", resourceCulture);
+            }
+        }
+        
+        public static string SmtpView_ConnectionSettings_UserName {
+            get {
+                return ResourceManager.GetString("SmtpView_ConnectionSettings_UserName", resourceCulture);
+            }
+        }
+        
+        public static string SortSettingsView_Grid_Column1 {
+            get {
+                return ResourceManager.GetString("SortSettingsView_Grid_Column1", resourceCulture);
+            }
+        }
+        
+        public static string SortSettingsView_Grid_Column1_ToolTip {
+            get {
+                return ResourceManager.GetString("SortSettingsView_Grid_Column1_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string SortSettingsView_Grid_Column2 {
+            get {
+                return ResourceManager.GetString("SortSettingsView_Grid_Column2", resourceCulture);
+            }
+        }
+        
+        public static string SortSettingsView_Grid_Column3 {
+            get {
+                return ResourceManager.GetString("SortSettingsView_Grid_Column3", resourceCulture);
+            }
+        }
+        
+        public static string SortSettingsView_ParentSortLevel {
+            get {
+                return ResourceManager.GetString("SortSettingsView_ParentSortLevel", resourceCulture);
+            }
+        }
+        
+        public static string SortSettingsView_ParentSortLevel_ToolTip {
+            get {
+                return ResourceManager.GetString("SortSettingsView_ParentSortLevel_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string SortSettingsView_SortInParent {
+            get {
+                return ResourceManager.GetString("SortSettingsView_SortInParent", resourceCulture);
+            }
+        }
+        
+        public static string SortSettingsView_SortInParent_ToolTip {
+            get {
+                return ResourceManager.GetString("SortSettingsView_SortInParent_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string SortSettingsView_Title {
+            get {
+                return ResourceManager.GetString("SortSettingsView_Title", resourceCulture);
+            }
+        }
+        
+        public static string SortSettingsView_UnsortedDocumentLocation {
+            get {
+                return ResourceManager.GetString("SortSettingsView_UnsortedDocumentLocation", resourceCulture);
+            }
+        }
+        
+        public static string SortSettingsView_UnsortedDocumentLocation_ToolTip {
+            get {
+                return ResourceManager.GetString("SortSettingsView_UnsortedDocumentLocation_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string SpAuthenticationView_Authentication_Title {
+            get {
+                return ResourceManager.GetString("SpAuthenticationView_Authentication_Title", resourceCulture);
+            }
+        }
+        
+        public static string SplashScreen_KC_BatchClasses {
+            get {
+                return ResourceManager.GetString("SplashScreen_KC_BatchClasses", resourceCulture);
+            }
+        }
+        
+        public static string SplashScreen_KC_Connected {
+            get {
+                return ResourceManager.GetString("SplashScreen_KC_Connected", resourceCulture);
+            }
+        }
+        
+        public static string SplashScreen_KC_Connecting {
+            get {
+                return ResourceManager.GetString("SplashScreen_KC_Connecting", resourceCulture);
+            }
+        }
+        
+        public static string SplashScreen_KC_DocumentClasses {
+            get {
+                return ResourceManager.GetString("SplashScreen_KC_DocumentClasses", resourceCulture);
+            }
+        }
+        
+        public static string SplashScreen_KC_FolderClasses {
+            get {
+                return ResourceManager.GetString("SplashScreen_KC_FolderClasses", resourceCulture);
+            }
+        }
+        
+        public static string SplashScreen_KC_FormTypes {
+            get {
+                return ResourceManager.GetString("SplashScreen_KC_FormTypes", resourceCulture);
+            }
+        }
+        
+        public static string SplashScreen_Version {
+            get {
+                return ResourceManager.GetString("SplashScreen_Version", resourceCulture);
+            }
+        }
+        
+        public static string Status_Cancel {
+            get {
+                return ResourceManager.GetString("Status_Cancel", resourceCulture);
+            }
+        }
+        
+        public static string Status_Reject {
+            get {
+                return ResourceManager.GetString("Status_Reject", resourceCulture);
+            }
+        }
+        
+        public static string StatusBarView_Text1_ToolTip {
+            get {
+                return ResourceManager.GetString("StatusBarView_Text1_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string StatusBarView_Text2_ToolTip {
+            get {
+                return ResourceManager.GetString("StatusBarView_Text2_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string StatusBarView_Text3_ToolTip {
+            get {
+                return ResourceManager.GetString("StatusBarView_Text3_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string StatusBarView_Text4_ToolTip {
+            get {
+                return ResourceManager.GetString("StatusBarView_Text4_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string StatusBarView_Text5_ToolTip {
+            get {
+                return ResourceManager.GetString("StatusBarView_Text5_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string StructureLog_Activities {
+            get {
+                return ResourceManager.GetString("StructureLog_Activities", resourceCulture);
+            }
+        }
+        
+        public static string StructureLog_BatchExtractionResults {
+            get {
+                return ResourceManager.GetString("StructureLog_BatchExtractionResults", resourceCulture);
+            }
+        }
+        
+        public static string StructureLog_DocumentExtractionResults {
+            get {
+                return ResourceManager.GetString("StructureLog_DocumentExtractionResults", resourceCulture);
+            }
+        }
+        
+        public static string StructureLog_DocumentTypes {
+            get {
+                return ResourceManager.GetString("StructureLog_DocumentTypes", resourceCulture);
+            }
+        }
+        
+        public static string StructureLog_StructureLog {
+            get {
+                return ResourceManager.GetString("StructureLog_StructureLog", resourceCulture);
+            }
+        }
+        
+        public static string StructureLog_Title {
+            get {
+                return ResourceManager.GetString("StructureLog_Title", resourceCulture);
+            }
+        }
+        
+        public static string TestDocument_TestSuiteFile {
+            get {
+                return ResourceManager.GetString("TestDocument_TestSuiteFile", resourceCulture);
+            }
+        }
+        
+        public static string TestDocumentsView_CheckTestDocument_ToolTip {
+            get {
+                return ResourceManager.GetString("TestDocumentsView_CheckTestDocument_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string TestDocumentsView_DocumentFolder {
+            get {
+                return ResourceManager.GetString("TestDocumentsView_DocumentFolder", resourceCulture);
+            }
+        }
+        
+        public static string TestDocumentsView_Filename {
+            get {
+                return ResourceManager.GetString("TestDocumentsView_Filename", resourceCulture);
+            }
+        }
+        
+        public static string TestDocumentsView_JPEG_ToolTip {
+            get {
+                return ResourceManager.GetString("TestDocumentsView_JPEG_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string TestDocumentsView_PDF_ToolTip {
+            get {
+                return ResourceManager.GetString("TestDocumentsView_PDF_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string TestDocumentsView_PNG_ToolTip {
+            get {
+                return ResourceManager.GetString("TestDocumentsView_PNG_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string TestDocumentsView_TIF_ToolTip {
+            get {
+                return ResourceManager.GetString("TestDocumentsView_TIF_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string TestResults_Compare {
+            get {
+                return ResourceManager.GetString("TestResults_Compare", resourceCulture);
+            }
+        }
+        
+        public static string TestResults_Compare_ToolTip {
+            get {
+                return ResourceManager.GetString("TestResults_Compare_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string TestResults_FieldName {
+            get {
+                return ResourceManager.GetString("TestResults_FieldName", resourceCulture);
+            }
+        }
+        
+        public static string TestResults_FieldValue {
+            get {
+                return ResourceManager.GetString("TestResults_FieldValue", resourceCulture);
+            }
+        }
+        
+        public static string TestResults_FileName {
+            get {
+                return ResourceManager.GetString("TestResults_FileName", resourceCulture);
+            }
+        }
+        
+        public static string TestResults_Page {
+            get {
+                return ResourceManager.GetString("TestResults_Page", resourceCulture);
+            }
+        }
+        
+        public static string TestResults_ShowValidFields {
+            get {
+                return ResourceManager.GetString("TestResults_ShowValidFields", resourceCulture);
+            }
+        }
+        
+        public static string TestSuite_Close {
+            get {
+                return ResourceManager.GetString("TestSuite_Close", resourceCulture);
+            }
+        }
+        
+        public static string TestSuite_CopyText {
+            get {
+                return ResourceManager.GetString("TestSuite_CopyText", resourceCulture);
+            }
+        }
+        
+        public static string TestSuiteDialog_Error_CannotLoadFile {
+            get {
+                return ResourceManager.GetString("TestSuiteDialog_Error_CannotLoadFile", resourceCulture);
+            }
+        }
+        
+        public static string TestSuiteDialog_Error_Title {
+            get {
+                return ResourceManager.GetString("TestSuiteDialog_Error_Title", resourceCulture);
+            }
+        }
+        
+        public static string TestSuiteDialog_FieldsSelection_Activity {
+            get {
+                return ResourceManager.GetString("TestSuiteDialog_FieldsSelection_Activity", resourceCulture);
+            }
+        }
+        
+        public static string TestSuiteDialog_FieldsSelection_FieldType {
+            get {
+                return ResourceManager.GetString("TestSuiteDialog_FieldsSelection_FieldType", resourceCulture);
+            }
+        }
+        
+        public static string TestSuiteDialog_FieldsSelection_Override {
+            get {
+                return ResourceManager.GetString("TestSuiteDialog_FieldsSelection_Override", resourceCulture);
+            }
+        }
+        
+        public static string TestSuiteDialog_FieldsSelection_Override_ToolTip {
+            get {
+                return ResourceManager.GetString("TestSuiteDialog_FieldsSelection_Override_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string TestSuiteDialog_FieldsSelection_ShowError_ToolTip {
+            get {
+                return ResourceManager.GetString("TestSuiteDialog_FieldsSelection_ShowError_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string TestSuiteDialog_FieldsSelection_Title {
+            get {
+                return ResourceManager.GetString("TestSuiteDialog_FieldsSelection_Title", resourceCulture);
+            }
+        }
+        
+        public static string TestSuiteDialog_FieldsSelection_ToolTip {
+            get {
+                return ResourceManager.GetString("TestSuiteDialog_FieldsSelection_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string TestSuiteDialog_FieldsSelection_Visible_ToolTip {
+            get {
+                return ResourceManager.GetString("TestSuiteDialog_FieldsSelection_Visible_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string TestSuiteDialog_ResultsFile_Title {
+            get {
+                return ResourceManager.GetString("TestSuiteDialog_ResultsFile_Title", resourceCulture);
+            }
+        }
+        
+        public static string TestSuiteDialog_RuleSelection_Title {
+            get {
+                return ResourceManager.GetString("TestSuiteDialog_RuleSelection_Title", resourceCulture);
+            }
+        }
+        
+        public static string TestSuiteDialog_Workflow_Activity {
+            get {
+                return ResourceManager.GetString("TestSuiteDialog_Workflow_Activity", resourceCulture);
+            }
+        }
+        
+        public static string TestSuiteDialog_Workflow_ActivityType {
+            get {
+                return ResourceManager.GetString("TestSuiteDialog_Workflow_ActivityType", resourceCulture);
+            }
+        }
+        
+        public static string TestSuiteDialog_Workflow_Profile {
+            get {
+                return ResourceManager.GetString("TestSuiteDialog_Workflow_Profile", resourceCulture);
+            }
+        }
+        
+        public static string TestSuiteDialog_Workflow_Title {
+            get {
+                return ResourceManager.GetString("TestSuiteDialog_Workflow_Title", resourceCulture);
+            }
+        }
+        
+        public static string TestSuiteDialog_Workflow_ToolTip {
+            get {
+                return ResourceManager.GetString("TestSuiteDialog_Workflow_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string TextAnnotationView_AnnotationText {
+            get {
+                return ResourceManager.GetString("TextAnnotationView_AnnotationText", resourceCulture);
+            }
+        }
+        
+        public static string TextAnnotationView_Browse {
+            get {
+                return ResourceManager.GetString("TextAnnotationView_Browse", resourceCulture);
+            }
+        }
+        
+        public static string TextAnnotationView_CounterFile {
+            get {
+                return ResourceManager.GetString("TextAnnotationView_CounterFile", resourceCulture);
+            }
+        }
+        
+        public static string TextAnnotationView_CounterIncrement {
+            get {
+                return ResourceManager.GetString("TextAnnotationView_CounterIncrement", resourceCulture);
+            }
+        }
+        
+        public static string TextAnnotationView_CounterIncrement_ToolTip {
+            get {
+                return ResourceManager.GetString("TextAnnotationView_CounterIncrement_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string TextAnnotationView_DocumentLocation {
+            get {
+                return ResourceManager.GetString("TextAnnotationView_DocumentLocation", resourceCulture);
+            }
+        }
+        
+        public static string TextAnnotationView_DocumentLocation_ToolTip {
+            get {
+                return ResourceManager.GetString("TextAnnotationView_DocumentLocation_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string TextAnnotationView_FontSize {
+            get {
+                return ResourceManager.GetString("TextAnnotationView_FontSize", resourceCulture);
+            }
+        }
+        
+        public static string TextAnnotationView_FontSize_ToolTip {
+            get {
+                return ResourceManager.GetString("TextAnnotationView_FontSize_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string TextAnnotationView_InsertPageAt {
+            get {
+                return ResourceManager.GetString("TextAnnotationView_InsertPageAt", resourceCulture);
+            }
+        }
+        
+        public static string TextAnnotationView_InsertPageAt_ToolTip {
+            get {
+                return ResourceManager.GetString("TextAnnotationView_InsertPageAt_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string TextAnnotationView_LocationX {
+            get {
+                return ResourceManager.GetString("TextAnnotationView_LocationX", resourceCulture);
+            }
+        }
+        
+        public static string TextAnnotationView_LocationY {
+            get {
+                return ResourceManager.GetString("TextAnnotationView_LocationY", resourceCulture);
+            }
+        }
+        
+        public static string TextAnnotationView_Rotation {
+            get {
+                return ResourceManager.GetString("TextAnnotationView_Rotation", resourceCulture);
+            }
+        }
+        
+        public static string TextAnnotationView_Rotation_ToolTip {
+            get {
+                return ResourceManager.GetString("TextAnnotationView_Rotation_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string TextGeneralSettingsView_AddDoubleQuotes {
+            get {
+                return ResourceManager.GetString("TextGeneralSettingsView_AddDoubleQuotes", resourceCulture);
+            }
+        }
+        
+        public static string TextGeneralSettingsView_AddDoubleQuotes_ToolTip {
+            get {
+                return ResourceManager.GetString("TextGeneralSettingsView_AddDoubleQuotes_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string TextGeneralSettingsView_Append {
+            get {
+                return ResourceManager.GetString("TextGeneralSettingsView_Append", resourceCulture);
+            }
+        }
+        
+        public static string TextGeneralSettingsView_Append_ToolTip {
+            get {
+                return ResourceManager.GetString("TextGeneralSettingsView_Append_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string TextGeneralSettingsView_FileExtension {
+            get {
+                return ResourceManager.GetString("TextGeneralSettingsView_FileExtension", resourceCulture);
+            }
+        }
+        
+        public static string TextGeneralSettingsView_FileExtension_ToolTip {
+            get {
+                return ResourceManager.GetString("TextGeneralSettingsView_FileExtension_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string TextGeneralSettingsView_IncludeFieldNames {
+            get {
+                return ResourceManager.GetString("TextGeneralSettingsView_IncludeFieldNames", resourceCulture);
+            }
+        }
+        
+        public static string TextGeneralSettingsView_IncludeFieldNames_ToolTip {
+            get {
+                return ResourceManager.GetString("TextGeneralSettingsView_IncludeFieldNames_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string TextGeneralSettingsView_IncludeHeader {
+            get {
+                return ResourceManager.GetString("TextGeneralSettingsView_IncludeHeader", resourceCulture);
+            }
+        }
+        
+        public static string TextGeneralSettingsView_IncludeHeader_ToolTip {
+            get {
+                return ResourceManager.GetString("TextGeneralSettingsView_IncludeHeader_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string TextGeneralSettingsView_Separator {
+            get {
+                return ResourceManager.GetString("TextGeneralSettingsView_Separator", resourceCulture);
+            }
+        }
+        
+        public static string TextGeneralSettingsView_Separator_ToolTip {
+            get {
+                return ResourceManager.GetString("TextGeneralSettingsView_Separator_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string TextGeneralSettingsView_TableSeparation {
+            get {
+                return ResourceManager.GetString("TextGeneralSettingsView_TableSeparation", resourceCulture);
+            }
+        }
+        
+        public static string TextGeneralSettingsView_TableSeparation_ToolTip {
+            get {
+                return ResourceManager.GetString("TextGeneralSettingsView_TableSeparation_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string TextGeneralSettingsView_Title {
+            get {
+                return ResourceManager.GetString("TextGeneralSettingsView_Title", resourceCulture);
+            }
+        }
+        
+        public static string TiffConversionView_Scaling {
+            get {
+                return ResourceManager.GetString("TiffConversionView_Scaling", resourceCulture);
+            }
+        }
+        
+        public static string TiffConversionView_Scaling_ToolTip {
+            get {
+                return ResourceManager.GetString("TiffConversionView_Scaling_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string TiffConversionView_Title {
+            get {
+                return ResourceManager.GetString("TiffConversionView_Title", resourceCulture);
+            }
+        }
+        
+        public static string TriggerContentsXmlView_IncludeAll {
+            get {
+                return ResourceManager.GetString("TriggerContentsXmlView_IncludeAll", resourceCulture);
+            }
+        }
+        
+        public static string TriggerContentsXmlView_IncludeAll_ToolTip {
+            get {
+                return ResourceManager.GetString("TriggerContentsXmlView_IncludeAll_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string TriggerContentsXmlView_RemoveEmptyParentFolder {
+            get {
+                return ResourceManager.GetString("TriggerContentsXmlView_RemoveEmptyParentFolder", resourceCulture);
+            }
+        }
+        
+        public static string TriggerContentsXmlView_RemoveEmptyParentFolder_ToolTip {
+            get {
+                return ResourceManager.GetString("TriggerContentsXmlView_RemoveEmptyParentFolder_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string TriggerContentsXmlView_Title {
+            get {
+                return ResourceManager.GetString("TriggerContentsXmlView_Title", resourceCulture);
+            }
+        }
+        
+        public static string TriggerContentsXmlView_TriggerFormat {
+            get {
+                return ResourceManager.GetString("TriggerContentsXmlView_TriggerFormat", resourceCulture);
+            }
+        }
+        
+        public static string TriggerContentsXmlView_TriggerFormat_ToolTip {
+            get {
+                return ResourceManager.GetString("TriggerContentsXmlView_TriggerFormat_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string TriggerContentsXmlView_TriggerUpdate_ErrorAttribute {
+            get {
+                return ResourceManager.GetString("TriggerContentsXmlView_TriggerUpdate_ErrorAttribute", resourceCulture);
+            }
+        }
+        
+        public static string TriggerContentsXmlView_TriggerUpdate_ErrorAttribute_ToolTip {
+            get {
+                return ResourceManager.GetString("TriggerContentsXmlView_TriggerUpdate_ErrorAttribute_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string TriggerContentsXmlView_TriggerUpdate_ErrorNode {
+            get {
+                return ResourceManager.GetString("TriggerContentsXmlView_TriggerUpdate_ErrorNode", resourceCulture);
+            }
+        }
+        
+        public static string TriggerContentsXmlView_TriggerUpdate_ErrorNode_ToolTip {
+            get {
+                return ResourceManager.GetString("TriggerContentsXmlView_TriggerUpdate_ErrorNode_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string TriggerContentsXmlView_TriggerUpdate_ProcessValue {
+            get {
+                return ResourceManager.GetString("TriggerContentsXmlView_TriggerUpdate_ProcessValue", resourceCulture);
+            }
+        }
+        
+        public static string TriggerContentsXmlView_TriggerUpdate_ProcessValue_ToolTip {
+            get {
+                return ResourceManager.GetString("TriggerContentsXmlView_TriggerUpdate_ProcessValue_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string TriggerContentsXmlView_TriggerUpdate_Title {
+            get {
+                return ResourceManager.GetString("TriggerContentsXmlView_TriggerUpdate_Title", resourceCulture);
+            }
+        }
+        
+        public static string TriggerContentsXmlView_TriggerUpdate_UpdateAttribute {
+            get {
+                return ResourceManager.GetString("TriggerContentsXmlView_TriggerUpdate_UpdateAttribute", resourceCulture);
+            }
+        }
+        
+        public static string TriggerContentsXmlView_TriggerUpdate_UpdateAttribute_ToolTip {
+            get {
+                return ResourceManager.GetString("TriggerContentsXmlView_TriggerUpdate_UpdateAttribute_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string TriggerContentsXmlView_TriggerUpdate_UpdateNode {
+            get {
+                return ResourceManager.GetString("TriggerContentsXmlView_TriggerUpdate_UpdateNode", resourceCulture);
+            }
+        }
+        
+        public static string TriggerContentsXmlView_TriggerUpdate_UpdateNode_ToolTip {
+            get {
+                return ResourceManager.GetString("TriggerContentsXmlView_TriggerUpdate_UpdateNode_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string TriggerContentsXmlView_Xsd {
+            get {
+                return ResourceManager.GetString("TriggerContentsXmlView_Xsd", resourceCulture);
+            }
+        }
+        
+        public static string TriggerContentsXmlView_ProcessIdAttribute {
+            get {
+                return ResourceManager.GetString("TriggerContentsXmlView_ProcessIdAttribute", resourceCulture);
+            }
+        }
+        
+        public static string TriggerContentsXmlView_ProcessIdAttribute_ToolTip {
+            get {
+                return ResourceManager.GetString("TriggerContentsXmlView_ProcessIdAttribute_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string TriggerFileSimpleView_FolderSettings_Browse {
+            get {
+                return ResourceManager.GetString("TriggerFileSimpleView_FolderSettings_Browse", resourceCulture);
+            }
+        }
+        
+        public static string TriggerFileSimpleView_FolderSettings_Folder {
+            get {
+                return ResourceManager.GetString("TriggerFileSimpleView_FolderSettings_Folder", resourceCulture);
+            }
+        }
+        
+        public static string TriggerFileSimpleView_FolderSettings_ImportRecursively {
+            get {
+                return ResourceManager.GetString("TriggerFileSimpleView_FolderSettings_ImportRecursively", resourceCulture);
+            }
+        }
+        
+        public static string TriggerFileSimpleView_FolderSettings_ImportRecursively_ToolTip {
+            get {
+                return ResourceManager.GetString("TriggerFileSimpleView_FolderSettings_ImportRecursively_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string TriggerFileSimpleView_FolderSettings_ImportType {
+            get {
+                return ResourceManager.GetString("TriggerFileSimpleView_FolderSettings_ImportType", resourceCulture);
+            }
+        }
+        
+        public static string TriggerFileSimpleView_FolderSettings_ImportType_ToolTip {
+            get {
+                return ResourceManager.GetString("TriggerFileSimpleView_FolderSettings_ImportType_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string TriggerFileSimpleView_FolderSettings_MaxFilesPerFolder {
+            get {
+                return ResourceManager.GetString("TriggerFileSimpleView_FolderSettings_MaxFilesPerFolder", resourceCulture);
+            }
+        }
+        
+        public static string TriggerFileSimpleView_FolderSettings_MaxFilesPerFolder_ToolTip {
+            get {
+                return ResourceManager.GetString("TriggerFileSimpleView_FolderSettings_MaxFilesPerFolder_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string TriggerFileSimpleView_FolderSettings_MinimumTimeSinceLastModification {
+            get {
+                return ResourceManager.GetString("TriggerFileSimpleView_FolderSettings_MinimumTimeSinceLastModification", resourceCulture);
+            }
+        }
+        
+        public static string TriggerFileSimpleView_FolderSettings_MinimumTimeSinceLastModification_ToolTip {
+            get {
+                return ResourceManager.GetString("TriggerFileSimpleView_FolderSettings_MinimumTimeSinceLastModification_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string TriggerFileSimpleView_FolderSettings_RemoveEmptyParentFolder {
+            get {
+                return ResourceManager.GetString("TriggerFileSimpleView_FolderSettings_RemoveEmptyParentFolder", resourceCulture);
+            }
+        }
+        
+        public static string TriggerFileSimpleView_FolderSettings_RemoveEmptyParentFolder_ToolTip {
+            get {
+                return ResourceManager.GetString("TriggerFileSimpleView_FolderSettings_RemoveEmptyParentFolder_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string TriggerFileSimpleView_FolderSettings_Seconds {
+            get {
+                return ResourceManager.GetString("TriggerFileSimpleView_FolderSettings_Seconds", resourceCulture);
+            }
+        }
+        
+        public static string TriggerFileSimpleView_FolderSettings_Title {
+            get {
+                return ResourceManager.GetString("TriggerFileSimpleView_FolderSettings_Title", resourceCulture);
+            }
+        }
+        
+        public static string TriggerFileSimpleView_FolderSettings_UseStateFiles {
+            get {
+                return ResourceManager.GetString("TriggerFileSimpleView_FolderSettings_UseStateFiles", resourceCulture);
+            }
+        }
+        
+        public static string TriggerFileSimpleView_FolderSettings_UseStateFiles_ToolTip {
+            get {
+                return ResourceManager.GetString("TriggerFileSimpleView_FolderSettings_UseStateFiles_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string TriggerFileView_TriggerErrorPath {
+            get {
+                return ResourceManager.GetString("TriggerFileView_TriggerErrorPath", resourceCulture);
+            }
+        }
+        
+        public static string TriggerFileView_TriggerErrorPath_ToolTip {
+            get {
+                return ResourceManager.GetString("TriggerFileView_TriggerErrorPath_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string TriggerFileView_TriggerExtenstion_Busy {
+            get {
+                return ResourceManager.GetString("TriggerFileView_TriggerExtenstion_Busy", resourceCulture);
+            }
+        }
+        
+        public static string TriggerFileView_TriggerExtenstion_Error {
+            get {
+                return ResourceManager.GetString("TriggerFileView_TriggerExtenstion_Error", resourceCulture);
+            }
+        }
+        
+        public static string TriggerFileView_TriggerExtenstion_Imported {
+            get {
+                return ResourceManager.GetString("TriggerFileView_TriggerExtenstion_Imported", resourceCulture);
+            }
+        }
+        
+        public static string TriggerFileView_TriggerExtenstion_Ready {
+            get {
+                return ResourceManager.GetString("TriggerFileView_TriggerExtenstion_Ready", resourceCulture);
+            }
+        }
+        
+        public static string TriggerFileView_TriggerExtenstion_Title {
+            get {
+                return ResourceManager.GetString("TriggerFileView_TriggerExtenstion_Title", resourceCulture);
+            }
+        }
+        
+        public static string TriggerFileView_TriggerFilePath {
+            get {
+                return ResourceManager.GetString("TriggerFileView_TriggerFilePath", resourceCulture);
+            }
+        }
+        
+        public static string TriggerFileView_TriggerProcessedPath {
+            get {
+                return ResourceManager.GetString("TriggerFileView_TriggerProcessedPath", resourceCulture);
+            }
+        }
+        
+        public static string TriggerFileView_TriggerProcessedPath_ToolTip {
+            get {
+                return ResourceManager.GetString("TriggerFileView_TriggerProcessedPath_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string TriggerFileView_TriggerType {
+            get {
+                return ResourceManager.GetString("TriggerFileView_TriggerType", resourceCulture);
+            }
+        }
+        
+        public static string TriggerFileView_TriggerType_ToolTip {
+            get {
+                return ResourceManager.GetString("TriggerFileView_TriggerType_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string TriggerMinDateModifiedView_FolderSettings_Browse {
+            get {
+                return ResourceManager.GetString("TriggerMinDateModifiedView_FolderSettings_Browse", resourceCulture);
+            }
+        }
+        
+        public static string TriggerMinDateModifiedView_FolderSettings_FilenamePattern {
+            get {
+                return ResourceManager.GetString("TriggerMinDateModifiedView_FolderSettings_FilenamePattern", resourceCulture);
+            }
+        }
+        
+        public static string TriggerMinDateModifiedView_FolderSettings_FilenamePattern_ToolTip {
+            get {
+                return ResourceManager.GetString("TriggerMinDateModifiedView_FolderSettings_FilenamePattern_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string TriggerMinDateModifiedView_FolderSettings_Folder {
+            get {
+                return ResourceManager.GetString("TriggerMinDateModifiedView_FolderSettings_Folder", resourceCulture);
+            }
+        }
+        
+        public static string TriggerMinDateModifiedView_FolderSettings_ImportRecursively {
+            get {
+                return ResourceManager.GetString("TriggerMinDateModifiedView_FolderSettings_ImportRecursively", resourceCulture);
+            }
+        }
+        
+        public static string TriggerMinDateModifiedView_FolderSettings_ImportRecursively_ToolTip {
+            get {
+                return ResourceManager.GetString("TriggerMinDateModifiedView_FolderSettings_ImportRecursively_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string TriggerMinDateModifiedView_FolderSettings_ImportType {
+            get {
+                return ResourceManager.GetString("TriggerMinDateModifiedView_FolderSettings_ImportType", resourceCulture);
+            }
+        }
+        
+        public static string TriggerMinDateModifiedView_FolderSettings_ImportType_ToolTip {
+            get {
+                return ResourceManager.GetString("TriggerMinDateModifiedView_FolderSettings_ImportType_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string TriggerMinDateModifiedView_FolderSettings_RemoveEmptyParentFolder {
+            get {
+                return ResourceManager.GetString("TriggerMinDateModifiedView_FolderSettings_RemoveEmptyParentFolder", resourceCulture);
+            }
+        }
+        
+        public static string TriggerMinDateModifiedView_FolderSettings_RemoveEmptyParentFolder_ToolTip {
+            get {
+                return ResourceManager.GetString("TriggerMinDateModifiedView_FolderSettings_RemoveEmptyParentFolder_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string TriggerMinDateModifiedView_FolderSettings_Title {
+            get {
+                return ResourceManager.GetString("TriggerMinDateModifiedView_FolderSettings_Title", resourceCulture);
+            }
+        }
+        
+        public static string UserAdd_ToolTip {
+            get {
+                return ResourceManager.GetString("UserAdd_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string UserRemove_ToolTip {
+            get {
+                return ResourceManager.GetString("UserRemove_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string UserMoveUp_ToolTip {
+            get {
+                return ResourceManager.GetString("UserMoveUp_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string UserMoveDown_ToolTip {
+            get {
+                return ResourceManager.GetString("UserMoveDown_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ValiationSettingsView_AllowBatchEditing {
+            get {
+                return ResourceManager.GetString("ValiationSettingsView_AllowBatchEditing", resourceCulture);
+            }
+        }
+        
+        public static string ValiationSettingsView_AllowBatchEditing_ToolTip {
+            get {
+                return ResourceManager.GetString("ValiationSettingsView_AllowBatchEditing_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ValiationSettingsView_AllowBatchRemoval {
+            get {
+                return ResourceManager.GetString("ValiationSettingsView_AllowBatchRemoval", resourceCulture);
+            }
+        }
+        
+        public static string ValiationSettingsView_AllowBatchRemoval_ToolTip {
+            get {
+                return ResourceManager.GetString("ValiationSettingsView_AllowBatchRemoval_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ValiationSettingsView_EnableGrouping {
+            get {
+                return ResourceManager.GetString("ValiationSettingsView_EnableGrouping", resourceCulture);
+            }
+        }
+        
+        public static string ValiationSettingsView_EnableGrouping_ToolTip {
+            get {
+                return ResourceManager.GetString("ValiationSettingsView_EnableGrouping_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ValidateView_Errors {
+            get {
+                return ResourceManager.GetString("ValidateView_Errors", resourceCulture);
+            }
+        }
+        
+        public static string ValidateView_Grid_Text1 {
+            get {
+                return ResourceManager.GetString("ValidateView_Grid_Text1", resourceCulture);
+            }
+        }
+        
+        public static string ValidateView_Grid_Text2 {
+            get {
+                return ResourceManager.GetString("ValidateView_Grid_Text2", resourceCulture);
+            }
+        }
+        
+        public static string ValidateView_Grid_Text3 {
+            get {
+                return ResourceManager.GetString("ValidateView_Grid_Text3", resourceCulture);
+            }
+        }
+        
+        public static string ValidateView_Grid_Text4 {
+            get {
+                return ResourceManager.GetString("ValidateView_Grid_Text4", resourceCulture);
+            }
+        }
+        
+        public static string ValidateView_NoErrorsOrWarnings {
+            get {
+                return ResourceManager.GetString("ValidateView_NoErrorsOrWarnings", resourceCulture);
+            }
+        }
+        
+        public static string ValidateView_ShowAs {
+            get {
+                return ResourceManager.GetString("ValidateView_ShowAs", resourceCulture);
+            }
+        }
+        
+        public static string ValidateView_Validate {
+            get {
+                return ResourceManager.GetString("ValidateView_Validate", resourceCulture);
+            }
+        }
+        
+        public static string ValidateView_Validate_ToolTip {
+            get {
+                return ResourceManager.GetString("ValidateView_Validate_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ValidateView_Warnings {
+            get {
+                return ResourceManager.GetString("ValidateView_Warnings", resourceCulture);
+            }
+        }
+        
+        public static string ValidationEditor_AddButton {
+            get {
+                return ResourceManager.GetString("ValidationEditor_AddButton", resourceCulture);
+            }
+        }
+        
+        public static string ValidationEditor_AddField {
+            get {
+                return ResourceManager.GetString("ValidationEditor_AddField", resourceCulture);
+            }
+        }
+        
+        public static string ValidationEditor_AddFieldLabel {
+            get {
+                return ResourceManager.GetString("ValidationEditor_AddFieldLabel", resourceCulture);
+            }
+        }
+        
+        public static string ValidationEditor_AddGroup {
+            get {
+                return ResourceManager.GetString("ValidationEditor_AddGroup", resourceCulture);
+            }
+        }
+        
+        public static string ValidationEditor_AddLabel {
+            get {
+                return ResourceManager.GetString("ValidationEditor_AddLabel", resourceCulture);
+            }
+        }
+        
+        public static string ValidationEditor_AddLookup {
+            get {
+                return ResourceManager.GetString("ValidationEditor_AddLookup", resourceCulture);
+            }
+        }
+        
+        public static string ValidationEditor_AddTab {
+            get {
+                return ResourceManager.GetString("ValidationEditor_AddTab", resourceCulture);
+            }
+        }
+        
+        public static string ValidationEditor_AddTable {
+            get {
+                return ResourceManager.GetString("ValidationEditor_AddTable", resourceCulture);
+            }
+        }
+        
+        public static string ValidationEditor_Available_Fields_Title {
+            get {
+                return ResourceManager.GetString("ValidationEditor_Available_Fields_Title", resourceCulture);
+            }
+        }
+        
+        public static string ValidationEditor_Available_Fields_ToolTip {
+            get {
+                return ResourceManager.GetString("ValidationEditor_Available_Fields_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ValidationEditor_DefaultLayout {
+            get {
+                return ResourceManager.GetString("ValidationEditor_DefaultLayout", resourceCulture);
+            }
+        }
+        
+        public static string ValidationEditor_Properties_Title {
+            get {
+                return ResourceManager.GetString("ValidationEditor_Properties_Title", resourceCulture);
+            }
+        }
+        
+        public static string ValidationEditor_RemoveTab {
+            get {
+                return ResourceManager.GetString("ValidationEditor_RemoveTab", resourceCulture);
+            }
+        }
+        
+        public static string ValidationEditor_TemplateItems_Title {
+            get {
+                return ResourceManager.GetString("ValidationEditor_TemplateItems_Title", resourceCulture);
+            }
+        }
+        
+        public static string ValidationRuleDate_AllowEmptyField {
+            get {
+                return ResourceManager.GetString("ValidationRuleDate_AllowEmptyField", resourceCulture);
+            }
+        }
+        
+        public static string ValidationRuleDate_AllowEmptyField_ToolTip {
+            get {
+                return ResourceManager.GetString("ValidationRuleDate_AllowEmptyField_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ValidationRuleDate_Description {
+            get {
+                return ResourceManager.GetString("ValidationRuleDate_Description", resourceCulture);
+            }
+        }
+        
+        public static string ValidationRuleDate_Formatter {
+            get {
+                return ResourceManager.GetString("ValidationRuleDate_Formatter", resourceCulture);
+            }
+        }
+        
+        public static string ValidationRuleDate_Formatter_ToolTip {
+            get {
+                return ResourceManager.GetString("ValidationRuleDate_Formatter_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ValidationRuleDate_Header {
+            get {
+                return ResourceManager.GetString("ValidationRuleDate_Header", resourceCulture);
+            }
+        }
+        
+        public static string ValidationRuleDate_MakeUncertainValid {
+            get {
+                return ResourceManager.GetString("ValidationRuleDate_MakeUncertainValid", resourceCulture);
+            }
+        }
+        
+        public static string ValidationRuleDate_MakeUncertainValid_ToolTip {
+            get {
+                return ResourceManager.GetString("ValidationRuleDate_MakeUncertainValid_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ValidationRuleDate_MaxDaysAfter {
+            get {
+                return ResourceManager.GetString("ValidationRuleDate_MaxDaysAfter", resourceCulture);
+            }
+        }
+        
+        public static string ValidationRuleDate_MaxDaysAfter_ToolTip {
+            get {
+                return ResourceManager.GetString("ValidationRuleDate_MaxDaysAfter_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ValidationRuleDate_MaxDaysBefore {
+            get {
+                return ResourceManager.GetString("ValidationRuleDate_MaxDaysBefore", resourceCulture);
+            }
+        }
+        
+        public static string ValidationRuleDate_MaxDaysBefore_ToolTip {
+            get {
+                return ResourceManager.GetString("ValidationRuleDate_MaxDaysBefore_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ValidationRuleDate_ReferenceDate {
+            get {
+                return ResourceManager.GetString("ValidationRuleDate_ReferenceDate", resourceCulture);
+            }
+        }
+        
+        public static string ValidationRuleDate_ReferenceDate_ToolTip {
+            get {
+                return ResourceManager.GetString("ValidationRuleDate_ReferenceDate_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ValidationRuleDate_Today {
+            get {
+                return ResourceManager.GetString("ValidationRuleDate_Today", resourceCulture);
+            }
+        }
+        
+        public static string ValidationRuleFunctionView_Function {
+            get {
+                return ResourceManager.GetString("ValidationRuleFunctionView_Function", resourceCulture);
+            }
+        }
+        
+        public static string ValidationRuleFunctionView_SupportedCountries_ToolTip {
+            get {
+                return ResourceManager.GetString("ValidationRuleFunctionView_SupportedCountries_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ValidationRuleFunctionView_UpdateValue {
+            get {
+                return ResourceManager.GetString("ValidationRuleFunctionView_UpdateValue", resourceCulture);
+            }
+        }
+        
+        public static string ValidationRuleFunctionView_UpdateValue_ToolTip {
+            get {
+                return ResourceManager.GetString("ValidationRuleFunctionView_UpdateValue_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ValidationRuleInvoice_Allow0Total {
+            get {
+                return ResourceManager.GetString("ValidationRuleInvoice_Allow0Total", resourceCulture);
+            }
+        }
+        
+        public static string ValidationRuleInvoice_Allow0Total_ToolTip {
+            get {
+                return ResourceManager.GetString("ValidationRuleInvoice_Allow0Total_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ValidationRuleInvoice_AllowInvalidTaxRates {
+            get {
+                return ResourceManager.GetString("ValidationRuleInvoice_AllowInvalidTaxRates", resourceCulture);
+            }
+        }
+        
+        public static string ValidationRuleInvoice_AllowInvalidTaxRates_ToolTip {
+            get {
+                return ResourceManager.GetString("ValidationRuleInvoice_AllowInvalidTaxRates_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ValidationRuleInvoice_AmountFormatter {
+            get {
+                return ResourceManager.GetString("ValidationRuleInvoice_AmountFormatter", resourceCulture);
+            }
+        }
+        
+        public static string ValidationRuleInvoice_AmountFormatter_ToolTip {
+            get {
+                return ResourceManager.GetString("ValidationRuleInvoice_AmountFormatter_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ValidationRuleInvoice_AmountLocator {
+            get {
+                return ResourceManager.GetString("ValidationRuleInvoice_AmountLocator", resourceCulture);
+            }
+        }
+        
+        public static string ValidationRuleInvoice_AmountLocator_ToolTip {
+            get {
+                return ResourceManager.GetString("ValidationRuleInvoice_AmountLocator_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ValidationRuleInvoice_ConfirmSingleAmount {
+            get {
+                return ResourceManager.GetString("ValidationRuleInvoice_ConfirmSingleAmount", resourceCulture);
+            }
+        }
+        
+        public static string ValidationRuleInvoice_ConfirmSingleAmount_ToolTip {
+            get {
+                return ResourceManager.GetString("ValidationRuleInvoice_ConfirmSingleAmount_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ValidationRuleInvoice_ConfirmTotalAbove {
+            get {
+                return ResourceManager.GetString("ValidationRuleInvoice_ConfirmTotalAbove", resourceCulture);
+            }
+        }
+        
+        public static string ValidationRuleInvoice_ConfirmTotalAbove_ToolTip {
+            get {
+                return ResourceManager.GetString("ValidationRuleInvoice_ConfirmTotalAbove_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ValidationRuleInvoice_CountryField {
+            get {
+                return ResourceManager.GetString("ValidationRuleInvoice_CountryField", resourceCulture);
+            }
+        }
+        
+        public static string ValidationRuleInvoice_CountryField_ToolTip {
+            get {
+                return ResourceManager.GetString("ValidationRuleInvoice_CountryField_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ValidationRuleInvoice_CurrencyDictionary {
+            get {
+                return ResourceManager.GetString("ValidationRuleInvoice_CurrencyDictionary", resourceCulture);
+            }
+        }
+        
+        public static string ValidationRuleInvoice_CurrencyDictionary_ToolTip {
+            get {
+                return ResourceManager.GetString("ValidationRuleInvoice_CurrencyDictionary_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ValidationRuleInvoice_OverrideAmounts {
+            get {
+                return ResourceManager.GetString("ValidationRuleInvoice_OverrideAmounts", resourceCulture);
+            }
+        }
+        
+        public static string ValidationRuleInvoice_OverrideAmounts_ToolTip {
+            get {
+                return ResourceManager.GetString("ValidationRuleInvoice_OverrideAmounts_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ValidationRuleInvoice_OverrideField {
+            get {
+                return ResourceManager.GetString("ValidationRuleInvoice_OverrideField", resourceCulture);
+            }
+        }
+        
+        public static string ValidationRuleInvoice_OverrideField_ToolTip {
+            get {
+                return ResourceManager.GetString("ValidationRuleInvoice_OverrideField_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ValidationRuleInvoice_OverrideSubtotals {
+            get {
+                return ResourceManager.GetString("ValidationRuleInvoice_OverrideSubtotals", resourceCulture);
+            }
+        }
+        
+        public static string ValidationRuleInvoice_OverrideSubtotals_ToolTip {
+            get {
+                return ResourceManager.GetString("ValidationRuleInvoice_OverrideSubtotals_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ValidationRuleList_AllowEmptyField {
+            get {
+                return ResourceManager.GetString("ValidationRuleList_AllowEmptyField", resourceCulture);
+            }
+        }
+        
+        public static string ValidationRuleList_AllowEmptyField_ToolTip {
+            get {
+                return ResourceManager.GetString("ValidationRuleList_AllowEmptyField_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ValidationRuleList_Dictionary {
+            get {
+                return ResourceManager.GetString("ValidationRuleList_Dictionary", resourceCulture);
+            }
+        }
+        
+        public static string ValidationRuleList_Dictionary_ToolTip {
+            get {
+                return ResourceManager.GetString("ValidationRuleList_Dictionary_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ValidationRuleList_ExtractionField {
+            get {
+                return ResourceManager.GetString("ValidationRuleList_ExtractionField", resourceCulture);
+            }
+        }
+        
+        public static string ValidationRuleList_ExtractionField_ToolTip {
+            get {
+                return ResourceManager.GetString("ValidationRuleList_ExtractionField_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ValidationRuleList_Header {
+            get {
+                return ResourceManager.GetString("ValidationRuleList_Header", resourceCulture);
+            }
+        }
+        
+        public static string ValidationRuleList_ListType {
+            get {
+                return ResourceManager.GetString("ValidationRuleList_ListType", resourceCulture);
+            }
+        }
+        
+        public static string ValidationRuleList_RestrictedContent {
+            get {
+                return ResourceManager.GetString("ValidationRuleList_RestrictedContent", resourceCulture);
+            }
+        }
+        
+        public static string ValidationRuleList_RestrictedContent_ToolTip {
+            get {
+                return ResourceManager.GetString("ValidationRuleList_RestrictedContent_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ValidationRuleList_UseDisplayValues {
+            get {
+                return ResourceManager.GetString("ValidationRuleList_UseDisplayValues", resourceCulture);
+            }
+        }
+        
+        public static string ValidationRuleList_UseDisplayValues_ToolTip {
+            get {
+                return ResourceManager.GetString("ValidationRuleList_UseDisplayValues_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ValidationRuleList_UseDisplayValuesList_ToolTip {
+            get {
+                return ResourceManager.GetString("ValidationRuleList_UseDisplayValuesList_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ValidationRuleLookupView_AllowEmptySearchField {
+            get {
+                return ResourceManager.GetString("ValidationRuleLookupView_AllowEmptySearchField", resourceCulture);
+            }
+        }
+        
+        public static string ValidationRuleLookupView_AllowEmptySearchField_ToolTip {
+            get {
+                return ResourceManager.GetString("ValidationRuleLookupView_AllowEmptySearchField_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ValidationRuleLookupView_Database {
+            get {
+                return ResourceManager.GetString("ValidationRuleLookupView_Database", resourceCulture);
+            }
+        }
+        
+        public static string ValidationRuleLookupView_Database_Title {
+            get {
+                return ResourceManager.GetString("ValidationRuleLookupView_Database_Title", resourceCulture);
+            }
+        }
+        
+        public static string ValidationRuleLookupView_DialogTitle {
+            get {
+                return ResourceManager.GetString("ValidationRuleLookupView_DialogTitle", resourceCulture);
+            }
+        }
+        
+        public static string ValidationRuleLookupView_DialogTitle_ToolTip {
+            get {
+                return ResourceManager.GetString("ValidationRuleLookupView_DialogTitle_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ValidationRuleLookupView_Grid1 {
+            get {
+                return ResourceManager.GetString("ValidationRuleLookupView_Grid1", resourceCulture);
+            }
+        }
+        
+        public static string ValidationRuleLookupView_Grid1_ToolTip {
+            get {
+                return ResourceManager.GetString("ValidationRuleLookupView_Grid1_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ValidationRuleLookupView_Grid2 {
+            get {
+                return ResourceManager.GetString("ValidationRuleLookupView_Grid2", resourceCulture);
+            }
+        }
+        
+        public static string ValidationRuleLookupView_Grid2_ToolTip {
+            get {
+                return ResourceManager.GetString("ValidationRuleLookupView_Grid2_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ValidationRuleLookupView_Grid3 {
+            get {
+                return ResourceManager.GetString("ValidationRuleLookupView_Grid3", resourceCulture);
+            }
+        }
+        
+        public static string ValidationRuleLookupView_Grid3_ToolTip {
+            get {
+                return ResourceManager.GetString("ValidationRuleLookupView_Grid3_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ValidationRuleLookupView_Grid4 {
+            get {
+                return ResourceManager.GetString("ValidationRuleLookupView_Grid4", resourceCulture);
+            }
+        }
+        
+        public static string ValidationRuleLookupView_Grid4_ToolTip {
+            get {
+                return ResourceManager.GetString("ValidationRuleLookupView_Grid4_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ValidationRuleLookupView_Grid5 {
+            get {
+                return ResourceManager.GetString("ValidationRuleLookupView_Grid5", resourceCulture);
+            }
+        }
+        
+        public static string ValidationRuleLookupView_Grid5_ToolTip {
+            get {
+                return ResourceManager.GetString("ValidationRuleLookupView_Grid5_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ValidationRuleLookupView_Grid6 {
+            get {
+                return ResourceManager.GetString("ValidationRuleLookupView_Grid6", resourceCulture);
+            }
+        }
+        
+        public static string ValidationRuleLookupView_Grid6_ToolTip {
+            get {
+                return ResourceManager.GetString("ValidationRuleLookupView_Grid6_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ValidationRuleLookupView_Grid7 {
+            get {
+                return ResourceManager.GetString("ValidationRuleLookupView_Grid7", resourceCulture);
+            }
+        }
+        
+        public static string ValidationRuleLookupView_Grid7_ToolTip {
+            get {
+                return ResourceManager.GetString("ValidationRuleLookupView_Grid7_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ValidationRuleLookupView_MultipleRecords {
+            get {
+                return ResourceManager.GetString("ValidationRuleLookupView_MultipleRecords", resourceCulture);
+            }
+        }
+        
+        public static string ValidationRuleLookupView_MultipleRecords_ToolTip {
+            get {
+                return ResourceManager.GetString("ValidationRuleLookupView_MultipleRecords_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ValidationRuleLookupView_ShowDialogInvalidField {
+            get {
+                return ResourceManager.GetString("ValidationRuleLookupView_ShowDialogInvalidField", resourceCulture);
+            }
+        }
+        
+        public static string ValidationRuleLookupView_ShowDialogInvalidField_ToolTip {
+            get {
+                return ResourceManager.GetString("ValidationRuleLookupView_ShowDialogInvalidField_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ValidationRuleRegEx_AllowEmptyField {
+            get {
+                return ResourceManager.GetString("ValidationRuleRegEx_AllowEmptyField", resourceCulture);
+            }
+        }
+        
+        public static string ValidationRuleRegEx_AllowEmptyField_ToolTip {
+            get {
+                return ResourceManager.GetString("ValidationRuleRegEx_AllowEmptyField_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ValidationRuleRegEx_ErrorDescription {
+            get {
+                return ResourceManager.GetString("ValidationRuleRegEx_ErrorDescription", resourceCulture);
+            }
+        }
+        
+        public static string ValidationRuleRegEx_ErrorDescription_ToolTip {
+            get {
+                return ResourceManager.GetString("ValidationRuleRegEx_ErrorDescription_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ValidationRuleRegEx_Grid_ToolTip {
+            get {
+                return ResourceManager.GetString("ValidationRuleRegEx_Grid_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ValidationRuleRegEx_Header {
+            get {
+                return ResourceManager.GetString("ValidationRuleRegEx_Header", resourceCulture);
+            }
+        }
+        
+        public static string ValidationRuleStandard_AllowedCharacters {
+            get {
+                return ResourceManager.GetString("ValidationRuleStandard_AllowedCharacters", resourceCulture);
+            }
+        }
+        
+        public static string ValidationRuleStandard_AllowedCharacters_ToolTip {
+            get {
+                return ResourceManager.GetString("ValidationRuleStandard_AllowedCharacters_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ValidationRuleStandard_AllowEmptyField {
+            get {
+                return ResourceManager.GetString("ValidationRuleStandard_AllowEmptyField", resourceCulture);
+            }
+        }
+        
+        public static string ValidationRuleStandard_AllowEmptyField_ToolTip {
+            get {
+                return ResourceManager.GetString("ValidationRuleStandard_AllowEmptyField_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ValidationRuleStandard_Description {
+            get {
+                return ResourceManager.GetString("ValidationRuleStandard_Description", resourceCulture);
+            }
+        }
+        
+        public static string ValidationRuleStandard_Header {
+            get {
+                return ResourceManager.GetString("ValidationRuleStandard_Header", resourceCulture);
+            }
+        }
+        
+        public static string ValidationRuleStandard_MaxLength {
+            get {
+                return ResourceManager.GetString("ValidationRuleStandard_MaxLength", resourceCulture);
+            }
+        }
+        
+        public static string ValidationRuleStandard_MaxLength_ToolTip {
+            get {
+                return ResourceManager.GetString("ValidationRuleStandard_MaxLength_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ValidationRuleStandard_MinLength {
+            get {
+                return ResourceManager.GetString("ValidationRuleStandard_MinLength", resourceCulture);
+            }
+        }
+        
+        public static string ValidationRuleStandard_MinLength_ToolTip {
+            get {
+                return ResourceManager.GetString("ValidationRuleStandard_MinLength_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ValidationRuleStandard_NotAllowedCharacters {
+            get {
+                return ResourceManager.GetString("ValidationRuleStandard_NotAllowedCharacters", resourceCulture);
+            }
+        }
+        
+        public static string ValidationRuleStandard_NotAllowedCharacters_ToolTip {
+            get {
+                return ResourceManager.GetString("ValidationRuleStandard_NotAllowedCharacters_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ValidationRulesView_Grid_Text1 {
+            get {
+                return ResourceManager.GetString("ValidationRulesView_Grid_Text1", resourceCulture);
+            }
+        }
+        
+        public static string ValidationRulesView_Grid_Text2 {
+            get {
+                return ResourceManager.GetString("ValidationRulesView_Grid_Text2", resourceCulture);
+            }
+        }
+        
+        public static string ValidationSettingsView_AdvancedSettings {
+            get {
+                return ResourceManager.GetString("ValidationSettingsView_AdvancedSettings", resourceCulture);
+            }
+        }
+        
+        public static string ValidationSettingsView_AllowActiveFile {
+            get {
+                return ResourceManager.GetString("ValidationSettingsView_AllowActiveFile", resourceCulture);
+            }
+        }
+        
+        public static string ValidationSettingsView_AllowActiveFile_ToolTip {
+            get {
+                return ResourceManager.GetString("ValidationSettingsView_AllowActiveFile_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ValidationSettingsView_AllowFieldsCollection {
+            get {
+                return ResourceManager.GetString("ValidationSettingsView_AllowFieldsCollection", resourceCulture);
+            }
+        }
+        
+        public static string ValidationSettingsView_AllowFieldsCollection_ToolTip {
+            get {
+                return ResourceManager.GetString("ValidationSettingsView_AllowFieldsCollection_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ValidationSettingsView_AllowOriginalFile {
+            get {
+                return ResourceManager.GetString("ValidationSettingsView_AllowOriginalFile", resourceCulture);
+            }
+        }
+        
+        public static string ValidationSettingsView_AllowOriginalFile_ToolTip {
+            get {
+                return ResourceManager.GetString("ValidationSettingsView_AllowOriginalFile_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ValidationSettingsView_AllowOriginalObject {
+            get {
+                return ResourceManager.GetString("ValidationSettingsView_AllowOriginalObject", resourceCulture);
+            }
+        }
+        
+        public static string ValidationSettingsView_AllowOriginalObject_ToolTip {
+            get {
+                return ResourceManager.GetString("ValidationSettingsView_AllowOriginalObject_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ValidationSettingsView_AllowUnmapped {
+            get {
+                return ResourceManager.GetString("ValidationSettingsView_AllowUnmapped", resourceCulture);
+            }
+        }
+        
+        public static string ValidationSettingsView_AllowUnmapped_ToolTip {
+            get {
+                return ResourceManager.GetString("ValidationSettingsView_AllowUnmapped_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ValidationSettingsView_BatchFields {
+            get {
+                return ResourceManager.GetString("ValidationSettingsView_BatchFields", resourceCulture);
+            }
+        }
+        
+        public static string ValidationSettingsView_ConfirmationLevel {
+            get {
+                return ResourceManager.GetString("ValidationSettingsView_ConfirmationLevel", resourceCulture);
+            }
+        }
+        
+        public static string ValidationSettingsView_ConfirmationLevel_ToolTip {
+            get {
+                return ResourceManager.GetString("ValidationSettingsView_ConfirmationLevel_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ValidationSettingsView_CustomActionAction {
+            get {
+                return ResourceManager.GetString("ValidationSettingsView_CustomActionAction", resourceCulture);
+            }
+        }
+        
+        public static string ValidationSettingsView_CustomActionAction_ToolTip {
+            get {
+                return ResourceManager.GetString("ValidationSettingsView_CustomActionAction_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ValidationSettingsView_CustomActionButtons {
+            get {
+                return ResourceManager.GetString("ValidationSettingsView_CustomActionButtons", resourceCulture);
+            }
+        }
+        
+        public static string ValidationSettingsView_CustomActionIcon {
+            get {
+                return ResourceManager.GetString("ValidationSettingsView_CustomActionIcon", resourceCulture);
+            }
+        }
+        
+        public static string ValidationSettingsView_CustomActionIcon_ToolTip {
+            get {
+                return ResourceManager.GetString("ValidationSettingsView_CustomActionIcon_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ValidationSettingsView_CustomActions_ToolTip {
+            get {
+                return ResourceManager.GetString("ValidationSettingsView_CustomActions_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ValidationSettingsView_CustomActionText {
+            get {
+                return ResourceManager.GetString("ValidationSettingsView_CustomActionText", resourceCulture);
+            }
+        }
+        
+        public static string ValidationSettingsView_CustomActionText_ToolTip {
+            get {
+                return ResourceManager.GetString("ValidationSettingsView_CustomActionText_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ValidationSettingsView_DescriptionsDictionary {
+            get {
+                return ResourceManager.GetString("ValidationSettingsView_DescriptionsDictionary", resourceCulture);
+            }
+        }
+        
+        public static string ValidationSettingsView_DescriptionsDictionary_ToolTip {
+            get {
+                return ResourceManager.GetString("ValidationSettingsView_DescriptionsDictionary_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ValidationSettingsView_DisplaySettings {
+            get {
+                return ResourceManager.GetString("ValidationSettingsView_DisplaySettings", resourceCulture);
+            }
+        }
+        
+        public static string ValidationSettingsView_DisplaySettings_DocumentCaption1 {
+            get {
+                return ResourceManager.GetString("ValidationSettingsView_DisplaySettings_DocumentCaption1", resourceCulture);
+            }
+        }
+        
+        public static string ValidationSettingsView_DisplaySettings_DocumentCaption1_ToolTip {
+            get {
+                return ResourceManager.GetString("ValidationSettingsView_DisplaySettings_DocumentCaption1_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ValidationSettingsView_DisplaySettings_DocumentCaption2 {
+            get {
+                return ResourceManager.GetString("ValidationSettingsView_DisplaySettings_DocumentCaption2", resourceCulture);
+            }
+        }
+        
+        public static string ValidationSettingsView_DisplaySettings_DocumentCaption2_ToolTip {
+            get {
+                return ResourceManager.GetString("ValidationSettingsView_DisplaySettings_DocumentCaption2_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ValidationSettingsView_DisplaySettings_DocumentCaption3 {
+            get {
+                return ResourceManager.GetString("ValidationSettingsView_DisplaySettings_DocumentCaption3", resourceCulture);
+            }
+        }
+        
+        public static string ValidationSettingsView_DisplaySettings_DocumentCaption3_ToolTip {
+            get {
+                return ResourceManager.GetString("ValidationSettingsView_DisplaySettings_DocumentCaption3_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ValidationSettingsView_DisplaySettings_StructurePresentation {
+            get {
+                return ResourceManager.GetString("ValidationSettingsView_DisplaySettings_StructurePresentation", resourceCulture);
+            }
+        }
+        
+        public static string ValidationSettingsView_DisplaySettings_StructurePresentation_ToolTip {
+            get {
+                return ResourceManager.GetString("ValidationSettingsView_DisplaySettings_StructurePresentation_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ValidationSettingsView_DocumentFields {
+            get {
+                return ResourceManager.GetString("ValidationSettingsView_DocumentFields", resourceCulture);
+            }
+        }
+        
+        public static string ValidationSettingsView_EditBatchTemplate {
+            get {
+                return ResourceManager.GetString("ValidationSettingsView_EditBatchTemplate", resourceCulture);
+            }
+        }
+        
+        public static string ValidationSettingsView_EditBatchTemplate_ToolTip {
+            get {
+                return ResourceManager.GetString("ValidationSettingsView_EditBatchTemplate_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ValidationSettingsView_EditDocumentTemplate {
+            get {
+                return ResourceManager.GetString("ValidationSettingsView_EditDocumentTemplate", resourceCulture);
+            }
+        }
+        
+        public static string ValidationSettingsView_EditDocumentTemplate_ToolTip {
+            get {
+                return ResourceManager.GetString("ValidationSettingsView_EditDocumentTemplate_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ValidationSettingsView_EditValidationScript {
+            get {
+                return ResourceManager.GetString("ValidationSettingsView_EditValidationScript", resourceCulture);
+            }
+        }
+        
+        public static string ValidationSettingsView_EditValidationScript_ToolTip {
+            get {
+                return ResourceManager.GetString("ValidationSettingsView_EditValidationScript_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ValidationSettingsView_EncryptValidationFile {
+            get {
+                return ResourceManager.GetString("ValidationSettingsView_EncryptValidationFile", resourceCulture);
+            }
+        }
+        
+        public static string ValidationSettingsView_EncryptValidationFile_ToolTip {
+            get {
+                return ResourceManager.GetString("ValidationSettingsView_EncryptValidationFile_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ValidationSettingsView_ExportCollections {
+            get {
+                return ResourceManager.GetString("ValidationSettingsView_ExportCollections", resourceCulture);
+            }
+        }
+        
+        public static string ValidationSettingsView_ExportCollections_ToolTip {
+            get {
+                return ResourceManager.GetString("ValidationSettingsView_ExportCollections_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ValidationSettingsView_ExportPath {
+            get {
+                return ResourceManager.GetString("ValidationSettingsView_ExportPath", resourceCulture);
+            }
+        }
+        
+        public static string ValidationSettingsView_ExportPath_ToolTip {
+            get {
+                return ResourceManager.GetString("ValidationSettingsView_ExportPath_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ValidationSettingsView_General {
+            get {
+                return ResourceManager.GetString("ValidationSettingsView_General", resourceCulture);
+            }
+        }
+        
+        public static string ValidationSettingsView_GenerateSingleFile {
+            get {
+                return ResourceManager.GetString("ValidationSettingsView_GenerateSingleFile", resourceCulture);
+            }
+        }
+        
+        public static string ValidationSettingsView_GenerateSingleFile_ToolTip {
+            get {
+                return ResourceManager.GetString("ValidationSettingsView_GenerateSingleFile_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ValidationSettingsView_Grid {
+            get {
+                return ResourceManager.GetString("ValidationSettingsView_Grid", resourceCulture);
+            }
+        }
+        
+        public static string ValidationSettingsView_Grid1 {
+            get {
+                return ResourceManager.GetString("ValidationSettingsView_Grid1", resourceCulture);
+            }
+        }
+        
+        public static string ValidationSettingsView_Grid1_ToolTip {
+            get {
+                return ResourceManager.GetString("ValidationSettingsView_Grid1_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ValidationSettingsView_Grid11 {
+            get {
+                return ResourceManager.GetString("ValidationSettingsView_Grid11", resourceCulture);
+            }
+        }
+        
+        public static string ValidationSettingsView_Grid12 {
+            get {
+                return ResourceManager.GetString("ValidationSettingsView_Grid12", resourceCulture);
+            }
+        }
+        
+        public static string ValidationSettingsView_Grid12_ToolTip {
+            get {
+                return ResourceManager.GetString("ValidationSettingsView_Grid12_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ValidationSettingsView_Grid13 {
+            get {
+                return ResourceManager.GetString("ValidationSettingsView_Grid13", resourceCulture);
+            }
+        }
+        
+        public static string ValidationSettingsView_Grid14 {
+            get {
+                return ResourceManager.GetString("ValidationSettingsView_Grid14", resourceCulture);
+            }
+        }
+        
+        public static string ValidationSettingsView_Grid15_ToolTip {
+            get {
+                return ResourceManager.GetString("ValidationSettingsView_Grid15_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ValidationSettingsView_Grid16_ToolTip {
+            get {
+                return ResourceManager.GetString("ValidationSettingsView_Grid16_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ValidationSettingsView_Grid17_ToolTip {
+            get {
+                return ResourceManager.GetString("ValidationSettingsView_Grid17_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ValidationSettingsView_Grid18_ToolTip {
+            get {
+                return ResourceManager.GetString("ValidationSettingsView_Grid18_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ValidationSettingsView_Grid19 {
+            get {
+                return ResourceManager.GetString("ValidationSettingsView_Grid19", resourceCulture);
+            }
+        }
+        
+        public static string ValidationSettingsView_Grid19_ToolTip {
+            get {
+                return ResourceManager.GetString("ValidationSettingsView_Grid19_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ValidationSettingsView_Grid2_ToolTip {
+            get {
+                return ResourceManager.GetString("ValidationSettingsView_Grid2_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ValidationSettingsView_Grid20 {
+            get {
+                return ResourceManager.GetString("ValidationSettingsView_Grid20", resourceCulture);
+            }
+        }
+        
+        public static string ValidationSettingsView_Grid20_ToolTip {
+            get {
+                return ResourceManager.GetString("ValidationSettingsView_Grid20_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ValidationSettingsView_Grid3 {
+            get {
+                return ResourceManager.GetString("ValidationSettingsView_Grid3", resourceCulture);
+            }
+        }
+        
+        public static string ValidationSettingsView_Grid3_ToolTip {
+            get {
+                return ResourceManager.GetString("ValidationSettingsView_Grid3_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ValidationSettingsView_Grid4 {
+            get {
+                return ResourceManager.GetString("ValidationSettingsView_Grid4", resourceCulture);
+            }
+        }
+        
+        public static string ValidationSettingsView_Grid4_ToolTip {
+            get {
+                return ResourceManager.GetString("ValidationSettingsView_Grid4_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ValidationSettingsView_Grid5 {
+            get {
+                return ResourceManager.GetString("ValidationSettingsView_Grid5", resourceCulture);
+            }
+        }
+        
+        public static string ValidationSettingsView_Grid5_ToolTip {
+            get {
+                return ResourceManager.GetString("ValidationSettingsView_Grid5_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ValidationSettingsView_Grid6_ToolTip {
+            get {
+                return ResourceManager.GetString("ValidationSettingsView_Grid6_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ValidationSettingsView_Grid7_ToolTip {
+            get {
+                return ResourceManager.GetString("ValidationSettingsView_Grid7_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ValidationSettingsView_Grid8_ToolTip {
+            get {
+                return ResourceManager.GetString("ValidationSettingsView_Grid8_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ValidationSettingsView_Grid9_ToolTip {
+            get {
+                return ResourceManager.GetString("ValidationSettingsView_Grid9_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ValidationSettingsView_Grouping_Column0 {
+            get {
+                return ResourceManager.GetString("ValidationSettingsView_Grouping_Column0", resourceCulture);
+            }
+        }
+        
+        public static string ValidationSettingsView_ImageQuality {
+            get {
+                return ResourceManager.GetString("ValidationSettingsView_ImageQuality", resourceCulture);
+            }
+        }
+        
+        public static string ValidationSettingsView_ImageQuality_ToolTip {
+            get {
+                return ResourceManager.GetString("ValidationSettingsView_ImageQuality_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ValidationSettingsView_InvalidAction {
+            get {
+                return ResourceManager.GetString("ValidationSettingsView_InvalidAction", resourceCulture);
+            }
+        }
+        
+        public static string ValidationSettingsView_InvalidAction_ToolTip {
+            get {
+                return ResourceManager.GetString("ValidationSettingsView_InvalidAction_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ValidationSettingsView_OverlapRestrictions {
+            get {
+                return ResourceManager.GetString("ValidationSettingsView_OverlapRestrictions", resourceCulture);
+            }
+        }
+        
+        public static string ValidationSettingsView_OverlapRestrictions_ToolTip {
+            get {
+                return ResourceManager.GetString("ValidationSettingsView_OverlapRestrictions_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ValidationSettingsView_PartialRelease {
+            get {
+                return ResourceManager.GetString("ValidationSettingsView_PartialRelease", resourceCulture);
+            }
+        }
+        
+        public static string ValidationSettingsView_PartialRelease_ToolTip {
+            get {
+                return ResourceManager.GetString("ValidationSettingsView_PartialRelease_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ValidationSettingsView_ProfileMapping_Text1 {
+            get {
+                return ResourceManager.GetString("ValidationSettingsView_ProfileMapping_Text1", resourceCulture);
+            }
+        }
+        
+        public static string ValidationSettingsView_ProfileMapping_Text1_ToolTip {
+            get {
+                return ResourceManager.GetString("ValidationSettingsView_ProfileMapping_Text1_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ValidationSettingsView_ProfileMapping_Text2 {
+            get {
+                return ResourceManager.GetString("ValidationSettingsView_ProfileMapping_Text2", resourceCulture);
+            }
+        }
+        
+        public static string ValidationSettingsView_ProfileMapping_Text2_ToolTip {
+            get {
+                return ResourceManager.GetString("ValidationSettingsView_ProfileMapping_Text2_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ValidationSettingsView_ProfileMappings {
+            get {
+                return ResourceManager.GetString("ValidationSettingsView_ProfileMappings", resourceCulture);
+            }
+        }
+        
+        public static string ValidationSettingsView_ProfileMappings_ToolTip {
+            get {
+                return ResourceManager.GetString("ValidationSettingsView_ProfileMappings_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ValidationSettingsView_ProfileTag {
+            get {
+                return ResourceManager.GetString("ValidationSettingsView_ProfileTag", resourceCulture);
+            }
+        }
+        
+        public static string ValidationSettingsView_ProfileTag_ToolTip {
+            get {
+                return ResourceManager.GetString("ValidationSettingsView_ProfileTag_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ValidationSettingsView_ProfileTagExtra {
+            get {
+                return ResourceManager.GetString("ValidationSettingsView_ProfileTagExtra", resourceCulture);
+            }
+        }
+        
+        public static string ValidationSettingsView_ProfileType {
+            get {
+                return ResourceManager.GetString("ValidationSettingsView_ProfileType", resourceCulture);
+            }
+        }
+        
+        public static string ValidationSettingsView_ProfileType_ToolTip {
+            get {
+                return ResourceManager.GetString("ValidationSettingsView_ProfileType_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ValidationSettingsView_TranslationsDatabase {
+            get {
+                return ResourceManager.GetString("ValidationSettingsView_TranslationsDatabase", resourceCulture);
+            }
+        }
+        
+        public static string ValidationSettingsView_TranslationsDatabase_ToolTip {
+            get {
+                return ResourceManager.GetString("ValidationSettingsView_TranslationsDatabase_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ValidationSettingsView_ValidationSettings {
+            get {
+                return ResourceManager.GetString("ValidationSettingsView_ValidationSettings", resourceCulture);
+            }
+        }
+        
+        public static string ValidationSettingsView_ZoneMargins {
+            get {
+                return ResourceManager.GetString("ValidationSettingsView_ZoneMargins", resourceCulture);
+            }
+        }
+        
+        public static string ValidationSettingsView_ZoneSelectionField {
+            get {
+                return ResourceManager.GetString("ValidationSettingsView_ZoneSelectionField", resourceCulture);
+            }
+        }
+        
+        public static string ValidationSettingsView_ZoneSelectionField_ToolTip {
+            get {
+                return ResourceManager.GetString("ValidationSettingsView_ZoneSelectionField_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ValidationSettingsView_ZoneSelectionMode {
+            get {
+                return ResourceManager.GetString("ValidationSettingsView_ZoneSelectionMode", resourceCulture);
+            }
+        }
+        
+        public static string WebDavSettingsView_Aspects {
+            get {
+                return ResourceManager.GetString("WebDavSettingsView_Aspects", resourceCulture);
+            }
+        }
+        
+        public static string WebDavSettingsView_ContentType {
+            get {
+                return ResourceManager.GetString("WebDavSettingsView_ContentType", resourceCulture);
+            }
+        }
+        
+        public static string WebDavSettingsView_CreateFolders {
+            get {
+                return ResourceManager.GetString("WebDavSettingsView_CreateFolders", resourceCulture);
+            }
+        }
+        
+        public static string WebDavSettingsView_CreateFolders_ToolTip {
+            get {
+                return ResourceManager.GetString("WebDavSettingsView_CreateFolders_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string WebDavSettingsView_Destination {
+            get {
+                return ResourceManager.GetString("WebDavSettingsView_Destination", resourceCulture);
+            }
+        }
+        
+        public static string WebDavSettingsView_Destination_Title {
+            get {
+                return ResourceManager.GetString("WebDavSettingsView_Destination_Title", resourceCulture);
+            }
+        }
+        
+        public static string WebDavSettingsView_DocumentName {
+            get {
+                return ResourceManager.GetString("WebDavSettingsView_DocumentName", resourceCulture);
+            }
+        }
+        
+        public static string WebDavSettingsView_DuplicateHandling {
+            get {
+                return ResourceManager.GetString("WebDavSettingsView_DuplicateHandling", resourceCulture);
+            }
+        }
+        
+        public static string WebDavSettingsView_DuplicateHandling_ToolTip {
+            get {
+                return ResourceManager.GetString("WebDavSettingsView_DuplicateHandling_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string WebDavSettingsView_FieldMappings_Title {
+            get {
+                return ResourceManager.GetString("WebDavSettingsView_FieldMappings_Title", resourceCulture);
+            }
+        }
+        
+        public static string WebDavSettingsView_SiteUrl_Connect {
+            get {
+                return ResourceManager.GetString("WebDavSettingsView_SiteUrl_Connect", resourceCulture);
+            }
+        }
+        
+        public static string WebDavSettingsView_SiteUrl_SiteUrl {
+            get {
+                return ResourceManager.GetString("WebDavSettingsView_SiteUrl_SiteUrl", resourceCulture);
+            }
+        }
+        
+        public static string WebDavSettingsView_SiteUrl_Title {
+            get {
+                return ResourceManager.GetString("WebDavSettingsView_SiteUrl_Title", resourceCulture);
+            }
+        }
+        
+        public static string WebDavSettingsView_TemplateId {
+            get {
+                return ResourceManager.GetString("WebDavSettingsView_TemplateId", resourceCulture);
+            }
+        }
+        
+        public static string WebDavSettingsView_TemplateSettings_Title {
+            get {
+                return ResourceManager.GetString("WebDavSettingsView_TemplateSettings_Title", resourceCulture);
+            }
+        }
+        
+        public static string WndMain_AccountProperties_ToolTip1 {
+            get {
+                return ResourceManager.GetString("WndMain_AccountProperties_ToolTip1", resourceCulture);
+            }
+        }
+        
+        public static string WndMain_Accounts_ToolTip1 {
+            get {
+                return ResourceManager.GetString("WndMain_Accounts_ToolTip1", resourceCulture);
+            }
+        }
+        
+        public static string WndMain_Configuration_ToolTip1 {
+            get {
+                return ResourceManager.GetString("WndMain_Configuration_ToolTip1", resourceCulture);
+            }
+        }
+        
+        public static string WndMain_Generic_ToolTip1 {
+            get {
+                return ResourceManager.GetString("WndMain_Generic_ToolTip1", resourceCulture);
+            }
+        }
+        
+        public static string WndMain_Generic_ToolTip3 {
+            get {
+                return ResourceManager.GetString("WndMain_Generic_ToolTip3", resourceCulture);
+            }
+        }
+        
+        public static string WndMain_License_ToolTip {
+            get {
+                return ResourceManager.GetString("WndMain_License_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string WndMain_Profile_ToolTip {
+            get {
+                return ResourceManager.GetString("WndMain_Profile_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string WndMain_Profiles_ToolTip1 {
+            get {
+                return ResourceManager.GetString("WndMain_Profiles_ToolTip1", resourceCulture);
+            }
+        }
+        
+        public static string WndMain_RuleProperties_ToolTip1 {
+            get {
+                return ResourceManager.GetString("WndMain_RuleProperties_ToolTip1", resourceCulture);
+            }
+        }
+        
+        public static string WndMain_Rules_ToolTip1 {
+            get {
+                return ResourceManager.GetString("WndMain_Rules_ToolTip1", resourceCulture);
+            }
+        }
+        
+        public static string WndMain_RuleSettings_ToolTip1 {
+            get {
+                return ResourceManager.GetString("WndMain_RuleSettings_ToolTip1", resourceCulture);
+            }
+        }
+        
+        public static string Workflow_AddActivity_ToolTip {
+            get {
+                return ResourceManager.GetString("Workflow_AddActivity_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string Workflow_AvailableActivities {
+            get {
+                return ResourceManager.GetString("Workflow_AvailableActivities", resourceCulture);
+            }
+        }
+        
+        public static string Workflow_AvailableActivities_ToolTip {
+            get {
+                return ResourceManager.GetString("Workflow_AvailableActivities_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string WorkflowView_Refresh {
+            get {
+                return ResourceManager.GetString("WorkflowView_Refresh", resourceCulture);
+            }
+        }
+        
+        public static string WorkflowView_ExportToPDF {
+            get {
+                return ResourceManager.GetString("WorkflowView_ExportToPDF", resourceCulture);
+            }
+        }
+        
+        public static string WorkflowView_Gallery {
+            get {
+                return ResourceManager.GetString("WorkflowView_Gallery", resourceCulture);
+            }
+        }
+        
+        public static string Workflow_RemoveActivity_ToolTip {
+            get {
+                return ResourceManager.GetString("Workflow_RemoveActivity_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string Workflow_SelectedActivities {
+            get {
+                return ResourceManager.GetString("Workflow_SelectedActivities", resourceCulture);
+            }
+        }
+        
+        public static string Workflow_SelectedActivities_ToolTip {
+            get {
+                return ResourceManager.GetString("Workflow_SelectedActivities_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string WorkflowView_StoreExtendedInformation {
+            get {
+                return ResourceManager.GetString("WorkflowView_StoreExtendedInformation", resourceCulture);
+            }
+        }
+        
+        public static string WorkflowView_StoreExtendedInformation_ToolTip {
+            get {
+                return ResourceManager.GetString("WorkflowView_StoreExtendedInformation_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string Workflow_Title {
+            get {
+                return ResourceManager.GetString("Workflow_Title", resourceCulture);
+            }
+        }
+        
+        public static string XmlGeneralSettings_XslStyleSheet {
+            get {
+                return ResourceManager.GetString("XmlGeneralSettings_XslStyleSheet", resourceCulture);
+            }
+        }
+        
+        public static string XmlGeneralSettings_XslStyleSheet_Title {
+            get {
+                return ResourceManager.GetString("XmlGeneralSettings_XslStyleSheet_Title", resourceCulture);
+            }
+        }
+        
+        public static string XmlGeneralSettings_XslStyleSheet_ToolTip {
+            get {
+                return ResourceManager.GetString("XmlGeneralSettings_XslStyleSheet_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ZoneRemovalSettings_BorderColor {
+            get {
+                return ResourceManager.GetString("ZoneRemovalSettings_BorderColor", resourceCulture);
+            }
+        }
+        
+        public static string ZoneRemovalSettings_ClearField {
+            get {
+                return ResourceManager.GetString("ZoneRemovalSettings_ClearField", resourceCulture);
+            }
+        }
+        
+        public static string ZoneRemovalSettings_ClearField_ToolTip {
+            get {
+                return ResourceManager.GetString("ZoneRemovalSettings_ClearField_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ZoneRemovalSettings_FieldValue {
+            get {
+                return ResourceManager.GetString("ZoneRemovalSettings_FieldValue", resourceCulture);
+            }
+        }
+        
+        public static string ZoneRemovalSettings_FieldValue_ToolTip {
+            get {
+                return ResourceManager.GetString("ZoneRemovalSettings_FieldValue_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ZoneRemovalSettings_MainColor {
+            get {
+                return ResourceManager.GetString("ZoneRemovalSettings_MainColor", resourceCulture);
+            }
+        }
+        
+        public static string ZoneRemovalSettings_MaxParallelism {
+            get {
+                return ResourceManager.GetString("ZoneRemovalSettings_MaxParallelism", resourceCulture);
+            }
+        }
+        
+        public static string ZoneRemovalSettings_MaxParallelism_ToolTip {
+            get {
+                return ResourceManager.GetString("ZoneRemovalSettings_MaxParallelism_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ZoneRemovalSettings_Mode {
+            get {
+                return ResourceManager.GetString("ZoneRemovalSettings_Mode", resourceCulture);
+            }
+        }
+        
+        public static string ZoneRemovalSettings_RemoveZones {
+            get {
+                return ResourceManager.GetString("ZoneRemovalSettings_RemoveZones", resourceCulture);
+            }
+        }
+        
+        public static string ZoneRemovalSettings_RemoveZones_ToolTip {
+            get {
+                return ResourceManager.GetString("ZoneRemovalSettings_RemoveZones_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ZoneRemovalSettings_TextColor {
+            get {
+                return ResourceManager.GetString("ZoneRemovalSettings_TextColor", resourceCulture);
+            }
+        }
+        
+        public static string ZoneRemovalSettings_Title {
+            get {
+                return ResourceManager.GetString("ZoneRemovalSettings_Title", resourceCulture);
+            }
+        }
+        
+        public static string ZoneSelectionSettings_Description {
+            get {
+                return ResourceManager.GetString("ZoneSelectionSettings_Description", resourceCulture);
+            }
+        }
+        
+        public static string ZoneSelectionSettings_Description_ToolTip {
+            get {
+                return ResourceManager.GetString("ZoneSelectionSettings_Description_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ZoneSelectionSettings_MergeZones {
+            get {
+                return ResourceManager.GetString("ZoneSelectionSettings_MergeZones", resourceCulture);
+            }
+        }
+        
+        public static string ZoneSelectionSettings_MergeZones_ToolTip {
+            get {
+                return ResourceManager.GetString("ZoneSelectionSettings_MergeZones_ToolTip", resourceCulture);
+            }
+        }
+        
+        public static string ZoneSelectionSettings_ValidConfidenceLevel {
+            get {
+                return ResourceManager.GetString("ZoneSelectionSettings_ValidConfidenceLevel", resourceCulture);
+            }
+        }
+        
+        public static string ZoneSelectionSettings_ValidConfidenceLevel_ToolTip {
+            get {
+                return ResourceManager.GetString("ZoneSelectionSettings_ValidConfidenceLevel_ToolTip", resourceCulture);
             }
         }
     }
