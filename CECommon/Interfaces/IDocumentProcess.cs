@@ -1,0 +1,9 @@
+namespace CECommon.Interfaces
+{
+    /// <summary>
+    /// The processing of one imported document set. Members come with the parts that use them.
+    /// </summary>
+    public interface IDocumentProcess
+    {
+    }
+}
