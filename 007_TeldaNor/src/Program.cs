@@ -1,7 +1,7 @@
-using ValriNorFileConverter;
-using ValriNorFileConverter.Settings;
-using MelbeTor;
-using MelbeTor.Structures;
+using CEActFileConverter;
+using CEActFileConverter.Settings;
+using CECommon;
+using CECommon.Structures;
 
 namespace TeldaNor;
 
@@ -22,7 +22,7 @@ public class Program
         var outputPath = args[1];
         new LicenseHandler().LoadAsposeLicenses();
 
-        var progress = new Progress<ProgressMessage>();
+        var progress = new ConsoleProgress<ProgressMessage>(SendMessage);
         var fileConverter = new FileConverter(progress, int.Parse(args[3]), CancellationToken.None);
         var settings =  args.Length > 4
             ? ObjectXmlSerializer.DeSerializeObjectFromFile<ConvertSettings>(args[4])
