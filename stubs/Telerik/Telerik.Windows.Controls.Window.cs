@@ -1,0 +1,70 @@
+// Stand-in for Telerik UI for WPF, namespace Telerik.Windows.Controls: RadWindow (a WPF Window with
+// a Header, PreviewClosed and the Alert dialog), DialogParameters and the Windows8 theme palette.
+using System;
+using System.ComponentModel;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Media;
+
+namespace Telerik.Windows.Controls
+{
+    public class RadWindow : Window
+    {
+        /// <summary>
+        /// The header is the window's title.
+        /// </summary>
+        public object Header
+        {
+            get => Title;
+            set => Title = value?.ToString();
+        }
+
+        public event EventHandler<WindowPreviewClosedEventArgs> PreviewClosed;
+
+        protected override void OnClosing(CancelEventArgs e)
+        {
+            PreviewClosed?.Invoke(this, new WindowPreviewClosedEventArgs());
+            base.OnClosing(e);
+        }
+
+        /// <summary>
+        /// Shows the content and header in a modal window over the owner.
+        /// </summary>
+        public static void Alert(DialogParameters dialogParameters)
+        {
+            var alert = new RadWindow
+            {
+                Header = dialogParameters.Header,
+                Content = dialogParameters.Content,
+                Owner = dialogParameters.Owner as Window,
+                SizeToContent = SizeToContent.WidthAndHeight,
+                WindowStartupLocation = WindowStartupLocation.CenterOwner
+            };
+            alert.ShowDialog();
+        }
+    }
+
+    public class WindowPreviewClosedEventArgs : EventArgs
+    {
+    }
+
+    public class DialogParameters
+    {
+        public object Content { get; set; }
+        public object Header { get; set; }
+        public DataTemplate IconTemplate { get; set; }
+        public ContentControl Owner { get; set; }
+    }
+
+    public class Windows8Palette
+    {
+        public static Windows8Palette Palette { get; } = new Windows8Palette();
+
+        public Color AccentColor { get; set; }
+        public Color MarkerColor { get; set; }
+        public Color StrongColor { get; set; }
+        public Color BasicColor { get; set; }
+        public Color MainColor { get; set; }
+        public Color ValidationColor { get; set; }
+    }
+}

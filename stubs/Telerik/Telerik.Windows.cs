@@ -1,0 +1,9 @@
+// Stand-in for Telerik UI for WPF, namespace Telerik.Windows: the routed event arguments of the Telerik controls.
+using System.Windows;
+
+namespace Telerik.Windows
+{
+    public class RadRoutedEventArgs : RoutedEventArgs
+    {
+    }
+}
