@@ -1,0 +1,31 @@
+using System.ComponentModel;
+using System.Reflection;
+
+namespace CECommon
+{
+    /// <summary>
+    /// Lists enum values for selection lists and menus.
+    /// </summary>
+    public static class EnumHelper
+    {
+        /// <summary>
+        /// One pair per value in declaration order: Key is the value's name, Value its description
+        /// (the name when it has no Description attribute).
+        /// </summary>
+        public static List<KeyValuePair<string, string>> GetAllValuesAndDescriptions<T>() where T : Enum
+        {
+            return Enum.GetValues(typeof(T)).Cast<Enum>()
+                .Select(value => new KeyValuePair<string, string>(value.ToString(), Description(value)))
+                .ToList();
+        }
+
+        /// <summary>
+        /// The text of the value's Description attribute, or its name.
+        /// </summary>
+        public static string Description(Enum value)
+        {
+            FieldInfo field = value.GetType().GetField(value.ToString());
+            return field?.GetCustomAttribute<DescriptionAttribute>()?.Description ?? value.ToString();
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace CECommon
+{
+    /// <summary>
+    /// Settings of a rule.
+    /// </summary>
+    public interface IRuleSettings
+    {
+    }
+}

@@ -1,0 +1,11 @@
+namespace CECommon.Interfaces
+{
+    /// <summary>
+    /// Level of an extraction field: one value per batch or one per document.
+    /// </summary>
+    public enum FieldTypes
+    {
+        Batch,
+        Document
+    }
+}

@@ -1,0 +1,9 @@
+namespace CECommon.Interfaces
+{
+    /// <summary>
+    /// A settings object that a view model edits.
+    /// </summary>
+    public interface ISettingsObject
+    {
+    }
+}
