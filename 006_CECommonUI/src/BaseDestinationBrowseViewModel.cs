@@ -1,4 +1,3 @@
-using CECommon.Gui;
 using CECommon.Interfaces;
 using System;
 using System.Windows;

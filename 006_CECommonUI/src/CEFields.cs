@@ -114,6 +114,42 @@ namespace CECommonUI
 		CEReportProcessId
 	}
 
+	/// <summary>
+	/// Placeholder field groups of the context menu whose fields the code names nowhere: each
+	/// group lists its enum's members.
+	/// </summary>
+	public enum CEFieldsImportFileArchive
+	{
+	}
+
+	public enum CEFieldsError
+	{
+	}
+
+	public enum CEFieldsGeneral
+	{
+	}
+
+	public enum CEFieldsFunction
+	{
+	}
+
+	public enum CEFieldsArchivingValues
+	{
+	}
+
+	public enum CEFieldsAnnotationOutput
+	{
+	}
+
+	public enum CEFieldsClassification
+	{
+	}
+
+	public enum CEFieldsAlfresco
+	{
+	}
+
 	#endregion
 
 }

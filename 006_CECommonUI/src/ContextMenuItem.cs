@@ -27,7 +27,7 @@ namespace CECommonUI
         /// <summary>
         /// Without an icon argument, Icon returns null.
         /// </summary>
-        public ContextMenuItem(string key, string name, DelegateCommand command, bool isEnabled)
+        public ContextMenuItem(string key, string name, DelegateCommand command = null, bool isEnabled = true)
         {
             this.name = name;
             this.isEnabled = isEnabled;

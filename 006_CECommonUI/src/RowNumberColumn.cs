@@ -8,7 +8,7 @@ using System.Windows.Controls;
 
 namespace CECommonUI
 {
-    public class RowNumberColumn : GridViewColumn
+    public class RowNumberColumn : Telerik.Windows.Controls.GridViewColumn
     {
         /// <summary>
         /// The cell reuses its existing TextBlock when one is present. The number is the item's
