@@ -57,7 +57,7 @@ namespace CECommonUI
           // A moved item arrives as a remove followed by an add, so the link is removed and
           // reinserted at its new grid index to keep the content type's order the same as the
           // grid's.
-          i = FieldLinks.IndexOf((FieldLinkViewModel)e.NewItems[0]);
+          i = fieldLinks.IndexOf((FieldLinkViewModel)e.NewItems[0]);
           BaseContentType.FieldLinks.Remove(((FieldLinkViewModel)e.NewItems[0]).Link);
           BaseContentType.FieldLinks.Insert(i, ((FieldLinkViewModel)e.NewItems[0]).Link);
           break;
@@ -222,8 +222,7 @@ namespace CECommonUI
       get { return selectedField != null ? selectedField.Name : ""; }
       set
       {
-        // Compares the new name against the field's value rather than its name.
-        if (selectedField != null && !selectedField.Value.Equals(value))
+        if (selectedField != null && !selectedField.Name.Equals(value))
         {
           selectedField.Name = value;
           OnPropertyChanged("SelectedFieldName");

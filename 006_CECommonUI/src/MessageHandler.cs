@@ -89,8 +89,8 @@ namespace CECommonUI
 
     /// <summary>
     /// The Action to take when sending a popup message.
-    /// 1st string is the message content.
-    /// 2nd string is the window header or title.
+    /// 1st string is the window header or title.
+    /// 2nd string is the message content.
     /// </summary>
     public static Action<string, string> SendPopupMessage
     {
@@ -127,8 +127,8 @@ namespace CECommonUI
 
     /// <summary>
     /// The Action to take when sending a popup error.
-    /// 1st string is the message content.
-    /// 2nd string is the window header or title.
+    /// 1st string is the window header or title.
+    /// 2nd string is the message content.
     /// </summary>
     public static Action<string, string> SendPopupError
     {

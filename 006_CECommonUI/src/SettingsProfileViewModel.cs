@@ -177,7 +177,7 @@ namespace CECommonUI
         protected void ShowProgWindow()
         {
             progWindow = new ProgressDialog(() => cts?.Cancel());
-            progWindow.Closed += (s, e) => Dispatcher.CurrentDispatcher.InvokeShutdown();
+            progWindow.Closed += (s, e) => Dispatcher.CurrentDispatcher.BeginInvokeShutdown(DispatcherPriority.Background);
             progWindow.Show();
             _progressWindowWaitHandle.Set();
             Dispatcher.Run();

@@ -19,6 +19,11 @@ namespace Telerik.Windows.Controls
             set => Title = value?.ToString();
         }
 
+        /// <summary>
+        /// The result read after ShowDialog; setting it does not close the window.
+        /// </summary>
+        public new bool? DialogResult { get; set; }
+
         public event EventHandler<WindowPreviewClosedEventArgs> PreviewClosed;
 
         protected override void OnClosing(CancelEventArgs e)
