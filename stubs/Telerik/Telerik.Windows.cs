@@ -1,4 +1,5 @@
-// Stand-in for Telerik UI for WPF, namespace Telerik.Windows: the routed event arguments of the Telerik controls.
+// Stand-in for Telerik UI for WPF, namespace Telerik.Windows: the routed event arguments of the
+// Telerik controls.
 using System.Windows;
 
 namespace Telerik.Windows
