@@ -17,6 +17,7 @@ namespace CECommon.Structures
         Status = Information,
         WARNING = Warning,
         Blocked = Block,
-        Verbose = Debug
+        Verbose = Debug,
+        UPDATE_FEEDBACK = Message
     }
 }

@@ -1,14 +1,12 @@
-using System;
+using CECommon.Settings;
 
 namespace CEActRecognition.Settings
 {
     /// <summary>
     /// An OCR settings profile; results made with it carry its Id.
     /// </summary>
-    public class OcrSettings
+    public class OcrSettings : SettingsProfile
     {
-        public Guid Id { get; set; }
-
         public OcrEngineSettings OcrEngineSettings { get; set; } = new OcrEngineSettings();
     }
 }

@@ -1,0 +1,9 @@
+namespace CECommon.Interfaces
+{
+    /// <summary>
+    /// An object of the settings tree that is saved to and loaded from XML. Members come with the parts that use them.
+    /// </summary>
+    public interface ISettingsObject
+    {
+    }
+}

@@ -1,0 +1,36 @@
+using System;
+using System.Collections.Generic;
+using System.Xml;
+
+namespace CECommon.Interfaces
+{
+    /// <summary>
+    /// A column of a table locator: the locator that finds its value in each row and the values
+    /// found, one a row.
+    /// </summary>
+    public interface ITableLocatorField
+    {
+        Guid LocatorId { get; set; }
+
+        ILocator Locator { get; }
+
+        List<IAlternative> Results { get; }
+
+        /// <summary>
+        /// One-based index of the hit used in a row.
+        /// </summary>
+        int AlternativeIndex { get; }
+
+        /// <summary>
+        /// 1 takes one hit; 0 merges every hit from AlternativeIndex on; above 1 merges up to that
+        /// many.
+        /// </summary>
+        int MaxAlternatives { get; }
+
+        string MergeChars { get; }
+
+        XmlElement SaveToXml(XmlDocument xml);
+
+        List<ValidateResult> Validate(List<Guid> parentIds);
+    }
+}

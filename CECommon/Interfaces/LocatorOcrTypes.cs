@@ -1,0 +1,15 @@
+namespace CECommon.Interfaces
+{
+    /// <summary>
+    /// Where a locator takes a document's text from.
+    /// </summary>
+    public enum LocatorOcrTypes
+    {
+        /// <summary>Text already in the file if there is any, else OCR.</summary>
+        ExistingIfPossibleOrOcr,
+        /// <summary>Text already in the file only; never OCR.</summary>
+        ExistingIfPossible,
+        /// <summary>OCR without looking for text already in the file.</summary>
+        NoOcrOrExisting
+    }
+}

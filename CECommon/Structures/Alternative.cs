@@ -1,0 +1,31 @@
+namespace CECommon.Structures
+{
+    /// <summary>
+    /// A value found by a locator: its text, the line it stands on (whose page it is on), the
+    /// anchors it matched and its confidence.
+    /// </summary>
+    public class Alternative : Interfaces.IAlternative
+    {
+        public string Value { get; set; }
+
+        public OcrLine Line { get; set; }
+
+        public int PageIndex => Line?.PageIndex ?? 0;
+
+        public int MediaIndex { get; set; }
+
+        public int Confidence { get; set; }
+
+        public string FileNameFull { get; set; }
+
+        /// <summary>
+        /// The anchor this alternative is a match of, when it is one.
+        /// </summary>
+        public LocatorAnchor Anchor { get; set; }
+
+        /// <summary>
+        /// The anchors the value matched, separated by " | ".
+        /// </summary>
+        public string MatchedAnchorsString { get; set; }
+    }
+}
