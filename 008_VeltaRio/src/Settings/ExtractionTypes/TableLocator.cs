@@ -1,4 +1,3 @@
-using VeltaRio.Classification;
 using CECommon;
 using CECommon.Interfaces;
 using CECommon.Settings;

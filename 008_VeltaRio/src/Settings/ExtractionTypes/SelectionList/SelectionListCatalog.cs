@@ -8,6 +8,34 @@ using System.Text.Json.Serialization;
 namespace VeltaRio.Settings.ExtractionTypes.SelectionList
 {
     /// <summary>
+    /// A records-retention selection list catalogue as read from its JSON file: the selection lists
+    /// (sources), actors and processes, with the scoring and text normalisation the matcher uses.
+    /// </summary>
+    public sealed class SelectionListCatalog
+    {
+        public string SchemaVersion { get; set; }
+
+        public string CatalogId { get; set; }
+
+        public string CatalogVersion { get; set; }
+
+        public List<SelectionListSource> Sources { get; set; } = new();
+
+        public List<SelectionListActor> Actors { get; set; } = new();
+
+        /// <summary>
+        /// Only processes of these actors take part; empty means all.
+        /// </summary>
+        public List<string> ActiveActorIds { get; set; } = new();
+
+        public List<SelectionListProcess> Processes { get; set; } = new();
+
+        public SelectionListScoring Scoring { get; set; } = new();
+
+        public SelectionListNormalization Normalization { get; set; } = new();
+    }
+
+    /// <summary>
     /// Loaded catalogue together with the full path, lowercase hex SHA-256, write time and length
     /// of the exact bytes that were parsed.
     /// </summary>
