@@ -376,7 +376,7 @@ public sealed class SelectionListEvaluationSummary
             AutoMatchCoverage = Ratio(autoMatches.Count, rows.Count),
             TopOneAccuracy = Ratio(rows.Count(row => row.ProcessCorrect), rows.Count),
             TopThreeAccuracy = Ratio(
-                rows.Count(row => row.Actual.TopCandidateProcessKeys.Contains(
+                rows.Count(row => row.Actual.TopCandidateProcessKeys.Take(3).Contains(
                     row.Golden.ExpectedProcessKey,
                     StringComparer.OrdinalIgnoreCase)),
                 rows.Count),
