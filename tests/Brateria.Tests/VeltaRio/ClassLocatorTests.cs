@@ -10,6 +10,8 @@ using Xunit;
 
 namespace Brateria.Tests.VeltaRio
 {
+    // ProjectsCollection.Projects is shared: the tests that resolve or add projects run one at a time.
+    [Collection("Projects")]
     public class ClassLocatorTests : IDisposable
     {
         private readonly string folder = Directory.CreateTempSubdirectory("classlocator").FullName;

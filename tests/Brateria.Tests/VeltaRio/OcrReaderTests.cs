@@ -8,6 +8,8 @@ using static Brateria.Tests.VeltaRio.OcrText;
 
 namespace Brateria.Tests.VeltaRio
 {
+    // ProjectsCollection.Projects is shared: the tests that resolve or add projects run one at a time.
+    [Collection("Projects")]
     public class OcrReaderTests : IDisposable
     {
         private readonly string folder = Directory.CreateTempSubdirectory("ocrreader").FullName;

@@ -8,6 +8,8 @@ using Xunit;
 
 namespace Brateria.Tests.VeltaRio
 {
+    // ProjectsCollection.Projects is shared: the tests that resolve or add projects run one at a time.
+    [Collection("Projects")]
     public class SelectionListLocatorTests : IDisposable
     {
         private const string Catalog = """
