@@ -1,7 +1,8 @@
 namespace CECommon.Interfaces
 {
     /// <summary>
-    /// A settings object that a view model edits.
+    /// An object of the settings tree that a view model edits and that is saved to and loaded from
+    /// XML. Members come with the parts that use them.
     /// </summary>
     public interface ISettingsObject
     {

@@ -1,12 +1,17 @@
+using System;
 using CECommon.Interfaces;
 
 namespace CECommon.Settings
 {
     /// <summary>
-    /// A named, stored set of settings of one activity.
+    /// A named, stored set of settings of one activity, which other settings refer to by its Id.
+    /// Members come with the parts that use them.
     /// </summary>
+    [Serializable]
     public class SettingsProfile : ISettingsObject
     {
+        public Guid Id { get; set; }
+
         public string Name { get; set; }
 
         /// <summary>
