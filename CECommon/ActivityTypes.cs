@@ -14,6 +14,7 @@ namespace CECommon
         DocumentClassification,
         Extraction,
         KofaxCaptureJob,
-        Alfresco
+        Alfresco,
+        Import
     }
 }

@@ -7,5 +7,10 @@ namespace CECommon
     public static class Global
     {
         public static ExecutingAssembly ExecutingAssembly { get; set; }
+
+        /// <summary>
+        /// Id of the database row of the service this process runs as; 0 until it is looked up.
+        /// </summary>
+        public static int ActiveServiceId { get; set; }
     }
 }

@@ -19,3 +19,9 @@ CREATE TABLE IF NOT EXISTS "Projects" (
     "IsActive" boolean NOT NULL DEFAULT false,
     "LogFolder" varchar(1024)
 );
+
+-- Polling interval (seconds) of a service, and the configuration an active project gives the
+-- services of its type (added after the first tables: databases made before get the columns).
+ALTER TABLE "Services" ADD COLUMN IF NOT EXISTS "PollingInterval" integer NOT NULL DEFAULT 300;
+ALTER TABLE "Projects" ADD COLUMN IF NOT EXISTS "ServiceType" integer;
+ALTER TABLE "Projects" ADD COLUMN IF NOT EXISTS "ConfigFileName" varchar(1024);

@@ -28,5 +28,15 @@ namespace CECommon.Structures
         /// Number of the sub-process that reported the message; 0 for the main process.
         /// </summary>
         public int processId { get; set; }
+
+        /// <summary>
+        /// The document process the message is about, if any.
+        /// </summary>
+        public CECommon.Interfaces.IDocumentProcess DocProcess { get; set; }
+
+        /// <summary>
+        /// True when the message is about sending a mail.
+        /// </summary>
+        public bool IsSendMail { get; set; }
     }
 }

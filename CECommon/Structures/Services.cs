@@ -31,5 +31,10 @@ namespace CECommon.Structures
         public bool IsRestartPending { get; set; }
 
         public bool IsStartPending { get; set; }
+
+        /// <summary>
+        /// Seconds the service waits between two polling passes.
+        /// </summary>
+        public int PollingInterval { get; set; }
     }
 }

@@ -13,6 +13,11 @@ namespace VeltaRio.Settings
     {
         public static List<BaseLocator> AllItems { get; set; } = new List<BaseLocator>();
 
+        /// <summary>
+        /// The classification locators of the configuration (each is also in AllItems).
+        /// </summary>
+        public static List<BaseLocator> ClassLocators { get; set; } = new List<BaseLocator>();
+
         public static ILocator GetItem(Guid id)
         {
             return AllItems.FirstOrDefault(p => p.Id.Equals(id));
