@@ -1,0 +1,27 @@
+using System.Collections.Generic;
+using CECommon.Interfaces;
+using CEImport.ComponentProcess;
+using CEImport.Data;
+
+namespace CEImport
+{
+    /// <summary>
+    /// The processing of one imported document set. Members come with the parts that use them.
+    /// </summary>
+    public class BaseDocumentProcess : IDocumentProcess
+    {
+        public int ProcessId { get; set; }
+
+        /// <summary>
+        /// The process's database record; null until it is stored.
+        /// </summary>
+        public Processes EntityProcess { get; set; }
+
+        public List<ProcessException> Exceptions { get; } = new List<ProcessException>();
+
+        public void AddException(ProcessException exception)
+        {
+            Exceptions.Add(exception);
+        }
+    }
+}

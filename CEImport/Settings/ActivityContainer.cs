@@ -1,0 +1,12 @@
+using CECommon;
+
+namespace CEImport.Settings
+{
+    /// <summary>
+    /// One activity (step) of a workflow. Members come with the parts that use them.
+    /// </summary>
+    public class ActivityContainer
+    {
+        public ActivityTypes ActivityType { get; set; }
+    }
+}

@@ -1,0 +1,41 @@
+using System;
+using System.IO;
+using System.Net;
+using System.Xml;
+using CECommon;
+
+namespace CEImport.Settings
+{
+    /// <summary>
+    /// The licence of the installation. Members come with the parts that use them.
+    /// </summary>
+    public class LicenseSettings
+    {
+        /// <summary>
+        /// Name of this server as licences and the database name it: names longer than 15
+        /// characters come from DNS, shorter ones from the machine name (NetBIOS limit).
+        /// </summary>
+        public static string ServerName
+        {
+            get { return Dns.GetHostName().Length <= 15 ? Environment.MachineName : Dns.GetHostName(); }
+        }
+
+        /// <summary>
+        /// Full name of the licence file in force.
+        /// </summary>
+        public string ActivatedLicenseFile { get; set; }
+
+        /// <summary>
+        /// Reads the activated licence file; throws when none is set or the file is not there.
+        /// </summary>
+        public void LoadLicense()
+        {
+            File.ReadAllText(ActivatedLicenseFile);
+        }
+
+        public void LoadFromXml(XmlNode xnMain, bool optional)
+        {
+            ActivatedLicenseFile = SettingsLoader.LoadString(xnMain, "ActivatedLicenseFile", optional);
+        }
+    }
+}
