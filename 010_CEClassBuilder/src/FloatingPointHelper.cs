@@ -1,3 +1,4 @@
+using System;
 using System.Runtime.InteropServices;
 
 namespace CEClassBuilder
@@ -10,9 +11,13 @@ namespace CEClassBuilder
         [DllImport("api-ms-win-crt-runtime-l1-1-0.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "_fpreset")]
         public static extern int _fpreset();
 
+        /// <summary>
+        /// The Universal C Runtime is Windows': elsewhere there is no _fpreset to call.
+        /// </summary>
         public static void Reset()
         {
-            _fpreset();
+            if (OperatingSystem.IsWindows())
+                _fpreset();
         }
     }
 }

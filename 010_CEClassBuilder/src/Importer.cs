@@ -8,10 +8,6 @@ using System.Reflection;
 using System.Net;
 using System.Diagnostics;
 using VeltaRio;
-using CECommon.Utilities;
-using VeltaRio.Pdf;
-using VeltaRio.Xml;
-using VeltaRio.Interfaces;
 using VeltaRio.Settings;
 using VeltaRio.Settings.ExtractionTypes;
 using CEActRecognition.Engines;
@@ -29,7 +25,6 @@ using Microsoft.Extensions.Configuration;
 using CEImport.Settings;
 using CEImport.ComponentProcess;
 using CEClassBuilder.Exceptions;
-using VeltaRio.Settings.Word;
 
 namespace CEClassBuilder
 {
@@ -172,7 +167,7 @@ namespace CEClassBuilder
 
                 baseSettings.LoadFromXml(configFile, false, false);
                 BaseSettings.SetLastPublishRefresh();
-                baseSettings.LoggingSettings.CurrentLogFileName = DateTime.Now.ToString();
+                baseSettings.LoggingSettings.CurrentLogFileName = baseSettings.LoggingSettings.GetLogFileName();
 
                 AddMessage($"Loaded configuration file: {configFile}", 0);
 
@@ -203,7 +198,8 @@ namespace CEClassBuilder
 
         /// <summary>
         /// The worker thread is set to STA before Start, since apartment state cannot be changed
-        /// once a thread is running.
+        /// once a thread is running. Only Windows has COM apartments: elsewhere the thread starts
+        /// without one.
         /// </summary>
         public void Execute(ServiceBase service)
         {
@@ -213,7 +209,7 @@ namespace CEClassBuilder
             {
                 cts = new CancellationTokenSource();
                 ThreadWorker = new Thread(PollingLoop);
-                ThreadWorker.SetApartmentState(ApartmentState.STA);
+                ThreadWorker.TrySetApartmentState(ApartmentState.STA);
                 ThreadWorker.Start();
             }
             catch (Exception ex)
@@ -280,8 +276,8 @@ namespace CEClassBuilder
                         progress = new ConsoleProgress<ProgressMessage>(data => UpdateProgress(data));
                     // Cleared at the start of each pass so Stop waits for this pass to finish.
                     IsExecutionFinished = false;
-                    // Each pass writes to a log file named after the current timestamp.
-                    baseSettings.LoggingSettings.CurrentLogFileName = DateTime.Now.ToString();
+                    // Each pass writes to the log file of the current day.
+                    baseSettings.LoggingSettings.CurrentLogFileName = baseSettings.LoggingSettings.GetLogFileName();
 
                     var reportData = new ReportDataHandler(null, this.progress, cts.Token);
 
@@ -312,7 +308,7 @@ namespace CEClassBuilder
                             AddErrMessage("Error synchronizing database: " + ex.Message, ex, null, false);
                             // Any database failure on the first pass is rethrown as this type,
                             // which the general handler catches; the loop then waits and retries.
-                            throw new CEImport.Exceptions.FailedDatabaseConnectionException("Error connecting to Brateria database: " + ex.Message);
+                            throw new FailedDatabaseConnectionException("Error connecting to Brateria database: " + ex.Message);
                         }
 
                         reportData.UpdateServiceState(baseSettings.DataBaseSettings, ServiceStates.Polling);

@@ -72,9 +72,7 @@ namespace CEClassBuilder
                     try
                     {
                         var frDoc = engineHolder.Engine.CreateFRDocument();
-                        // Loads from the file path with the ".pdf" extension removed, so the
-                        // sample is read from a folder sharing the file's base name.
-                        frDoc.LoadFromFolder(Path.ChangeExtension(fileInfo.FullName, null));
+                        frDoc.AddImageFile(fileInfo.FullName);
                         var frObject = engineHolder.ClassificationEngine.CreateObjectFromDocument(frDoc);
                         // Samples usable only by the image classifier are rejected; the failure is
                         // reported and the file skipped.
