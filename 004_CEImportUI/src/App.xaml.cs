@@ -6,7 +6,6 @@ using System.Linq;
 using System.Windows;
 using Telerik.Windows.Controls;
 using System.Windows.Media;
-using Telerik.Windows.Controls.Windows8Palette;
 using System.Windows.Threading;
 using System.Windows.Controls;
 using System.Windows.Documents;
@@ -47,6 +46,7 @@ namespace CEImportUI
                 // HandlePopupMessage marshals to the UI thread, so shared code may raise
                 // SendPopupMessage from any thread.
                 MessageHandler.SendPopupMessage += messageErrorAction;
+                MessageHandler.SendPopupError += ShowPopupError;
 
                 // Create and show the main window
                 app = new MainWindow();

@@ -29,7 +29,7 @@ namespace CEImportUI
         /// Null means idle. Both commands' CanExecute read this, so every change must be followed
         /// by InvalidateCanExecute.
         /// </summary>
-        private CEImport.Importer Importer { get; set; }
+        private CEClassBuilder.Importer Importer { get; set; }
         private RadObservableCollection<String> textLines;
 
         public event TextLinesFilledHandler TextLinesFilled;
@@ -96,7 +96,7 @@ namespace CEImportUI
         /// </summary>
         public void ExecuteByService(ServiceBase service)
         {
-            this.Importer = new CEImport.Importer(true);
+            this.Importer = new CEClassBuilder.Importer(true);
             this.Importer.Execute(service);
         }
 
@@ -115,7 +115,7 @@ namespace CEImportUI
                     this.UpdateWindow(data);
                 });
 
-                Importer = new CEImport.Importer(progress);
+                Importer = new CEClassBuilder.Importer(progress);
                 ExecuteCommand.InvalidateCanExecute();
                 StopExecutionCommand.InvalidateCanExecute();
                 Importer.Execute(null);

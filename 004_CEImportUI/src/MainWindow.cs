@@ -11,7 +11,7 @@ namespace CEImportUI
     /// </summary>
     public partial class MainWindow : RadWindow
     {
-        protected CEImport.Importer importer;
+        protected CEClassBuilder.Importer importer;
 
         public MainWindow()
         {
