@@ -26,11 +26,14 @@ namespace CEImport.Settings
         public string ActivatedLicenseFile { get; set; }
 
         /// <summary>
-        /// Reads the activated licence file; throws when none is set or the file is not there.
+        /// Reads the activated licence file; throws when none is set or the file is not there. Its
+        /// content is verified with the licence key pair, which this build does not hold, so no
+        /// file passes.
         /// </summary>
         public void LoadLicense()
         {
             File.ReadAllText(ActivatedLicenseFile);
+            throw new InvalidOperationException("The licence file could not be verified: " + ActivatedLicenseFile);
         }
 
         public void LoadFromXml(XmlNode xnMain, bool optional)
