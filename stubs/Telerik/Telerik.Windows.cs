@@ -6,5 +6,12 @@ namespace Telerik.Windows
 {
     public class RadRoutedEventArgs : RoutedEventArgs
     {
+        public RadRoutedEventArgs()
+        {
+        }
+
+        public RadRoutedEventArgs(RoutedEvent routedEvent, object source) : base(routedEvent, source)
+        {
+        }
     }
 }
