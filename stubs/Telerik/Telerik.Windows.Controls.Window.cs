@@ -1,5 +1,6 @@
 // Stand-in for Telerik UI for WPF, namespace Telerik.Windows.Controls: RadWindow (a WPF Window with
-// a Header, PreviewClosed and the Alert dialog), DialogParameters and the Windows8 theme palette.
+// a Header, PreviewClosed, Closed and the Alert dialog), DialogParameters and the Windows8 theme
+// palette.
 using System;
 using System.ComponentModel;
 using System.Windows;
@@ -26,10 +27,20 @@ namespace Telerik.Windows.Controls
 
         public event EventHandler<WindowPreviewClosedEventArgs> PreviewClosed;
 
+        public new event EventHandler<WindowClosedEventArgs> Closed;
+
         protected override void OnClosing(CancelEventArgs e)
         {
             PreviewClosed?.Invoke(this, new WindowPreviewClosedEventArgs());
             base.OnClosing(e);
+        }
+
+        public void BringToFront() => Activate();
+
+        protected override void OnClosed(EventArgs e)
+        {
+            base.OnClosed(e);
+            Closed?.Invoke(this, new WindowClosedEventArgs());
         }
 
         /// <summary>
@@ -50,6 +61,10 @@ namespace Telerik.Windows.Controls
     }
 
     public class WindowPreviewClosedEventArgs : EventArgs
+    {
+    }
+
+    public class WindowClosedEventArgs : EventArgs
     {
     }
 

@@ -1,6 +1,7 @@
 // Stand-in for Telerik UI for WPF, namespace Telerik.Windows.Controls: the view-model base, the
-// delegate command and the visual-tree helper ParentOfType.
+// delegate command and the visual-tree helpers ParentOfType and ChildrenOfType.
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows;
 using System.Windows.Input;
@@ -59,6 +60,24 @@ namespace Telerik.Windows.Controls
             while (parent != null && !(parent is T))
                 parent = VisualTreeHelper.GetParent(parent);
             return parent as T;
+        }
+    }
+
+    public static class ChildrenOfTypeExtensions
+    {
+        /// <summary>
+        /// The visual descendants of type T, depth first.
+        /// </summary>
+        public static IEnumerable<T> ChildrenOfType<T>(this DependencyObject element) where T : DependencyObject
+        {
+            for (int i = 0; i < VisualTreeHelper.GetChildrenCount(element); i++)
+            {
+                DependencyObject child = VisualTreeHelper.GetChild(element, i);
+                if (child is T match)
+                    yield return match;
+                foreach (T descendant in child.ChildrenOfType<T>())
+                    yield return descendant;
+            }
         }
     }
 }
