@@ -24,6 +24,15 @@ namespace Telerik.Windows.Data
                 ResumeNotifications();
         }
 
+        /// <summary>
+        /// Inserts the items in their order from index on.
+        /// </summary>
+        public void InsertRange(IEnumerable<T> items, int index)
+        {
+            foreach (T item in items)
+                Insert(index++, item);
+        }
+
         public void SuspendNotifications()
         {
             notificationsSuspended = true;
