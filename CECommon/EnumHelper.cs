@@ -12,7 +12,7 @@ namespace CECommon
         /// One pair per value in declaration order: Key is the value's name, Value its description
         /// (the name when it has no Description attribute).
         /// </summary>
-        public static List<KeyValuePair<string, string>> GetAllValuesAndDescriptions<T>() where T : Enum
+        public static List<KeyValuePair<string, string>> GetAllValuesAndDescriptions<T>() where T : struct
         {
             return Enum.GetValues(typeof(T)).Cast<Enum>()
                 .Select(value => new KeyValuePair<string, string>(value.ToString(), Description(value)))

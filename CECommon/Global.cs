@@ -12,5 +12,20 @@ namespace CECommon
         /// Id of the database row of the service this process runs as; 0 until it is looked up.
         /// </summary>
         public static int ActiveServiceId { get; set; }
+
+        /// <summary>
+        /// Id of the loaded configuration (its project), from which relative paths start.
+        /// </summary>
+        public static Guid LoadedConfigId { get; set; }
+
+        /// <summary>
+        /// The application (plugin) the loaded configuration is for.
+        /// </summary>
+        public static Applications LoadedPlugin { get; set; }
+
+        /// <summary>
+        /// Old id to new id of the items given new ids while one paste runs; null otherwise.
+        /// </summary>
+        public static Dictionary<Guid, Guid> UpdatedStoredIds { get; set; }
     }
 }

@@ -103,7 +103,7 @@ namespace SolveRia
             }
             BaseAccountSettings account = baseAccount;
             cts = new CancellationTokenSource();
-            CEImport.Importer importer = new CEImport.Importer(null, true);
+            CEClassBuilder.Importer importer = new CEClassBuilder.Importer(null, true);
             Progress<object> progress = new Progress<object>(data =>
             {
                 UpdateWindow(data);
@@ -172,7 +172,7 @@ namespace SolveRia
             try
             {
                 cts = new CancellationTokenSource();
-                CEImport.Importer importer = new CEImport.Importer(null, true);
+                CEClassBuilder.Importer importer = new CEClassBuilder.Importer(null, true);
 
                 Progress<object> progress = new Progress<object>(data =>
                 {

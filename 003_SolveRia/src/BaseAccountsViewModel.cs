@@ -1,6 +1,5 @@
 using CECommon;
 using CECommonUI;
-using CECommonUI.CEActViewerViewModel;
 using CEImport.Settings;
 using SolveRia.Properties;
 using System;

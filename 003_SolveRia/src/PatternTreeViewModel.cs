@@ -12,7 +12,7 @@ using System.Reflection;
 using System.Windows;
 using CECommonUI;
 using CEImport.Settings;
-using CEImport.Settings.Patterns.PatternTypes;
+using VeltaRio.Settings.Patterns.PatternTypes;
 using System.ComponentModel;
 
 namespace SolveRia
@@ -146,6 +146,19 @@ namespace SolveRia
             Pattern.StoreItems();
             Clipboard.SetData(typeof(TPattern).ToString() + Assembly.GetExecutingAssembly().GetName().Version.ToString(), Pattern);
             Pattern.UnStoreItems();
+        }
+
+        /// <summary>
+        /// Adds a copy of the pattern on the clipboard as a child, its items found again by id.
+        /// </summary>
+        public override void PastePattern()
+        {
+            if (CanPastePattern)
+            {
+                TPattern pattern = ObjectCopier.Clone(Clipboard.GetData(typeof(TPattern).ToString() + Assembly.GetExecutingAssembly().GetName().Version.ToString()) as TPattern);
+                pattern.UnStoreItems();
+                Children.Add(new PatternTreeViewModel<TEnum, TPattern>(this, pattern, AllowAllPatternTypes));
+            }
         }
 
         /// <summary>

@@ -3,9 +3,9 @@ using System.Windows.Controls;
 namespace SolveRia;
 
 /// <summary>Interaction logic for PatternTypePeriodView.xaml</summary>
-public partial class PatternTypePeriod : UserControl
+public partial class PatternTypePeriodView : UserControl
 {
-    public PatternTypePeriod()
+    public PatternTypePeriodView()
     {
         InitializeComponent();
     }

@@ -5,7 +5,6 @@ using System.Linq;
 using System.Collections.Generic;
 
 using CECommon;
-using CECommon.Archive;
 using CECommon.Settings;
 
 using CECommonUI;

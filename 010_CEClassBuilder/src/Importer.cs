@@ -25,6 +25,13 @@ using Microsoft.Extensions.Configuration;
 using CEImport.Settings;
 using CEImport.ComponentProcess;
 using CEClassBuilder.Exceptions;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text.RegularExpressions;
+using CEActMailNotification.Settings;
+using MailKit.Net.Smtp;
+using MailKit.Security;
+using MimeKit;
 
 namespace CEClassBuilder
 {
@@ -56,6 +63,10 @@ namespace CEClassBuilder
         /// </summary>
         private IProgress<ProgressMessage> synch;
         private bool isRunAsService = false;
+        /// <summary>
+        /// Set by the designer's entry: the importer runs tests, not imports.
+        /// </summary>
+        private bool isTest = false;
         /// <summary>
         /// Created lazily in PollingLoop when null, so the service constructor can leave it unset.
         /// </summary>
@@ -130,10 +141,56 @@ namespace CEClassBuilder
             LoadSettings(Configuration);
         }
 
+        /// <summary>
+        /// Designer entry (connection and mail tests): the configuration is the one the designer
+        /// has open, so none is read here; messages are echoed through synch.
+        /// </summary>
+        public Importer(IProgress<ProgressMessage> synch, bool isTest)
+        {
+            this.synch = synch;
+            this.isTest = isTest;
+        }
+
         #endregion
 
         #region Public Methods
         public Services ActiveServiceSettings { get; set; }
+
+        /// <summary>
+        /// The PST files in the folder (and its sub folders when the account's ImportPstRecursive)
+        /// whose names match the account's FileNamePattern.
+        /// </summary>
+        public List<CEFileInfo> ListPstFiles(BaseAccountSettings account, string folder)
+        {
+            Regex fileNamePattern = new Regex(string.IsNullOrEmpty(account.FileNamePattern) ? ".*" : account.FileNamePattern, RegexOptions.IgnoreCase);
+            return Directory.EnumerateFiles(folder, "*.pst", account.ImportPstRecursive ? SearchOption.AllDirectories : SearchOption.TopDirectoryOnly)
+                .Where(p => fileNamePattern.IsMatch(Path.GetFileName(p)))
+                .Select(p => new CEFileInfo(p))
+                .ToList();
+        }
+
+        /// <summary>
+        /// Sends a test mail to the address through the profile's SMTP server.
+        /// </summary>
+        public void SendTestMail(OutgoingMailSettings settings, string to, CancellationToken ct, IProgress<object> progress)
+        {
+            var message = new MimeMessage();
+            message.From.Add(MailboxAddress.Parse(settings.From));
+            message.To.Add(MailboxAddress.Parse(to));
+            message.Subject = "Test mail";
+            message.Body = new TextPart("plain") { Text = "Test mail sent by " + Environment.MachineName };
+
+            using (var client = new SmtpClient())
+            {
+                progress?.Report("Connecting to " + settings.HostName + ":" + settings.Port);
+                client.Connect(settings.HostName, settings.Port, SecureSocketOptions.Auto, ct);
+                if (!string.IsNullOrEmpty(settings.UserName))
+                    client.Authenticate(settings.UserName, settings.PassWord ?? "", ct);
+                client.Send(message, ct);
+                client.Disconnect(true, ct);
+            }
+            progress?.Report("Test mail sent to " + to);
+        }
 
         public FolderSettings FolderSettings { get { return baseSettings.FolderSettings; } }
 

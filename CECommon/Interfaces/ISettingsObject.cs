@@ -6,5 +6,6 @@ namespace CECommon.Interfaces
     /// </summary>
     public interface ISettingsObject
     {
+        string Name { get; }
     }
 }

@@ -10,6 +10,14 @@ namespace CECommon.Interfaces
         Database,
         Function,
         Classification,
-        SelectionList
+        SelectionList,
+        Barcode,
+        Zone,
+        Combo,
+        Script,
+        Default,
+        Tag,
+        Set,
+        Custom
     }
 }

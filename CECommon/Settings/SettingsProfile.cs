@@ -18,5 +18,11 @@ namespace CECommon.Settings
         /// True for the built-in default profile, which no workflow step has set up.
         /// </summary>
         public bool IsDefault { get; set; }
+
+        /// <summary>
+        /// True when the profile was changed since it was loaded or saved.
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public bool IsDirty { get; set; }
     }
 }

@@ -38,5 +38,11 @@ namespace CECommon.Structures
         /// True when the message is about sending a mail.
         /// </summary>
         public bool IsSendMail { get; set; }
+
+        /// <summary>
+        /// An object the message carries (of ProgressTypes.List), e.g. an item found by a
+        /// connection test.
+        /// </summary>
+        public object Object { get; set; }
     }
 }

@@ -18,6 +18,10 @@ namespace CECommon.Structures
         WARNING = Warning,
         Blocked = Block,
         Verbose = Debug,
-        UPDATE_FEEDBACK = Message
+        UPDATE_FEEDBACK = Message,
+        Basic,
+        Detailed,
+        FailedFile,
+        List
     }
 }

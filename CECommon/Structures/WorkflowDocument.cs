@@ -9,6 +9,26 @@ namespace CECommon.Structures
     /// </summary>
     public class WorkflowDocument
     {
+        public WorkflowDocument()
+        {
+        }
+
+        /// <summary>
+        /// A document of one file, with one medium.
+        /// </summary>
+        public WorkflowDocument(string originalFileName, string storedFullName, MailAttachmentTypes attachmentType = MailAttachmentTypes.Document)
+        {
+            OriginalFileName = originalFileName;
+            StoredFullName = storedFullName;
+            AttachmentType = attachmentType;
+            Media.Add(new Medium());
+        }
+
+        /// <summary>
+        /// For an attachment of a mail, whether it is a document or inline.
+        /// </summary>
+        public MailAttachmentTypes AttachmentType { get; set; }
+
         public string StoredFullName { get; set; }
 
         public string OriginalFileName { get; set; }

@@ -32,6 +32,11 @@ namespace CEImport.Settings
         public FolderSettings FolderSettings { get; set; } = new FolderSettings();
 
         /// <summary>
+        /// The import accounts of the loaded configuration.
+        /// </summary>
+        public static List<BaseAccountSettings> AccountList { get; set; } = new List<BaseAccountSettings>();
+
+        /// <summary>
         /// When the configuration file was last saved.
         /// </summary>
         public DateTime ModifiedDateTime { get; set; }
@@ -69,6 +74,10 @@ namespace CEImport.Settings
             LoggingSettings.LoadFromXml(xnMain.SelectSingleNode("LoggingSettings"), optional);
             LicenseSettings.LoadFromXml(xnMain.SelectSingleNode("LicenseSettings"), optional);
 
+            AccountList = new List<BaseAccountSettings>();
+            foreach (XmlNode xnAccount in xnMain.SelectNodes("Accounts/Account"))
+                AccountList.Add(BaseAccountSettings.LoadFromXml(xnAccount));
+
             LocatorsCollection.AllItems = new List<BaseLocator>();
             LocatorsCollection.ClassLocators = new List<BaseLocator>();
             foreach (XmlNode xnLocator in xnMain.SelectNodes("ClassLocators/Locator"))
@@ -78,6 +87,24 @@ namespace CEImport.Settings
                 if (LocatorsCollection.AllItems.Contains(locator))
                     LocatorsCollection.ClassLocators.Add(locator);
             }
+        }
+
+        /// <summary>
+        /// Writes the configuration file, each part under the element LoadFromXml reads it from:
+        /// the accounts under Accounts.
+        /// </summary>
+        public void SaveToXml(string fileName)
+        {
+            XmlDocument xml = new XmlDocument();
+            XmlElement xnMain = xml.CreateElement("CEBaseSettings");
+            xml.AppendChild(xnMain);
+
+            XmlElement xnAccounts = xml.CreateElement("Accounts");
+            xnMain.AppendChild(xnAccounts);
+            foreach (BaseAccountSettings account in AccountList)
+                xnAccounts.AppendChild(account.SaveToXml(xml));
+
+            xml.Save(fileName);
         }
 
         /// <summary>

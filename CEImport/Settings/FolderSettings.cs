@@ -5,5 +5,9 @@ namespace CEImport.Settings
     /// </summary>
     public class FolderSettings
     {
+        /// <summary>
+        /// The working folder imports and tests write their files to.
+        /// </summary>
+        public string TempFolder { get; set; }
     }
 }

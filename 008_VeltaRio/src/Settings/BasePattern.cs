@@ -1,0 +1,173 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text.RegularExpressions;
+using System.Threading;
+using CECommon.Interfaces;
+using CECommon.Structures;
+using VeltaRio.Settings.Patterns.PatternTypes;
+
+namespace VeltaRio.Settings
+{
+    /// <summary>
+    /// A condition on an imported object: a match of its type and object, or AND, OR, NOT of the
+    /// child patterns. Subclasses name the types (PatternTypeString), give each its settings
+    /// object and say whether a match pattern matches.
+    /// </summary>
+    [Serializable]
+    public abstract class BasePattern
+    {
+        private string patternTypeString = "All";
+
+        public List<BasePattern> Patterns { get; set; } = new List<BasePattern>();
+
+        public MatchLogic MatchLogic { get; set; }
+
+        public MatchObjectTypes MatchObjectType { get; set; }
+
+        public MatchComparators MatchComparator { get; set; }
+
+        public string MatchObject { get; set; } = "";
+
+        public Dictionary Dictionary { get; set; }
+
+        /// <summary>
+        /// The type's name; setting it gives the pattern a new settings object of that type.
+        /// "All" matches everything.
+        /// </summary>
+        public string PatternTypeString
+        {
+            get { return patternTypeString; }
+            set
+            {
+                patternTypeString = value;
+                PatternTypeObject = CreatePatternTypeObject(value);
+            }
+        }
+
+        public PatternTypeSimple PatternTypeObject { get; set; }
+
+        /// <summary>
+        /// The settings object of a type; the plain types have a PatternTypeSimple.
+        /// </summary>
+        protected virtual PatternTypeSimple CreatePatternTypeObject(string patternType)
+        {
+            return new PatternTypeSimple();
+        }
+
+        /// <summary>
+        /// Whether a match pattern of a type other than All matches the object.
+        /// </summary>
+        protected abstract bool IsMatchPattern(ImportInfo info, bool ignorePageRestrictions, IProgress<ProgressMessage> progress, CancellationToken ct, Guid configId, IDocumentProcess docProcess, bool stopOnFirst);
+
+        /// <summary>
+        /// A match pattern starts as type All; a pattern that combines others keeps its children.
+        /// </summary>
+        public void SetMatchLogic(MatchLogic matchLogic)
+        {
+            MatchLogic = matchLogic;
+            if (matchLogic == MatchLogic.Match)
+            {
+                Patterns.Clear();
+                PatternTypeString = "All";
+            }
+        }
+
+        /// <summary>
+        /// AND: every child matches (so none is a match); OR: one child matches; NOT: its child does
+        /// not match; a match pattern of type All always matches.
+        /// </summary>
+        public bool IsMatch(ImportInfo info, bool ignorePageRestrictions, IProgress<ProgressMessage> progress, CancellationToken ct, Guid configId, IDocumentProcess docProcess, bool stopOnFirst)
+        {
+            ct.ThrowIfCancellationRequested();
+            switch (MatchLogic)
+            {
+                case MatchLogic.AND:
+                    return Patterns.All(p => p.IsMatch(info, ignorePageRestrictions, progress, ct, configId, docProcess, stopOnFirst));
+                case MatchLogic.OR:
+                    return Patterns.Any(p => p.IsMatch(info, ignorePageRestrictions, progress, ct, configId, docProcess, stopOnFirst));
+                case MatchLogic.NOT:
+                    return !Patterns.Any(p => p.IsMatch(info, ignorePageRestrictions, progress, ct, configId, docProcess, stopOnFirst));
+                default:
+                    return PatternTypeString.Equals("All") || IsMatchPattern(info, ignorePageRestrictions, progress, ct, configId, docProcess, stopOnFirst);
+            }
+        }
+
+        /// <summary>
+        /// Whether a text matches the match object, read as MatchObjectType and placed as
+        /// MatchComparator says, ignoring case. A null text is empty.
+        /// </summary>
+        public bool IsMatchText(string text)
+        {
+            if (MatchObjectType == MatchObjectTypes.Dictionary)
+                throw new NotSupportedException("Dictionary '" + Dictionary?.Name + "' has no values to match");
+            string pattern = MatchObjectType == MatchObjectTypes.Fixed ? Regex.Escape(MatchObject ?? "") : MatchObject ?? "";
+            switch (MatchComparator)
+            {
+                case MatchComparators.Equals:
+                    pattern = "^(?:" + pattern + ")$";
+                    break;
+                case MatchComparators.StartsWith:
+                    pattern = "^(?:" + pattern + ")";
+                    break;
+                case MatchComparators.EndsWith:
+                    pattern = "(?:" + pattern + ")$";
+                    break;
+            }
+            return Regex.IsMatch(text ?? "", pattern, RegexOptions.IgnoreCase);
+        }
+
+        /// <summary>
+        /// Whether a count compares with a pattern's count as the logic says.
+        /// </summary>
+        public static bool Compare(int value, CompareLogic logic, int count)
+        {
+            switch (logic)
+            {
+                case CompareLogic.NotEqual: return value != count;
+                case CompareLogic.GreaterThan: return value > count;
+                case CompareLogic.GreaterOrEqual: return value >= count;
+                case CompareLogic.LessThan: return value < count;
+                case CompareLogic.LessOrEqual: return value <= count;
+                default: return value == count;
+            }
+        }
+
+        /// <summary>
+        /// Keeps the items the patterns refer to as their ids (before a copy).
+        /// </summary>
+        public void StoreItems()
+        {
+            PatternTypeObject?.StoreItems();
+            Patterns.ForEach(p => p.StoreItems());
+        }
+
+        /// <summary>
+        /// Finds the items the patterns refer to by their ids again.
+        /// </summary>
+        public void UnStoreItems()
+        {
+            PatternTypeObject?.UnStoreItems();
+            Patterns.ForEach(p => p.UnStoreItems());
+        }
+
+        /// <summary>
+        /// How many patterns of the tree run the script class.
+        /// </summary>
+        public int HasScriptCnt(string scriptClass)
+        {
+            return ((PatternTypeObject as PatternTypeScript)?.ScriptClass == scriptClass && scriptClass != null ? 1 : 0)
+                + Patterns.Sum(p => p.HasScriptCnt(scriptClass));
+        }
+
+        /// <summary>
+        /// Makes the patterns of the tree that run one script class run another.
+        /// </summary>
+        public void ReplaceScript(string oldName, string newName)
+        {
+            if (PatternTypeObject is PatternTypeScript script && script.ScriptClass == oldName)
+                script.ScriptClass = newName;
+            Patterns.ForEach(p => p.ReplaceScript(oldName, newName));
+        }
+    }
+}

@@ -1,0 +1,14 @@
+namespace CECommon
+{
+    /// <summary>
+    /// What a rule applies to: files or mails. Callers spell each one two ways (the rule screen
+    /// Default/Brateria, the pattern trees File/Mail): the second spelling is the same value.
+    /// </summary>
+    public enum Applications
+    {
+        File,
+        Mail,
+        Default = File,
+        Brateria = Mail
+    }
+}
