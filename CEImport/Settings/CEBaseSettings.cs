@@ -91,13 +91,19 @@ namespace CEImport.Settings
 
         /// <summary>
         /// Writes the configuration file, each part under the element LoadFromXml reads it from:
-        /// the accounts under Accounts.
+        /// logging, licence, the accounts under Accounts.
         /// </summary>
         public void SaveToXml(string fileName)
         {
             XmlDocument xml = new XmlDocument();
             XmlElement xnMain = xml.CreateElement("CEBaseSettings");
             xml.AppendChild(xnMain);
+
+            foreach (var (part, name, value) in new[] { ("LoggingSettings", "Enabled", LoggingSettings.Enabled.ToString()), ("LoggingSettings", "LogFolder", LoggingSettings.LogFolder), ("LoggingSettings", "ProgressType", LoggingSettings.ProgressType.ToString()), ("LicenseSettings", "ActivatedLicenseFile", LicenseSettings.ActivatedLicenseFile) })
+            {
+                XmlNode xnPart = xnMain.SelectSingleNode(part) ?? xnMain.AppendChild(xml.CreateElement(part));
+                xnPart.AppendChild(xml.CreateElement(name)).InnerText = value ?? "";
+            }
 
             XmlElement xnAccounts = xml.CreateElement("Accounts");
             xnMain.AppendChild(xnAccounts);
