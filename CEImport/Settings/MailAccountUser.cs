@@ -31,8 +31,6 @@ namespace CEImport.Settings
 
         public string ClientSecret { get; set; }
 
-        public string TenantId { get; set; }
-
         public bool IsWindowsAuthentication { get; set; }
 
         public bool Enabled { get; set; } = true;
