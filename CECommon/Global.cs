@@ -12,5 +12,14 @@ namespace CECommon
         /// Id of the database row of the service this process runs as; 0 until it is looked up.
         /// </summary>
         public static int ActiveServiceId { get; set; }
+
+        /// <summary>
+        /// Old id -> new id of the items a paste stored anew; set only while a paste runs.
+        /// </summary>
+        public static Dictionary<Guid, Guid> UpdatedStoredIds { get; set; }
+
+        public static ExecutionModes ExecutionMode { get; set; }
+
+        public static Applications LoadedPlugin { get; set; }
     }
 }

@@ -34,7 +34,7 @@ namespace SolveRia
             {
                 switch (activity.ActivityType)
                 {
-                    case ActivityTypes.Condition:
+                    case ActivityTypes.RuleCondition:
                         AddNode(new RuleConditionNode(activity, Rulesflow));
                         break;
                     case ActivityTypes.Process:

@@ -1,4 +1,5 @@
 using CECommon.Settings;
+using CECommon.Structures;
 
 namespace CECommon.Interfaces
 {
@@ -7,10 +8,30 @@ namespace CECommon.Interfaces
     /// </summary>
     public interface IActivityContainer
     {
-        string Name { get; }
+        Guid Id { get; }
+
+        string Name { get; set; }
+
+        string Description { get; set; }
 
         ActivityTypes ActivityType { get; }
 
         SettingsProfile ActivitySettings { get; }
+
+        /// <summary>
+        /// Id of the settings profile the activity runs with.
+        /// </summary>
+        Guid ActivitySettingsId { get; set; }
+
+        /// <summary>
+        /// Where the flow goes on from this activity (the targets are other activities' ids).
+        /// </summary>
+        List<WorkflowEndPoint> EndPoints { get; }
+
+        /// <summary>
+        /// The one end point of an activity that leads to a single next activity; null when it
+        /// has none.
+        /// </summary>
+        WorkflowEndPoint SingleEndPoint { get; }
     }
 }

@@ -1,12 +1,12 @@
-using CECommon;
+using System;
 
 namespace CEImport.Settings
 {
     /// <summary>
     /// One activity (step) of a workflow. Members come with the parts that use them.
     /// </summary>
-    public class ActivityContainer
+    [Serializable]
+    public class ActivityContainer : ActivityContainerBase
     {
-        public ActivityTypes ActivityType { get; set; }
     }
 }

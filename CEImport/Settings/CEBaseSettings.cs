@@ -2,8 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Xml;
+using CEActRouting.Settings;
 using CECommon;
+using CECommon.Interfaces;
+using CECommon.Settings;
 using CECommon.Structures;
 using VeltaRio.Settings;
 using VeltaRio.Settings.ExtractionTypes;
@@ -35,6 +39,16 @@ namespace CEImport.Settings
         /// When the configuration file was last saved.
         /// </summary>
         public DateTime ModifiedDateTime { get; set; }
+
+        /// <summary>
+        /// The accounts of the loaded configuration.
+        /// </summary>
+        public static List<BaseAccountSettings> AccountList { get; set; } = new List<BaseAccountSettings>();
+
+        /// <summary>
+        /// The activity plug-ins the loaded configuration offers.
+        /// </summary>
+        public static List<CECommon.Interfaces.IActivityPlugin> Plugins { get; set; } = new List<CECommon.Interfaces.IActivityPlugin>();
 
         /// <summary>
         /// The configuration file of the active project for services of this kind (null when there
@@ -77,6 +91,71 @@ namespace CEImport.Settings
                 LocatorsCollection.AddItemGlobal(locator, duplicateIfExists);
                 if (LocatorsCollection.AllItems.Contains(locator))
                     LocatorsCollection.ClassLocators.Add(locator);
+            }
+
+            ProjectsCollection.Projects = xnMain.SelectNodes("Projects/Project").Cast<XmlNode>().Select(p => (Project)new Project().LoadFromXml(p, optional)).ToList();
+            ProfilesCollection.WorkflowProfiles = xnMain.SelectNodes("WorkflowProfiles/Workflow").Cast<XmlNode>().Select(p => (SettingsProfile)new Workflow().LoadFromXml(p, optional)).ToList();
+        }
+
+        /// <summary>
+        /// Writes the configuration file.
+        /// </summary>
+        public void SaveToXml(string fileName)
+        {
+            XmlDocument xml = new XmlDocument();
+            XmlElement xnMain = xml.CreateElement("CEBaseSettings");
+            xml.AppendChild(xnMain);
+            xnMain.AppendChild(LoggingSettings.SaveToXml(xml));
+            xnMain.AppendChild(LicenseSettings.SaveToXml(xml));
+            XmlElement locators = xml.CreateElement("ClassLocators");
+            LocatorsCollection.ClassLocators.ForEach(p => locators.AppendChild(p.SaveToXml(xml)));
+            xnMain.AppendChild(locators);
+            XmlElement projects = xml.CreateElement("Projects");
+            ProjectsCollection.Projects.ForEach(p => projects.AppendChild(p.SaveToXml(xml)));
+            xnMain.AppendChild(projects);
+            XmlElement workflows = xml.CreateElement("WorkflowProfiles");
+            ProfilesCollection.WorkflowProfiles.ForEach(p => workflows.AppendChild(p.SaveToXml(xml)));
+            xnMain.AppendChild(workflows);
+            xml.Save(fileName);
+            ModifiedDateTime = File.GetLastWriteTime(fileName);
+        }
+
+        /// <summary>
+        /// Checks the whole configuration: every profile, every account's rules flow and every
+        /// locator. Each result names the object it was found in.
+        /// </summary>
+        public List<ValidateResult> Validate(CancellationToken ct)
+        {
+            var results = new List<ValidateResult>();
+            void Add(IEnumerable<ValidateResult> found, string objectName, Type objectType)
+            {
+                foreach (ValidateResult result in found)
+                {
+                    result.ObjectName ??= objectName;
+                    result.ObjectType ??= objectType;
+                    results.Add(result);
+                }
+            }
+            foreach (SettingsProfile profile in ProfilesCollection.AllProfileLists.SelectMany(p => p).TakeWhile(p => !ct.IsCancellationRequested))
+                Add(profile.Validate(ct), profile.Name, profile.GetType());
+            foreach (BaseAccountSettings account in AccountList.TakeWhile(p => !ct.IsCancellationRequested))
+                Add(account.Rulesflow.Validate(account.Name), account.Name, account.GetType());
+            foreach (BaseLocator locator in LocatorsCollection.AllItems.TakeWhile(p => !ct.IsCancellationRequested))
+                Add(locator.Validate(), locator.Name, locator.GetType());
+            return results;
+        }
+
+        /// <summary>
+        /// After a paste: the activities of every workflow and rules flow that refer to a profile
+        /// the paste stored anew (Global.UpdatedStoredIds) refer to the new one.
+        /// </summary>
+        public static void UpdateAllIds(RulePasteLogic logic)
+        {
+            var flows = ProfilesCollection.WorkflowProfiles.OfType<IWorkflow>().Concat(AccountList.Select(p => p.Rulesflow));
+            foreach (IActivityContainer activity in flows.SelectMany(p => p.Activities))
+            {
+                if (Global.UpdatedStoredIds != null && Global.UpdatedStoredIds.TryGetValue(activity.ActivitySettingsId, out Guid newId))
+                    activity.ActivitySettingsId = newId;
             }
         }
 

@@ -40,5 +40,12 @@ namespace CEImport.Settings
         {
             ActivatedLicenseFile = SettingsLoader.LoadString(xnMain, "ActivatedLicenseFile", optional);
         }
+
+        public XmlElement SaveToXml(XmlDocument xml)
+        {
+            XmlElement element = xml.CreateElement("LicenseSettings");
+            element.AppendChild(xml.CreateElement("ActivatedLicenseFile")).InnerText = ActivatedLicenseFile;
+            return element;
+        }
     }
 }

@@ -53,5 +53,14 @@ namespace CEImport.Settings
             LogFolder = SettingsLoader.LoadString(xnMain, "LogFolder", optional);
             ProgressType = Enum.Parse<ProgressTypes>(SettingsLoader.LoadString(xnMain, "ProgressType", optional) ?? "Normal");
         }
+
+        public XmlElement SaveToXml(XmlDocument xml)
+        {
+            XmlElement element = xml.CreateElement("LoggingSettings");
+            element.AppendChild(xml.CreateElement("Enabled")).InnerText = Enabled.ToString();
+            element.AppendChild(xml.CreateElement("LogFolder")).InnerText = LogFolder;
+            element.AppendChild(xml.CreateElement("ProgressType")).InnerText = ProgressType.ToString();
+            return element;
+        }
     }
 }

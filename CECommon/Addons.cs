@@ -1,0 +1,11 @@
+namespace CECommon
+{
+    /// <summary>
+    /// Licensed add-ons. Members come with the parts that use them.
+    /// </summary>
+    public enum Addons
+    {
+        BarCodeRecognition,
+        KofaxCapture
+    }
+}
