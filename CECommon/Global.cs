@@ -18,6 +18,11 @@ namespace CECommon
         /// </summary>
         public static Dictionary<Guid, Guid> UpdatedStoredIds { get; set; }
 
+        /// <summary>
+        /// Id of the project whose folder the loaded configuration's relative paths start from.
+        /// </summary>
+        public static Guid LoadedConfigId { get; set; }
+
         public static ExecutionModes ExecutionMode { get; set; }
 
         public static Applications LoadedPlugin { get; set; }

@@ -11,12 +11,9 @@ using Telerik.Windows.Controls.Diagrams.Extensions.ViewModels;
 using System.Diagnostics.CodeAnalysis;
 using System.Windows;
 using Telerik.Windows.Controls.GridView;
-using CECommon.UI.Content;
-using CECommon.UI.Themes;
 using System.Windows.Controls;
 using CEActScripting;
 using CEActScripting.Settings;
-using CECommon.UI.Behaviors;
 
 namespace SolveRia
 {

@@ -7,7 +7,6 @@ using Telerik.Windows.Controls;
 using Telerik.Windows.Controls.Diagrams.Extensions;
 using Telerik.Windows.Controls.Diagrams.Extensions.ViewModels;
 using System.Diagnostics.CodeAnalysis;
-using CECommon.UI.Behaviors;
 
 namespace SolveRia
 {

@@ -1,6 +1,5 @@
 using CECommon;
 using CECommon.Interfaces;
-using CECommon.Serializers;
 using CECommon.Settings;
 using CECommon.Structures;
 using CECommonUI;

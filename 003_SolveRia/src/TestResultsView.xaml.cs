@@ -128,7 +128,7 @@ public partial class TestResultsView
         {
             // Any failure while building the document is reported as a file that is neither PDF
             // nor image.
-            CommonUI.MessageHandler.SendPopupError.Invoke(Properties.Resources.Message_DocumentViewer_Title, Properties.Resources.Message_Error_DocumentNotPDFOrImage);
+            CECommonUI.MessageHandler.SendPopupError.Invoke(Properties.Resources.Message_DocumentViewer_Title, Properties.Resources.Message_Error_DocumentNotPDFOrImage);
             return null;
         }
 

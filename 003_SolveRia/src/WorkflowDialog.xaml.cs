@@ -1,5 +1,4 @@
 using System;
-using SolveRia.Services;
 using SolveRia.ViewModels;
 using Telerik.Windows.Controls;
 using System.Windows;

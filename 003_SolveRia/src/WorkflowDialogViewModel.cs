@@ -1,6 +1,5 @@
 using CECommon;
 using CECommon.Interfaces;
-using CECommonUI.Tools;
 using CEImport.Settings;
 using System;
 using System.Collections.Generic;

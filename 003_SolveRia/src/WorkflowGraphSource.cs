@@ -12,7 +12,6 @@ using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 using System.Xml.Serialization;
 using System.Xml.Schema;
-using CECommon.UI.Behaviors;
 
 namespace SolveRia
 {
@@ -59,7 +58,7 @@ namespace SolveRia
 			IgnoreUpdates = true;
 			this.Clear();
 
-            foreach (var activity in Workflow.Activities)
+            foreach (ActivityContainer activity in Workflow.Activities)
             {
 				switch (activity.ActivityType)
 				{

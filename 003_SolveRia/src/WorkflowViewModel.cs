@@ -8,7 +8,6 @@ using System.Windows.Threading;
 using CECommon;
 using CECommon.Interfaces;
 using CECommon.Settings;
-using CECommon.Structures.Tags;
 using CECommonUI;
 using CEImport.Settings;
 using Telerik.Windows.Controls;

@@ -24,6 +24,15 @@ namespace Telerik.Windows.Controls
             set => SetValue(GraphSourceProperty, value);
         }
 
+        /// <summary>
+        /// Styles the shapes; the stand-in's shapes are its item containers.
+        /// </summary>
+        public StyleSelector ShapeStyleSelector
+        {
+            get => ItemContainerStyleSelector;
+            set => ItemContainerStyleSelector = value;
+        }
+
         public event EventHandler<DiagramItemsChangedEventArgs> ItemsChanged;
         public event EventHandler<ManipulationRoutedEventArgs> ConnectionManipulationStarted;
         public event EventHandler<ManipulationRoutedEventArgs> ConnectionManipulationCompleted;
@@ -65,7 +74,14 @@ namespace Telerik.Windows.Controls
 
     public class RadDiagramShape : ContentControl, IShape
     {
-        public Point Position { get; set; }
+        public static readonly DependencyProperty PositionProperty =
+            DependencyProperty.Register(nameof(Position), typeof(Point), typeof(RadDiagramShape));
+
+        public Point Position
+        {
+            get => (Point)GetValue(PositionProperty);
+            set => SetValue(PositionProperty, value);
+        }
     }
 
     public class RadDiagramConnection : ContentControl, IConnection

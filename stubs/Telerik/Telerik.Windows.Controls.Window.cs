@@ -25,6 +25,15 @@ namespace Telerik.Windows.Controls
         /// </summary>
         public new bool? DialogResult { get; set; }
 
+        /// <summary>
+        /// Telerik types the owner as a ContentControl; a window owns the dialog.
+        /// </summary>
+        public new ContentControl Owner
+        {
+            get => base.Owner;
+            set => base.Owner = value as Window;
+        }
+
         public event EventHandler<WindowPreviewClosedEventArgs> PreviewClosed;
 
         public new event EventHandler<WindowClosedEventArgs> Closed;

@@ -17,6 +17,7 @@ namespace Telerik.Windows.Documents.Fixed.Model
 
     public class RadFixedPage
     {
+        public Size Size { get; set; }
     }
 }
 

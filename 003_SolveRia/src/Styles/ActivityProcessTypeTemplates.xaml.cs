@@ -1,8 +1,8 @@
 using System.Linq;
 using System.Windows;
 using System.Windows.Input;
-using CECommon.Activities;
 using CECommonUI;
+using Telerik.Windows;
 using Telerik.Windows.Controls;
 using Telerik.Windows.Controls.TreeView;
 using Telerik.Windows.DragDrop;
