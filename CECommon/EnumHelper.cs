@@ -20,6 +20,14 @@ namespace CECommon
         }
 
         /// <summary>
+        /// As above, without the excluded values.
+        /// </summary>
+        public static List<KeyValuePair<string, string>> GetAllValuesAndDescriptions<T>(List<Enum> excluded) where T : Enum
+        {
+            return GetAllValuesAndDescriptions<T>().Where(p => !excluded.Any(e => e.ToString().Equals(p.Key))).ToList();
+        }
+
+        /// <summary>
         /// The text of the value's Description attribute, or its name.
         /// </summary>
         public static string Description(Enum value)

@@ -1,7 +1,6 @@
 using CECommon;
 using CECommon.Structures;
 using CECommonUI;
-using CECommonUI.Helper;
 using CEActFileConverter;
 using CEActFileConverter.Settings;
 using CEActMailNotification;

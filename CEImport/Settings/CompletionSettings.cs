@@ -13,6 +13,15 @@ namespace CEImport.Settings
     {
         public FinalizeLogic FinalizeLogicMail { get; set; }
 
+        public FinalizeLogic FinalizeLogicFile { get; set; }
+
+        /// <summary>
+        /// The target mail folder is typed in rather than chosen from the account's folders.
+        /// </summary>
+        public bool IsMailFolderCustom { get; set; }
+
+        public bool SetAsRead { get; set; }
+
         /// <summary>
         /// The mail folder a handled mail moves to when FinalizeLogicMail is MailFolder.
         /// </summary>
