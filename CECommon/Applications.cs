@@ -8,6 +8,7 @@ namespace CECommon
     {
         File,
         Mail,
+        ImportConnector,
         Default = File,
         Brateria = Mail
     }

@@ -27,5 +27,7 @@ namespace CECommon
         /// Old id to new id of the items given new ids while one paste runs; null otherwise.
         /// </summary>
         public static Dictionary<Guid, Guid> UpdatedStoredIds { get; set; }
+
+        public static ExecutionModes ExecutionMode { get; set; }
     }
 }

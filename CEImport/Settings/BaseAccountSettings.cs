@@ -158,6 +158,12 @@ namespace CEImport.Settings
                 .Select(p => new KeyValuePair<string, string>(account.UpdateFolderNameByAlias(p), p));
         }
 
+        /// <summary>
+        /// The account's rules flow, saved in its own element of the account.
+        /// </summary>
+        [XmlIgnore]
+        public Rulesflow Rulesflow { get; set; } = new Rulesflow();
+
         public XmlElement SaveToXml(XmlDocument xml)
         {
             using (var writer = new StringWriter())
@@ -165,7 +171,9 @@ namespace CEImport.Settings
                 new XmlSerializer(typeof(BaseAccountSettings), new XmlRootAttribute("Account")).Serialize(writer, this);
                 XmlDocument account = new XmlDocument();
                 account.LoadXml(writer.ToString());
-                return (XmlElement)xml.ImportNode(account.DocumentElement, true);
+                var element = (XmlElement)xml.ImportNode(account.DocumentElement, true);
+                element.AppendChild(Rulesflow.SaveToXml(xml));
+                return element;
             }
         }
 
@@ -173,7 +181,10 @@ namespace CEImport.Settings
         {
             using (var reader = new XmlNodeReader(xnMain))
             {
-                return (BaseAccountSettings)new XmlSerializer(typeof(BaseAccountSettings), new XmlRootAttribute("Account")).Deserialize(reader);
+                var account = (BaseAccountSettings)new XmlSerializer(typeof(BaseAccountSettings), new XmlRootAttribute("Account")).Deserialize(reader);
+                if (xnMain.SelectSingleNode("Rulesflow") is XmlNode rulesflow)
+                    account.Rulesflow = new Rulesflow().LoadFromXml(rulesflow, true);
+                return account;
             }
         }
     }
