@@ -1,4 +1,8 @@
 using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Xml;
+using System.Xml.Serialization;
 using CECommon.Interfaces;
 
 namespace CECommon.Settings
@@ -18,5 +22,39 @@ namespace CECommon.Settings
         /// True for the built-in default profile, which no workflow step has set up.
         /// </summary>
         public bool IsDefault { get; set; }
+
+        /// <summary>
+        /// Problems that keep the profile from running; a profile of its own has none. Profiles
+        /// that link others pass on the ids already checked.
+        /// </summary>
+        public virtual List<ValidateResult> Validate(List<Guid> checkedIds)
+        {
+            return new List<ValidateResult>();
+        }
+
+        /// <summary>
+        /// The profile as an element of the configuration, written with the XmlSerializer of its
+        /// own type (the form the recognition sub-process reads).
+        /// </summary>
+        public virtual XmlElement SaveToXml(XmlDocument xml)
+        {
+            XmlDocument own = new XmlDocument();
+            using (XmlWriter writer = own.CreateNavigator().AppendChild())
+            {
+                new XmlSerializer(GetType()).Serialize(writer, this);
+            }
+            return (XmlElement)xml.ImportNode(own.DocumentElement, true);
+        }
+
+        /// <summary>
+        /// Reads a profile of this type that SaveToXml wrote.
+        /// </summary>
+        public virtual ISettingsObject LoadFromXml(XmlNode xnMain, bool optional)
+        {
+            using (StringReader reader = new StringReader(xnMain.OuterXml))
+            {
+                return (ISettingsObject)new XmlSerializer(GetType()).Deserialize(reader);
+            }
+        }
     }
 }

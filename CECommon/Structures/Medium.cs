@@ -7,6 +7,20 @@ namespace CECommon.Structures
     /// </summary>
     public class Medium
     {
+        public Medium()
+        {
+        }
+
+        public Medium(string fullName)
+        {
+            FullName = fullName;
+        }
+
+        /// <summary>
+        /// Path of the file.
+        /// </summary>
+        public string FullName { get; set; }
+
         public List<OcrResult> OcrResults { get; set; } = new List<OcrResult>();
 
         /// <summary>

@@ -6,6 +6,7 @@ namespace CECommon.Structures
     public enum RecogResultTypes
     {
         OcrResult,
-        Barcode
+        Barcode,
+        Success = OcrResult
     }
 }

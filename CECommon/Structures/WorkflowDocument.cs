@@ -9,6 +9,20 @@ namespace CECommon.Structures
     /// </summary>
     public class WorkflowDocument
     {
+        public WorkflowDocument()
+        {
+        }
+
+        /// <summary>
+        /// A document of one file, stored where the medium is.
+        /// </summary>
+        public WorkflowDocument(string originalFileName, Medium medium)
+        {
+            OriginalFileName = originalFileName;
+            StoredFullName = medium.FullName;
+            Media.Add(medium);
+        }
+
         public string StoredFullName { get; set; }
 
         public string OriginalFileName { get; set; }

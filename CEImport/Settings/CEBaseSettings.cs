@@ -68,6 +68,7 @@ namespace CEImport.Settings
             ModifiedDateTime = File.GetLastWriteTime(fileName);
             LoggingSettings.LoadFromXml(xnMain.SelectSingleNode("LoggingSettings"), optional);
             LicenseSettings.LoadFromXml(xnMain.SelectSingleNode("LicenseSettings"), optional);
+            ProfilesCollection.LoadFromXml(xnMain.SelectSingleNode("Profiles"), optional);
 
             LocatorsCollection.AllItems = new List<BaseLocator>();
             LocatorsCollection.ClassLocators = new List<BaseLocator>();
@@ -78,6 +79,19 @@ namespace CEImport.Settings
                 if (LocatorsCollection.AllItems.Contains(locator))
                     LocatorsCollection.ClassLocators.Add(locator);
             }
+        }
+
+        /// <summary>
+        /// Writes the configuration file: its settings profiles.
+        /// </summary>
+        public void SaveToXml(string fileName)
+        {
+            XmlDocument xml = new XmlDocument();
+            XmlElement xnMain = xml.CreateElement("CEBaseSettings");
+            xml.AppendChild(xnMain);
+            xnMain.AppendChild(ProfilesCollection.SaveToXml(xml));
+            xml.Save(fileName);
+            ModifiedDateTime = File.GetLastWriteTime(fileName);
         }
 
         /// <summary>

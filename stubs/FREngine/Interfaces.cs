@@ -1,10 +1,14 @@
 // Stand-in for the interfaces and enums of ABBYY FineReader Engine (COM interop namespace FREngine):
-// only the members the class builder calls. The engine itself is not here; see Engine.cs.
+// only the members the class builder and the designer call. The engine itself is not here; see Engine.cs.
 namespace FREngine
 {
     public enum ClassifierTypeEnum { CT_Image = 1, CT_Text = 2, CT_Combined = 3 }
 
     public enum TrainingModeEnum { TM_Balanced, TM_Precision, TM_Recall }
+
+    public enum CheckmarkTypeEnum { CMT_Square, CMT_Circle, CMT_Empty }
+
+    public enum FieldMarkingTypeEnum { FMT_SimpleText, FMT_UnderlinedText, FMT_TextInFrame, FMT_GreyBoxes, FMT_CharFrames, FMT_CombInFrame }
 
     public interface IEngineLoader
     {

@@ -1,13 +1,24 @@
+using System;
+using System.Collections.Generic;
+using System.Xml.Serialization;
+
 namespace CEActRecognition.Settings
 {
     /// <summary>
     /// Engine part of an OCR settings profile.
     /// </summary>
-    public class OcrEngineSettings
+    [XmlInclude(typeof(OcrEngineAbbyySettings))]
+    public class OcrEngineSettings : BaseRecogEngineSettings
     {
         /// <summary>
-        /// How many recognition processes may run at once.
+        /// The languages the engine can recognise.
         /// </summary>
-        public int MaxProcessors { get; set; }
+        [XmlIgnore]
+        public virtual IEnumerable<OcrLanguages> SupportedLanguages => Enum.GetValues<OcrLanguages>();
+
+        /// <summary>
+        /// The languages recognised.
+        /// </summary>
+        public List<OcrLanguages> Languages { get; set; } = new List<OcrLanguages> { OcrLanguages.English };
     }
 }

@@ -1,0 +1,9 @@
+namespace CEActFileConverter.Settings
+{
+    /// <summary>
+    /// A compression profile of JPEG conversions.
+    /// </summary>
+    public class JpegCompressionSettings : BaseCompressionSettings
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace CEActFileConverter.Settings
+{
+    /// <summary>
+    /// Conversion to JPEG images, one a page.
+    /// </summary>
+    public class JpegSettings : TypeSettings
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace CEActFileConverter.Settings
+{
+    /// <summary>
+    /// Conversion to TIFF images.
+    /// </summary>
+    public class TifSettings : TypeSettings
+    {
+    }
+}

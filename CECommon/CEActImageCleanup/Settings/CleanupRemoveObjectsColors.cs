@@ -1,0 +1,13 @@
+namespace CEActImageCleanup.Settings
+{
+    /// <summary>
+    /// The colour of the objects removed from a page.
+    /// </summary>
+    public enum CleanupRemoveObjectsColors
+    {
+        Red,
+        Green,
+        Blue,
+        Yellow
+    }
+}

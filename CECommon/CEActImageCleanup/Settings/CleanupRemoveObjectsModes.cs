@@ -1,0 +1,11 @@
+namespace CEActImageCleanup.Settings
+{
+    /// <summary>
+    /// Whether coloured objects are removed or only their background.
+    /// </summary>
+    public enum CleanupRemoveObjectsModes
+    {
+        Objects,
+        Background
+    }
+}

@@ -1,0 +1,12 @@
+namespace CEActImageCleanup.Settings
+{
+    /// <summary>
+    /// How an image is made black and white.
+    /// </summary>
+    public enum MonoConversionModes
+    {
+        Threshold,
+        AdvancedDithering,
+        ErrorDiffusion
+    }
+}

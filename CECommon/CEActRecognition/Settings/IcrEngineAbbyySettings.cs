@@ -1,0 +1,9 @@
+namespace CEActRecognition.Settings
+{
+    /// <summary>
+    /// Settings of the ICR engine Abbyy.
+    /// </summary>
+    public class IcrEngineAbbyySettings : BaseRecogEngineSettings
+    {
+    }
+}

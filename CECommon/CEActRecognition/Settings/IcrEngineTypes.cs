@@ -1,0 +1,10 @@
+namespace CEActRecognition.Settings
+{
+    /// <summary>
+    /// The engines an ICR (handprint) profile can use.
+    /// </summary>
+    public enum IcrEngineTypes
+    {
+        Abbyy
+    }
+}

@@ -1,0 +1,11 @@
+namespace CEActRecognition.Settings
+{
+    /// <summary>
+    /// How a searchable PDF is made.
+    /// </summary>
+    public enum PdfExportTypes
+    {
+        STANDARD,
+        ABBYY
+    }
+}
