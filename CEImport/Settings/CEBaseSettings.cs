@@ -82,13 +82,24 @@ namespace CEImport.Settings
         }
 
         /// <summary>
-        /// Writes the configuration file: its settings profiles.
+        /// Writes the configuration file in the form LoadFromXml reads: logging and licence
+        /// settings and the settings profiles.
         /// </summary>
         public void SaveToXml(string fileName)
         {
             XmlDocument xml = new XmlDocument();
             XmlElement xnMain = xml.CreateElement("CEBaseSettings");
             xml.AppendChild(xnMain);
+            foreach (var (section, values) in new[]
+                     {
+                         ("LoggingSettings", new[] { ("Enabled", LoggingSettings.Enabled.ToString()), ("LogFolder", LoggingSettings.LogFolder), ("ProgressType", LoggingSettings.ProgressType.ToString()) }),
+                         ("LicenseSettings", new[] { ("ActivatedLicenseFile", LicenseSettings.ActivatedLicenseFile) })
+                     })
+            {
+                XmlElement element = (XmlElement)xnMain.AppendChild(xml.CreateElement(section));
+                foreach (var (name, value) in values)
+                    element.AppendChild(xml.CreateElement(name)).InnerText = value ?? "";
+            }
             xnMain.AppendChild(ProfilesCollection.SaveToXml(xml));
             xml.Save(fileName);
             ModifiedDateTime = File.GetLastWriteTime(fileName);

@@ -19,6 +19,6 @@ namespace CEActRecognition.Settings
         /// <summary>
         /// The languages recognised.
         /// </summary>
-        public List<OcrLanguages> Languages { get; set; } = new List<OcrLanguages> { OcrLanguages.English };
+        public List<OcrLanguages> Languages { get; set; } = new List<OcrLanguages>();
     }
 }

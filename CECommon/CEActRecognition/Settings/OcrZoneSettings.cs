@@ -14,7 +14,7 @@ namespace CEActRecognition.Settings
         [XmlIgnore]
         public IEnumerable<OcrLanguages> SupportedLanguages => Enum.GetValues<OcrLanguages>();
 
-        public List<OcrLanguages> Languages { get; set; } = new List<OcrLanguages> { OcrLanguages.English };
+        public List<OcrLanguages> Languages { get; set; } = new List<OcrLanguages>();
 
         public FieldMarkingTypeEnum FieldMarkingType { get; set; }
 
