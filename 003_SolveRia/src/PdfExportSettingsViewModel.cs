@@ -2,9 +2,7 @@ using CECommon;
 using CECommon.Settings;
 using CECommonUI;
 using System.Collections.Generic;
-using CECommonUI.Collections;
 using CECommon.Structures;
-using CECommon.Messages;
 using CECommon.Enums;
 using CEActRecognition.Settings;
 
