@@ -1,5 +1,6 @@
 using CEActImageCleanup;
 using CEActImageCleanup.Settings;
+using CEActRecognition.Engines;
 using ImageMagick;
 using ImageMagick.Drawing;
 using Xunit;
@@ -64,6 +65,18 @@ namespace Brateria.Tests.Designer.Recognition
             Assert.Equal(".tif", Path.GetExtension(output));
             using var tiff = new MagickImage(output);
             Assert.Equal(CompressionMethod.LZW, tiff.Compression);
+        }
+
+        [Fact]
+        public void AdvancedCleanupTestWritesTheCleanedImage()
+        {
+            var settings = new CleanupAdvancedSettings { InvertImage = true };
+            settings.ConvertToBw.IsEnabled = true;
+
+            string output = new OcrEngineAbbyy(null, 0, CancellationToken.None).PerformCleanupTest(LinedImage(), settings);
+
+            using var cleaned = new MagickImage(output);
+            Assert.Equal((0, 255), (cleaned.GetPixels().GetPixel(10, 10).ToColor().R, cleaned.GetPixels().GetPixel(200, 100).ToColor().R));
         }
 
         [Fact]
