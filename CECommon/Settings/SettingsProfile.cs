@@ -1,5 +1,8 @@
 using System;
+using System.Collections.Generic;
+using System.IO;
 using System.Xml;
+using System.Xml.Serialization;
 using CECommon.Interfaces;
 
 namespace CECommon.Settings
@@ -23,12 +26,39 @@ namespace CECommon.Settings
         /// <summary>
         /// True when the profile was changed since it was loaded or saved.
         /// </summary>
-        [System.Xml.Serialization.XmlIgnore]
+        [XmlIgnore]
         public bool IsDirty { get; set; }
-        /// Writes the profile as an element named after its type; profiles add their own
-        /// settings.
+
+        /// <summary>
+        /// The profile as an element of the configuration, written with the XmlSerializer of its
+        /// own type (the form the recognition sub-process reads).
         /// </summary>
         public virtual XmlElement SaveToXml(XmlDocument xml)
+        {
+            XmlDocument own = new XmlDocument();
+            using (XmlWriter writer = own.CreateNavigator().AppendChild())
+            {
+                new XmlSerializer(GetType()).Serialize(writer, this);
+            }
+            return (XmlElement)xml.ImportNode(own.DocumentElement, true);
+        }
+
+        /// <summary>
+        /// Reads a profile of this type that SaveToXml wrote.
+        /// </summary>
+        public virtual ISettingsObject LoadFromXml(XmlNode xnMain, bool optional)
+        {
+            using (StringReader reader = new StringReader(xnMain.OuterXml))
+            {
+                return (ISettingsObject)new XmlSerializer(GetType()).Deserialize(reader);
+            }
+        }
+
+        /// <summary>
+        /// For profiles that write their settings themselves: their element, named after their
+        /// type, with the Id, Name and IsDefault.
+        /// </summary>
+        protected XmlElement SaveProfileHeader(XmlDocument xml)
         {
             XmlElement element = xml.CreateElement(GetType().Name);
             foreach (var (name, value) in new[] { ("Id", Id.ToString()), ("Name", Name), ("IsDefault", IsDefault.ToString()) })
@@ -40,18 +70,26 @@ namespace CECommon.Settings
             return element;
         }
 
-        public virtual ISettingsObject LoadFromXml(XmlNode xnMain, bool optional)
+        protected void LoadProfileHeader(XmlNode xnMain, bool optional)
         {
             Id = SettingsLoader.LoadGuid(xnMain, "Id", optional);
             Name = SettingsLoader.LoadString(xnMain, "Name", optional);
             IsDefault = bool.Parse(SettingsLoader.LoadString(xnMain, "IsDefault", true) ?? "false");
-            return this;
         }
 
         /// <summary>
         /// The base settings need no check; profiles add their own.
         /// </summary>
         public virtual List<ValidateResult> Validate(CancellationToken? ct)
+        {
+            return new List<ValidateResult>();
+        }
+
+        /// <summary>
+        /// Problems that keep the profile from running; a profile of its own has none. Profiles
+        /// that link others pass on the ids already checked.
+        /// </summary>
+        public virtual List<ValidateResult> Validate(List<Guid> checkedIds)
         {
             return new List<ValidateResult>();
         }

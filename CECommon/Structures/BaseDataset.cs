@@ -1,13 +1,16 @@
 using System;
+using System.Xml.Serialization;
 
 namespace CECommon.Structures
 {
     /// <summary>
-    /// A data set (dictionary or database) patterns and locators look values up in. Members come
-    /// with the parts that use them.
+    /// A named set of values settings can refer to (a dictionary, a database). Members come with
+    /// the parts that use them.
     /// </summary>
     [Serializable]
-    public abstract class BaseDataset
+    [XmlInclude(typeof(Dictionary))]
+    public class BaseDataset
     {
+        public string Name { get; set; }
     }
 }

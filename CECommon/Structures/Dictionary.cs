@@ -9,6 +9,5 @@ namespace CECommon.Structures
     [Serializable]
     public class Dictionary : BaseDataset
     {
-        public string Name { get; set; }
     }
 }

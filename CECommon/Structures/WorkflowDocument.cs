@@ -25,6 +25,16 @@ namespace CECommon.Structures
         }
 
         /// <summary>
+        /// A document of one file, stored where the medium is.
+        /// </summary>
+        public WorkflowDocument(string originalFileName, Medium medium)
+        {
+            OriginalFileName = originalFileName;
+            StoredFullName = medium.FullName;
+            Media.Add(medium);
+        }
+
+        /// <summary>
         /// For an attachment of a mail, whether it is a document or inline.
         /// </summary>
         public MailAttachmentTypes AttachmentType { get; set; }

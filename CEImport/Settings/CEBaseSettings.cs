@@ -82,6 +82,7 @@ namespace CEImport.Settings
             ModifiedDateTime = File.GetLastWriteTime(fileName);
             LoggingSettings.LoadFromXml(xnMain.SelectSingleNode("LoggingSettings"), optional);
             LicenseSettings.LoadFromXml(xnMain.SelectSingleNode("LicenseSettings"), optional);
+            ProfilesCollection.LoadFromXml(xnMain.SelectSingleNode("Profiles"), optional);
 
             AccountList = new List<BaseAccountSettings>();
             foreach (XmlNode xnAccount in xnMain.SelectNodes("Accounts/Account"))
@@ -123,6 +124,7 @@ namespace CEImport.Settings
             XmlElement workflows = xml.CreateElement("WorkflowProfiles");
             ProfilesCollection.WorkflowProfiles.ForEach(p => workflows.AppendChild(p.SaveToXml(xml)));
             xnMain.AppendChild(workflows);
+            xnMain.AppendChild(ProfilesCollection.SaveToXml(xml));
             xml.Save(fileName);
             ModifiedDateTime = File.GetLastWriteTime(fileName);
         }

@@ -114,7 +114,7 @@ namespace CEImport.Settings
 
         public override XmlElement SaveToXml(XmlDocument xml)
         {
-            XmlElement element = base.SaveToXml(xml);
+            XmlElement element = SaveProfileHeader(xml);
             foreach (var (name, value) in new[] { ("CriticalActivityId", CriticalActivityId.ToString()), ("OptimizeWorkingFolder", OptimizeWorkingFolder.ToString()),
                 ("StoreBatchStates", StoreBatchStates.ToString()), ("IgnoreRuleBatchStateOnError", IgnoreRuleBatchStateOnError.ToString()),
                 ("StoreExtInfo", StoreExtInfo.ToString()), ("IgnoreErrorDocuments", IgnoreErrorDocuments.ToString()), ("ProcessResultPath", ProcessResultPath),
@@ -131,7 +131,7 @@ namespace CEImport.Settings
 
         public override ISettingsObject LoadFromXml(XmlNode xnMain, bool optional)
         {
-            base.LoadFromXml(xnMain, optional);
+            LoadProfileHeader(xnMain, optional);
             CriticalActivityId = SettingsLoader.LoadGuid(xnMain, "CriticalActivityId", true);
             OptimizeWorkingFolder = LoadBool(xnMain, "OptimizeWorkingFolder");
             StoreBatchStates = LoadBool(xnMain, "StoreBatchStates");

@@ -1,9 +1,8 @@
-namespace CECommon
+namespace CECommon.Structures
 {
     /// <summary>
-    /// File formats (by extension, upper case) an import takes in as documents. BINARYMSG and
-    /// BINARYTNEF are the mail parts the import makes itself; UnsupportedFileFormats stands for
-    /// every other format.
+    /// File formats a document can come in, named by their file extension; the last three are
+    /// what a mail holds and what has no known format.
     /// </summary>
     public enum SupportedFileFormats
     {
@@ -11,19 +10,12 @@ namespace CECommon
         XPS,
         OXPS,
         ANY2PDF,
-        TIF,
-        TIFF,
-        JPG,
-        JPEG,
-        PNG,
-        BMP,
-        GIF,
-        DOC,
-        DOCM,
-        DOCX,
         XLS,
         XLSX,
         XLSM,
+        DOC,
+        DOCM,
+        DOCX,
         PPT,
         PPTX,
         PPS,
@@ -31,6 +23,13 @@ namespace CECommon
         VSD,
         XML,
         TXT,
+        JPG,
+        JPEG,
+        PNG,
+        BMP,
+        GIF,
+        TIF,
+        TIFF,
         MSG,
         EML,
         BINARYMSG,
