@@ -12,5 +12,11 @@ namespace CECommon
         /// Id of the database row of the service this process runs as; 0 until it is looked up.
         /// </summary>
         public static int ActiveServiceId { get; set; }
+
+        /// <summary>
+        /// While pasted items are resolved (UpdateFromStored): the old Id of each item added again
+        /// with a new Id, and that new Id; null otherwise.
+        /// </summary>
+        public static Dictionary<Guid, Guid> UpdatedStoredIds { get; set; }
     }
 }

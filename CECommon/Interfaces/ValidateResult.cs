@@ -11,5 +11,22 @@ namespace CECommon.Interfaces
         }
 
         public string ErrString { get; set; }
+
+        public Weights Weight { get; set; }
+
+        /// <summary>
+        /// Name of the object the problem was found in.
+        /// </summary>
+        public string ObjectName { get; set; }
+
+        public string ObjectType { get; set; }
+
+        public string ObjectTypeString { get; set; }
+
+        public enum Weights
+        {
+            Error,
+            Warning
+        }
     }
 }

@@ -7,8 +7,7 @@ namespace CECommon.Structures
     /// them.
     /// </summary>
     [Serializable]
-    public class Dictionary
+    public class Dictionary : BaseDataset
     {
-        public string Name { get; set; }
     }
 }

@@ -9,6 +9,20 @@ namespace CECommon.Structures
     /// </summary>
     public class WorkflowDocument
     {
+        public WorkflowDocument()
+        {
+        }
+
+        /// <summary>
+        /// A document of one stored file, its first medium.
+        /// </summary>
+        public WorkflowDocument(string originalFileName, string storedFullName)
+        {
+            OriginalFileName = originalFileName;
+            StoredFullName = storedFullName;
+            Media.Add(new Medium());
+        }
+
         public string StoredFullName { get; set; }
 
         public string OriginalFileName { get; set; }

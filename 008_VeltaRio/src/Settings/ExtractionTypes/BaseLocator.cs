@@ -116,6 +116,28 @@ namespace VeltaRio.Settings.ExtractionTypes
         }
 
         /// <summary>
+        /// The base locator uses no field formatter and no validation rule; locators that use
+        /// them override these.
+        /// </summary>
+        public virtual bool HasFormatterId(Guid id)
+        {
+            return false;
+        }
+
+        public virtual void ReplaceFormatterId(Guid oldId, Guid newId)
+        {
+        }
+
+        public virtual bool HasValidationRuleId(Guid id)
+        {
+            return false;
+        }
+
+        public virtual void ReplaceValidationRuleId(Guid oldId, Guid newId)
+        {
+        }
+
+        /// <summary>
         /// The documents whose file name matches the criteria (a regular expression, ignoring
         /// case).
         /// </summary>

@@ -4,24 +4,19 @@ using System.IO;
 using System.Linq;
 using CEActRouting.Settings;
 
-namespace VeltaRio.Settings
+namespace VeltaRio.Settings.ExtractionTypes
 {
     /// <summary>
     /// A database held in a text file (.txt, .csv): a line of column names, then a record a line,
     /// values separated by ';'.
     /// </summary>
     [Serializable]
-    public class LocalDatabase
+    public class LocalDatabase : BaseDatabase
     {
         /// <summary>
         /// Path of the file; a relative path starts from the project folder.
         /// </summary>
         public string ConnectionString { get; set; }
-
-        /// <summary>
-        /// The columns used; empty uses all.
-        /// </summary>
-        public List<string> SelectedColumns { get; set; } = new List<string>();
 
         /// <summary>
         /// Returns each record as its values of the columns used, by column name.

@@ -1,0 +1,10 @@
+namespace CECommon.Interfaces
+{
+    /// <summary>
+    /// A settings object that runs a script: the script is the class named after the object.
+    /// Members come with the parts that use them.
+    /// </summary>
+    public interface IScriptObject
+    {
+    }
+}
