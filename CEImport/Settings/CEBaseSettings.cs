@@ -5,6 +5,7 @@ using System.Linq;
 using System.Xml;
 using CECommon;
 using CECommon.Structures;
+using CEActValidation.Settings;
 using VeltaRio.Settings;
 using VeltaRio.Settings.ExtractionTypes;
 
@@ -69,6 +70,12 @@ namespace CEImport.Settings
             LoggingSettings.LoadFromXml(xnMain.SelectSingleNode("LoggingSettings"), optional);
             LicenseSettings.LoadFromXml(xnMain.SelectSingleNode("LicenseSettings"), optional);
 
+            FieldFormattersCollection.LoadFromXml(xnMain.SelectSingleNode("FieldFormatters"), optional);
+            ValidationRulesCollection.LoadFromXml(xnMain.SelectSingleNode("ValidationRules"), optional);
+            ProfilesCollection.ValidationSettingsProfiles = new List<CECommon.Settings.SettingsProfile>();
+            foreach (XmlNode xnProfile in xnMain.SelectNodes("ValidationSettingsProfiles/ValidationSettings"))
+                ProfilesCollection.ValidationSettingsProfiles.Add((ValidationSettings)new ValidationSettings().LoadFromXml(xnProfile, optional));
+
             LocatorsCollection.AllItems = new List<BaseLocator>();
             LocatorsCollection.ClassLocators = new List<BaseLocator>();
             foreach (XmlNode xnLocator in xnMain.SelectNodes("ClassLocators/Locator"))
@@ -78,6 +85,33 @@ namespace CEImport.Settings
                 if (LocatorsCollection.AllItems.Contains(locator))
                     LocatorsCollection.ClassLocators.Add(locator);
             }
+        }
+
+        /// <summary>
+        /// Writes the configuration file: its field formatters, validation rules and validation
+        /// profiles.
+        /// </summary>
+        public void SaveToXml(string fileName)
+        {
+            XmlDocument xml = new XmlDocument();
+            XmlElement xnMain = xml.CreateElement("CEBaseSettings");
+            xml.AppendChild(xnMain);
+            xnMain.AppendChild(FieldFormattersCollection.SaveToXml(xml));
+            xnMain.AppendChild(ValidationRulesCollection.SaveToXml(xml));
+            XmlElement xnProfiles = xml.CreateElement("ValidationSettingsProfiles");
+            ProfilesCollection.ValidationSettingsProfiles.ForEach(p => xnProfiles.AppendChild(((ValidationSettings)p).SaveToXml(xml)));
+            xnMain.AppendChild(xnProfiles);
+            xml.Save(fileName);
+        }
+
+        /// <summary>
+        /// After items were pasted: the settings that refer to items the paste added again with a
+        /// new Id (Global.UpdatedStoredIds) are brought in line. Pasted validation rules and field
+        /// formatters repoint themselves in UpdateFromStored; the parts whose settings refer to
+        /// pasted items by Id add theirs here.
+        /// </summary>
+        public static void UpdateAllIds(RulePasteLogic logic)
+        {
         }
 
         /// <summary>

@@ -1,0 +1,11 @@
+namespace CEActValidation
+{
+    /// <summary>
+    /// Where a combo box takes its choices from.
+    /// </summary>
+    public enum ComboboxContentTypes
+    {
+        Dictionary,
+        Database
+    }
+}

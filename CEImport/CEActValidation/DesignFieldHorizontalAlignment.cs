@@ -1,0 +1,10 @@
+namespace CEActValidation
+{
+    public enum DesignFieldHorizontalAlignment
+    {
+        Left,
+        Center,
+        Right,
+        Stretch
+    }
+}

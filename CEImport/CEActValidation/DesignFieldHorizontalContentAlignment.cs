@@ -1,0 +1,9 @@
+namespace CEActValidation
+{
+    public enum DesignFieldHorizontalContentAlignment
+    {
+        Left,
+        Center,
+        Right
+    }
+}

@@ -1,0 +1,10 @@
+namespace CEActValidation
+{
+    /// <summary>
+    /// A button that looks records up.
+    /// </summary>
+    [Serializable]
+    public class ValidationFormLookupButton : ValidationFormLookupBase
+    {
+    }
+}
