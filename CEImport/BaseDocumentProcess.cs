@@ -10,6 +10,16 @@ namespace CEImport
     /// </summary>
     public class BaseDocumentProcess : IDocumentProcess
     {
+        public BaseDocumentProcess()
+        {
+        }
+
+        public BaseDocumentProcess(int processId, Processes entityProcess)
+        {
+            ProcessId = processId;
+            EntityProcess = entityProcess;
+        }
+
         public int ProcessId { get; set; }
 
         /// <summary>

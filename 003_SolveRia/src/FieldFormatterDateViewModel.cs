@@ -5,6 +5,7 @@ using Telerik.Windows.Controls;
 using Telerik.Windows.Data;
 using VeltaRio.Settings;
 using VeltaRio.Settings.ExtractionTypes;
+using Dictionary = VeltaRio.Settings.ExtractionTypes.Dictionary;
 
 namespace SolveRia
 {

@@ -1,5 +1,4 @@
 using CECommon.Structures;
-using CECommon.TextMatching;
 using CEScripting;
 using VeltaRio.Settings;
 using CEActValidation.Settings.FieldFormatters;

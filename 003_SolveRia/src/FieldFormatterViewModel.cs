@@ -4,7 +4,6 @@ using CECommonUI;
 using CEActValidation.Settings;
 using CEActValidation.Settings.FieldFormatters;
 using CEScripting;
-using SolveRia.Log;
 using SolveRia.Properties;
 using System;
 using System.Collections.Generic;

@@ -5,6 +5,7 @@ using System.Linq;
 using System.Reflection;
 using System.Windows;
 using VeltaRio.Settings;
+using CEActValidation.Settings;
 using CEActValidation.Settings.FieldFormatters;
 using CECommon;
 using CECommon.Interfaces;

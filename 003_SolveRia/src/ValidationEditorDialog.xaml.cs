@@ -18,9 +18,6 @@ using Telerik.Windows.Controls.Data.PropertyGrid;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using System.ComponentModel.Design;
-using SolveRia.ViewModels.Dialogs.WorkflowDialogViewModels;
-using CECommon.AppEvents;
-using Instances = CECommon.Instances;
 using CECommon;
 using CECommonUI;
 

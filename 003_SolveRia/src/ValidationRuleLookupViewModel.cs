@@ -1,7 +1,6 @@
 using CECommon;
 using CECommon.Interfaces;
 using CECommon.Structures;
-using CECommon.Structures.Value;
 using CECommonUI;
 using CEActValidation.Settings.ValidationRules;
 using VeltaRio.Settings;

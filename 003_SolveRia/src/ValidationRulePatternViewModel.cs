@@ -2,6 +2,7 @@ using CECommon.Interfaces;
 using CECommon.Structures;
 using Telerik.Windows.Controls;
 using CEActValidation.Settings.ValidationRules;
+using VeltaRio;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text.RegularExpressions;

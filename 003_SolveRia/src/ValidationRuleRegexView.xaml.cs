@@ -28,7 +28,7 @@ public partial class ValidationRuleRegexView : UserControl
     /// </summary>
     private void TextBox_TextChanged(object sender, TextChangedEventArgs e)
     {
-        (DataContext as BaseFormatLocatorViewModel).ShowMatchingPatterns((sender as TextBox)!.Text);
+        (DataContext as BaseFormatLocatorViewModel)?.ShowMatchingPatterns((sender as TextBox)!.Text);
     }
 
     /// <summary>

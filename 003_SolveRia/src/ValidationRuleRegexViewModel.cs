@@ -3,6 +3,7 @@ using CECommon.Interfaces;
 using CECommon.Structures;
 using CECommonUI;
 using CEActValidation.Settings.ValidationRules;
+using VeltaRio;
 using VeltaRio.Settings;
 using SolveRia.Properties;
 using Telerik.Windows;

@@ -14,7 +14,6 @@ using Telerik.Windows.Controls;
 using System.Collections.Generic;
 using CEScriptingUI;
 using CEScripting;
-using CECommon.Scripting;
 using CEActValidation.Settings.ValidationRules;
 using CEActValidation.Settings;
 

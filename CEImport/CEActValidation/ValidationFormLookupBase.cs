@@ -7,7 +7,7 @@ namespace CEActValidation
     /// shown.
     /// </summary>
     [Serializable]
-    public abstract class ValidationFormLookupBase : ValidationFormButton
+    public abstract class ValidationFormLookupBase : ValidationFormBaseItem
     {
         public ValidationFormLookupTypes LookupType { get; set; }
 

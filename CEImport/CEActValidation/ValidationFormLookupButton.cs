@@ -6,5 +6,6 @@ namespace CEActValidation
     [Serializable]
     public class ValidationFormLookupButton : ValidationFormLookupBase
     {
+        public string Text { get; set; }
     }
 }

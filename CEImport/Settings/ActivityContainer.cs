@@ -8,5 +8,10 @@ namespace CEImport.Settings
     public class ActivityContainer
     {
         public ActivityTypes ActivityType { get; set; }
+
+        /// <summary>
+        /// The settings profile the activity runs with.
+        /// </summary>
+        public CECommon.Settings.SettingsProfile ActivitySettings { get; set; }
     }
 }

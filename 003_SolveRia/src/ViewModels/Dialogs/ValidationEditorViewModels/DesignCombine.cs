@@ -1,5 +1,6 @@
 using System.ComponentModel.DataAnnotations;
 using System.Linq;
+using CEActValidation;
 using CEActValidation.Settings;
 using CECommonUI;
 using SolveRia.Properties;

@@ -7,7 +7,6 @@ using System.Windows;
 using CECommon;
 using CECommonUI;
 using CEConnectorKC;
-using CECommonUI.Converters;
 using CEActValidation;
 using CEActValidation.Settings;
 using Telerik.Windows.Controls;
