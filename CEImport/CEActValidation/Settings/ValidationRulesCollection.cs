@@ -108,7 +108,7 @@ namespace CEActValidation.Settings
                 return;
             foreach (XmlNode xnRule in xnMain.SelectNodes("ValidationRule"))
             {
-                ValidationRuleBase rule = ValidationRuleBase.Create(Enum.Parse<ValidationRuleTypes>(xnRule.Attributes["Type"].Value));
+                ValidationRuleBase rule = ValidationRuleBase.Create((ValidationRuleTypes)int.Parse(xnRule.Attributes["Type"].Value, System.Globalization.CultureInfo.InvariantCulture));
                 rule.LoadFromXml(xnRule, optional);
                 GetList(rule.ValidationRuleType).Add(rule);
             }

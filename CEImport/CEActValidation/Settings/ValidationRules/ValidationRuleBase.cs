@@ -67,7 +67,7 @@ namespace CEActValidation.Settings.ValidationRules
         public virtual XmlElement SaveToXml(XmlDocument xml)
         {
             XmlElement element = SettingsXml.Save(this, xml, "ValidationRule");
-            element.SetAttribute("Type", ValidationRuleType.ToString());
+            element.SetAttribute("Type", ((int)ValidationRuleType).ToString(System.Globalization.CultureInfo.InvariantCulture));
             return element;
         }
 
