@@ -110,5 +110,31 @@ namespace CECommon.Settings
         public virtual void UpdateFromStored(RulePasteLogic logic)
         {
         }
+
+        /// <summary>
+        /// True when the profile uses the field formatter; profiles that use formatters override
+        /// this and ReplaceFormatterId.
+        /// </summary>
+        public virtual bool HasFormatterId(Guid id)
+        {
+            return false;
+        }
+
+        public virtual void ReplaceFormatterId(Guid oldId, Guid newId)
+        {
+        }
+
+        /// <summary>
+        /// True when the profile uses the validation rule; profiles that use rules override this
+        /// and ReplaceValidationRuleId.
+        /// </summary>
+        public virtual bool HasValidationRuleId(Guid id)
+        {
+            return false;
+        }
+
+        public virtual void ReplaceValidationRuleId(Guid oldId, Guid newId)
+        {
+        }
     }
 }

@@ -4,13 +4,15 @@ using System.Xml.Serialization;
 namespace CECommon.Structures
 {
     /// <summary>
-    /// A named set of values settings can refer to (a dictionary, a database). Members come with
-    /// the parts that use them.
+    /// A data set of the configuration (a dictionary, a database) that settings refer to by its Id.
+    /// Members come with the parts that use them.
     /// </summary>
     [Serializable]
     [XmlInclude(typeof(Dictionary))]
-    public class BaseDataset
+    public abstract class BaseDataset
     {
+        public Guid Id { get; set; } = Guid.NewGuid();
+
         public string Name { get; set; }
     }
 }

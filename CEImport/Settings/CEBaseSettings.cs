@@ -9,6 +9,7 @@ using CECommon;
 using CECommon.Interfaces;
 using CECommon.Settings;
 using CECommon.Structures;
+using CEActValidation.Settings;
 using VeltaRio.Settings;
 using VeltaRio.Settings.ExtractionTypes;
 
@@ -88,6 +89,12 @@ namespace CEImport.Settings
             foreach (XmlNode xnAccount in xnMain.SelectNodes("Accounts/Account"))
                 AccountList.Add(BaseAccountSettings.LoadFromXml(xnAccount));
 
+            FieldFormattersCollection.LoadFromXml(xnMain.SelectSingleNode("FieldFormatters"), optional);
+            ValidationRulesCollection.LoadFromXml(xnMain.SelectSingleNode("ValidationRules"), optional);
+            ProfilesCollection.ValidationSettingsProfiles = new List<CECommon.Settings.SettingsProfile>();
+            foreach (XmlNode xnProfile in xnMain.SelectNodes("ValidationSettingsProfiles/ValidationSettings"))
+                ProfilesCollection.ValidationSettingsProfiles.Add((ValidationSettings)new ValidationSettings().LoadFromXml(xnProfile, optional));
+
             LocatorsCollection.AllItems = new List<BaseLocator>();
             LocatorsCollection.ClassLocators = new List<BaseLocator>();
             foreach (XmlNode xnLocator in xnMain.SelectNodes("ClassLocators/Locator"))
@@ -125,6 +132,11 @@ namespace CEImport.Settings
             ProfilesCollection.WorkflowProfiles.ForEach(p => workflows.AppendChild(p.SaveToXml(xml)));
             xnMain.AppendChild(workflows);
             xnMain.AppendChild(ProfilesCollection.SaveToXml(xml));
+            xnMain.AppendChild(FieldFormattersCollection.SaveToXml(xml));
+            xnMain.AppendChild(ValidationRulesCollection.SaveToXml(xml));
+            XmlElement xnProfiles = xml.CreateElement("ValidationSettingsProfiles");
+            ProfilesCollection.ValidationSettingsProfiles.ForEach(p => xnProfiles.AppendChild(((ValidationSettings)p).SaveToXml(xml)));
+            xnMain.AppendChild(xnProfiles);
             xml.Save(fileName);
             ModifiedDateTime = File.GetLastWriteTime(fileName);
         }

@@ -8,6 +8,10 @@ namespace VeltaRio.Settings
     /// </summary>
     public static class DatabasesCollection
     {
+        public static List<BaseDataset> LocalDatabases { get; set; } = new List<BaseDataset>();
+
+        public static List<BaseDataset> RelationalDatabases { get; set; } = new List<BaseDataset>();
+
         public static List<BaseDataset> Dictionaries { get; set; } = new List<BaseDataset>();
     }
 }
