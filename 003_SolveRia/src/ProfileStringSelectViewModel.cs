@@ -1,5 +1,4 @@
 using CECommon.Interfaces;
-using CECommon.Services.Encryption;
 using CECommon.Settings;
 using CEImport.Settings;
 using CECommonUI;

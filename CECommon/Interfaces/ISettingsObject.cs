@@ -1,3 +1,5 @@
+using System.Xml;
+
 namespace CECommon.Interfaces
 {
     /// <summary>
@@ -6,5 +8,8 @@ namespace CECommon.Interfaces
     /// </summary>
     public interface ISettingsObject
     {
+        string Name { get; set; }
+
+        XmlElement SaveToXml(XmlDocument xml);
     }
 }

@@ -81,6 +81,25 @@ namespace CEImport.Settings
         }
 
         /// <summary>
+        /// Writes the configuration file: each part under its own node, as LoadFromXml reads it.
+        /// </summary>
+        public void SaveToXml(string fileName)
+        {
+            XmlDocument xml = new XmlDocument();
+            XmlNode xnMain = xml.AppendChild(xml.CreateElement("Configuration"));
+
+            xnMain.AppendChild(LoggingSettings.SaveToXml(xml));
+            xnMain.AppendChild(LicenseSettings.SaveToXml(xml));
+
+            XmlNode xnLocators = xnMain.AppendChild(xml.CreateElement("ClassLocators"));
+            foreach (BaseLocator locator in LocatorsCollection.ClassLocators)
+                xnLocators.AppendChild(locator.SaveToXml(xml));
+
+            xml.Save(fileName);
+            ModifiedDateTime = File.GetLastWriteTime(fileName);
+        }
+
+        /// <summary>
         /// Marks the loaded configuration as the last published one that this process runs.
         /// </summary>
         public void SetLastPublishRefresh()

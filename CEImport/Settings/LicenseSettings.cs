@@ -40,5 +40,14 @@ namespace CEImport.Settings
         {
             ActivatedLicenseFile = SettingsLoader.LoadString(xnMain, "ActivatedLicenseFile", optional);
         }
+
+        public XmlElement SaveToXml(XmlDocument xml)
+        {
+            XmlElement element = xml.CreateElement("LicenseSettings");
+            XmlElement e = xml.CreateElement("ActivatedLicenseFile");
+            e.InnerText = ActivatedLicenseFile;
+            element.AppendChild(e);
+            return element;
+        }
     }
 }

@@ -53,5 +53,17 @@ namespace CEImport.Settings
             LogFolder = SettingsLoader.LoadString(xnMain, "LogFolder", optional);
             ProgressType = Enum.Parse<ProgressTypes>(SettingsLoader.LoadString(xnMain, "ProgressType", optional) ?? "Normal");
         }
+
+        public XmlElement SaveToXml(XmlDocument xml)
+        {
+            XmlElement element = xml.CreateElement("LoggingSettings");
+            foreach (var (name, value) in new[] { ("Enabled", Enabled.ToString()), ("LogFolder", LogFolder), ("ProgressType", ProgressType.ToString()) })
+            {
+                XmlElement e = xml.CreateElement(name);
+                e.InnerText = value;
+                element.AppendChild(e);
+            }
+            return element;
+        }
     }
 }

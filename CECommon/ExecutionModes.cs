@@ -1,0 +1,11 @@
+namespace CECommon
+{
+    /// <summary>
+    /// The kind of program the libraries run in.
+    /// </summary>
+    public enum ExecutionModes
+    {
+        Designer,
+        Desktop
+    }
+}
