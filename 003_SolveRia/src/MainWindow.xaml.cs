@@ -27,7 +27,6 @@ namespace SolveRia
             InitializeComponent();
             Icon = OEMBuildsUI.IconDesigner;
             statusBarView.DataContext = new StatusBarViewModel();
-            testResultsView.DataContext = new TestResultsViewModel();
             outputView.DataContext = output;
             MessageHandler.SendMessage += message => Dispatcher.Invoke(() => output.Add(message));
             MessageHandler.SendError += message => Dispatcher.Invoke(() => output.Add(message));

@@ -59,6 +59,6 @@ public partial class ProfilesView
     {
         // The property name is taken with nameof, so renaming SelectedItemValue keeps this binding
         // target in step.
-        CommonEventHandler.TextEditorStyleFieldValue_Loaded(sender, DataContext, nameof(((IValidationFieldPresentation)DataContext).SelectedItemValue));
+        CommonEventHandler.TextEditorStyleFieldValue_Loaded(sender, DataContext, nameof(IValidationFieldPresentation.SelectedItemValue));
     }
 }

@@ -100,6 +100,20 @@ namespace CEImport.Settings
         }
 
         /// <summary>
+        /// After a paste that overwrites links by id (Global.UpdatedStoredIds maps the ids of the
+        /// stored items to the ids they were pasted under), points the references of the
+        /// configuration at the new ids.
+        /// </summary>
+        public static void UpdateAllIds(RulePasteLogic logic)
+        {
+            if (logic != RulePasteLogic.Overwrite || Global.UpdatedStoredIds == null)
+                return;
+            foreach (KeyValuePair<Guid, Guid> ids in Global.UpdatedStoredIds)
+                foreach (BaseLocator locator in LocatorsCollection.AllItems)
+                    locator.ReplaceLocatorId(ids.Key, ids.Value);
+        }
+
+        /// <summary>
         /// Marks the loaded configuration as the last published one that this process runs.
         /// </summary>
         public void SetLastPublishRefresh()
