@@ -61,5 +61,14 @@ namespace CECommon.Settings
         public virtual void UpdateFromStored(RulePasteLogic logic)
         {
         }
+
+        /// <summary>
+        /// Whether the profile refers to the profile with the id; profiles that refer to others
+        /// override it.
+        /// </summary>
+        public virtual bool HasProfileId(Guid id)
+        {
+            return false;
+        }
     }
 }
