@@ -29,5 +29,10 @@ namespace CECommon
         public static Dictionary<Guid, Guid> UpdatedStoredIds { get; set; }
 
         public static ExecutionModes ExecutionMode { get; set; }
+
+        /// <summary>
+        /// The build whose names, images and colours the programs show.
+        /// </summary>
+        public static OEMBuildTypes OEMBuildType { get; set; }
     }
 }

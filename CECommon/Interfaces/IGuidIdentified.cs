@@ -1,10 +1,12 @@
+using System;
+
 namespace CECommon.Interfaces
 {
     /// <summary>
-    /// An item known by its id.
+    /// An item that other settings refer to by its Id.
     /// </summary>
     public interface IGuidIdentified
     {
-        Guid Id { get; }
+        Guid Id { get; set; }
     }
 }

@@ -112,6 +112,15 @@ namespace CECommon.Settings
         }
 
         /// <summary>
+        /// Whether the profile refers to the profile with the id; profiles that refer to others
+        /// override it.
+        /// </summary>
+        public virtual bool HasProfileId(Guid id)
+        {
+            return false;
+        }
+
+        /// <summary>
         /// True when the profile uses the field formatter; profiles that use formatters override
         /// this and ReplaceFormatterId.
         /// </summary>

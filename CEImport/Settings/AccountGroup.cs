@@ -1,4 +1,5 @@
 using System;
+using System.Xml;
 using CECommon.Interfaces;
 
 namespace CEImport.Settings
@@ -14,5 +15,13 @@ namespace CEImport.Settings
         public string Name { get; set; }
 
         public string Description { get; set; }
+
+        public XmlElement SaveToXml(XmlDocument xml)
+        {
+            XmlElement element = xml.CreateElement("AccountGroup");
+            foreach (var (name, value) in new[] { ("Id", Id.ToString()), ("Name", Name), ("Description", Description) })
+                element.AppendChild(xml.CreateElement(name)).InnerText = value ?? "";
+            return element;
+        }
     }
 }

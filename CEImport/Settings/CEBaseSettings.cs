@@ -168,10 +168,15 @@ namespace CEImport.Settings
 
         /// <summary>
         /// After a paste: the activities of every workflow and rules flow that refer to a profile
-        /// the paste stored anew (Global.UpdatedStoredIds) refer to the new one.
+        /// the paste stored anew (Global.UpdatedStoredIds) refer to the new one; a paste that
+        /// overwrites links by id also points the locators' references at the new ids.
         /// </summary>
         public static void UpdateAllIds(RulePasteLogic logic)
         {
+            if (logic == RulePasteLogic.Overwrite && Global.UpdatedStoredIds != null)
+                foreach (KeyValuePair<Guid, Guid> ids in Global.UpdatedStoredIds)
+                    foreach (BaseLocator locator in LocatorsCollection.AllItems)
+                        locator.ReplaceLocatorId(ids.Key, ids.Value);
             var flows = ProfilesCollection.WorkflowProfiles.OfType<IWorkflow>().Concat(AccountList.Select(p => p.Rulesflow));
             foreach (IActivityContainer activity in flows.SelectMany(p => p.Activities))
             {

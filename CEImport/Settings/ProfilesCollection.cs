@@ -7,6 +7,7 @@ using CEActFileConverter.Settings;
 using CEActImageCleanup.Settings;
 using CEActRecognition.Settings;
 using CECommon;
+using CECommon.Interfaces;
 using CECommon.Settings;
 
 namespace CEImport.Settings
@@ -122,6 +123,12 @@ namespace CEImport.Settings
         public static List<SettingsProfile> JpegCompressionSettingsProfiles { get; set; } = new List<SettingsProfile>();
 
         public static List<SettingsProfile> PdfExportSettingsProfiles { get; set; } = new List<SettingsProfile>();
+
+        public static List<SettingsProfile> OutgoingMailSettingsProfiles { get; set; } = new List<SettingsProfile>();
+
+        public static List<SettingsProfile> KcAuthenticationProfiles { get; set; } = new List<SettingsProfile>();
+
+        public static List<SettingsProfile> DossierManagerAuthenticationProfiles { get; set; } = new List<SettingsProfile>();
 
         /// <summary>
         /// The profiles an activity of that kind can run with; null for kinds without profiles.
@@ -271,6 +278,49 @@ namespace CEImport.Settings
                 foreach (XmlNode node in list.ChildNodes)
                     profiles.Add((SettingsProfile)((SettingsProfile)Activator.CreateInstance(type)).LoadFromXml(node, optional));
             }
+        }
+
+        /// <summary>
+        /// The profile with the id, null when the list has none.
+        /// </summary>
+        public static SettingsProfile LoadSettings(Guid id, List<SettingsProfile> settingsProfiles)
+        {
+            return settingsProfiles.FirstOrDefault(p => p.Id.Equals(id));
+        }
+
+        /// <summary>
+        /// True when the profile differs from the listed one with its id.
+        /// </summary>
+        public static bool CheckSettingsChanged(ISettingsObject settings, IList settingsProfilesList)
+        {
+            SettingsProfile stored = settingsProfilesList.Cast<SettingsProfile>().FirstOrDefault(p => p.Id.Equals(((SettingsProfile)settings).Id));
+            return stored == null || !stored.SaveToXml(new XmlDocument()).OuterXml.Equals(settings.SaveToXml(new XmlDocument()).OuterXml);
+        }
+
+        /// <summary>
+        /// Fills the list with the profiles (of type T) under the node; without the node the list
+        /// stays empty when optional.
+        /// </summary>
+        public static void LoadFromXml<T>(XmlNode xnList, List<SettingsProfile> settingsProfiles, bool optional) where T : SettingsProfile, new()
+        {
+            if (xnList == null && !optional)
+                throw new Exception("Profiles missing in the configuration");
+            settingsProfiles.Clear();
+            if (xnList == null)
+                return;
+            foreach (XmlNode xnProfile in xnList.ChildNodes)
+                settingsProfiles.Add((SettingsProfile)new T().LoadFromXml(xnProfile, optional));
+        }
+
+        /// <summary>
+        /// Writes the list's profiles under a node of the given name below xnParent.
+        /// </summary>
+        public static void SaveToXml(XmlDocument xml, XmlNode xnParent, string name, List<SettingsProfile> settingsProfiles)
+        {
+            XmlElement xnList = xml.CreateElement(name);
+            foreach (SettingsProfile profile in settingsProfiles)
+                xnList.AppendChild(profile.SaveToXml(xml));
+            xnParent.AppendChild(xnList);
         }
     }
 }
