@@ -2,13 +2,19 @@ namespace CECommon
 {
     /// <summary>
     /// What a rule applies to: files or mails. Callers spell each one two ways (the rule screen
-    /// Default/Brateria, the pattern trees File/Mail): the second spelling is the same value.
+    /// Default/Brateria, the pattern trees File/Mail): the second spelling is the same value. As
+    /// the application (plug-in) a configuration is made for, files are document capture
+    /// (Capture, Invoices) and mails message archiving (Archive, Messages).
     /// </summary>
     public enum Applications
     {
         File,
         Mail,
         Default = File,
-        Brateria = Mail
+        Brateria = Mail,
+        Capture = File,
+        Invoices = File,
+        Archive = Mail,
+        Messages = Mail
     }
 }

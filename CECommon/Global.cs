@@ -19,7 +19,12 @@ namespace CECommon
         public static Guid LoadedConfigId { get; set; }
 
         /// <summary>
-        /// The application (plugin) the loaded configuration is for.
+        /// Folder of the project whose configuration is loaded.
+        /// </summary>
+        public static string LoadedProjectFolder { get; set; }
+
+        /// <summary>
+        /// The application (plug-in) the loaded configuration is made for.
         /// </summary>
         public static Applications LoadedPlugin { get; set; }
 

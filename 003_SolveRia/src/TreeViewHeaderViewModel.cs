@@ -7,7 +7,7 @@ namespace SolveRia
 {
     public class TreeViewHeaderViewModel : TreeViewItemViewModel
     {
-        public TreeViewHeaderViewModel(bool bLazyLoadChildren, string name, TreeViewItemViewModel parent) : base(parent, bLazyLoadChildren, name)
+        public TreeViewHeaderViewModel(bool bLazyLoadChildren, string name = "", TreeViewItemViewModel parent = null) : base(parent, bLazyLoadChildren, name)
         {
         }
     }

@@ -73,6 +73,8 @@ namespace CEImport.Settings
             ModifiedDateTime = File.GetLastWriteTime(fileName);
             LoggingSettings.LoadFromXml(xnMain.SelectSingleNode("LoggingSettings"), optional);
             LicenseSettings.LoadFromXml(xnMain.SelectSingleNode("LicenseSettings"), optional);
+            DatabasesCollection.LoadFromXml(xnMain.SelectSingleNode("Databases"), optional);
+            ProfilesCollection.LoadFromXml(xnMain.SelectSingleNode("Profiles"), optional);
 
             AccountList = new List<BaseAccountSettings>();
             foreach (XmlNode xnAccount in xnMain.SelectNodes("Accounts/Account"))
@@ -91,7 +93,8 @@ namespace CEImport.Settings
 
         /// <summary>
         /// Writes the configuration file, each part under the element LoadFromXml reads it from:
-        /// logging, licence, the accounts under Accounts.
+        /// logging, licence, the accounts under Accounts, the datasets under Databases and the
+        /// settings profiles under Profiles.
         /// </summary>
         public void SaveToXml(string fileName)
         {
@@ -110,7 +113,21 @@ namespace CEImport.Settings
             foreach (BaseAccountSettings account in AccountList)
                 xnAccounts.AppendChild(account.SaveToXml(xml));
 
+            xnMain.AppendChild(DatabasesCollection.SaveToXml(xml));
+            xnMain.AppendChild(ProfilesCollection.SaveToXml(xml));
             xml.Save(fileName);
+        }
+
+        /// <summary>
+        /// After a paste: points the locators at the new ids of the items the paste gave new ids
+        /// (Global.UpdatedStoredIds, old id to new id); with Keep the links stay as they are.
+        /// </summary>
+        public static void UpdateAllIds(RulePasteLogic logic)
+        {
+            if (logic == RulePasteLogic.Keep || Global.UpdatedStoredIds == null)
+                return;
+            foreach (KeyValuePair<Guid, Guid> ids in Global.UpdatedStoredIds)
+                LocatorsCollection.AllItems.ForEach(p => p.ReplaceLocatorId(ids.Key, ids.Value));
         }
 
         /// <summary>

@@ -25,6 +25,15 @@ namespace Telerik.Windows.Controls
         /// </summary>
         public new bool? DialogResult { get; set; }
 
+        /// <summary>
+        /// The owner, given as a content control as RadWindow takes it; a window owns it.
+        /// </summary>
+        public new ContentControl Owner
+        {
+            get => base.Owner;
+            set => base.Owner = value as Window;
+        }
+
         public event EventHandler<WindowPreviewClosedEventArgs> PreviewClosed;
 
         public new event EventHandler<WindowClosedEventArgs> Closed;

@@ -116,6 +116,19 @@ namespace VeltaRio.Settings.ExtractionTypes
         }
 
         /// <summary>
+        /// True when the locator looks values up in the dataset with this id; locators that use a
+        /// dataset override these.
+        /// </summary>
+        public virtual bool HasDatabaseId(Guid id)
+        {
+            return false;
+        }
+
+        public virtual void ReplaceDatabaseId(Guid oldId, Guid newId)
+        {
+        }
+
+        /// <summary>
         /// The documents whose file name matches the criteria (a regular expression, ignoring
         /// case).
         /// </summary>

@@ -23,6 +23,20 @@ namespace VeltaRio.Settings.ExtractionTypes
         /// </summary>
         public List<LocalDbData> Results { get; set; } = new List<LocalDbData>();
 
+        public override bool HasDatabaseId(Guid id)
+        {
+            return Database != null && Database.Id.Equals(id);
+        }
+
+        /// <summary>
+        /// Uses the local database with the new id instead of the one with the old id.
+        /// </summary>
+        public override void ReplaceDatabaseId(Guid oldId, Guid newId)
+        {
+            if (HasDatabaseId(oldId))
+                Database = DatabasesCollection.LocalDatabases.OfType<LocalDatabase>().FirstOrDefault(p => p.Id.Equals(newId)) ?? Database;
+        }
+
         /// <summary>
         /// Looks the records up in the caller's text when given, else in each document's
         /// recognition result within the region. Returns null: the records are in Results.

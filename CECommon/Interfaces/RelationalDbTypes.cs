@@ -1,0 +1,8 @@
+namespace CECommon.Interfaces
+{
+    public enum RelationalDbTypes
+    {
+        SqlServer,
+        Oracle
+    }
+}
