@@ -1,5 +1,6 @@
 using CEActMailNotification.Settings;
 using CECommon.Settings;
+using CECommonUI;
 using Telerik.Windows.Controls;
 
 namespace SolveRia

@@ -20,6 +20,70 @@ namespace CEImport.Settings
 
         public static List<SettingsProfile> ZoneSelectionSettingsProfiles { get; set; } = new List<SettingsProfile>();
 
+        public static List<SettingsProfile> ArchiveSettingsImportedProfiles { get; set; } = new List<SettingsProfile>();
+
+        public static List<SettingsProfile> ArchiveSettingsErrorProfiles { get; set; } = new List<SettingsProfile>();
+
+        public static List<SettingsProfile> OutgoingMailSettingsProfiles { get; set; } = new List<SettingsProfile>();
+
+        public static List<SettingsProfile> EmailNotificationSettingsImportedForwardProfiles { get; set; } = new List<SettingsProfile>();
+
+        public static List<SettingsProfile> EmailNotificationSettingsImportedOriginatorProfiles { get; set; } = new List<SettingsProfile>();
+
+        public static List<SettingsProfile> EmailNotificationSettingsImportedOtherProfiles { get; set; } = new List<SettingsProfile>();
+
+        public static List<SettingsProfile> EmailNotificationSettingsErrorForwardProfiles { get; set; } = new List<SettingsProfile>();
+
+        public static List<SettingsProfile> EmailNotificationSettingsErrorOriginatorProfiles { get; set; } = new List<SettingsProfile>();
+
+        public static List<SettingsProfile> EmailNotificationSettingsErrorOtherProfiles { get; set; } = new List<SettingsProfile>();
+
+        public static List<SettingsProfile> BarcodeAnnotationSettingsProfiles { get; set; } = new List<SettingsProfile>();
+
+        public static List<SettingsProfile> TextAnnotationSettingsProfiles { get; set; } = new List<SettingsProfile>();
+
+        public static List<SettingsProfile> DocReviewSettingsProfiles { get; set; } = new List<SettingsProfile>();
+
+        public static List<SettingsProfile> FileInsertionSettingsProfiles { get; set; } = new List<SettingsProfile>();
+
+        public static List<SettingsProfile> StufImportSettingsProfiles { get; set; } = new List<SettingsProfile>();
+
+        public static List<SettingsProfile> StufExportSettingsProfiles { get; set; } = new List<SettingsProfile>();
+
+        public static List<SettingsProfile> MipSettingsProfiles { get; set; } = new List<SettingsProfile>();
+
+        public static List<SettingsProfile> PackageSettingsProfiles { get; set; } = new List<SettingsProfile>();
+
+        public static List<SettingsProfile> SortSettingsProfiles { get; set; } = new List<SettingsProfile>();
+
+        public static List<SettingsProfile> SeparationSettingsProfiles { get; set; } = new List<SettingsProfile>();
+
+        public static List<SettingsProfile> MergeSettingsProfiles { get; set; } = new List<SettingsProfile>();
+
+        public static List<SettingsProfile> DupRemovalSettingsProfiles { get; set; } = new List<SettingsProfile>();
+
+        public static List<SettingsProfile> RemovalSettingsProfiles { get; set; } = new List<SettingsProfile>();
+
+        public static List<SettingsProfile> ZoneRemovalSettingsProfiles { get; set; } = new List<SettingsProfile>();
+
+        public static List<SettingsProfile> RoutingSettingsProfiles { get; set; } = new List<SettingsProfile>();
+
+        public static List<SettingsProfile> BatchSplittingSettingsProfiles { get; set; } = new List<SettingsProfile>();
+
+        public static List<SettingsProfile> BatchMergingSettingsProfiles { get; set; } = new List<SettingsProfile>();
+
+        public static List<SettingsProfile> FlowConditionSettingsProfiles { get; set; } = new List<SettingsProfile>();
+
+        public static List<SettingsProfile> ExportGeneralProfiles { get; set; } = new List<SettingsProfile>();
+
+        public static List<SettingsProfile> ExportExtInfoProfiles { get; set; } = new List<SettingsProfile>();
+
+        public static List<SettingsProfile> ExportKcProfiles { get; set; } = new List<SettingsProfile>();
+
+        public static List<SettingsProfile> KcAuthenticationProfiles { get; set; } = new List<SettingsProfile>();
+
+        public static List<SettingsProfile> DossierManagerAuthenticationProfiles { get; set; } = new List<SettingsProfile>();
+
         /// <summary>
         /// The profile with this id; null when the list has none.
         /// </summary>
