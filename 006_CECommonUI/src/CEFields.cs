@@ -142,6 +142,18 @@ namespace CECommonUI
 	{
 	}
 
+	/// <summary>
+	/// Placeholders an annotation printer fills in: its counter, the page and the page count, and
+	/// the date.
+	/// </summary>
+	public enum CEFieldsAnnotation
+	{
+		CEAnnotationCounter,
+		CEAnnotationPageNumber,
+		CEAnnotationPageCount,
+		CEAnnotationDate
+	}
+
 	public enum CEFieldsClassification
 	{
 	}

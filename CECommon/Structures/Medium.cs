@@ -7,6 +7,20 @@ namespace CECommon.Structures
     /// </summary>
     public class Medium
     {
+        public Medium()
+        {
+        }
+
+        public Medium(string fileName)
+        {
+            FileName = fileName;
+        }
+
+        /// <summary>
+        /// The file of the medium.
+        /// </summary>
+        public string FileName { get; set; }
+
         public List<OcrResult> OcrResults { get; set; } = new List<OcrResult>();
 
         /// <summary>

@@ -21,7 +21,7 @@ namespace CECommon.Structures
             OriginalFileName = originalFileName;
             StoredFullName = storedFullName;
             AttachmentType = attachmentType;
-            Media.Add(new Medium());
+            Media.Add(new Medium(storedFullName));
         }
 
         /// <summary>

@@ -1,0 +1,11 @@
+namespace CEActAnnotations.Settings
+{
+    public enum AnnotationBarcodeTypes
+    {
+        QR_CODE,
+        CODE_128,
+        CODE_39,
+        DATAMATRIX,
+        PDF_417
+    }
+}
