@@ -74,7 +74,7 @@ namespace CECommon
         /// <summary>
         /// Reads an element written by SaveObject as the type it carries, else as the given type;
         /// into the object given, when there is one. A property without its element keeps its
-        /// value.
+        /// value (a type without a parameterless constructor starts from none).
         /// </summary>
         public static object LoadObject(XmlNode node, Type type, object target = null)
         {
@@ -97,7 +97,9 @@ namespace CECommon
             }
             if (type.IsInterface && type.IsGenericType)
                 type = typeof(List<>).MakeGenericType(type.GetGenericArguments());
-            object value = target ?? Activator.CreateInstance(type, true);
+            object value = target ?? (type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, Type.EmptyTypes) != null
+                ? Activator.CreateInstance(type, true)
+                : System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(type));
             if (value is IList list)
             {
                 Type itemType = type.IsGenericType ? type.GetGenericArguments()[0] : typeof(object);

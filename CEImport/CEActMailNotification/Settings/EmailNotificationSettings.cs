@@ -1,6 +1,8 @@
 using System;
+using System.Linq;
 using System.Xml.Serialization;
 using CECommon.Settings;
+using CEImport.Settings;
 
 namespace CEActMailNotification.Settings
 {
@@ -46,7 +48,14 @@ namespace CEActMailNotification.Settings
         /// </summary>
         public Guid OutgoingMailSettingsId { get; set; }
 
+        /// <summary>
+        /// The outgoing mail profile of OutgoingMailSettingsId.
+        /// </summary>
         [XmlIgnore]
-        public OutgoingMailSettings OutgoingMailSettings { get; set; }
+        public OutgoingMailSettings OutgoingMailSettings
+        {
+            get { return ProfilesCollection.OutgoingMailSettingsProfiles.FirstOrDefault(p => p.Id.Equals(OutgoingMailSettingsId)) as OutgoingMailSettings; }
+            set { OutgoingMailSettingsId = value?.Id ?? Guid.Empty; }
+        }
     }
 }

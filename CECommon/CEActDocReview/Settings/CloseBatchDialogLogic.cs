@@ -1,0 +1,12 @@
+namespace CEActDocReview.Settings
+{
+    /// <summary>
+    /// When the document review asks before it closes a batch.
+    /// </summary>
+    public enum CloseBatchDialogLogic
+    {
+        Ask,
+        Never,
+        Always
+    }
+}

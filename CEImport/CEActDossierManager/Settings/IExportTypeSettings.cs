@@ -1,0 +1,9 @@
+namespace CEActDossierManager.Settings
+{
+    /// <summary>
+    /// Settings of one kind of dossier manager export.
+    /// </summary>
+    public interface IExportTypeSettings
+    {
+    }
+}
