@@ -1,4 +1,5 @@
 using CECommon.Interfaces;
+using CECommon.Settings;
 using CECommon.Structures;
 using CECommonUI;
 using CEConnectorKC.Exceptions;

@@ -13,7 +13,7 @@ namespace CEConnectorKC
     /// document classes, folder classes and form types, with their index fields, as the content
     /// types a Kofax Capture export maps fields to.
     /// </summary>
-    public class KcExporter : IDisposable
+    public class KcExporter : CEExportConnector
     {
         private readonly IProgress<ProgressMessage> progress;
         private readonly int processId;
@@ -78,7 +78,15 @@ namespace CEConnectorKC
             };
         }
 
-        public void Dispose()
+        /// <summary>
+        /// The priority Kofax Capture gives batches of the batch class.
+        /// </summary>
+        public int GetPriority(string batchClassName)
+        {
+            return session.BatchClasses.First(p => p.Name.Equals(batchClassName, StringComparison.OrdinalIgnoreCase)).Priority;
+        }
+
+        public override void Dispose()
         {
             session?.Logout();
             session = null;
@@ -86,7 +94,7 @@ namespace CEConnectorKC
 
         private static CEContentType ContentType(string name, List<string> indexFields, CEContentType parent)
         {
-            return new CEContentType { Name = name, Parent = parent, FieldLinks = indexFields.Select(p => new FieldLink(p, "")).ToList() };
+            return new CEContentType { Name = name, Parent = parent, FieldLinks = indexFields.Select(p => new FieldLink(p, "")).ToList(), AvailableFields = indexFields.ToList() };
         }
     }
 }

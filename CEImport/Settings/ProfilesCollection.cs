@@ -20,6 +20,8 @@ namespace CEImport.Settings
 
         public static List<SettingsProfile> ZoneSelectionSettingsProfiles { get; set; } = new List<SettingsProfile>();
 
+        public static List<SettingsProfile> WorkflowProfiles { get; set; } = new List<SettingsProfile>();
+
         public static List<SettingsProfile> ArchiveSettingsImportedProfiles { get; set; } = new List<SettingsProfile>();
 
         public static List<SettingsProfile> ArchiveSettingsErrorProfiles { get; set; } = new List<SettingsProfile>();

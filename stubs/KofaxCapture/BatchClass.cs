@@ -5,6 +5,8 @@ namespace Kofax.Capture.Runtime
     {
         public string Name { get; set; }
 
+        public int Priority { get; set; }
+
         public List<string> IndexFields { get; } = new List<string>();
 
         public List<DocumentClass> DocumentClasses { get; } = new List<DocumentClass>();

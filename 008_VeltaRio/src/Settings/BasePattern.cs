@@ -169,5 +169,24 @@ namespace VeltaRio.Settings
                 script.ScriptClass = newName;
             Patterns.ForEach(p => p.ReplaceScript(oldName, newName));
         }
+
+        /// <summary>
+        /// True when the pattern, or a pattern it holds, looks values up in the dataset with this
+        /// id.
+        /// </summary>
+        public bool HasDatabaseId(Guid id)
+        {
+            return (Dictionary != null && Dictionary.Id.Equals(id)) || Patterns.Any(p => p.HasDatabaseId(id));
+        }
+
+        /// <summary>
+        /// Uses the dictionary with the new id wherever the one with the old id was used.
+        /// </summary>
+        public void ReplaceDatabaseId(Guid oldId, Guid newId)
+        {
+            if (Dictionary != null && Dictionary.Id.Equals(oldId))
+                Dictionary = DatabasesCollection.Dictionaries.FirstOrDefault(p => p.Id.Equals(newId)) as Dictionary ?? Dictionary;
+            Patterns.ForEach(p => p.ReplaceDatabaseId(oldId, newId));
+        }
     }
 }

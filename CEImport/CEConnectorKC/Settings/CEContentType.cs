@@ -22,6 +22,12 @@ namespace CEConnectorKC.Settings
         /// document class of a form type.
         /// </summary>
         [XmlIgnore]
-        public CEContentType Parent { get; set; }
+        public ICEContentType Parent { get; set; }
+
+        /// <summary>
+        /// The index fields the class has in Kofax Capture, which the mappings offer; not saved.
+        /// </summary>
+        [XmlIgnore]
+        public List<string> AvailableFields { get; set; }
     }
 }
