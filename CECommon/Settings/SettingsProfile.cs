@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Xml;
 using System.Xml.Serialization;
 using CECommon.Interfaces;
@@ -30,28 +29,20 @@ namespace CECommon.Settings
         public bool IsDirty { get; set; }
 
         /// <summary>
-        /// The profile as an element of the configuration, written with the XmlSerializer of its
-        /// own type (the form the recognition sub-process reads).
+        /// The profile as a "Profile" element holding its type and its public read/write
+        /// properties.
         /// </summary>
         public virtual XmlElement SaveToXml(XmlDocument xml)
         {
-            XmlDocument own = new XmlDocument();
-            using (XmlWriter writer = own.CreateNavigator().AppendChild())
-            {
-                new XmlSerializer(GetType()).Serialize(writer, this);
-            }
-            return (XmlElement)xml.ImportNode(own.DocumentElement, true);
+            return SettingsLoader.SaveObject(xml, "Profile", this);
         }
 
         /// <summary>
-        /// Reads a profile of this type that SaveToXml wrote.
+        /// Reads into this profile what SaveToXml wrote.
         /// </summary>
         public virtual ISettingsObject LoadFromXml(XmlNode xnMain, bool optional)
         {
-            using (StringReader reader = new StringReader(xnMain.OuterXml))
-            {
-                return (ISettingsObject)new XmlSerializer(GetType()).Deserialize(reader);
-            }
+            return (ISettingsObject)SettingsLoader.LoadObject(xnMain, GetType(), this);
         }
 
         /// <summary>
@@ -116,6 +107,14 @@ namespace CECommon.Settings
         /// override it.
         /// </summary>
         public virtual bool HasProfileId(Guid id)
+        {
+            return false;
+        }
+
+        /// <summary>
+        /// True when the profile looks values up in the dataset with this Id.
+        /// </summary>
+        public virtual bool HasDatabaseId(Guid id)
         {
             return false;
         }

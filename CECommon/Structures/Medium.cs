@@ -21,6 +21,11 @@ namespace CECommon.Structures
         /// </summary>
         public string FullName { get; set; }
 
+        /// <summary>
+        /// The file of the medium: its path.
+        /// </summary>
+        public string FileName { get => FullName; set => FullName = value; }
+
         public List<OcrResult> OcrResults { get; set; } = new List<OcrResult>();
 
         /// <summary>

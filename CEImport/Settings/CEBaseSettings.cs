@@ -83,6 +83,7 @@ namespace CEImport.Settings
             ModifiedDateTime = File.GetLastWriteTime(fileName);
             LoggingSettings.LoadFromXml(xnMain.SelectSingleNode("LoggingSettings"), optional);
             LicenseSettings.LoadFromXml(xnMain.SelectSingleNode("LicenseSettings"), optional);
+            DatabasesCollection.LoadFromXml(xnMain.SelectSingleNode("Databases"), optional);
             ProfilesCollection.LoadFromXml(xnMain.SelectSingleNode("Profiles"), optional);
 
             AccountList = new List<BaseAccountSettings>();
@@ -137,6 +138,7 @@ namespace CEImport.Settings
             XmlElement xnProfiles = xml.CreateElement("ValidationSettingsProfiles");
             ProfilesCollection.ValidationSettingsProfiles.ForEach(p => xnProfiles.AppendChild(((ValidationSettings)p).SaveToXml(xml)));
             xnMain.AppendChild(xnProfiles);
+            xnMain.AppendChild(DatabasesCollection.SaveToXml(xml));
             xml.Save(fileName);
             ModifiedDateTime = File.GetLastWriteTime(fileName);
         }
@@ -168,12 +170,12 @@ namespace CEImport.Settings
 
         /// <summary>
         /// After a paste: the activities of every workflow and rules flow that refer to a profile
-        /// the paste stored anew (Global.UpdatedStoredIds) refer to the new one; a paste that
-        /// overwrites links by id also points the locators' references at the new ids.
+        /// the paste stored anew (Global.UpdatedStoredIds) refer to the new one; unless the paste
+        /// keeps the links, the locators' references also point at the new ids.
         /// </summary>
         public static void UpdateAllIds(RulePasteLogic logic)
         {
-            if (logic == RulePasteLogic.Overwrite && Global.UpdatedStoredIds != null)
+            if (logic != RulePasteLogic.Keep && Global.UpdatedStoredIds != null)
                 foreach (KeyValuePair<Guid, Guid> ids in Global.UpdatedStoredIds)
                     foreach (BaseLocator locator in LocatorsCollection.AllItems)
                         locator.ReplaceLocatorId(ids.Key, ids.Value);

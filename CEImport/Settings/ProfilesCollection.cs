@@ -2,10 +2,8 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using System.Xml;
-using CEActFileConverter.Settings;
-using CEActImageCleanup.Settings;
-using CEActRecognition.Settings;
 using CECommon;
 using CECommon.Interfaces;
 using CECommon.Settings;
@@ -228,59 +226,6 @@ namespace CEImport.Settings
         }
 
         /// <summary>
-        /// Each list with the element it is stored under and the type of its profiles.
-        /// </summary>
-        private static IEnumerable<(string Name, List<SettingsProfile> Profiles, Type Type)> Lists => new[]
-        {
-            ("RecognitionSettingsProfiles", RecognitionSettingsProfiles, typeof(RecognitionSettings)),
-            ("OcrSettingsProfiles", OcrSettingsProfiles, typeof(OcrSettings)),
-            ("OcrZoneSettingsProfiles", OcrZoneSettingsProfiles, typeof(OcrZoneSettings)),
-            ("BarcodeSettingsProfiles", BarcodeSettingsProfiles, typeof(BarcodeSettings)),
-            ("BarcodeZoneSettingsProfiles", BarcodeZoneSettingsProfiles, typeof(BarcodeZoneSettings)),
-            ("IcrSettingsProfiles", IcrSettingsProfiles, typeof(IcrSettings)),
-            ("OmrSettingsProfiles", OmrSettingsProfiles, typeof(OmrSettings)),
-            ("ImageCleanupSettingsProfiles", ImageCleanupSettingsProfiles, typeof(CleanupSettings)),
-            ("ImageCleanupAdvancedSettingsProfiles", ImageCleanupAdvancedSettingsProfiles, typeof(CleanupAdvancedSettings)),
-            ("TifCompressionSettingsProfiles", TifCompressionSettingsProfiles, typeof(TifCompressionSettings)),
-            ("JpegCompressionSettingsProfiles", JpegCompressionSettingsProfiles, typeof(JpegCompressionSettings)),
-            ("PdfExportSettingsProfiles", PdfExportSettingsProfiles, typeof(PdfExportSettings)),
-            ("ConvertSettingsProfiles", ConvertSettingsProfiles, typeof(ConvertSettings))
-        };
-
-        /// <summary>
-        /// The profiles as the element Profiles, a child element per list.
-        /// </summary>
-        public static XmlElement SaveToXml(XmlDocument xml)
-        {
-            XmlElement element = xml.CreateElement("Profiles");
-            foreach (var (name, profiles, _) in Lists)
-            {
-                XmlElement list = xml.CreateElement(name);
-                foreach (SettingsProfile profile in profiles)
-                    list.AppendChild(profile.SaveToXml(xml));
-                element.AppendChild(list);
-            }
-            return element;
-        }
-
-        /// <summary>
-        /// Replaces the profiles of every list with those stored under xnMain (the element
-        /// Profiles); a configuration without profiles of a kind has none.
-        /// </summary>
-        public static void LoadFromXml(XmlNode xnMain, bool optional)
-        {
-            foreach (var (name, profiles, type) in Lists)
-            {
-                profiles.Clear();
-                XmlNode list = xnMain?.SelectSingleNode(name);
-                if (list == null)
-                    continue;
-                foreach (XmlNode node in list.ChildNodes)
-                    profiles.Add((SettingsProfile)((SettingsProfile)Activator.CreateInstance(type)).LoadFromXml(node, optional));
-            }
-        }
-
-        /// <summary>
         /// The profile with the id, null when the list has none.
         /// </summary>
         public static SettingsProfile LoadSettings(Guid id, List<SettingsProfile> settingsProfiles)
@@ -322,5 +267,32 @@ namespace CEImport.Settings
                 xnList.AppendChild(profile.SaveToXml(xml));
             xnParent.AppendChild(xnList);
         }
+
+        /// <summary>
+        /// Reads each list from the element named after it in a configuration's Profiles node; a
+        /// list without its element is empty.
+        /// </summary>
+        public static void LoadFromXml(XmlNode xnMain, bool optional)
+        {
+            foreach (PropertyInfo list in Lists)
+                list.SetValue(null, xnMain?.SelectNodes(list.Name + "/Profile").Cast<XmlNode>().Select(p => (SettingsProfile)SettingsLoader.LoadObject(p, typeof(SettingsProfile))).ToList() ?? new List<SettingsProfile>());
+        }
+
+        public static XmlElement SaveToXml(XmlDocument xml)
+        {
+            XmlElement element = xml.CreateElement("Profiles");
+            foreach (PropertyInfo list in Lists)
+            {
+                XmlElement profiles = xml.CreateElement(list.Name);
+                ((List<SettingsProfile>)list.GetValue(null)).ForEach(p => profiles.AppendChild(p.SaveToXml(xml)));
+                element.AppendChild(profiles);
+            }
+            return element;
+        }
+
+        /// <summary>
+        /// The profile lists saved under Profiles; workflows and validation profiles are saved on their own.
+        /// </summary>
+        private static IEnumerable<PropertyInfo> Lists => typeof(ProfilesCollection).GetProperties(BindingFlags.Public | BindingFlags.Static).Where(p => p.PropertyType == typeof(List<SettingsProfile>) && p.Name != nameof(WorkflowProfiles) && p.Name != nameof(ValidationSettingsProfiles));
     }
 }

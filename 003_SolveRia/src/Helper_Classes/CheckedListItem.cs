@@ -24,6 +24,8 @@ namespace SolveRia.Helper_Classes
 
         public string Description { get; }
 
+        public string Name => Description;
+
         public bool IsChecked
         {
             get { return list.Contains(Item); }

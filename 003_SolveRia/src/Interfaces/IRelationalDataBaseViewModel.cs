@@ -1,11 +1,18 @@
 namespace SolveRia.Interfaces
 {
     /// <summary>
-    /// A screen whose database connection the database type panels edit; they mark it invalid on
-    /// every edit and valid after a successful connection test.
+    /// A screen that edits a relational database connection through a database type panel.
     /// </summary>
     public interface IRelationalDataBaseViewModel
     {
+        /// <summary>
+        /// True after a successful connection test, false after an edit of the connection.
+        /// </summary>
         bool IsDatabaseValid { get; set; }
+
+        /// <summary>
+        /// Loads the preview of the table chosen.
+        /// </summary>
+        void UpdateDataGrid();
     }
 }

@@ -11,6 +11,8 @@ namespace CEActRouting.Settings
     [Serializable]
     public class RoutingSettings : SettingsProfile
     {
+        public bool IsStopAfterRouting { get; set; }
+
         /// <summary>
         /// The projects the routing sends documents to.
         /// </summary>
