@@ -9,6 +9,8 @@ namespace CECommon
         File,
         Mail,
         Default = File,
-        Brateria = Mail
+        Brateria = Mail,
+        // The plug-in the designer or a service runs as (Global.LoadedPlugin).
+        Kofax
     }
 }

@@ -27,5 +27,17 @@ namespace CECommon
         /// Old id to new id of the items given new ids while one paste runs; null otherwise.
         /// </summary>
         public static Dictionary<Guid, Guid> UpdatedStoredIds { get; set; }
+
+        /// <summary>
+        /// Licence key and engine folder of the OCR engine the services use, and those of the
+        /// designer when it has its own.
+        /// </summary>
+        public static string AbbyyLicenseKey { get; set; }
+
+        public static string AbbyyLicenseKeyDesigner { get; set; }
+
+        public static string AbbyyFolder { get; set; }
+
+        public static string AbbyyFolderDesigner { get; set; }
     }
 }

@@ -6,7 +6,7 @@ namespace CECommon
 {
     /// <summary>
     /// Reads the child elements of a settings node. A missing element gives the type's default
-    /// when it is optional and throws otherwise.
+    /// when it is optional and throws otherwise. SaveString writes them.
     /// </summary>
     public static class SettingsLoader
     {
@@ -28,6 +28,16 @@ namespace CECommon
         {
             string value = LoadString(node, name, optional);
             return string.IsNullOrWhiteSpace(value) ? Guid.Empty : Guid.Parse(value);
+        }
+
+        /// <summary>
+        /// Appends the child element name with the value as its text (empty for null).
+        /// </summary>
+        public static void SaveString(XmlElement node, string name, string value)
+        {
+            XmlElement child = node.OwnerDocument.CreateElement(name);
+            child.InnerText = value ?? "";
+            node.AppendChild(child);
         }
     }
 }

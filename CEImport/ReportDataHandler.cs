@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using CECommon;
@@ -17,6 +18,13 @@ namespace CEImport
         private BaseDocumentProcess docProcess;
         private IProgress<ProgressMessage> progress;
         private CancellationToken ct;
+
+        /// <summary>
+        /// For the designer, which reads and writes the rows outside any document process.
+        /// </summary>
+        public ReportDataHandler()
+        {
+        }
 
         public ReportDataHandler(BaseDocumentProcess docProcess, IProgress<ProgressMessage> progress, CancellationToken ct)
         {
@@ -49,6 +57,44 @@ namespace CEImport
             using (var context = dbSettings.CreateContext())
             {
                 return context.Services.AsNoTracking().Single(p => p.Id == Global.ActiveServiceId);
+            }
+        }
+
+        /// <summary>
+        /// All service rows, each with the active project of its kind (ActivatedProject).
+        /// </summary>
+        public List<Services> GetAllServices(DataBaseSettings dbSettings)
+        {
+            using (var context = dbSettings.CreateContext())
+            {
+                var projects = context.Projects.AsNoTracking().Where(p => p.IsActive).OrderBy(p => p.Id).ToList();
+                var services = context.Services.AsNoTracking().ToList();
+                foreach (var service in services)
+                    service.ActivatedProject = projects.FirstOrDefault(p => p.ServiceType == service.ServiceType);
+                return services;
+            }
+        }
+
+        /// <summary>
+        /// Writes the service's row (host, index and kind; display name and log folder), adding it
+        /// when there is none. Only a service of a licensed server is written.
+        /// </summary>
+        public void SynchronizeService(DataBaseSettings dbSettings, Services service, LicensedServer licensedServer)
+        {
+            if (licensedServer == null)
+                throw new InvalidOperationException($"The server '{service.HostName}' is not licensed.");
+            using (var context = dbSettings.CreateContext())
+            {
+                var row = context.Services.SingleOrDefault(p => p.HostName.ToLower() == service.HostName.ToLower() && p.ServiceIndex == service.ServiceIndex && p.ServiceType == service.ServiceType);
+                if (row == null)
+                {
+                    row = new Services(service.ServiceType) { HostName = service.HostName, ServiceIndex = service.ServiceIndex };
+                    context.Services.Add(row);
+                }
+                row.DisplayName = service.DisplayName;
+                row.LogFolder = service.LogFolder;
+                context.SaveChanges();
+                service.Id = row.Id;
             }
         }
 

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Threading;
 
 using CECommon;
@@ -190,6 +191,28 @@ namespace CEClassBuilder
                 client.Disconnect(true, ct);
             }
             progress?.Report("Test mail sent to " + to);
+        }
+
+        /// <summary>
+        /// Writes the licence report of reportDate's month (licence, servers, add-ons and the usage
+        /// counted that month) as LicenseReport_server_yyyyMM.txt to the report archive folder, when
+        /// one is set, and returns the report. Refused without a licence in force.
+        /// </summary>
+        public string GenerateLicenseReport(ReportDataHandler dataHandler, bool settingsExist, CEBaseSettings settings, DateTime reportDate, License license)
+        {
+            if (license == null)
+                throw new InvalidOperationException("No valid licence is loaded.");
+            var report = new System.Text.StringBuilder();
+            report.AppendLine("Licence: " + license.Id + " - " + license.EndUserName + " (" + license.ResellerName + ")");
+            report.AppendLine("Servers: " + string.Join(", ", license.Servers.Select(p => p.Name)));
+            report.AppendLine("Add-ons: " + string.Join(", ", license.Addons));
+            foreach (Usage usage in license.CountersImport.Where(p => p.Date.StartsWith(reportDate.ToString("yyyy-MM"))))
+            {
+                report.AppendLine(usage.Date + ": documents " + (usage.DocCountOneTime + usage.DocCountYearlyStats) + ", processes " + (usage.ProcessCountOneTime + usage.ProcessCountYearlyStats));
+            }
+            if (!string.IsNullOrEmpty(settings.LicenseSettings.LicenseReportArchivePath))
+                File.WriteAllText(Path.Combine(settings.LicenseSettings.LicenseReportArchivePath, "LicenseReport_" + LicenseSettings.ServerName + "_" + reportDate.ToString("yyyyMM") + ".txt"), report.ToString());
+            return report.ToString();
         }
 
         public FolderSettings FolderSettings { get { return baseSettings.FolderSettings; } }

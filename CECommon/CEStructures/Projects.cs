@@ -9,6 +9,8 @@ namespace CEStructures
 
         public bool IsActive { get; set; }
 
+        public string Name { get; set; }
+
         public string LogFolder { get; set; }
 
         /// <summary>

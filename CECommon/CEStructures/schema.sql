@@ -25,3 +25,4 @@ CREATE TABLE IF NOT EXISTS "Projects" (
 ALTER TABLE "Services" ADD COLUMN IF NOT EXISTS "PollingInterval" integer NOT NULL DEFAULT 300;
 ALTER TABLE "Projects" ADD COLUMN IF NOT EXISTS "ServiceType" integer;
 ALTER TABLE "Projects" ADD COLUMN IF NOT EXISTS "ConfigFileName" varchar(1024);
+ALTER TABLE "Projects" ADD COLUMN IF NOT EXISTS "Name" varchar(256);

@@ -22,6 +22,9 @@ namespace CECommon.Structures
         Basic,
         Detailed,
         FailedFile,
-        List
+        List,
+        // Logging levels the designer offers for a configuration.
+        Highlevel,
+        Default
     }
 }

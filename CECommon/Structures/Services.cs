@@ -1,4 +1,6 @@
 using System;
+using System.ComponentModel.DataAnnotations.Schema;
+using CEStructures;
 
 namespace CECommon.Structures
 {
@@ -8,6 +10,15 @@ namespace CECommon.Structures
     /// </summary>
     public class Services
     {
+        public Services()
+        {
+        }
+
+        public Services(ServiceTypes serviceType)
+        {
+            ServiceType = serviceType;
+        }
+
         public int Id { get; set; }
 
         public string HostName { get; set; }
@@ -36,5 +47,12 @@ namespace CECommon.Structures
         /// Seconds the service waits between two polling passes.
         /// </summary>
         public int PollingInterval { get; set; }
+
+        /// <summary>
+        /// The active project of the service's kind, whose configuration it runs (null when there
+        /// is none); read with the row by ReportDataHandler.GetAllServices.
+        /// </summary>
+        [NotMapped]
+        public Projects ActivatedProject { get; set; }
     }
 }

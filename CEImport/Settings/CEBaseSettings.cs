@@ -73,6 +73,10 @@ namespace CEImport.Settings
             ModifiedDateTime = File.GetLastWriteTime(fileName);
             LoggingSettings.LoadFromXml(xnMain.SelectSingleNode("LoggingSettings"), optional);
             LicenseSettings.LoadFromXml(xnMain.SelectSingleNode("LicenseSettings"), optional);
+            // Configurations made before the folder settings came have none.
+            XmlNode xnFolders = xnMain.SelectSingleNode("FolderSettings");
+            if (xnFolders != null)
+                FolderSettings.LoadFromXml(xnFolders, optional);
 
             AccountList = new List<BaseAccountSettings>();
             foreach (XmlNode xnAccount in xnMain.SelectNodes("Accounts/Account"))
@@ -99,16 +103,19 @@ namespace CEImport.Settings
             XmlElement xnMain = xml.CreateElement("CEBaseSettings");
             xml.AppendChild(xnMain);
 
-            foreach (var (part, name, value) in new[] { ("LoggingSettings", "Enabled", LoggingSettings.Enabled.ToString()), ("LoggingSettings", "LogFolder", LoggingSettings.LogFolder), ("LoggingSettings", "ProgressType", LoggingSettings.ProgressType.ToString()), ("LicenseSettings", "ActivatedLicenseFile", LicenseSettings.ActivatedLicenseFile) })
-            {
-                XmlNode xnPart = xnMain.SelectSingleNode(part) ?? xnMain.AppendChild(xml.CreateElement(part));
-                xnPart.AppendChild(xml.CreateElement(name)).InnerText = value ?? "";
-            }
+            xnMain.AppendChild(LoggingSettings.SaveToXml(xml));
+            xnMain.AppendChild(LicenseSettings.SaveToXml(xml));
+            xnMain.AppendChild(FolderSettings.SaveToXml(xml));
 
             XmlElement xnAccounts = xml.CreateElement("Accounts");
             xnMain.AppendChild(xnAccounts);
             foreach (BaseAccountSettings account in AccountList)
                 xnAccounts.AppendChild(account.SaveToXml(xml));
+
+            XmlElement xnLocators = xml.CreateElement("ClassLocators");
+            xnMain.AppendChild(xnLocators);
+            foreach (BaseLocator locator in LocatorsCollection.ClassLocators)
+                xnLocators.AppendChild(locator.SaveToXml(xml));
 
             xml.Save(fileName);
         }

@@ -1,3 +1,6 @@
+using System.Xml;
+using CECommon;
+
 namespace CEImport.Settings
 {
     /// <summary>
@@ -9,5 +12,17 @@ namespace CEImport.Settings
         /// The working folder imports and tests write their files to.
         /// </summary>
         public string TempFolder { get; set; }
+
+        public void LoadFromXml(XmlNode xnMain, bool optional)
+        {
+            TempFolder = SettingsLoader.LoadString(xnMain, "TempFolder", optional);
+        }
+
+        public XmlElement SaveToXml(XmlDocument xml)
+        {
+            XmlElement element = xml.CreateElement("FolderSettings");
+            SettingsLoader.SaveString(element, "TempFolder", TempFolder);
+            return element;
+        }
     }
 }

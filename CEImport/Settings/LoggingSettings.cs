@@ -11,6 +11,17 @@ namespace CEImport.Settings
     /// </summary>
     public class LoggingSettings
     {
+        /// <summary>
+        /// When old log files are removed.
+        /// </summary>
+        public enum LogRemovalTypes
+        {
+            None,
+            Daily,
+            Weekly,
+            Monthly
+        }
+
         public bool Enabled { get; set; }
 
         public string LogFolder { get; set; }
@@ -24,6 +35,24 @@ namespace CEImport.Settings
         /// Full name of the file the running service writes its log to.
         /// </summary>
         public string CurrentLogFileName { get; set; }
+
+        public LogRemovalTypes LogRemovalType { get; set; }
+
+        /// <summary>
+        /// Whether a structure log (*.obl) is written, and the folder it goes to.
+        /// </summary>
+        public bool StructureLogEnabled { get; set; }
+
+        public string StructureLogFolder { get; set; }
+
+        /// <summary>
+        /// Whether sender, subject and attachments of imported mails are stored with the log.
+        /// </summary>
+        public bool IsStoreInfoFrom { get; set; }
+
+        public bool IsStoreInfoSubject { get; set; }
+
+        public bool IsStoreInfoAttachments { get; set; }
 
         /// <summary>
         /// Today's log file of this service, where the designer's log view reads it:
@@ -52,6 +81,27 @@ namespace CEImport.Settings
             Enabled = bool.Parse(SettingsLoader.LoadString(xnMain, "Enabled", optional) ?? "false");
             LogFolder = SettingsLoader.LoadString(xnMain, "LogFolder", optional);
             ProgressType = Enum.Parse<ProgressTypes>(SettingsLoader.LoadString(xnMain, "ProgressType", optional) ?? "Normal");
+            LogRemovalType = Enum.Parse<LogRemovalTypes>(SettingsLoader.LoadString(xnMain, "LogRemovalType", true) ?? "None");
+            StructureLogEnabled = bool.Parse(SettingsLoader.LoadString(xnMain, "StructureLogEnabled", true) ?? "false");
+            StructureLogFolder = SettingsLoader.LoadString(xnMain, "StructureLogFolder", true);
+            IsStoreInfoFrom = bool.Parse(SettingsLoader.LoadString(xnMain, "IsStoreInfoFrom", true) ?? "false");
+            IsStoreInfoSubject = bool.Parse(SettingsLoader.LoadString(xnMain, "IsStoreInfoSubject", true) ?? "false");
+            IsStoreInfoAttachments = bool.Parse(SettingsLoader.LoadString(xnMain, "IsStoreInfoAttachments", true) ?? "false");
+        }
+
+        public XmlElement SaveToXml(XmlDocument xml)
+        {
+            XmlElement element = xml.CreateElement("LoggingSettings");
+            SettingsLoader.SaveString(element, "Enabled", Enabled.ToString());
+            SettingsLoader.SaveString(element, "LogFolder", LogFolder);
+            SettingsLoader.SaveString(element, "ProgressType", ProgressType.ToString());
+            SettingsLoader.SaveString(element, "LogRemovalType", LogRemovalType.ToString());
+            SettingsLoader.SaveString(element, "StructureLogEnabled", StructureLogEnabled.ToString());
+            SettingsLoader.SaveString(element, "StructureLogFolder", StructureLogFolder);
+            SettingsLoader.SaveString(element, "IsStoreInfoFrom", IsStoreInfoFrom.ToString());
+            SettingsLoader.SaveString(element, "IsStoreInfoSubject", IsStoreInfoSubject.ToString());
+            SettingsLoader.SaveString(element, "IsStoreInfoAttachments", IsStoreInfoAttachments.ToString());
+            return element;
         }
     }
 }

@@ -24,6 +24,11 @@ namespace FREngine
 
         public IFRDocument CreateFRDocument() => new FRDocument();
 
+        /// <summary>
+        /// The stand-in holds no engine licence: there is none to show.
+        /// </summary>
+        public ILicense CurrentLicense => null;
+
         public ITrainingData CreateTrainingData() => new TrainingData();
 
         public ITrainer CreateTrainer() => new Trainer();

@@ -1,10 +1,12 @@
 // Stand-in for the interfaces and enums of ABBYY FineReader Engine (COM interop namespace FREngine):
-// only the members the class builder calls. The engine itself is not here; see Engine.cs.
+// only the members the class builder and the designer call. The engine itself is not here; see Engine.cs.
 namespace FREngine
 {
     public enum ClassifierTypeEnum { CT_Image = 1, CT_Text = 2, CT_Combined = 3 }
 
     public enum TrainingModeEnum { TM_Balanced, TM_Precision, TM_Recall }
+
+    public enum LicenseCounterTypeEnum { LCT_PAGE, LCT_DOCUMENT }
 
     public interface IEngineLoader
     {
@@ -16,6 +18,16 @@ namespace FREngine
     {
         IClassificationEngine CreateClassificationEngine();
         IFRDocument CreateFRDocument();
+        ILicense CurrentLicense { get; }
+    }
+
+    public interface ILicense
+    {
+        string SerialNumber { get; }
+        int AvailableEngineModules { get; }
+        int get_VolumeRefreshingPeriod(LicenseCounterTypeEnum counterType);
+        int get_Volume(LicenseCounterTypeEnum counterType);
+        int get_VolumeRemaining(LicenseCounterTypeEnum counterType);
     }
 
     public interface IFRDocument
