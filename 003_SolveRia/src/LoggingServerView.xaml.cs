@@ -32,7 +32,7 @@ namespace SolveRia
             InitializeComponent();
         }
 
-        private void LoggingServerView_TextLinesFilled(string serverName, object logViewModel)
+        private void LoggingServerView_TextLinesFilled()
         {
             // The count is taken from the filtered view, so the last index is the last visible
             // line and not the last line received.

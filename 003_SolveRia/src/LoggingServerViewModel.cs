@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Windows;
 using System.Windows.Threading;
+using CECommonUI;
 using Telerik.Windows.Controls;
 using Telerik.Windows.Data;
 
@@ -178,7 +179,7 @@ namespace SolveRia
                     {
                         // Subscribers are raised before the file check, so they run even when
                         // enabling fails.
-                        this.TextLinesFilled?.Invoke(null, null);
+                        this.TextLinesFilled?.Invoke();
                         if (File.Exists(currentLogFileName))
                         {
                             timer = new System.Windows.Threading.DispatcherTimer();
@@ -317,7 +318,7 @@ namespace SolveRia
         {
             if (this.TextLinesFilled != null)
             {
-                this.TextLinesFilled(null, null);
+                this.TextLinesFilled();
             }
         }
         public event TextLinesFilledHandler TextLinesFilled;

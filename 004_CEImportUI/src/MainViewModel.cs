@@ -2,6 +2,7 @@ using System;
 using Telerik.Windows.Controls;
 using Telerik.Windows.Data;
 using CECommon.Structures;
+using CECommonUI;
 using System.ServiceProcess;
 using System.Linq;
 using System.Windows.Threading;

@@ -1,6 +1,7 @@
 using System;
 using System.Windows;
 using Telerik.Windows.Controls;
+using CECommonUI;
 using System.Windows.Interop;
 using System.Windows.Media.Imaging;
 

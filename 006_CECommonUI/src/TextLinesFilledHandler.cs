@@ -1,4 +1,4 @@
-namespace CEImportUI
+namespace CECommonUI
 {
     /// <summary>
     /// Raised after each progress report. MainWindow uses it to select and scroll to the newest
