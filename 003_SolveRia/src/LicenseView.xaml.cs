@@ -26,12 +26,12 @@ namespace SolveRia
         /// <param name="e"></param>
         private void UserControl_Loaded(object sender, RoutedEventArgs e)
         {
-            // Each time the view is loaded, the current licence file is reloaded and its online
-            // activation is checked again.
+            // Each time the view is loaded, the current licence file is reloaded and the OCR
+            // engine's licence is read again.
             if (DataContext is not null)
             {
                 ((LicenseViewModel)DataContext).RefreshLicenseFile(((LicenseViewModel)DataContext).ActivatedLicenseFile,
-                                                                              recheckOnlineActivation: true);
+                                                                              loadAbbyy: true);
             }
         }
 

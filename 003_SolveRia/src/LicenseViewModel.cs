@@ -1,8 +1,8 @@
 using CECommon.Interfaces;
 using CECommon.Structures;
 using CECommonUI;
-using CECommonUI.XamlTreeView;
 using CEImport;
+using CEClassBuilder;
 using CEImport.Settings;
 using Microsoft.Win32;
 using SolveRia.Properties;

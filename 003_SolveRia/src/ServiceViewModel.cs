@@ -12,7 +12,6 @@ using CECommon.Structures;
 using CECommonUI;
 using CEImport;
 using CEImport.Settings;
-using CECommonUI.Converters;
 using SolveRia.Properties;
 using Telerik.Windows.Controls;
 using Telerik.Windows.Data;
