@@ -347,6 +347,24 @@ namespace SolveRia
                 return defaultReferenceCommand;
             }
         }
+        Telerik.Windows.Controls.DelegateCommand addGlobalReferenceCommand;
+        public Telerik.Windows.Controls.DelegateCommand AddGlobalReferenceCommand
+        {
+            get
+            {
+                if (addGlobalReferenceCommand == null)
+                {
+                    addGlobalReferenceCommand = new Telerik.Windows.Controls.DelegateCommand((p) =>
+                    {
+                        AddGlobalReference();
+                    }, (p) =>
+                    {
+                        return true;
+                    });
+                }
+                return addGlobalReferenceCommand;
+            }
+        }
         Telerik.Windows.Controls.DelegateCommand addLocalReferenceCommand;
         public Telerik.Windows.Controls.DelegateCommand AddLocalReferenceCommand
         {

@@ -12,5 +12,12 @@ namespace CECommon.Interfaces
         ActivityTypes ActivityType { get; }
 
         SettingsProfile ActivitySettings { get; }
+
+        /// <summary>
+        /// How often the activity's conditions use the script, and renaming the script in them.
+        /// </summary>
+        int HasScriptCnt(string scriptName);
+
+        void ReplaceScript(string oldName, string newName);
     }
 }
