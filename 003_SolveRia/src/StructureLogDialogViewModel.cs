@@ -1,7 +1,5 @@
 using CECommon;
-using CECommon.Extraction;
 using CECommon.Interfaces;
-using CECommon.Prepresentation;
 using CECommon.Structures;
 using CECommonUI;
 using CEStructures;

@@ -13,5 +13,10 @@ namespace CECommon.Structures
         /// True for a file the product made itself (e.g. a converted document).
         /// </summary>
         public bool IsGenerated { get; set; }
+
+        /// <summary>
+        /// Full name of the medium's file.
+        /// </summary>
+        public string FileName { get; set; }
     }
 }

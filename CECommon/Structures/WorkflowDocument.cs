@@ -43,5 +43,14 @@ namespace CECommon.Structures
         public List<Medium> Media { get; set; } = new List<Medium>();
 
         public List<ImportField> ImportFields { get; set; } = new List<ImportField>();
+
+        /// <summary>
+        /// The documents split from or attached to this one.
+        /// </summary>
+        public List<WorkflowDocument> Children { get; set; } = new List<WorkflowDocument>();
+
+        public List<DocumentType> DocumentTypes { get; set; } = new List<DocumentType>();
+
+        public ExtractionResults ExtractionResults { get; set; } = new ExtractionResults();
     }
 }
