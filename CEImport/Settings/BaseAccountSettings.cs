@@ -158,6 +158,19 @@ namespace CEImport.Settings
                 .Select(p => new KeyValuePair<string, string>(account.UpdateFolderNameByAlias(p), p));
         }
 
+        /// <summary>
+        /// How often the account's settings name the script (FileImport scripts), and renaming it
+        /// there: an account's settings hold no script, so none is linked to an account.
+        /// </summary>
+        public int HasScriptCnt(string scriptName)
+        {
+            return 0;
+        }
+
+        public void ReplaceScript(string oldName, string newName)
+        {
+        }
+
         public XmlElement SaveToXml(XmlDocument xml)
         {
             using (var writer = new StringWriter())

@@ -21,6 +21,15 @@ namespace Telerik.Windows.Controls
         }
 
         /// <summary>
+        /// The owner as Telerik types it (a ContentControl); a window owns the RadWindow.
+        /// </summary>
+        public new ContentControl Owner
+        {
+            get => base.Owner;
+            set => base.Owner = value as Window;
+        }
+
+        /// <summary>
         /// The result read after ShowDialog; setting it does not close the window.
         /// </summary>
         public new bool? DialogResult { get; set; }
