@@ -1,11 +1,19 @@
+using System.ComponentModel;
+
 namespace CECommon
 {
     /// <summary>
-    /// Licensed add-ons. Members come with the parts that use them.
+    /// Add-ons a licence grants; the designer lists them by their description.
     /// </summary>
     public enum Addons
     {
+        [Description("Barcode recognition")]
         BarCodeRecognition,
+        [Description("Classification")]
+        Classification,
+        [Description("Invoice")]
+        Invoice,
+        [Description("Kofax Capture")]
         KofaxCapture
     }
 }

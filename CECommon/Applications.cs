@@ -11,6 +11,8 @@ namespace CECommon
         File,
         Mail,
         ImportConnector,
+        // The plug-in the designer or a service runs as (Global.LoadedPlugin).
+        Kofax,
         Default = File,
         Brateria = Mail,
         Capture = File,

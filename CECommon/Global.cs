@@ -39,5 +39,16 @@ namespace CECommon
         /// The build whose names, images and colours the programs show.
         /// </summary>
         public static OEMBuildTypes OEMBuildType { get; set; }
+        /// <summary>
+        /// Licence key and engine folder of the OCR engine the services use, and those of the
+        /// designer when it has its own.
+        /// </summary>
+        public static string AbbyyLicenseKey { get; set; }
+
+        public static string AbbyyLicenseKeyDesigner { get; set; }
+
+        public static string AbbyyFolder { get; set; }
+
+        public static string AbbyyFolderDesigner { get; set; }
     }
 }

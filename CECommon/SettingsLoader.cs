@@ -12,7 +12,7 @@ namespace CECommon
 {
     /// <summary>
     /// Reads the child elements of a settings node. A missing element gives the type's default
-    /// when it is optional and throws otherwise.
+    /// when it is optional and throws otherwise. SaveString writes them.
     /// </summary>
     public static class SettingsLoader
     {
@@ -132,6 +132,16 @@ namespace CECommon
         {
             return type.GetProperties(BindingFlags.Public | BindingFlags.Instance)
                 .Where(p => p.CanRead && p.CanWrite && p.GetSetMethod() != null && p.GetIndexParameters().Length == 0 && !p.IsDefined(typeof(XmlIgnoreAttribute), true));
+        }
+
+        /// <summary>
+        /// Appends the child element name with the value as its text (empty for null).
+        /// </summary>
+        public static void SaveString(XmlElement node, string name, string value)
+        {
+            XmlElement child = node.OwnerDocument.CreateElement(name);
+            child.InnerText = value ?? "";
+            node.AppendChild(child);
         }
     }
 }

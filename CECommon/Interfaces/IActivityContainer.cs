@@ -33,5 +33,10 @@ namespace CECommon.Interfaces
         /// has none.
         /// </summary>
         WorkflowEndPoint SingleEndPoint { get; }
+        /// How often the activity's conditions use the script, and renaming the script in them.
+        /// </summary>
+        int HasScriptCnt(string scriptName);
+
+        void ReplaceScript(string oldName, string newName);
     }
 }

@@ -72,6 +72,19 @@ namespace CEImport.Settings
         /// </summary>
         public IActivityPlugin ActivityPlugin { get; set; }
 
+        /// <summary>
+        /// How often the activity's condition names the script, and renaming it there: no condition
+        /// type of an activity holds a script yet, so none is counted.
+        /// </summary>
+        public int HasScriptCnt(string scriptName)
+        {
+            return 0;
+        }
+
+        public void ReplaceScript(string oldName, string newName)
+        {
+        }
+
         public XmlElement SaveToXml(XmlDocument xml)
         {
             XmlElement element = xml.CreateElement("Activity");

@@ -85,6 +85,10 @@ namespace CEImport.Settings
             LicenseSettings.LoadFromXml(xnMain.SelectSingleNode("LicenseSettings"), optional);
             DatabasesCollection.LoadFromXml(xnMain.SelectSingleNode("Databases"), optional);
             ProfilesCollection.LoadFromXml(xnMain.SelectSingleNode("Profiles"), optional);
+            // Configurations made before the folder settings came have none.
+            XmlNode xnFolders = xnMain.SelectSingleNode("FolderSettings");
+            if (xnFolders != null)
+                FolderSettings.LoadFromXml(xnFolders, optional);
 
             AccountList = new List<BaseAccountSettings>();
             foreach (XmlNode xnAccount in xnMain.SelectNodes("Accounts/Account"))
@@ -118,8 +122,11 @@ namespace CEImport.Settings
             XmlDocument xml = new XmlDocument();
             XmlElement xnMain = xml.CreateElement("CEBaseSettings");
             xml.AppendChild(xnMain);
+
             xnMain.AppendChild(LoggingSettings.SaveToXml(xml));
             xnMain.AppendChild(LicenseSettings.SaveToXml(xml));
+            xnMain.AppendChild(FolderSettings.SaveToXml(xml));
+
             XmlElement xnAccounts = xml.CreateElement("Accounts");
             AccountList.ForEach(p => xnAccounts.AppendChild(p.SaveToXml(xml)));
             xnMain.AppendChild(xnAccounts);

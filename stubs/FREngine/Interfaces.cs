@@ -9,6 +9,7 @@ namespace FREngine
     public enum CheckmarkTypeEnum { CMT_Square, CMT_Circle, CMT_Empty }
 
     public enum FieldMarkingTypeEnum { FMT_SimpleText, FMT_UnderlinedText, FMT_TextInFrame, FMT_GreyBoxes, FMT_CharFrames, FMT_CombInFrame }
+    public enum LicenseCounterTypeEnum { LCT_PAGE, LCT_DOCUMENT }
 
     public interface IEngineLoader
     {
@@ -20,6 +21,16 @@ namespace FREngine
     {
         IClassificationEngine CreateClassificationEngine();
         IFRDocument CreateFRDocument();
+        ILicense CurrentLicense { get; }
+    }
+
+    public interface ILicense
+    {
+        string SerialNumber { get; }
+        int AvailableEngineModules { get; }
+        int get_VolumeRefreshingPeriod(LicenseCounterTypeEnum counterType);
+        int get_Volume(LicenseCounterTypeEnum counterType);
+        int get_VolumeRemaining(LicenseCounterTypeEnum counterType);
     }
 
     public interface IFRDocument
