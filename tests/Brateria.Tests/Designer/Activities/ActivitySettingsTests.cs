@@ -51,7 +51,7 @@ namespace Brateria.Tests.Designer.Activities
                 (() => ProfilesCollection.DossierManagerAuthenticationProfiles, new CEActDossierManager.Settings.AuthenticationSettings()),
             };
             var database = new LocalDatabase { FieldSettings = { new LocalDatabaseField { Substitutions = { new KeyValuePair<string, string>("0", "O") } } } };
-            var saved = profiles.Select(p => Fill(p.profile)).Concat(new object[] { Fill(database), Fill(new Dictionary()) }).ToList();
+            var saved = profiles.Select(p => Fill(p.profile)).Concat(new object[] { Fill(database), Fill(new CECommon.Structures.Dictionary()) }).ToList();
             foreach (var (list, profile) in profiles)
                 list().Add(profile);
             DatabasesCollection.LocalDatabases = new List<BaseDataset> { database };

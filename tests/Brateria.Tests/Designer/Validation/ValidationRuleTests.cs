@@ -79,7 +79,7 @@ namespace Brateria.Tests.Designer.Validation
         [Fact]
         public void ScriptRuleAsksItsScript()
         {
-            Scripting.ScriptsFolder = folder;
+            CEScripting.Scripting.ScriptsFolder = folder;
             Directory.CreateDirectory(Path.Combine(folder, "ValidationRules"));
             File.WriteAllText(Path.Combine(folder, "ValidationRules", "OrderNumberRule.cs"),
                 "public class OrderNumberRule { public bool Validate(string value) { return value.StartsWith(\"ORD\"); } }");
