@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using CECommon.Interfaces;
+using CECommon.Structures;
 using CEImport.ComponentProcess;
 using CEImport.Data;
 
@@ -10,6 +11,25 @@ namespace CEImport
     /// </summary>
     public class BaseDocumentProcess : IDocumentProcess
     {
+        public BaseDocumentProcess()
+        {
+        }
+
+        public BaseDocumentProcess(int processId, Processes entityProcess)
+        {
+            ProcessId = processId;
+            EntityProcess = entityProcess;
+        }
+
+        /// <summary>
+        /// The documents of the batch.
+        /// </summary>
+        public List<WorkflowDocument> Attachments { get; set; } = new List<WorkflowDocument>();
+
+        public List<DocumentType> CurrentAssignedDocumentTypes { get; set; } = new List<DocumentType>();
+
+        public ImportInfo Info { get; set; }
+
         public int ProcessId { get; set; }
 
         /// <summary>

@@ -13,7 +13,7 @@ namespace SolveRia
     using static VeltaRio.OcrReader;
     using VeltaRio.Settings.ExtractionTypes;
     using Telerik.Windows.Data;
-    using static CECommon.Structures;
+    using CECommon.Structures;
     using System.IO;
 
     public class BaseFormatLocatorViewModel : BaseLocatorViewModel

@@ -27,7 +27,7 @@ using Telerik.Windows.Data;
 
 namespace SolveRia
 {
-    public class ClassLocatorViewModel : BaseLocatorViewModel
+    public class ClassLocatorViewModel : BaseFormatLocatorViewModel
     {
         private RadObservableCollection<LocatorClassResultViewModel> results;
         private ProfileStringSelectViewModel recognitionSettingsVm;

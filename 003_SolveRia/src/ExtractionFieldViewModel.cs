@@ -304,7 +304,7 @@ namespace SolveRia
                 switch (this.SearchType)
                 {
                     case SearchTypes.Classification:
-                        return [.. LocatorsCollection.AllItems.Where(p => p.LocatorType == LocatorTypes.Classification).OrderBy(p => p.Name)];
+                        return [.. LocatorsCollection.AllItems.Where(p => p.LocatorType == LocatorTypes.Zone).OrderBy(p => p.Name)];
                     case SearchTypes.Database:
                         return [.. LocatorsCollection.AllItems.Where(p => p.LocatorType == LocatorTypes.Database).OrderBy(p => p.Name)];
                     case SearchTypes.Default:

@@ -34,7 +34,7 @@ using CECommon.AwsTextract;
 
 namespace SolveRia
 {
-    public class FunctionFileLocatorViewModel : BaseLocatorViewModel
+    public class FunctionFileLocatorViewModel : BaseFormatLocatorViewModel
     {
         private RadObservableCollection<LocatorFunctionFileResultViewModel> results;
         private ProfileStringSelectViewModel recognitionSettingsVm;

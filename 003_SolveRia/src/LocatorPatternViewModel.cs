@@ -2,6 +2,7 @@ using SolveRia.Properties;
 using CECommon;
 using CECommon.Interfaces;
 using CECommonUI;
+using VeltaRio;
 using VeltaRio.Settings.ExtractionTypes;
 using System;
 using System.Collections.Generic;

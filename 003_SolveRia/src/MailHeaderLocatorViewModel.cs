@@ -20,7 +20,7 @@ namespace SolveRia
     /// Settings and test run for the mail header locator, which detects address blocks. It reads a
     /// test file through OCR and lists the detected results.
     /// </summary>
-    public class MailHeaderLocatorViewModel : BaseLocatorViewModel
+    public class MailHeaderLocatorViewModel : BaseFormatLocatorViewModel
     {
         RadObservableCollection<MailHeaderLocatorResult> results;
         ProfileStringSelectViewModel recognitionSettingsVm;

@@ -14,7 +14,7 @@ using Telerik.Windows.Data;
 
 namespace SolveRia
 {
-	public sealed class NlpLocatorViewModel : BaseLocatorViewModel
+	public sealed class NlpLocatorViewModel : BaseFormatLocatorViewModel
 	{
 		private DataView dataList;
 		private ProfileStringSelectViewModel recognitionSettingsVm;

@@ -1,8 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
-using CEScripting.agui.WPF;
 using Telerik.Windows.Controls;
-using Telerik.Windows.Interactivity;
 
 namespace SolveRia
 {

@@ -23,7 +23,7 @@ namespace SolveRia
     /// View model for a table locator; Fields mirrors the locator's TableLocatorFields, and
     /// DataRows holds the rows from the last test run.
     /// </summary>
-    public class TableLocatorViewModel : BaseLocatorViewModel
+    public class TableLocatorViewModel : BaseFormatLocatorViewModel
     {
         private RadObservableCollection<LocatorTableFieldViewModel> fields;
         private LocatorTableFieldViewModel selectedField;

@@ -20,6 +20,36 @@ namespace SolveRia
     {
         #region Members
 
+        /// <summary>
+        /// The dialog on the locator's template image: a zone view model for each of its zones,
+        /// whose additions and removals go into the locator.
+        /// </summary>
+        public ZoneLocatorTemplateDialogViewModel(ZoneLocator locator, string imgSrcPath)
+        {
+            Locator = locator;
+            ImgSrcPath = imgSrcPath;
+            SelectedItems = new List<LocatorZoneItemViewModel>();
+            int width = (int)(ImgSrc?.Width ?? 0), height = (int)(ImgSrc?.Height ?? 0);
+            foreach (IZoneLocatorItem field in locator.Fields)
+            {
+                Zones.Add(field switch
+                {
+                    ZoneLocatorOmrField => new LocatorZoneOmrFieldViewModel(width, height, field, locator.Fields, imgSrcPath, this),
+                    ZoneLocatorGroupField => new LocatorZoneGroupViewModel(width, height, field, locator.Fields, locator.RegistrationFields, imgSrcPath, this),
+                    ZoneLocatorBarcodeField => new LocatorZoneBarcodeFieldViewModel(width, height, field, locator.Fields, imgSrcPath, this),
+                    ZoneLocatorZoneField => new LocatorZoneZoneFieldViewModel(width, height, field, locator.Fields, imgSrcPath, this),
+                    _ => new LocatorZoneTextFieldViewModel(width, height, field, locator.Fields, imgSrcPath, this)
+                });
+            }
+            foreach (IZoneLocatorRegField field in locator.RegistrationFields)
+            {
+                var markVM = new LocatorZoneRegFieldMarkViewModel(width, height, field, locator.RegistrationFields.Select(p => (IZoneLocatorItem)p).ToList(), imgSrcPath, this);
+                Zones.Add(markVM);
+                Zones.Add(new LocatorZoneRegFieldViewModel(width, height, field, locator.RegistrationFields.Select(p => (IZoneLocatorItem)p).ToList(), imgSrcPath, markVM, this));
+            }
+            Zones.CollectionChanged += Zones_CollectionChanged;
+        }
+
         public PointF ContextPointF { get; set; }
 
         /// <summary>

@@ -6,6 +6,7 @@ namespace CECommon.Interfaces
     public enum FieldTypes
     {
         Batch,
-        Document
+        Document,
+        Normal = Document
     }
 }

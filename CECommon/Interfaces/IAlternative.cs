@@ -16,5 +16,10 @@ namespace CECommon.Interfaces
         int Confidence { get; }
 
         string FileNameFull { get; set; }
+
+        /// <summary>
+        /// The name of what the value was found as (a field), for display.
+        /// </summary>
+        string DescriptionValue { get; set; }
     }
 }

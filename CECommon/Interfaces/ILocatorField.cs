@@ -1,9 +1,14 @@
+using System;
+
 namespace CECommon.Interfaces
 {
     /// <summary>
-    /// A field a locator fills. Members come with the parts that use them.
+    /// A value a locator returns beside others, that extraction fields can take.
     /// </summary>
     public interface ILocatorField
     {
+        Guid Id { get; }
+
+        string Name { get; }
     }
 }

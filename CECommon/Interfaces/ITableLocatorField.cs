@@ -8,7 +8,7 @@ namespace CECommon.Interfaces
     /// A column of a table locator: the locator that finds its value in each row and the values
     /// found, one a row.
     /// </summary>
-    public interface ITableLocatorField
+    public interface ITableLocatorField : ILocatorField
     {
         Guid LocatorId { get; set; }
 

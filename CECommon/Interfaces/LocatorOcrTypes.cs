@@ -10,6 +10,15 @@ namespace CECommon.Interfaces
         /// <summary>Text already in the file only; never OCR.</summary>
         ExistingIfPossible,
         /// <summary>OCR without looking for text already in the file.</summary>
-        NoOcrOrExisting
+        NoOcrOrExisting,
+        /// <summary>The editors' names for the mode without OCR.</summary>
+        Xpdf = ExistingIfPossible,
+        OnProvidedText = ExistingIfPossible,
+        AlreadyRecognized = ExistingIfPossible,
+        DoNotPerform = ExistingIfPossible,
+        Zone = ExistingIfPossible,
+        ExistingDocument = ExistingIfPossible,
+        NoOcr = ExistingIfPossible,
+        ReadCharactersUngroupedFromKnownRegion = ExistingIfPossible
     }
 }

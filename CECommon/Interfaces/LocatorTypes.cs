@@ -1,7 +1,8 @@
 namespace CECommon.Interfaces
 {
     /// <summary>
-    /// Kind of a locator.
+    /// Kind of a locator. The designer's extraction fields name some kinds otherwise: those
+    /// names are the same values.
     /// </summary>
     public enum LocatorTypes
     {
@@ -10,6 +11,26 @@ namespace CECommon.Interfaces
         Database,
         Function,
         Classification,
-        SelectionList
+        SelectionList,
+        Barcode,
+        Zone,
+        Script,
+        Combo,
+        Trainable,
+        Invoice,
+        Nlp,
+        Person,
+        MailHeader,
+        Signature,
+        SelectionListModel,
+        OnnxClassifier,
+        Text = Format,
+        Lut = TableLocator,
+        Class = Classification,
+        Default = Barcode,
+        Email = Script,
+        Chunk = Combo,
+        OpenAIBarcode = Person,
+        ActiveBarcode = Signature
     }
 }

@@ -18,5 +18,17 @@ namespace CECommon.Settings
         /// True for the built-in default profile, which no workflow step has set up.
         /// </summary>
         public bool IsDefault { get; set; }
+
+        /// <summary>
+        /// Whether the profile refers to the locator; profiles that refer to locators override it.
+        /// </summary>
+        public virtual bool HasLocatorId(Guid id)
+        {
+            return false;
+        }
+
+        public virtual void ReplaceLocatorId(Guid oldId, Guid newId)
+        {
+        }
     }
 }

@@ -18,6 +18,8 @@ namespace CECommon.Structures
 
         public string FileNameFull { get; set; }
 
+        public string DescriptionValue { get; set; }
+
         /// <summary>
         /// The anchor this alternative is a match of, when it is one.
         /// </summary>

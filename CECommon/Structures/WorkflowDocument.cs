@@ -9,6 +9,20 @@ namespace CECommon.Structures
     /// </summary>
     public class WorkflowDocument
     {
+        public WorkflowDocument()
+        {
+        }
+
+        /// <summary>
+        /// A document of one file (one medium).
+        /// </summary>
+        public WorkflowDocument(string fileName, string fullName)
+        {
+            OriginalFileName = fileName;
+            StoredFullName = fullName;
+            Media.Add(new Medium());
+        }
+
         public string StoredFullName { get; set; }
 
         public string OriginalFileName { get; set; }
@@ -23,5 +37,12 @@ namespace CECommon.Structures
         public List<Medium> Media { get; set; } = new List<Medium>();
 
         public List<ImportField> ImportFields { get; set; } = new List<ImportField>();
+
+        public ExtractionResults ExtractionResults { get; set; } = new ExtractionResults();
+
+        /// <summary>
+        /// The document types the document was classified as.
+        /// </summary>
+        public List<DocumentType> DocumentTypes { get; set; } = new List<DocumentType>();
     }
 }

@@ -55,9 +55,9 @@ namespace CEImport.Settings
         }
 
         /// <summary>
-        /// Loads the configuration file and makes its locators the loaded ones (LocatorsCollection):
-        /// each locator under ClassLocators is registered with AddItemGlobal(locator,
-        /// duplicateIfExists) and, when registered, joins LocatorsCollection.ClassLocators.
+        /// Loads the configuration file and makes its locators the loaded ones (LocatorsCollection,
+        /// each kind from its element, registered with AddItemGlobal(locator, duplicateIfExists))
+        /// and its profiles the loaded ones (ProfilesCollection).
         /// </summary>
         public void LoadFromXml(string fileName, bool optional, bool duplicateIfExists)
         {
@@ -69,14 +69,34 @@ namespace CEImport.Settings
             LoggingSettings.LoadFromXml(xnMain.SelectSingleNode("LoggingSettings"), optional);
             LicenseSettings.LoadFromXml(xnMain.SelectSingleNode("LicenseSettings"), optional);
 
-            LocatorsCollection.AllItems = new List<BaseLocator>();
-            LocatorsCollection.ClassLocators = new List<BaseLocator>();
-            foreach (XmlNode xnLocator in xnMain.SelectNodes("ClassLocators/Locator"))
+            LocatorsCollection.LoadFromXml(xnMain, optional, duplicateIfExists);
+            ProfilesCollection.LoadFromXml(xnMain);
+        }
+
+        /// <summary>
+        /// Writes the locators and profiles of the configuration into the file.
+        /// </summary>
+        public void SaveToXml(string fileName)
+        {
+            XmlDocument xml = new XmlDocument();
+            XmlElement xeMain = xml.CreateElement("CEBaseSettings");
+            xml.AppendChild(xeMain);
+            LocatorsCollection.SaveToXml(xml, xeMain);
+            ProfilesCollection.SaveToXml(xml, xeMain);
+            xml.Save(fileName);
+        }
+
+        /// <summary>
+        /// After a paste: points the pasted copies (the locators added under a new id, noted in
+        /// Global.UpdatedStoredIds) at each other's new ids instead of the originals' ids.
+        /// </summary>
+        public static void UpdateAllIds(RulePasteLogic logic)
+        {
+            Dictionary<Guid, Guid> ids = Global.UpdatedStoredIds ?? new Dictionary<Guid, Guid>();
+            foreach (BaseLocator copy in LocatorsCollection.AllItems.Where(p => ids.ContainsValue(p.Id)))
             {
-                BaseLocator locator = (BaseLocator)new ClassLocator().LoadFromXml(xnLocator, optional);
-                LocatorsCollection.AddItemGlobal(locator, duplicateIfExists);
-                if (LocatorsCollection.AllItems.Contains(locator))
-                    LocatorsCollection.ClassLocators.Add(locator);
+                foreach (KeyValuePair<Guid, Guid> id in ids)
+                    copy.ReplaceLocatorId(id.Key, id.Value);
             }
         }
 

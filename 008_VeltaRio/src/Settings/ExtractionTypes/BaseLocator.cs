@@ -22,6 +22,13 @@ namespace VeltaRio.Settings.ExtractionTypes
 
         public string Name { get; set; }
 
+        public string Description { get; set; }
+
+        /// <summary>
+        /// Name of the OCR profile the locator reads with.
+        /// </summary>
+        public string RecogProfileName => OcrSettings?.Name;
+
         /// <summary>
         /// The project whose folder relative paths start from.
         /// </summary>
@@ -104,6 +111,25 @@ namespace VeltaRio.Settings.ExtractionTypes
 
         public virtual void UpdateFromStored(RulePasteLogic logic)
         {
+        }
+
+        /// <summary>
+        /// The values of one of the locator's fields found by the last Execute (those its field
+        /// keeps in Results); none for a locator without fields.
+        /// </summary>
+        public virtual List<IAlternative> FieldResults(Guid fieldId)
+        {
+            ILocatorField field = LocatorFields().FirstOrDefault(p => p.Id.Equals(fieldId));
+            return field?.GetType().GetProperty("Results")?.GetValue(field) as List<IAlternative> ?? new List<IAlternative>();
+        }
+
+        /// <summary>
+        /// The fields of the locator (its Fields, whichever their kind).
+        /// </summary>
+        public IEnumerable<ILocatorField> LocatorFields()
+        {
+            return (GetType().GetProperty("Fields")?.GetValue(this) as System.Collections.IEnumerable)?.OfType<ILocatorField>()
+                ?? (this as TableLocator)?.TableLocatorFields.OfType<ILocatorField>() ?? Enumerable.Empty<ILocatorField>();
         }
 
         public virtual bool HasLocatorId(Guid id)

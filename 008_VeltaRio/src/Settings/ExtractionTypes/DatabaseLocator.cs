@@ -7,7 +7,7 @@ namespace VeltaRio.Settings.ExtractionTypes
     /// Finds the records of a database whose values a document holds.
     /// </summary>
     [Serializable]
-    public class DatabaseLocator : BaseLocator
+    public class DatabaseLocator : FormatLocator
     {
         public override LocatorTypes LocatorType => LocatorTypes.Database;
 

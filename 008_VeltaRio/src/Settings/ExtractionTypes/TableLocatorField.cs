@@ -12,6 +12,12 @@ namespace VeltaRio.Settings.ExtractionTypes
     [Serializable]
     public class TableLocatorField : ITableLocatorField
     {
+        public Guid Id { get; set; } = Guid.NewGuid();
+
+        public string Name { get; set; }
+
+        public string DefaultValue { get; set; }
+
         public Guid LocatorId { get; set; }
 
         public ILocator Locator => LocatorsCollection.GetItem(LocatorId);

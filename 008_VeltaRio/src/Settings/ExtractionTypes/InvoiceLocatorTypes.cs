@@ -1,0 +1,11 @@
+namespace VeltaRio.Settings.ExtractionTypes
+{
+    /// <summary>
+    /// How much of the invoice locator's settings the editor shows.
+    /// </summary>
+    public enum InvoiceLocatorTypes
+    {
+        Standard,
+        Advanced
+    }
+}

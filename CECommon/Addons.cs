@@ -1,0 +1,10 @@
+namespace CECommon
+{
+    /// <summary>
+    /// Licensed add-ons of the product.
+    /// </summary>
+    public enum Addons
+    {
+        Classification
+    }
+}

@@ -1,0 +1,9 @@
+namespace CECommon.Interfaces
+{
+    /// <summary>
+    /// A formatter of field values.
+    /// </summary>
+    public interface IFieldFormatter
+    {
+    }
+}

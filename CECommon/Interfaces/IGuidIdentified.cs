@@ -1,0 +1,9 @@
+using System;
+using System.Collections.Generic;
+
+namespace CECommon.Interfaces
+{
+    public interface IGuidIdentified
+    {
+    }
+}

@@ -1,0 +1,12 @@
+using CECommon.Settings;
+
+namespace CEActClassification.Settings
+{
+    /// <summary>
+    /// A classification profile.
+    /// </summary>
+    [Serializable]
+    public class ClassificationSettings : SettingsProfile
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace CEImport
+{
+    /// <summary>
+    /// What is known of the import a batch came from.
+    /// </summary>
+    public class ImportInfo
+    {
+    }
+}
