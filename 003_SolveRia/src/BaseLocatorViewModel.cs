@@ -135,6 +135,16 @@ namespace SolveRia
         }
 
         /// <summary>
+        /// The last test ran on the test documents (not the test file): the results file applies.
+        /// </summary>
+        public bool IsTestMulti { get; set; }
+
+        public Visibility ResultsFileVisibility
+        {
+            get { return IsTestMulti ? Visibility.Visible : Visibility.Collapsed; }
+        }
+
+        /// <summary>
         /// Cancels the running test.
         /// </summary>
         public Action ActionCancel { get; set; }
@@ -282,7 +292,7 @@ namespace SolveRia
             doc.Media[0].OcrResults = OcrResultHandler.LoadOcrResults(fileName, UseExistingRecogFiles);
             List<IAlternative> found = Locator.Execute(null, new List<WorkflowDocument> { doc }, 0, progress, cts.Token) ?? new List<IAlternative>();
             OcrResultHandler.StoreOcrResults(doc);
-            found.ForEach(p => p.FileNameFull = fileName);
+            found.ForEach(p => { p.FileNameFull = fileName; p.Document = doc; });
             return found;
         }
 

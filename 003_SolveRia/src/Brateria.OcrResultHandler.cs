@@ -1,7 +1,5 @@
 using CECommon;
 using CECommon.Structures;
-using CECommon.Structures.Annotations;
-using CECommon.Structures.Extraction;
 using Newtonsoft.Json;
 using System.Collections.Generic;
 using System.IO;
@@ -11,7 +9,7 @@ namespace SolveRia
 {
     public static class OcrResultHandler
     {
-        public static List<OcrResult> LoadOcrResults(string testFile, bool useExistingRecogFiles)
+        public static List<OcrResult> LoadOcrResults(string testFile, bool savePreviousOcr)
         {
             List<OcrResult> ocrResults = new List<OcrResult>();
             string fileFolder = Path.GetDirectoryName(testFile);
@@ -19,7 +17,7 @@ namespace SolveRia
             FileSystemInfo fi = di.GetFileSystemInfos(Path.GetFileName(testFile) + ".orf").FirstOrDefault();
             if (fi != null)
             {
-                if (!useExistingRecogFiles)
+                if (!savePreviousOcr)
                 {
                     fi.Delete();
                 }

@@ -260,7 +260,7 @@ namespace SolveRia
         public double Confidence
         {
             get { return CurrentAlternative.Confidence; }
-            set { CurrentAlternative.Confidence = value; }
+            set { CurrentAlternative.Confidence = (int)value; }
         }
         /// <summary>
         /// Returns or sets the color that the selection rectangle should have

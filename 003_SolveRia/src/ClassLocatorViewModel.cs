@@ -1,10 +1,8 @@
 using CECommon.Interfaces;
 using CECommon.Structures;
 using CECommonUI;
-using CEConnectorKC;
 using VeltaRio.Settings.ExtractionTypes;
 using CEImport.Settings;
-using CEScriptingUI;
 using CEStructures;
 using Microsoft.Win32;
 using SolveRia.Properties;

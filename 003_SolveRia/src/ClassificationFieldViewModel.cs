@@ -1,7 +1,6 @@
 using CECommon;
 using CECommon.Interfaces;
 using CECommon.Structures;
-using CECommon.UI;
 using CECommonUI;
 using System;
 using System.Collections.Generic;

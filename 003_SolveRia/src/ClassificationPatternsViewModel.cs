@@ -1,16 +1,11 @@
 using CECommon.Structures;
-using CECommon.Helpers;
 using CEActClassification;
 using CECommon;
 using System.Collections.Generic;
 using System.Windows;
 using Telerik.Windows.Controls;
 using Telerik.Windows.Controls.TreeView;
-using General.Helpers;
-using General.Structures;
 using CECommon.Settings;
-using CECommon.Settings.ProcessTypes;
-using CECommon.Structures.Validation;
 using System.Windows.Media.TextFormatting;
 using Telerik.Windows.Controls.Docking;
 using System.Windows.Media;
@@ -24,21 +19,15 @@ using System.Drawing;
 using Font = System.Drawing.Font;
 using FontFamily = System.Drawing.FontFamily;
 using Telerik.Windows.Documents.Fixed.Model.Fonts;
-using CECommon.Settings.ActValidationHelpers;
 using Telerik.Windows.Controls.Diagrams.Core;
 using Microsoft.Win32;
-using MQ = CEActClassification.Settings.ClassificationQueries;
 using System.Security.Policy;
 using CEActClassification.Settings;
 using Telerik.Windows.Controls.Diagrams.Extensions;
 using System.Text.Json;
-using CEScripting.Settings;
-using CEActMailNotification;
 using System.Linq;
 using static SolveRia.MainWindow;
 using System.Windows.Media.Effects;
-using CECommonUI.UserSessions;
-using CECommonUI.Common;
 
 namespace SolveRia
 {

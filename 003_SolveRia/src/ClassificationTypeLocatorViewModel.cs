@@ -2,7 +2,6 @@ using CECommon;
 using CECommon.Settings;
 using CECommonUI;
 using CEActClassification.Settings;
-using CEStructures.Settings;
 using Telerik.Windows.Controls;
 
 namespace SolveRia

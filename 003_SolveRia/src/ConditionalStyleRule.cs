@@ -3,23 +3,12 @@ using System.Windows;
 namespace SolveRia
 {
     /// <summary>
-    /// Pairs a value with a style. Selectors compare with Object.Equals, so Value must have the
-    /// compared value's type.
+    /// A style a style selector gives the rows whose value equals Value.
     /// </summary>
     public class ConditionalStyleRule
     {
-        private object _Value;
-        public object Value
-        {
-            get { return _Value; }
-            set { _Value = value; }
-        }
+        public object Value { get; set; }
 
-        private Style _Style;
-        public Style Style
-        {
-            get { return _Style; }
-            set { _Style = value; }
-        }
+        public Style Style { get; set; }
     }
 }

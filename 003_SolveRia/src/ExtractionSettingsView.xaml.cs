@@ -4,13 +4,12 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media.Animation;
 
-using CECommon.Extraction;
 using CECommonUI;
-using SolveRia.ExtractionMethodViews;
 using Telerik.Windows.Controls.GridView;
 using Telerik.Windows.Controls;
 using Visibility = System.Windows.Visibility;
 using CECommon;
+using ExtractionMethodType = CECommon.Interfaces.SearchTypes;
 using System.Windows.Controls.Primitives;
 
 namespace SolveRia

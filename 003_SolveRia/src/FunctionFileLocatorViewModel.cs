@@ -10,27 +10,21 @@ using Telerik.Windows.Data;
 
 using CECommon;
 using CECommon.Structures;
-using CECommon.Database;
 using CECommon.Interfaces;
 using CEImport.Settings;
-using CEImport.Interfaces;
 
 using CECommonUI;
 
-using SolveRia.Interfaces;
-using SolveRia.Helpers;
 
 using VeltaRio;
 using VeltaRio.Settings;
 using VeltaRio.Settings.ExtractionTypes;
-using VeltaRio.Helpers;
 
 using System.Threading;
 using SolveRia.Properties;
 using System.IO;
 using System.Diagnostics;
 using Telerik.Windows.Diagrams.Core;
-using CECommon.AwsTextract;
 
 namespace SolveRia
 {

@@ -43,7 +43,7 @@ namespace SolveRia
             int id = (int)System.Convert.ToInt32(row.Row[row.Row.Table.Columns.Count - 1].ToString());
             // A null result entry leaves fields null, so no zones are drawn but the document still
             // opens.
-            List<LocalDbField>? fields = ctx.DatabaseLocator.Results[id]?.Fields;
+            List<VeltaRio.Settings.ExtractionTypes.LocalDbDataField>? fields = ctx.DatabaseLocator.Results[id]?.Fields;
 
             if (row != null)
             {

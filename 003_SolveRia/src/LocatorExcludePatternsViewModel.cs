@@ -2,6 +2,7 @@ using CECommon;
 using CECommon.Interfaces;
 using CECommonUI;
 using VeltaRio.Settings;
+using VeltaRio;
 using VeltaRio.Settings.ExtractionTypes;
 using System;
 using System.Collections.Generic;

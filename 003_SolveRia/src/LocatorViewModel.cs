@@ -1,10 +1,8 @@
 using SolveRia.Properties;
-using CEActMailNotification;
 using CECommon;
 using CECommon.Interfaces;
 using CECommonUI;
 using CEImport.Settings;
-using CEImport.Settings.ImportMethods;
 using System.Linq;
 using System.Windows;
 using Telerik.Windows.Data;

@@ -1,6 +1,4 @@
-using VeltaRio.Engines;
 using VeltaRio.Settings;
-using CECommon.Enumerators;
 using CECommon.Interfaces;
 using CECommon.Structures;
 using CECommonUI;
@@ -154,10 +152,9 @@ namespace SolveRia
             CancellationTokenSource cts = new CancellationTokenSource();
 
             var result = new ZoneEngineAbbyy(new ConsoleProgress<ProgressMessage>((ProgressMessage data) => SendMessage(data)), 0, cts.Token).GetRegistrationPointPosition(CurrentImage, Field);
-            // The X and Y setters take pixels and divide by the image size, so LocX and LocY must
-            // come back from the engine in pixels.
-            X = result.Item1.LocX;
-            Y = result.Item1.LocY;
+            // The engine gives the position in percent of the page.
+            XPerc = result.Item1.LocX;
+            YPerc = result.Item1.LocY;
         }
         void SendMessage(ProgressMessage data)
         {

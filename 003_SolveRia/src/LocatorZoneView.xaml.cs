@@ -1,10 +1,7 @@
 using CECommon;
-using CECommon.Cryptography;
 using CECommon.Interfaces;
 using CECommon.Structures;
-using CECommon.Utils;
 using CECommonUI;
-using CECommonUI.CommandFunctions;
 using SolveRia.Properties;
 using System;
 using System.Collections.Generic;

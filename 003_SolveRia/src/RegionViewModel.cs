@@ -1,4 +1,6 @@
+using System;
 using System.Windows;
+using CECommon.Interfaces;
 using CECommon.Structures;
 using CECommonUI;
 
@@ -17,28 +19,40 @@ namespace SolveRia
 
         public Region Region { get; }
 
+        /// <summary>
+        /// Raised when a region is moved or resized, with the region as the value's line.
+        /// </summary>
+        public static event Action<IAlternative, object> RegionChanged;
+
+        private void Changed(string property)
+        {
+            OnPropertyChanged(property);
+            OcrLine line = new OcrLine { Words = { new OcrWord { Left = Region.LocX / 100, Top = Region.LocY / 100, Width = Region.Width / 100, Height = Region.Height / 100 } } };
+            RegionChanged?.Invoke(new Alternative { Line = line }, this);
+        }
+
         public double LocX
         {
             get { return Region.LocX; }
-            set { Region.LocX = value; OnPropertyChanged("LocX"); }
+            set { Region.LocX = value; Changed("LocX"); }
         }
 
         public double LocY
         {
             get { return Region.LocY; }
-            set { Region.LocY = value; OnPropertyChanged("LocY"); }
+            set { Region.LocY = value; Changed("LocY"); }
         }
 
         public double Width
         {
             get { return Region.Width; }
-            set { Region.Width = value; OnPropertyChanged("Width"); }
+            set { Region.Width = value; Changed("Width"); }
         }
 
         public double Height
         {
             get { return Region.Height; }
-            set { Region.Height = value; OnPropertyChanged("Height"); }
+            set { Region.Height = value; Changed("Height"); }
         }
 
         public string SearchablePages

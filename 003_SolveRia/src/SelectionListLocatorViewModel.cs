@@ -1,11 +1,12 @@
 namespace SolveRia;
 
 using CECommon;
+using System.IO;
+using System.Windows;
 using VeltaRio;
 using VeltaRio.Settings;
 using VeltaRio.Settings.ExtractionTypes;
 using VeltaRio.Settings.ExtractionTypes.SelectionList;
-using CEImport.Base;
 using CEImport.Settings;
 using Telerik.Windows.Controls;
 using Telerik.Windows.Data;

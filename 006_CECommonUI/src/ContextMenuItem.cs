@@ -27,16 +27,10 @@ namespace CECommonUI
         /// <summary>
         /// Without an icon argument, Icon returns null.
         /// </summary>
-        public ContextMenuItem(string key, string name, DelegateCommand command = null, bool isEnabled = true)
+        /// <remarks>Callers name the icon icon, imageUrl or iconPath.</remarks>
+        public ContextMenuItem(string key, string name, DelegateCommand command = null, bool isEnabled = true, string icon = null, string imageUrl = null, string iconPath = null)
         {
-            this.name = name;
-            this.isEnabled = isEnabled;
-            this.key = key;
-            this.command = command;
-            this.label = null;
-        }
-        public ContextMenuItem(string key, string name, DelegateCommand command, bool isEnabled, string icon)
-        {
+            icon = icon ?? imageUrl ?? iconPath;
             this.name = name;
             this.isEnabled = isEnabled;
             this.key = key;

@@ -53,7 +53,7 @@ namespace CECommonUI
         /// fields, isRemove adds the remove entry, and isRulesLevel offers fields from every
         /// workflow step instead of only related ones.
         /// </summary>
-        public void ComposeContextMenuFields(bool isErr, bool isRemove, bool mainFieldsOnly = false, bool isRulesLevel = false)
+        public void ComposeContextMenuFields(bool isErr = false, bool isRemove = false, bool mainFieldsOnly = false, bool isRulesLevel = false)
         {
             // Notifications stay suspended while the menu is rebuilt. Every exit path must call
             // ResumeNotifications, as the early return and the end of the method do.

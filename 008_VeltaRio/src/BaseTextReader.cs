@@ -94,7 +94,10 @@ namespace VeltaRio
                     ResultValue = p.Value,
                     IsFound = !string.IsNullOrWhiteSpace(p.Value) && text.Contains(p.Value.Trim(), StringComparison.OrdinalIgnoreCase)
                 }));
-                data.Confidence = data.Fields.Any() ? data.Fields.Count(p => p.IsFound) * 100 / data.Fields.Count : 0;
+                // With fields, only the searched ones count, each with its weight.
+                List<(LocalDbDataField Value, double Weight)> searched = data.Fields.Select(p => (p, locator.Fields.OfType<DatabaseLocatorField>().FirstOrDefault(q => string.Equals(q.Name, p.Name, StringComparison.OrdinalIgnoreCase))))
+                    .Where(p => !locator.Fields.Any() || (p.Item2?.IsSearch ?? false)).Select(p => (p.Item1, p.Item2?.Weight ?? 1)).ToList();
+                data.Confidence = searched.Sum(p => p.Weight) > 0 ? (int)(searched.Where(p => p.Value.IsFound).Sum(p => p.Weight) * 100 / searched.Sum(p => p.Weight)) : 0;
                 if (data.Confidence > 0)
                     results.Add(data);
             }

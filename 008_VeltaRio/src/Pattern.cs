@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using CECommon.Interfaces;
 using CECommon.Structures;
 
@@ -28,6 +29,40 @@ namespace VeltaRio
         public int Weight { get; set; }
 
         public Guid DictionaryId { get; set; }
+
+        /// <summary>
+        /// The dictionary whose entries "§§" stands for.
+        /// </summary>
+        public Dictionary Dictionary { get; set; }
+
+        public bool WholeWord { get; set; }
+
+        /// <summary>
+        /// Characters read one way that stand for another (key read, value meant), e.g. 0 for O.
+        /// </summary>
+        public List<KeyValuePair<string, string>> Substitutions { get; set; } = new List<KeyValuePair<string, string>>();
+
+        public string Description { get; set; }
+
+        /// <summary>
+        /// Checks that the pattern is a regular expression and that a dictionary marker has its
+        /// dictionary.
+        /// </summary>
+        public List<ValidateResult> Validate(List<Guid> parentIds)
+        {
+            List<ValidateResult> results = new List<ValidateResult>();
+            try
+            {
+                _ = new System.Text.RegularExpressions.Regex(SearchPattern ?? "");
+            }
+            catch (ArgumentException ex)
+            {
+                results.Add(new ValidateResult("Pattern '" + SearchPattern + "' is no regular expression: " + ex.Message));
+            }
+            if ((SearchPattern ?? "").Contains("§§") && Dictionary == null && DictionaryId == Guid.Empty)
+                results.Add(new ValidateResult("Pattern '" + SearchPattern + "' names a dictionary but has none"));
+            return results;
+        }
 
         public LocatorAnchor Anchor { get; set; }
     }

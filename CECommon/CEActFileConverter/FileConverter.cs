@@ -66,5 +66,37 @@ namespace CEActFileConverter
 
             return header.Append("</p><hr/>").ToString();
         }
+    
+        /// <summary>
+        /// Number of pages of a PDF file.
+        /// </summary>
+        public int GetPdfPageCount(string fileName)
+        {
+            using (UglyToad.PdfPig.PdfDocument pdf = UglyToad.PdfPig.PdfDocument.Open(fileName))
+            {
+                return pdf.NumberOfPages;
+            }
+        }
+
+        /// <summary>
+        /// Writes a page (one-based) of a PDF or image file as the JPEG a document viewer shows.
+        /// </summary>
+        public void GenerateDocViewerJpeg(string fileName, string jpegFile, int pageNumber)
+        {
+            DirectoryInfo temp = Directory.CreateTempSubdirectory("viewer");
+            try
+            {
+                string image = fileName.EndsWith(".pdf", StringComparison.OrdinalIgnoreCase) ? CECommon.Imaging.PdfPageRenderer.RenderPage(fileName, pageNumber, temp.FullName) : fileName;
+                using (SkiaSharp.SKBitmap bitmap = SkiaSharp.SKBitmap.Decode(image))
+                using (FileStream output = File.Create(jpegFile))
+                {
+                    bitmap.Encode(output, SkiaSharp.SKEncodedImageFormat.Jpeg, 90);
+                }
+            }
+            finally
+            {
+                temp.Delete(true);
+            }
+        }
     }
 }

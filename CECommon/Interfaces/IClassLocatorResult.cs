@@ -1,3 +1,5 @@
+using CECommon.Structures;
+
 namespace CECommon.Interfaces
 {
     /// <summary>
@@ -6,6 +8,14 @@ namespace CECommon.Interfaces
     /// </summary>
     public interface IClassLocatorResult
     {
+        string Type { get; set; }
+
         int Confidence { get; set; }
+
+        string FileNameFull { get; set; }
+
+        string FileName { get; }
+
+        WorkflowDocument Document { get; set; }
     }
 }

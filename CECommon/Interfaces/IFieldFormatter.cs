@@ -5,5 +5,6 @@ namespace CECommon.Interfaces
     /// </summary>
     public interface IFieldFormatter
     {
+        string Name { get; }
     }
 }

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using CECommon.Structures;
 
 namespace CECommon.Interfaces
@@ -12,6 +13,13 @@ namespace CECommon.Interfaces
         string SubType { get; }
 
         string FileNameFull { get; set; }
+
+        string FileName { get; }
+
+        /// <summary>
+        /// The words of the text the function was found by.
+        /// </summary>
+        List<IAlternative> MatchedWords { get; }
 
         WorkflowDocument Document { get; set; }
     }

@@ -12,6 +12,8 @@ namespace CECommon.Interfaces
     {
         Guid Id { get; }
 
+        string Name { get; }
+
         Region Region { get; set; }
 
         List<IAlternative> Execute(List<string> targetText, List<WorkflowDocument> docs, int processId, IProgress<ProgressMessage> progress, CancellationToken ct, bool ignorePageRestrictions = false, string fileCriteria = ".*", IDocumentProcess docProcess = null, bool stopOnFirst = false);

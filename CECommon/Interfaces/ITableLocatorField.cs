@@ -12,22 +12,26 @@ namespace CECommon.Interfaces
     {
         Guid LocatorId { get; set; }
 
-        ILocator Locator { get; }
+        new string Name { get; set; }
+
+        string DefaultValue { get; set; }
+
+        ILocator Locator { get; set; }
 
         List<IAlternative> Results { get; }
 
         /// <summary>
         /// One-based index of the hit used in a row.
         /// </summary>
-        int AlternativeIndex { get; }
+        int AlternativeIndex { get; set; }
 
         /// <summary>
         /// 1 takes one hit; 0 merges every hit from AlternativeIndex on; above 1 merges up to that
         /// many.
         /// </summary>
-        int MaxAlternatives { get; }
+        int MaxAlternatives { get; set; }
 
-        string MergeChars { get; }
+        string MergeChars { get; set; }
 
         XmlElement SaveToXml(XmlDocument xml);
 

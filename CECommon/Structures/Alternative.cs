@@ -12,11 +12,27 @@ namespace CECommon.Structures
 
         public int PageIndex => Line?.PageIndex ?? 0;
 
+        public int PageIndexViewer => PageIndex;
+
+        public string FileName => System.IO.Path.GetFileName(FileNameFull);
+
+        public double OmrFillPerc { get; set; }
+
+        public bool IsValidationValid { get; set; } = true;
+
+        public bool IsValidationZoneInvalid { get; set; }
+
+        public bool IsValidationAlwaysValid { get; set; }
+
+        public bool IsValidationConfirmed { get; set; }
+
         public int MediaIndex { get; set; }
 
         public int Confidence { get; set; }
 
         public string FileNameFull { get; set; }
+
+        public WorkflowDocument Document { get; set; }
 
         public string DescriptionValue { get; set; }
 

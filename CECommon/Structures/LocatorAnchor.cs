@@ -28,5 +28,22 @@ namespace CECommon.Structures
         public Guid DictionaryId { get; set; }
 
         public Dictionary Dictionary { get; set; }
+
+        /// <summary>
+        /// Checks that the anchor's pattern is a regular expression.
+        /// </summary>
+        public List<Interfaces.ValidateResult> Validate(List<Guid> parentIds)
+        {
+            List<Interfaces.ValidateResult> results = new List<Interfaces.ValidateResult>();
+            try
+            {
+                _ = new System.Text.RegularExpressions.Regex(SearchPattern ?? "");
+            }
+            catch (ArgumentException ex)
+            {
+                results.Add(new Interfaces.ValidateResult("Anchor '" + SearchPattern + "' is no regular expression: " + ex.Message));
+            }
+            return results;
+        }
     }
 }

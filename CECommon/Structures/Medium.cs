@@ -7,6 +7,11 @@ namespace CECommon.Structures
     /// </summary>
     public class Medium
     {
+        /// <summary>
+        /// Path of the medium's file.
+        /// </summary>
+        public string FileName { get; set; }
+
         public List<OcrResult> OcrResults { get; set; } = new List<OcrResult>();
 
         /// <summary>

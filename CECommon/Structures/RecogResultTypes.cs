@@ -6,6 +6,12 @@ namespace CECommon.Structures
     public enum RecogResultTypes
     {
         OcrResult,
-        Barcode
+        Barcode,
+        OCR_RESULT_TYPE = OcrResult,
+        OCR = OcrResult,
+        Words = OcrResult,
+        LINE = OcrResult,
+        Extraction = OcrResult,
+        Success = OcrResult
     }
 }

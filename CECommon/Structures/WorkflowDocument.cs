@@ -20,7 +20,7 @@ namespace CECommon.Structures
         {
             OriginalFileName = fileName;
             StoredFullName = fullName;
-            Media.Add(new Medium());
+            Media.Add(new Medium { FileName = fullName });
         }
 
         public string StoredFullName { get; set; }

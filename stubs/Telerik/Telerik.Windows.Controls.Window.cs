@@ -35,6 +35,15 @@ namespace Telerik.Windows.Controls
             base.OnClosing(e);
         }
 
+        /// <summary>
+        /// The owner, typed as Telerik types it; it must be a window.
+        /// </summary>
+        public new ContentControl Owner
+        {
+            get => base.Owner;
+            set => base.Owner = value as Window;
+        }
+
         public void BringToFront() => Activate();
 
         protected override void OnClosed(EventArgs e)

@@ -40,7 +40,40 @@ namespace VeltaRio.Settings.ExtractionTypes
 
         public List<IExtractionPattern> Patterns { get; set; } = new List<IExtractionPattern>();
 
+        public List<LocatorAnchor> Anchors { get; set; } = new List<LocatorAnchor>();
+
+        /// <summary>
+        /// Characters left out of the text when anchors are matched.
+        /// </summary>
+        public string? AnchorIgnoreChars { get; set; }
+
+        /// <summary>
+        /// Anchors count only inside the region.
+        /// </summary>
+        public bool AnchorsInZone { get; set; }
+
+        /// <summary>
+        /// Values any of these patterns match are dropped.
+        /// </summary>
+        public List<IExtractionPattern> ExcludePatterns { get; set; } = new List<IExtractionPattern>();
+
+
         public bool IgnoreEmptyAlternatives { get; set; }
+
+        /// <summary>
+        /// Values of a lower confidence are dropped (FilterAlternatives).
+        /// </summary>
+        public int MinConfidence { get; set; }
+
+        public bool AllowNegativeConfidence { get; set; }
+
+        public AlternativeSortTypes AlternativeSortType { get; set; }
+
+        public IFieldFormatter Formatter { get; set; }
+
+        public IValidationRule ValidationRule { get; set; }
+
+        public IValidationRuleField ValidationRuleField { get; set; }
 
         public LocatorOcrTypes LocatorOcrType { get; set; }
 

@@ -24,6 +24,26 @@ namespace VeltaRio.Settings.ExtractionTypes
         public List<LocalDbData> Results { get; set; } = new List<LocalDbData>();
 
         /// <summary>
+        /// The database's columns used; the values of each come in its Results.
+        /// </summary>
+        public List<IDatabaseLocatorField> Fields { get; set; } = new List<IDatabaseLocatorField>();
+
+        public List<IDatabaseLocatorGroup> Groups { get; set; } = new List<IDatabaseLocatorGroup>();
+
+        /// <summary>
+        /// Name of a document field whose value names the database to use instead.
+        /// </summary>
+        public string DynamicDatabaseFieldName { get; set; }
+
+        /// <summary>
+        /// A field for each column of the database used.
+        /// </summary>
+        public void GenerateFields()
+        {
+            Fields = (Database?.SelectedColumns ?? new List<string>()).Select(p => (IDatabaseLocatorField)new DatabaseLocatorField { Name = p }).ToList();
+        }
+
+        /// <summary>
         /// Looks the records up in the caller's text when given, else in each document's
         /// recognition result within the region. Returns null: the records are in Results.
         /// </summary>
@@ -42,6 +62,7 @@ namespace VeltaRio.Settings.ExtractionTypes
                 ct.ThrowIfCancellationRequested();
                 reader.SearchRecordsOcrResult(GetOcrResult(doc, processId, progress, ct, docProcess), this, Region);
             }
+            Fields.OfType<LocatorField>().ToList().ForEach(field => field.Results = Results.Select(p => (IAlternative)new Alternative { Value = p.Fields.FirstOrDefault(q => string.Equals(q.Name, field.Name, StringComparison.OrdinalIgnoreCase))?.ResultValue, Confidence = p.Confidence }).ToList());
             return null;
         }
     }

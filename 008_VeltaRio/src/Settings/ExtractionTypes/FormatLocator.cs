@@ -12,23 +12,6 @@ namespace VeltaRio.Settings.ExtractionTypes
     {
         public override LocatorTypes LocatorType => LocatorTypes.Format;
 
-        public List<LocatorAnchor> Anchors { get; set; } = new List<LocatorAnchor>();
-
-        /// <summary>
-        /// Characters left out of the text when anchors are matched.
-        /// </summary>
-        public string? AnchorIgnoreChars { get; set; }
-
-        /// <summary>
-        /// Anchors count only inside the region.
-        /// </summary>
-        public bool AnchorsInZone { get; set; }
-
-        /// <summary>
-        /// Values any of these patterns match are dropped.
-        /// </summary>
-        public List<IExtractionPattern> ExcludePatterns { get; set; } = new List<IExtractionPattern>();
-
         /// <summary>
         /// Searches the caller's text when given, else each document's recognition result within
         /// the region (all its pages with ignorePageRestrictions), and returns the values of all
@@ -57,12 +40,20 @@ namespace VeltaRio.Settings.ExtractionTypes
         }
 
         /// <summary>
-        /// Orders the alternatives by confidence, best first, and keeps each value once (ignoring
-        /// case); equal confidences keep their order.
+        /// Keeps the alternatives of MinConfidence or more (or negative ones when allowed), orders
+        /// them as AlternativeSortType says (by confidence, best first, by default) and keeps each
+        /// value once (ignoring case); equal keys keep their order.
         /// </summary>
         protected List<IAlternative> FilterAlternatives(List<IAlternative> alternatives, IProgress<ProgressMessage> progress, int processId, CancellationToken ct, IDocumentProcess? docProcess)
         {
-            return alternatives.OrderByDescending(p => p.Confidence).Distinct(new AlternativeEqualityComparer()).ToList();
+            IEnumerable<IAlternative> kept = alternatives.Where(p => p.Confidence >= MinConfidence || (AllowNegativeConfidence && p.Confidence < 0));
+            kept = AlternativeSortType switch
+            {
+                AlternativeSortTypes.Position => kept.OrderBy(p => p.PageIndex).ThenBy(p => p.Line?.Top).ThenBy(p => p.Line?.Left),
+                AlternativeSortTypes.Value => kept.OrderBy(p => p.Value),
+                _ => kept.OrderByDescending(p => p.Confidence)
+            };
+            return kept.Distinct(new AlternativeEqualityComparer()).ToList();
         }
     }
 }

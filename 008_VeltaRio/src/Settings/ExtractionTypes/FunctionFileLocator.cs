@@ -32,6 +32,25 @@ namespace VeltaRio.Settings.ExtractionTypes
         public bool IsAllowMultipleMatches { get; set; }
 
         /// <summary>
+        /// The function files hold an action set column, substitutions apply to the text, and the
+        /// locations (page lines) of the words found are kept.
+        /// </summary>
+        public bool ContainsActionSet { get; set; }
+
+        public bool IsCharSubstitution { get; set; }
+
+        public bool IsExtractLocations { get; set; }
+
+        /// <summary>
+        /// The function's type and subtype, which extraction fields can take.
+        /// </summary>
+        public List<ILocatorField> Fields { get; set; } = new List<ILocatorField>
+        {
+            new LocatorField { Id = new Guid("5c1e2f0a-0000-4000-8000-000000000001"), Name = "Type" },
+            new LocatorField { Id = new Guid("5c1e2f0a-0000-4000-8000-000000000002"), Name = "SubType" }
+        };
+
+        /// <summary>
         /// The functions found in the documents of the last run.
         /// </summary>
         public List<IFunctionFileLocatorResult> Results { get; set; } = new List<IFunctionFileLocatorResult>();
@@ -48,6 +67,7 @@ namespace VeltaRio.Settings.ExtractionTypes
             if (targetText != null && targetText.Any())
             {
                 Results.AddRange(reader.SearchFunctionFilesText(targetText, this));
+                FieldResults(Results);
                 return null;
             }
             foreach (WorkflowDocument doc in MatchingDocuments(docs, fileCriteria))
@@ -57,6 +77,7 @@ namespace VeltaRio.Settings.ExtractionTypes
                 found.ForEach(p => { p.FileNameFull = doc.StoredFullName; p.Document = doc; });
                 Results.AddRange(found);
             }
+            FieldResults(Results);
             return null;
         }
 
@@ -85,6 +106,15 @@ namespace VeltaRio.Settings.ExtractionTypes
             }
             IEnumerable<IFunctionFileLocatorResult> ordered = found.OrderByDescending(p => p.Count).Select(p => p.Result);
             return (locator.IsAllowMultipleMatches ? ordered : ordered.Take(1)).ToList();
+        }
+
+        /// <summary>
+        /// Gives the Type and SubType fields the types and subtypes found.
+        /// </summary>
+        private void FieldResults(List<IFunctionFileLocatorResult> results)
+        {
+            ((LocatorField)Fields[0]).Results = results.Select(p => (IAlternative)new Alternative { Value = p.Type, FileNameFull = p.FileNameFull }).ToList();
+            ((LocatorField)Fields[1]).Results = results.Select(p => (IAlternative)new Alternative { Value = p.SubType, FileNameFull = p.FileNameFull }).ToList();
         }
 
         private string Simplify(string value)

@@ -15,6 +15,10 @@ namespace VeltaRio.Settings.ExtractionTypes
 
         public string FileNameFull { get; set; }
 
+        public string FileName => Path.GetFileName(FileNameFull);
+
+        public List<IAlternative> MatchedWords { get; set; } = new List<IAlternative>();
+
         public WorkflowDocument Document { get; set; }
     }
 }

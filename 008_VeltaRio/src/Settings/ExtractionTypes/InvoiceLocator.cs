@@ -11,7 +11,7 @@ namespace VeltaRio.Settings.ExtractionTypes
     [Serializable]
     public class InvoiceLocator : BaseLocator
     {
-        private static readonly string[] FieldNames = { "InvoiceNumber", "InvoiceDate", "TotalAmount", "Amounts", "TaxRates", "Currency", "Country", "CreditNote", "Template" };
+        private static readonly string[] FieldNames = { "InvoiceNumber", "InvoiceDate", "InvoiceType", "Currency", "Total", "SubTotal", "TaxTotal", "NetAmount0", "NetAmount1", "NetAmount2", "NetAmount3", "NetAmount4", "TaxAmount1", "TaxAmount2", "TaxAmount3", "TaxAmount4", "TaxRate1", "TaxRate2", "TaxRate3", "TaxRate4", "Discount", "Cost1", "Cost2" };
 
         public InvoiceLocator()
         {
@@ -95,35 +95,62 @@ namespace VeltaRio.Settings.ExtractionTypes
         public ILocator LocatorCountry { get => LocatorsCollection.GetItem(LocatorCountryId); set => LocatorCountryId = value?.Id ?? Guid.Empty; }
 
         /// <summary>
-        /// One result a document, with the first value of each field's locator.
+        /// One result a document: the first value of the number, date, total and currency
+        /// locators (the default currency when none), the invoice type (CreditNote when the credit
+        /// note locator finds its indicator, else Invoice), the amounts' and tax rates' values in
+        /// order, each net amount's tax, and the sums of the amounts and taxes.
         /// </summary>
         public override List<IAlternative> Execute(List<string> targetText, List<WorkflowDocument> docs, int processId, IProgress<ProgressMessage> progress, CancellationToken ct, bool ignorePageRestrictions = false, string? fileCriteria = ".*", IDocumentProcess? docProcess = null, bool stopOnFirst = false)
         {
             progress?.Report(new ProgressMessage("Executing invoice locator: " + Name, processId, ProgressTypes.Verbose));
             Results = new List<IInvoiceLocatorResult>();
-            ILocator[] locators = { LocatorInvoiceNumber, LocatorInvoiceDate, LocatorTotalAmount, LocatorAmounts, LocatorTaxRates, LocatorCurrency, LocatorCountry, LocatorCreditNote, LocatorTemplate };
             foreach (WorkflowDocument doc in MatchingDocuments(docs, fileCriteria))
             {
-                InvoiceLocatorResult result = new InvoiceLocatorResult { FileNameFull = doc.StoredFullName, Document = doc };
-                for (int i = 0; i < FieldNames.Length; i++)
+                List<IAlternative> Run(ILocator locator) => locator?.Execute(targetText, new List<WorkflowDocument> { doc }, processId, progress, ct, ignorePageRestrictions) ?? new List<IAlternative>();
+                IAlternative creditNote = Run(LocatorCreditNote).FirstOrDefault(p => string.IsNullOrEmpty(IndicatorCreditNote) || p.Value.Contains(IndicatorCreditNote, StringComparison.OrdinalIgnoreCase));
+                InvoiceLocatorResult result = new InvoiceLocatorResult
                 {
-                    IAlternative value = locators[i]?.Execute(targetText, new List<WorkflowDocument> { doc }, processId, progress, ct, ignorePageRestrictions)?.FirstOrDefault();
-                    if (FieldNames[i] == "Currency" && value == null && !string.IsNullOrEmpty(CurrencyDefault))
-                        value = new Alternative { Value = CurrencyDefault };
-                    if (FieldNames[i] == "CreditNote")
-                        value = new Alternative { Value = (value != null && (string.IsNullOrEmpty(IndicatorCreditNote) || value.Value.Contains(IndicatorCreditNote, StringComparison.OrdinalIgnoreCase))).ToString() };
-                    if (value != null)
-                        result.Values[FieldNames[i]] = value;
+                    FileNameFull = doc.StoredFullName,
+                    Document = doc,
+                    InvoiceNumber = Run(LocatorInvoiceNumber).FirstOrDefault(),
+                    InvoiceDate = Run(LocatorInvoiceDate).FirstOrDefault(),
+                    Total = Run(LocatorTotalAmount).FirstOrDefault(),
+                    Currency = Run(LocatorCurrency).FirstOrDefault() ?? (string.IsNullOrEmpty(CurrencyDefault) ? null : new Alternative { Value = CurrencyDefault }),
+                    InvoiceType = new Alternative { Value = creditNote != null ? "CreditNote" : "Invoice", Line = creditNote?.Line }
+                };
+                List<IAlternative> amounts = Run(LocatorAmounts), rates = Run(LocatorTaxRates);
+                decimal netSum = 0, taxSum = 0;
+                for (int i = 0; i < 5; i++)
+                {
+                    IAlternative net = amounts.ElementAtOrDefault(i), rate = i > 0 ? rates.ElementAtOrDefault(i - 1) : null;
+                    typeof(InvoiceLocatorResult).GetProperty("NetAmount" + i).SetValue(result, net);
+                    netSum += Amount(net) ?? 0;
+                    if (i == 0)
+                        continue;
+                    typeof(InvoiceLocatorResult).GetProperty("TaxRate" + i).SetValue(result, rate);
+                    decimal? tax = Amount(net) * Amount(rate) / 100;
+                    typeof(InvoiceLocatorResult).GetProperty("TaxAmount" + i).SetValue(result, tax == null ? null : new Alternative { Value = tax.Value.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture) });
+                    taxSum += tax ?? 0;
                 }
+                result.SubTotal = amounts.Any() ? new Alternative { Value = netSum.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture) } : null;
+                result.TaxTotal = rates.Any() ? new Alternative { Value = taxSum.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture) } : null;
                 Results.Add(result);
             }
-            return Results.OfType<InvoiceLocatorResult>().SelectMany(p => p.Values.Values).ToList();
+            return Results.SelectMany(p => FieldNames.Select(n => (IAlternative)typeof(InvoiceLocatorResult).GetProperty(n).GetValue(p))).Where(p => p != null).ToList();
+        }
+
+        /// <summary>
+        /// The value as an amount (a comma is read as the decimal separator); null when it is none.
+        /// </summary>
+        private static decimal? Amount(IAlternative value)
+        {
+            return decimal.TryParse(value?.Value?.Replace(',', '.'), System.Globalization.NumberStyles.Number, System.Globalization.CultureInfo.InvariantCulture, out decimal amount) ? amount : null;
         }
 
         public override List<IAlternative> FieldResults(Guid fieldId)
         {
             string name = Fields.FirstOrDefault(p => p.Id.Equals(fieldId))?.Name;
-            return Results.OfType<InvoiceLocatorResult>().Where(p => name != null && p.Values.ContainsKey(name)).Select(p => p.Values[name]).ToList();
+            return Results.Select(p => name == null ? null : typeof(InvoiceLocatorResult).GetProperty(name)?.GetValue(p) as IAlternative).Where(p => p != null).ToList();
         }
 
         public override bool HasLocatorId(Guid id)

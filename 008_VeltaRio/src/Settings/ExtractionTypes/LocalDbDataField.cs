@@ -11,5 +11,15 @@ namespace VeltaRio.Settings.ExtractionTypes
         public string? ResultValue { get; set; }
 
         public bool IsFound { get; set; }
+
+        /// <summary>
+        /// Where the value stands in the document.
+        /// </summary>
+        public List<CECommon.Interfaces.IAlternative> Alternatives { get; set; } = new List<CECommon.Interfaces.IAlternative>();
+
+        /// <summary>
+        /// The value, as the results grid shows it.
+        /// </summary>
+        public string? Key => ResultValue;
     }
 }

@@ -4,10 +4,10 @@ namespace VeltaRio.Settings.ExtractionTypes
 {
     /// <summary>
     /// A field of a locator that returns several values (invoice, NLP, database, trainable,
-    /// mail header): its values are kept in Results after a run.
+    /// mail header, function file): its values are kept in Results after a run.
     /// </summary>
     [Serializable]
-    public class LocatorField : IInvoiceLocatorField, INlpLocatorField, IDatabaseLocatorField
+    public class LocatorField : IInvoiceLocatorField, INlpLocatorField
     {
         public Guid Id { get; set; } = Guid.NewGuid();
 

@@ -45,6 +45,29 @@ namespace VeltaRio.Settings.ExtractionTypes
         public string DiagnosticOutputDirectory { get; set; }
         public List<ILocatorField> Fields { get; set; }
         public List<IClassLocatorResult> Results { get; set; }
+        /// <summary>
+        /// Settings the designer edits beside the catalog: the script locator that narrows the
+        /// candidate types, whether subprocesses are looked up, the preselection file, the golden
+        /// set's type filter and the key and buckets diagnostics hash features with.
+        /// </summary>
+        public Guid CandidateTypesScriptLocatorId { get; set; }
+        public bool ResolveSubprocesses { get; set; }
+        public string PreselectionPath { get; set; }
+        public string GoldenSetTypeFilterRegex { get; set; }
+        public string DiagnosticFeatureHashKey { get; set; }
+        public int DiagnosticFeatureBucketCount { get; set; }
+
+        /// <summary>
+        /// The diagnostic run the executions belong to until it is disposed: their results go into
+        /// it, and its Complete writes them in one file, instead of a file each execution.
+        /// </summary>
+        [NonSerialized] private SelectionList.SelectionListDiagnosticRun _diagnosticRun;
+
+        public SelectionList.SelectionListDiagnosticRun BeginDiagnosticRun()
+        {
+            _diagnosticRun = new SelectionList.SelectionListDiagnosticRun(this, () => _diagnosticRun = null);
+            return _diagnosticRun;
+        }
 
         public override List<IAlternative> Execute(
             List<string> targetText,
@@ -801,6 +824,11 @@ namespace VeltaRio.Settings.ExtractionTypes
             if (DiagnosticOutputMode == SelectionList.SelectionListDiagnosticOutputMode.None
                 || results.Count == 0)
             {
+                return;
+            }
+            if (_diagnosticRun != null)
+            {
+                _diagnosticRun.Add(catalog, results);
                 return;
             }
 

@@ -50,6 +50,23 @@ namespace VeltaRio.Settings.ExtractionTypes
 		public SelectionListDecisionStatus DecisionStatus { get; set; }
 		public double ScoreMargin { get; set; }
 		/// <summary>
+		/// The second and third candidates' process keys, the valuation of the suggested process
+		/// and the valuations of the three best candidates.
+		/// </summary>
+		public string SuggestedProcessKey2 => Candidates.ElementAtOrDefault(1)?.Process.ProcessKey;
+		public string SuggestedProcessKey3 => Candidates.ElementAtOrDefault(2)?.Process.ProcessKey;
+		public string SuggestedValuationRaw => SuggestedProcessKey == null ? null : ValuationRaw;
+		public SelectionListValuationStatus? SuggestedValuationStatus => SuggestedProcessKey == null ? null : ValuationStatus;
+		public string TopThreeValuationRaw => string.Join("; ", Candidates.Take(3).Select(candidate => candidate.Process.ValuationRules.FirstOrDefault()?.Raw).Where(raw => raw != null));
+		public SelectionListValuationStatus TopThreeValuationStatus => ValuationStatus;
+		public string ValuationRuleIds => ValuationRuleId;
+		/// <summary>
+		/// Subprocesses found beside the process ("; " between them); the catalog holds none, so
+		/// none are resolved.
+		/// </summary>
+		public string SubprocessNames { get; set; }
+		public SelectionListSubprocessStatus SubprocessStatus { get; set; }
+		/// <summary>
 		/// Candidates is left out of serialization, so after deserialization it is null and
 		/// TopCandidateProcessKeys throws.
 		/// </summary>

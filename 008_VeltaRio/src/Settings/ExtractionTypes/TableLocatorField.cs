@@ -20,7 +20,11 @@ namespace VeltaRio.Settings.ExtractionTypes
 
         public Guid LocatorId { get; set; }
 
-        public ILocator Locator => LocatorsCollection.GetItem(LocatorId);
+        public ILocator Locator
+        {
+            get => LocatorsCollection.GetItem(LocatorId);
+            set => LocatorId = value?.Id ?? Guid.Empty;
+        }
 
         public List<IAlternative> Results { get; set; } = new List<IAlternative>();
 

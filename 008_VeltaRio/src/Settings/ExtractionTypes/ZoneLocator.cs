@@ -21,6 +21,11 @@ namespace VeltaRio.Settings.ExtractionTypes
         public bool IsZoneMarkingOnly { get; set; }
 
         /// <summary>
+        /// Id of the advanced image cleanup profile the template's pages are cleaned with.
+        /// </summary>
+        public Guid ImageCleanupAdvancedSettingsId { get; set; }
+
+        /// <summary>
         /// The template image the zones are drawn on.
         /// </summary>
         public string TemplateFileName { get; set; }

@@ -12,13 +12,13 @@ namespace VeltaRio.Settings.ExtractionTypes.SelectionList
         private static readonly JsonSerializerOptions JsonOptions = new() { WriteIndented = false };
 
         /// <summary>
-        /// Each call writes new files, never appends. The UTC time plus a new Guid in the name
+        /// Each call writes new files, never appends; returns the CSV (else JSON lines) file's path. The UTC time plus a new Guid in the name
         /// keeps parallel runs for the same locator apart.
         /// </summary>
-        public static void Write(string directory, SelectionListDiagnosticOutputMode mode, Guid locatorId,
+        public static string Write(string directory, SelectionListDiagnosticOutputMode mode, Guid locatorId,
             SelectionListCatalogSnapshot catalog, IEnumerable<SelectionListLocatorResult> values)
         {
-            if (mode == SelectionListDiagnosticOutputMode.Off) return;
+            if (mode == SelectionListDiagnosticOutputMode.Off) return null;
             Directory.CreateDirectory(directory);
             var prefix = $"selectionlist-{DateTime.UtcNow:yyyyMMddTHHmmssfffZ}-{locatorId:N}-{Guid.NewGuid():N}";
             // Materialised once so that both outputs in Both mode see the same rows.
@@ -27,6 +27,7 @@ namespace VeltaRio.Settings.ExtractionTypes.SelectionList
                 WriteAtomic(Path.Combine(directory, prefix + ".csv"), BuildCsv(catalog, rows));
             if (mode is SelectionListDiagnosticOutputMode.Jsonl or SelectionListDiagnosticOutputMode.Both)
                 WriteAtomic(Path.Combine(directory, prefix + ".jsonl"), BuildJsonLines(catalog, locatorId, rows));
+            return Path.Combine(directory, prefix + (mode == SelectionListDiagnosticOutputMode.Jsonl ? ".jsonl" : ".csv"));
         }
 
         private static string BuildCsv(SelectionListCatalogSnapshot catalog, IEnumerable<SelectionListLocatorResult> results)

@@ -14,5 +14,10 @@ namespace VeltaRio.Settings.ExtractionTypes.SelectionList
         public SelectionListDecisionStatus? ExpectedDecisionStatus { get; init; }
         public bool Ignore { get; init; }
         public string Comment { get; init; }
+        /// <summary>
+        /// Subprocess keys expected beside the process (column ExpectedSubprocessKeys, separated
+        /// by ';'); empty when the row names none.
+        /// </summary>
+        public IReadOnlyList<string> ExpectedSubprocessKeys { get; init; } = [];
     }
 }

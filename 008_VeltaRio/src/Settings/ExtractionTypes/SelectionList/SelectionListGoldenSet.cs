@@ -134,7 +134,8 @@ public sealed class SelectionListGoldenSet
                 ExpectedValuationRuleId = expectedRule,
                 ExpectedDecisionStatus = expectedStatus,
                 Ignore = ignore,
-                Comment = Get("Comment")
+                Comment = Get("Comment"),
+                ExpectedSubprocessKeys = Get("ExpectedSubprocessKeys").Split(';', StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries)
             });
         }
 
@@ -321,6 +322,14 @@ public sealed class SelectionListEvaluationSummary
     public double ValuationAccuracy { get; init; }
     public double MacroF1 { get; init; }
     public IReadOnlyList<SelectionListConfusionCell> ConfusionMatrix { get; init; } = [];
+    /// <summary>
+    /// Rows with an expected valuation rule, and rows with expected subprocesses (with those whose
+    /// subprocesses were all found).
+    /// </summary>
+    public int ValuationCount { get; init; }
+    public int SubprocessCount { get; init; }
+    public int SubprocessCorrectCount { get; init; }
+    public double SubprocessAccuracy { get; init; }
 
     public static SelectionListEvaluationSummary Calculate(IEnumerable<SelectionListEvaluationRow> values)
     {
@@ -364,8 +373,14 @@ public sealed class SelectionListEvaluationSummary
                 return precision + recall == 0 ? 0 : 2 * precision * recall / (precision + recall);
             });
 
+        var subprocessRows = rows.Where(row => row.Golden.ExpectedSubprocessKeys.Count > 0).ToList();
+        var subprocessCorrect = subprocessRows.Count(row => row.Golden.ExpectedSubprocessKeys.All(key => (row.Actual.SubprocessNames ?? "").Split("; ").Contains(key, StringComparer.OrdinalIgnoreCase)));
         return new SelectionListEvaluationSummary
         {
+            ValuationCount = valuationRows.Count,
+            SubprocessCount = subprocessRows.Count,
+            SubprocessCorrectCount = subprocessCorrect,
+            SubprocessAccuracy = Ratio(subprocessCorrect, subprocessRows.Count),
             Count = rows.Count,
             ProcessCorrectCount = rows.Count(row => row.ProcessCorrect),
             ProcessAccuracy = Ratio(rows.Count(row => row.ProcessCorrect), rows.Count),

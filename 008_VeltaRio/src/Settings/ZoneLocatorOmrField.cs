@@ -1,14 +1,15 @@
 using CECommon.Interfaces;
+using VeltaRio.Settings.ExtractionTypes;
 using CECommon.Settings;
 using CECommon.Structures;
 
-namespace VeltaRio.Settings.ExtractionTypes
+namespace VeltaRio.Settings
 {
     /// <summary>
     /// A check box zone: marked when the recognition finds a mark (any character) in it.
     /// </summary>
     [Serializable]
-    public class ZoneLocatorOmrField : ZoneLocatorItem
+    public class ZoneLocatorOmrField : ZoneLocatorItem, IZoneLocatorOmrField
     {
         private SettingsProfile omrSettings;
 

@@ -1,25 +1,25 @@
 using CECommon.Interfaces;
+using VeltaRio.Settings.ExtractionTypes;
 using CECommon.Settings;
 using CECommon.Structures;
 
-namespace VeltaRio.Settings.ExtractionTypes
+namespace VeltaRio.Settings
 {
     /// <summary>
-    /// A registration zone: the text (pattern) whose position on the template (PositionX,
-    /// PositionY, percent of the page) marks where the page lies.
+    /// A zone whose text is read (all of it, or what the pattern matches).
     /// </summary>
     [Serializable]
-    public class ZoneLocatorRegField : ZoneLocatorItem, IZoneLocatorRegField
+    public class ZoneLocatorTextField : ZoneLocatorItem, IZoneLocatorTextField
     {
         private SettingsProfile ocrZoneSettings;
 
-        public double PositionX { get; set; }
-
-        public double PositionY { get; set; }
+        public int CellCount { get; set; }
 
         public string Pattern { get; set; }
 
         public Guid OcrZoneSettingsId { get; set; }
+
+        public Guid IcrSettingsId { get; set; }
 
         public SettingsProfile OcrZoneSettings
         {

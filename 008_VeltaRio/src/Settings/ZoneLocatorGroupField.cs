@@ -1,13 +1,14 @@
 using CECommon.Interfaces;
+using VeltaRio.Settings.ExtractionTypes;
 using CECommon.Structures;
 
-namespace VeltaRio.Settings.ExtractionTypes
+namespace VeltaRio.Settings
 {
     /// <summary>
     /// A zone whose value joins the first values of its fields, with the separator.
     /// </summary>
     [Serializable]
-    public class ZoneLocatorGroupField : ZoneLocatorItem
+    public class ZoneLocatorGroupField : ZoneLocatorItem, IZoneLocatorGroupField
     {
         public string ConcatSeparator { get; set; } = "";
 

@@ -1,7 +1,8 @@
 using CECommon.Interfaces;
+using VeltaRio.Settings.ExtractionTypes;
 using CECommon.Structures;
 
-namespace VeltaRio.Settings.ExtractionTypes
+namespace VeltaRio.Settings
 {
     /// <summary>
     /// A fixed zone: all its text is read.

@@ -1,7 +1,8 @@
 using CECommon.Interfaces;
+using VeltaRio.Settings.ExtractionTypes;
 using CECommon.Structures;
 
-namespace VeltaRio.Settings.ExtractionTypes
+namespace VeltaRio.Settings
 {
     /// <summary>
     /// A zone of a zone locator's template: a region of the page whose value it reads.

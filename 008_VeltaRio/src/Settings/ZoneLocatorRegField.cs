@@ -1,24 +1,26 @@
 using CECommon.Interfaces;
+using VeltaRio.Settings.ExtractionTypes;
 using CECommon.Settings;
 using CECommon.Structures;
 
-namespace VeltaRio.Settings.ExtractionTypes
+namespace VeltaRio.Settings
 {
     /// <summary>
-    /// A zone whose text is read (all of it, or what the pattern matches).
+    /// A registration zone: the text (pattern) whose position on the template (PositionX,
+    /// PositionY, percent of the page) marks where the page lies.
     /// </summary>
     [Serializable]
-    public class ZoneLocatorTextField : ZoneLocatorItem
+    public class ZoneLocatorRegField : ZoneLocatorItem, IZoneLocatorRegField
     {
         private SettingsProfile ocrZoneSettings;
 
-        public int CellCount { get; set; }
+        public double PositionX { get; set; }
+
+        public double PositionY { get; set; }
 
         public string Pattern { get; set; }
 
         public Guid OcrZoneSettingsId { get; set; }
-
-        public Guid IcrSettingsId { get; set; }
 
         public SettingsProfile OcrZoneSettings
         {

@@ -1,0 +1,12 @@
+namespace CECommon.Structures
+{
+    /// <summary>
+    /// A character of a recognised word, and whether the recognition doubts it.
+    /// </summary>
+    public class OcrChar
+    {
+        public char Char { get; set; }
+
+        public bool IsSuspicious { get; set; }
+    }
+}
