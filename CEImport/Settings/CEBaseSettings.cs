@@ -74,13 +74,16 @@ namespace CEImport.Settings
         }
 
         /// <summary>
-        /// Writes the locators and profiles of the configuration into the file.
+        /// Writes the logging and licence settings, the locators and the profiles of the
+        /// configuration into the file.
         /// </summary>
         public void SaveToXml(string fileName)
         {
             XmlDocument xml = new XmlDocument();
             XmlElement xeMain = xml.CreateElement("CEBaseSettings");
             xml.AppendChild(xeMain);
+            xeMain.AppendChild(SettingsXml.Save(xml, xml.CreateElement("LoggingSettings"), LoggingSettings));
+            xeMain.AppendChild(SettingsXml.Save(xml, xml.CreateElement("LicenseSettings"), LicenseSettings));
             LocatorsCollection.SaveToXml(xml, xeMain);
             ProfilesCollection.SaveToXml(xml, xeMain);
             xml.Save(fileName);

@@ -9,6 +9,8 @@ using static Brateria.Tests.VeltaRio.OcrText;
 
 namespace Brateria.Tests.VeltaRio
 {
+    // LocatorsCollection is shared by the tests that register locators.
+    [Collection("Projects")]
     public class TableLocatorTests
     {
         private static FormatLocator Registered(string pattern)

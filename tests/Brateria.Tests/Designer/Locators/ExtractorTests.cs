@@ -1,0 +1,39 @@
+using CECommon.Interfaces;
+using CECommon.Structures;
+using CEImport;
+using VeltaRio;
+using VeltaRio.Settings;
+using VeltaRio.Settings.ExtractionTypes;
+using Xunit;
+using static Brateria.Tests.VeltaRio.OcrText;
+
+namespace Brateria.Tests.Designer.Locators
+{
+    // LocatorsCollection is shared by the tests that register locators.
+    [Collection("Projects")]
+    public class ExtractorTests
+    {
+        private static ExtractionField Field(string name, SearchTypes searchType, BaseLocator locator = null, string fixedValue = null, string defaultValue = null) =>
+            new ExtractionField { Name = name, SearchType = searchType, Locator = locator, FixedValue = fixedValue, DefaultValue = defaultValue };
+
+        [Fact]
+        public void ExtractorFillsTheFieldsThroughTheirLocators()
+        {
+            FormatLocator number = new FormatLocator { Name = "number", Patterns = { new Pattern(true) { SearchPattern = @"INV-\d+" } } };
+            FormatLocator missing = new FormatLocator { Name = "missing", Patterns = { new Pattern(true) { SearchPattern = @"ORDER-\d+" } } };
+            LocatorsCollection.AddItemGlobal(number, false);
+            LocatorsCollection.AddItemGlobal(missing, false);
+            ExtractionSettings settings = new ExtractionSettings
+            {
+                Name = "invoices",
+                ExtractionFields = { Field("InvoiceNumber", SearchTypes.Text, number), Field("Order", SearchTypes.Text, missing, defaultValue: "none"), Field("Kind", SearchTypes.Fixed, fixedValue: "invoice") }
+            };
+            WorkflowDocument doc = Doc(Result(Line(0, 0.1, (0.1, "Invoice"), (0.3, "INV-4711")), Line(0, 0.2, (0.1, "Total"), (0.3, "12.50"))));
+            settings.ExtractionFields.ForEach(p => doc.ExtractionResults.Results.Add(new ExtractionResult { ExtractionField = p }));
+
+            new Extractor(null, 0, CancellationToken.None).ExtractFieldsDocument(new BaseDocumentProcess(0, null) { Attachments = { doc } }, doc, settings);
+
+            Assert.Equal(new[] { "INV-4711", "none", "invoice" }, doc.ExtractionResults.Results.Select(p => p.Value));
+        }
+    }
+}

@@ -1,0 +1,34 @@
+using CECommon.Interfaces;
+using CEImport;
+using CEImport.Settings;
+using VeltaRio;
+using VeltaRio.Settings;
+using VeltaRio.Settings.ExtractionTypes;
+using Xunit;
+
+namespace Brateria.Tests.Designer.Locators
+{
+    [Collection("Projects")]
+    public class LocatorSettingsTests
+    {
+        [Fact]
+        public void LocatorsAndExtractionProfilesSaveAndLoadWithTheConfiguration()
+        {
+            string file = Path.Combine(Directory.CreateTempSubdirectory("config").FullName, "config.xml");
+            FormatLocator number = new FormatLocator { Name = "number", MinConfidence = 50, Region = { LocX = 10, SearchablePages = "1" }, Patterns = { new Pattern(true) { SearchPattern = @"INV-\d+", Weight = 3 } } };
+            LocatorsCollection.AllItems = new List<BaseLocator> { number, new ComboLocator { Name = "combo", ComboItems = { new LocatorComboItem(number, null) } } };
+            ProfilesCollection.ExtractionSettingsProfiles = new() { new ExtractionSettings { Name = "invoices", ExtractionFields = { new ExtractionField { Name = "InvoiceNumber", SearchType = SearchTypes.Text, Locator = number } } } };
+
+            new CEBaseSettings().SaveToXml(file);
+            LocatorsCollection.AllItems = new List<BaseLocator>();
+            ProfilesCollection.ExtractionSettingsProfiles = new();
+            new CEBaseSettings().LoadFromXml(file, true, false);
+
+            FormatLocator loaded = Assert.Single(LocatorsCollection.FormatLocators.OfType<FormatLocator>());
+            Assert.Equal((number.Id, 50, 10d, "1", @"INV-\d+", 3), (loaded.Id, loaded.MinConfidence, loaded.Region.LocX, loaded.Region.SearchablePages, loaded.Patterns[0].SearchPattern, loaded.Patterns[0].Weight));
+            Assert.Equal(number.Id, ((ComboLocator)LocatorsCollection.ComboLocators[0]).ComboItems[0].LocatorId);
+            IExtractionField field = ((ExtractionSettings)ProfilesCollection.ExtractionSettingsProfiles[0]).ExtractionFields[0];
+            Assert.Equal(("InvoiceNumber", SearchTypes.Text, (ILocator)loaded), (field.Name, field.SearchType, field.Locator));
+        }
+    }
+}
