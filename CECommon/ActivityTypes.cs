@@ -15,6 +15,7 @@ namespace CECommon
         Extraction,
         KofaxCaptureJob,
         Alfresco,
-        Import
+        Import,
+        Classification = DocumentClassification
     }
 }

@@ -37,7 +37,10 @@ namespace CECommon
                         e.AppendChild(xeItem);
                     }
                 else
+                {
                     Save(xml, e, value);
+                    e.SetAttribute("Type", value.GetType().AssemblyQualifiedName);
+                }
                 element.AppendChild(e);
             }
             return element;
@@ -66,7 +69,11 @@ namespace CECommon
                     property.SetValue(settings, list);
                 }
                 else
-                    property.SetValue(settings, Load(child, property.GetValue(settings) ?? Create(property.PropertyType)));
+                {
+                    Type type = Type.GetType(((XmlElement)child).GetAttribute("Type")) ?? property.PropertyType;
+                    object value = property.GetValue(settings);
+                    property.SetValue(settings, Load(child, value?.GetType() == type ? value : Create(type)));
+                }
             }
             return settings;
         }
@@ -104,8 +111,9 @@ namespace CECommon
 
         /// <summary>
         /// The properties saved: public, read/write, not indexers, of simple types, lists or
-        /// settings classes; not results, nor objects saved by their id (a property X beside XId)
-        /// or settings objects of their own.
+        /// settings classes (or interfaces); not results, nor objects saved by their id (a property
+        /// X beside XId), settings objects of their own, or formatters and validation rules (kept
+        /// in their own collections).
         /// </summary>
         private static IEnumerable<PropertyInfo> Properties(Type type)
         {
@@ -114,7 +122,8 @@ namespace CECommon
                 .Where(p => p.Name != "Results" && (IsSimple(p.PropertyType) || type.GetProperty(p.Name + "Id") == null))
                 .Where(p => IsSimple(p.PropertyType)
                     || (typeof(IList).IsAssignableFrom(p.PropertyType) && !p.PropertyType.IsArray && p.PropertyType.IsGenericType)
-                    || (p.PropertyType.IsClass && !typeof(ISettingsObject).IsAssignableFrom(p.PropertyType) && p.PropertyType.GetConstructor(Type.EmptyTypes) != null && p.PropertyType.Namespace?.StartsWith("System") != true));
+                    || ((p.PropertyType.IsClass || p.PropertyType.IsInterface) && !typeof(ISettingsObject).IsAssignableFrom(p.PropertyType) && p.PropertyType.Namespace?.StartsWith("System") != true))
+                .Where(p => !typeof(IFieldFormatter).IsAssignableFrom(p.PropertyType) && !typeof(IValidationRule).IsAssignableFrom(p.PropertyType) && p.PropertyType != typeof(IValidationRuleField));
         }
     }
 }

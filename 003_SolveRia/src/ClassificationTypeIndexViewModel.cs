@@ -3,6 +3,7 @@ using CECommon.Settings;
 using CECommonUI;
 using CEActClassification.Settings;
 using System;
+using VeltaRio;
 
 namespace SolveRia
 {
@@ -47,7 +48,7 @@ namespace SolveRia
                     // The parent is notified even when parsing failed, so its name and error text
                     // are recomputed either way.
                     Parent.OnPropertyChanged(nameof(Name));
-                    Parent.OnPropertyChanged(nameof(ErrDesc));
+                    Parent.OnPropertyChanged(nameof(ClassificationPatternTreeViewModel.ErrDesc));
                 }
             }
         }
@@ -66,7 +67,7 @@ namespace SolveRia
                     Settings.Step = value;
                     OnPropertyChanged(nameof(Step));
                     Parent.OnPropertyChanged(nameof(Name));
-                    Parent.OnPropertyChanged(nameof(ErrDesc));
+                    Parent.OnPropertyChanged(nameof(ClassificationPatternTreeViewModel.ErrDesc));
                 }
             }
         }

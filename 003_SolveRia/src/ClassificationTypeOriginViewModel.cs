@@ -36,7 +36,7 @@ namespace SolveRia
                     Settings.OriginType = value;
                     OnPropertyChanged(nameof(OriginType));
                     Parent.OnPropertyChanged(nameof(Name));
-                    Parent.OnPropertyChanged(nameof(ErrDesc));
+                    Parent.OnPropertyChanged(nameof(ClassificationPatternTreeViewModel.ErrDesc));
                 }
             }
         }

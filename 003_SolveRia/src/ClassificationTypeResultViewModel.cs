@@ -65,7 +65,7 @@ namespace SolveRia
                 Settings.DocumentTypeId = value.Key;
                 OnPropertyChanged(nameof(SelectedDocumentType));
                 Parent.OnPropertyChanged(nameof(Name));
-                Parent.OnPropertyChanged(nameof(ErrDesc));
+                Parent.OnPropertyChanged(nameof(ClassificationPatternTreeViewModel.ErrDesc));
             }
         }
 

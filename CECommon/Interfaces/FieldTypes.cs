@@ -7,6 +7,7 @@ namespace CECommon.Interfaces
     {
         Batch,
         Document,
-        Normal = Document
+        Normal = Document,
+        Value = Document
     }
 }

@@ -14,6 +14,8 @@ namespace CECommon.Interfaces
 
         string Name { get; }
 
+        LocatorTypes LocatorType { get; }
+
         Region Region { get; set; }
 
         List<IAlternative> Execute(List<string> targetText, List<WorkflowDocument> docs, int processId, IProgress<ProgressMessage> progress, CancellationToken ct, bool ignorePageRestrictions = false, string fileCriteria = ".*", IDocumentProcess docProcess = null, bool stopOnFirst = false);

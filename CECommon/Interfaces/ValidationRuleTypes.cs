@@ -12,6 +12,12 @@ namespace CECommon.Interfaces
         Lookup,
         Addressing,
         DomainList,
-        CheckDigit
+        CheckDigit,
+        Service,
+        SelectionList,
+        SelectionListModel,
+        Barcode,
+        Script,
+        Invoice
     }
 }

@@ -15,6 +15,12 @@ namespace VeltaRio.Settings
     /// </summary>
     public static class LocatorsCollection
     {
+        static LocatorsCollection()
+        {
+            // Settings that keep a locator by id find it here.
+            CECommon.Settings.ActivityProcessTypeLocator.FindLocator = GetItem;
+        }
+
         public static List<BaseLocator> BarcodeLocators { get; set; } = new List<BaseLocator>();
         public static List<BaseLocator> FormatLocators { get; set; } = new List<BaseLocator>();
         public static List<BaseLocator> TableLocators { get; set; } = new List<BaseLocator>();

@@ -1,0 +1,55 @@
+using CEActClassification.Settings;
+using CECommon.Structures;
+using CEImport.Settings;
+using VeltaRio;
+using VeltaRio.Settings;
+using VeltaRio.Settings.ExtractionTypes;
+using Xunit;
+using static Brateria.Tests.VeltaRio.OcrText;
+
+namespace Brateria.Tests.Designer.Classification
+{
+    // LocatorsCollection is shared by the tests that register locators.
+    [Collection("Projects")]
+    public class ClassificationTests
+    {
+        private static ClassificationPattern Match(ClassificationTypes type, Action<ClassificationPattern> set, DocumentType result)
+        {
+            ClassificationPattern pattern = new ClassificationPattern { ClassificationType = type };
+            set(pattern);
+            pattern.Patterns.Add(new ClassificationPattern { MatchLogic = MatchLogic.Result, ClassificationTypeObject = new ClassificationTypeResult { DocumentTypeId = result.Id } });
+            return pattern;
+        }
+
+        [Fact]
+        public void SavedProfileClassifiesDocumentsByFileNameAndLocator()
+        {
+            FormatLocator letterText = new FormatLocator { Name = "dear", Patterns = { new Pattern(true) { SearchPattern = "Dear" } } };
+            LocatorsCollection.AllItems = new List<BaseLocator> { letterText };
+            DocumentType invoice = new DocumentType("Invoice"), letter = new DocumentType("Letter");
+            ClassificationSettings settings = new ClassificationSettings
+            {
+                Name = "mail",
+                DocumentTypes = { invoice, letter },
+                Patterns =
+                {
+                    Match(ClassificationTypes.FileName, p => ((ClassificationTypeFileName)p.ClassificationTypeObject).Pattern = "^inv", invoice),
+                    Match(ClassificationTypes.Locator, p => ((ClassificationTypeLocator)p.ClassificationTypeObject).Locator = letterText, letter)
+                }
+            };
+            ProfilesCollection.ClassificationSettingsProfiles = new() { settings };
+            string file = Path.Combine(Directory.CreateTempSubdirectory("classification").FullName, "config.xml");
+            new CEBaseSettings().SaveToXml(file);
+            new CEBaseSettings().LoadFromXml(file, true, false);
+            ClassificationSettings loaded = (ClassificationSettings)ProfilesCollection.ClassificationSettingsProfiles[0];
+
+            WorkflowDocument scan = Doc(Result(Line(0, 0.1, (0.1, "Dear"), (0.2, "customer"))));
+            scan.OriginalFileName = "scan1.pdf";
+            WorkflowDocument inv = Doc(Result(Line(0, 0.1, (0.1, "Total"))));
+            inv.OriginalFileName = "invoice7.pdf";
+
+            Assert.Equal("Letter", Assert.Single(loaded.Classify(scan, 0, 2, null, CancellationToken.None)).Name);
+            Assert.Equal("Invoice", Assert.Single(loaded.Classify(inv, 1, 2, null, CancellationToken.None)).Name);
+        }
+    }
+}
