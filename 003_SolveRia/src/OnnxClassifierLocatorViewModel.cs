@@ -66,7 +66,7 @@ namespace SolveRia
 		var documentRoot=TestDocumentsViewModel.Instance.DocumentsFolder;
 		// Background work reads this locator object rather than Settings. The label and document
 		// root are captured above, on the UI thread, before Task.Run starts.
-		var locator=CECommon.ObjectCopier.Clone(Settings);cts=new();IsBusy=true;ActionCancel=()=>cts.Cancel();Results.Clear();try{var progress=new Progress<ProgressMessage>(m=>{Status=m.Text;OnPropertyChanged(nameof(Status));});await Task.Run(()=>{
+		var locator=CECommon.ObjectCopier.Clone(Settings);cts=new();IsBusy=true;ActionCancel=()=>cts.Cancel();Results.Clear();try{IProgress<ProgressMessage> progress=new Progress<ProgressMessage>(m=>{Status=m.Text;OnPropertyChanged(nameof(Status));});await Task.Run(()=>{
 	// Classifier golden-set export previews import through the shared
 	// SelectionList importer. An empty model catalog is initialized from the
 	// golden labels.

@@ -25,6 +25,20 @@ public sealed class SelectionListGoldenSet
 
     public IReadOnlyList<SelectionListGoldenRow> Rows { get; }
 
+    /// <summary>
+    /// A golden set whose expected keys are a classifier's labels: those given, or when there are
+    /// none the keys the file holds.
+    /// </summary>
+    public static SelectionListGoldenSet LoadForClassifier(string path, IReadOnlyCollection<string> labels)
+    {
+        var records = Parse(File.ReadAllText(path, System.Text.Encoding.UTF8));
+        var column = records.FirstOrDefault()?.FindIndex(header => header.Trim().Equals("ExpectedProcessKey", StringComparison.OrdinalIgnoreCase)) ?? -1;
+        var keys = labels.Count > 0
+            ? labels.ToList()
+            : records.Skip(1).Select(record => column >= 0 && column < record.Count ? record[column].Trim() : null).Where(key => !string.IsNullOrEmpty(key)).Distinct().ToList();
+        return Load(path, new SelectionListCatalog { Processes = keys.Select(key => new SelectionListProcess { ProcessKey = key }).ToList() });
+    }
+
     public static SelectionListGoldenSet Load(string path, SelectionListCatalog catalog)
     {
         if (!File.Exists(path))
