@@ -4,7 +4,6 @@ using CECommon.Structures;
 using CECommonUI;
 using VeltaRio.Settings;
 using VeltaRio.Settings.ExtractionTypes;
-using CESelectionListModel;
 using System;
 using System.Collections.Generic;
 using System.Data;
