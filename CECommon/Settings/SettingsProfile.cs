@@ -20,6 +20,12 @@ namespace CECommon.Settings
         public bool IsDefault { get; set; }
 
         /// <summary>
+        /// Finds a profile of the loaded configuration by id; set by the library that holds the
+        /// profiles, for settings that keep a profile by its id.
+        /// </summary>
+        public static Func<Guid, SettingsProfile> Find { get; set; }
+
+        /// <summary>
         /// Whether the profile refers to the locator; profiles that refer to locators override it.
         /// </summary>
         public virtual bool HasLocatorId(Guid id)

@@ -10,6 +10,12 @@ namespace CEImport.Settings
     /// </summary>
     public static class ProfilesCollection
     {
+        static ProfilesCollection()
+        {
+            // Settings that keep a profile by id find it here.
+            SettingsProfile.Find = id => OcrSettingsProfiles.Concat(BarcodeSettingsProfiles).FirstOrDefault(p => p.Id.Equals(id) && !id.Equals(Guid.Empty));
+        }
+
         public static List<SettingsProfile> ExtractionSettingsProfiles { get; set; } = new List<SettingsProfile>();
 
         public static List<SettingsProfile> ClassificationSettingsProfiles { get; set; } = new List<SettingsProfile>();

@@ -23,7 +23,7 @@ namespace VeltaRio.Settings.ExtractionTypes
         /// </summary>
         public SettingsProfile BarcodeSettings
         {
-            get => barcodeSettings;
+            get => barcodeSettings?.Id == BarcodeSettingsId ? barcodeSettings : SettingsProfile.Find?.Invoke(BarcodeSettingsId) ?? barcodeSettings;
             set { barcodeSettings = value; BarcodeSettingsId = value?.Id ?? Guid.Empty; }
         }
 

@@ -94,7 +94,7 @@ namespace VeltaRio.Settings.ExtractionTypes
         /// </summary>
         public SettingsProfile OcrSettings
         {
-            get => ocrSettings;
+            get => ocrSettings?.Id == OcrSettingsId ? ocrSettings : SettingsProfile.Find?.Invoke(OcrSettingsId) ?? ocrSettings;
             set { ocrSettings = value; OcrSettingsId = value?.Id ?? Guid.Empty; }
         }
 
