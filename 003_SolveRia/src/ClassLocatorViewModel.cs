@@ -1,10 +1,8 @@
 using CECommon.Interfaces;
 using CECommon.Structures;
 using CECommonUI;
-using CEConnectorKC;
 using VeltaRio.Settings.ExtractionTypes;
 using CEImport.Settings;
-using CEScriptingUI;
 using CEStructures;
 using Microsoft.Win32;
 using SolveRia.Properties;
@@ -27,7 +25,7 @@ using Telerik.Windows.Data;
 
 namespace SolveRia
 {
-    public class ClassLocatorViewModel : BaseLocatorViewModel
+    public class ClassLocatorViewModel : BaseFormatLocatorViewModel
     {
         private RadObservableCollection<LocatorClassResultViewModel> results;
         private ProfileStringSelectViewModel recognitionSettingsVm;

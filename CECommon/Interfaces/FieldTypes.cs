@@ -6,6 +6,8 @@ namespace CECommon.Interfaces
     public enum FieldTypes
     {
         Batch,
-        Document
+        Document,
+        Normal = Document,
+        Value = Document
     }
 }

@@ -1,10 +1,16 @@
+using System.Collections.Generic;
+
 namespace CECommon.Interfaces
 {
     /// <summary>
-    /// What extraction found for one field. Members come with the parts that use them.
+    /// The value an extraction gave a field.
     /// </summary>
     public interface IExtractionResult
     {
-        IExtractionField ExtractionField { get; }
+        IExtractionField ExtractionField { get; set; }
+
+        string Value { get; set; }
+
+        List<IAlternative> Alternatives { get; set; }
     }
 }

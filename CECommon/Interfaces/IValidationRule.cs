@@ -6,5 +6,7 @@ namespace CECommon.Interfaces
     public interface IValidationRule
     {
         string Name { get; }
+
+        ValidationRuleTypes ValidationRuleType { get; }
     }
 }

@@ -4,7 +4,7 @@ using CECommon.Interfaces;
 namespace CECommon.Structures
 {
     /// <summary>
-    /// The extraction results of a document or batch. Members come with the parts that use them.
+    /// The field values an extraction gave a document.
     /// </summary>
     public class ExtractionResults
     {

@@ -7,6 +7,11 @@ namespace CECommon.Structures
     {
         OcrResult,
         Barcode,
+        OCR_RESULT_TYPE = OcrResult,
+        OCR = OcrResult,
+        Words = OcrResult,
+        LINE = OcrResult,
+        Extraction = OcrResult,
         Success = OcrResult
     }
 }

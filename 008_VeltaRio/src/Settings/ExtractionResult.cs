@@ -1,12 +1,18 @@
+using CECommon.Interfaces;
+
 namespace VeltaRio.Settings
 {
     /// <summary>
-    /// The value found for a field of a document. Members come with the parts that use them.
+    /// The value an extraction gave a field, with the values found.
     /// </summary>
     [Serializable]
-    public class ExtractionResult
+    public class ExtractionResult : IExtractionResult
     {
-        public string? Value { get; set; }
+        public IExtractionField ExtractionField { get; set; }
+
+        public string Value { get; set; }
+
+        public List<IAlternative> Alternatives { get; set; } = new List<IAlternative>();
 
         /// <summary>
         /// True when a user confirmed the value in validation.

@@ -22,6 +22,13 @@ namespace VeltaRio.Settings.ExtractionTypes
 
         public string Name { get; set; }
 
+        public string Description { get; set; }
+
+        /// <summary>
+        /// Name of the OCR profile the locator reads with.
+        /// </summary>
+        public string RecogProfileName => OcrSettings?.Name;
+
         /// <summary>
         /// The project whose folder relative paths start from.
         /// </summary>
@@ -33,7 +40,40 @@ namespace VeltaRio.Settings.ExtractionTypes
 
         public List<IExtractionPattern> Patterns { get; set; } = new List<IExtractionPattern>();
 
+        public List<LocatorAnchor> Anchors { get; set; } = new List<LocatorAnchor>();
+
+        /// <summary>
+        /// Characters left out of the text when anchors are matched.
+        /// </summary>
+        public string? AnchorIgnoreChars { get; set; }
+
+        /// <summary>
+        /// Anchors count only inside the region.
+        /// </summary>
+        public bool AnchorsInZone { get; set; }
+
+        /// <summary>
+        /// Values any of these patterns match are dropped.
+        /// </summary>
+        public List<IExtractionPattern> ExcludePatterns { get; set; } = new List<IExtractionPattern>();
+
+
         public bool IgnoreEmptyAlternatives { get; set; }
+
+        /// <summary>
+        /// Values of a lower confidence are dropped (FilterAlternatives).
+        /// </summary>
+        public int MinConfidence { get; set; }
+
+        public bool AllowNegativeConfidence { get; set; }
+
+        public AlternativeSortTypes AlternativeSortType { get; set; }
+
+        public IFieldFormatter Formatter { get; set; }
+
+        public IValidationRule ValidationRule { get; set; }
+
+        public IValidationRuleField ValidationRuleField { get; set; }
 
         public LocatorOcrTypes LocatorOcrType { get; set; }
 
@@ -54,7 +94,7 @@ namespace VeltaRio.Settings.ExtractionTypes
         /// </summary>
         public SettingsProfile OcrSettings
         {
-            get => ocrSettings;
+            get => ocrSettings?.Id == OcrSettingsId ? ocrSettings : SettingsProfile.Find?.Invoke(OcrSettingsId) ?? ocrSettings;
             set { ocrSettings = value; OcrSettingsId = value?.Id ?? Guid.Empty; }
         }
 
@@ -104,6 +144,25 @@ namespace VeltaRio.Settings.ExtractionTypes
 
         public virtual void UpdateFromStored(RulePasteLogic logic)
         {
+        }
+
+        /// <summary>
+        /// The values of one of the locator's fields found by the last Execute (those its field
+        /// keeps in Results); none for a locator without fields.
+        /// </summary>
+        public virtual List<IAlternative> FieldResults(Guid fieldId)
+        {
+            ILocatorField field = LocatorFields().FirstOrDefault(p => p.Id.Equals(fieldId));
+            return field?.GetType().GetProperty("Results")?.GetValue(field) as List<IAlternative> ?? new List<IAlternative>();
+        }
+
+        /// <summary>
+        /// The fields of the locator (its Fields, whichever their kind).
+        /// </summary>
+        public IEnumerable<ILocatorField> LocatorFields()
+        {
+            return (GetType().GetProperty("Fields")?.GetValue(this) as System.Collections.IEnumerable)?.OfType<ILocatorField>()
+                ?? (this as TableLocator)?.TableLocatorFields.OfType<ILocatorField>() ?? Enumerable.Empty<ILocatorField>();
         }
 
         public virtual bool HasLocatorId(Guid id)

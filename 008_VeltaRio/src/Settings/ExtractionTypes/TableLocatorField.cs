@@ -12,9 +12,19 @@ namespace VeltaRio.Settings.ExtractionTypes
     [Serializable]
     public class TableLocatorField : ITableLocatorField
     {
+        public Guid Id { get; set; } = Guid.NewGuid();
+
+        public string Name { get; set; }
+
+        public string DefaultValue { get; set; }
+
         public Guid LocatorId { get; set; }
 
-        public ILocator Locator => LocatorsCollection.GetItem(LocatorId);
+        public ILocator Locator
+        {
+            get => LocatorsCollection.GetItem(LocatorId);
+            set => LocatorId = value?.Id ?? Guid.Empty;
+        }
 
         public List<IAlternative> Results { get; set; } = new List<IAlternative>();
 
