@@ -136,7 +136,7 @@ namespace Brateria.Tests.Designer.Rules
         public void RuleSavesAndLoadsBackWithItsLocator()
         {
             var locator = new FormatLocator { Name = "invoice number" };
-            LocatorsCollection.AllItems.Add(locator);
+            LocatorsCollection.AddItemGlobal(locator, false);
             var rule = new RuleSettings { Name = "Invoices", RuleApplication = Applications.Mail };
             rule.Pattern.Patterns.Add(Match(Applications.Mail, RulePatternTypes.Locator, "INV", settings: p => ((PatternTypeLocator)p).Locator = locator));
             rule.Pattern.Patterns.Add(Match(Applications.Mail, RulePatternTypes.AttCountExclude, "x", settings: p => ((PatternTypeAttCount)p).Count = 3));
