@@ -28,5 +28,16 @@ namespace SolveRia
                 OnPropertyChanged("FieldName");
             }
         }
+
+        public string ExtractionFieldName
+        {
+            get { return Settings.ExtractionFieldName; }
+            set
+            {
+                Settings.ExtractionFieldName = value;
+                OnPropertyChanged(nameof(ExtractionFieldName));
+                Parent?.OnPropertyChanged(nameof(Name));
+            }
+        }
     }
 }

@@ -8,26 +8,30 @@ namespace CECommon.Interfaces
     /// A column of a table locator: the locator that finds its value in each row and the values
     /// found, one a row.
     /// </summary>
-    public interface ITableLocatorField
+    public interface ITableLocatorField : ILocatorField
     {
         Guid LocatorId { get; set; }
 
-        ILocator Locator { get; }
+        new string Name { get; set; }
+
+        string DefaultValue { get; set; }
+
+        ILocator Locator { get; set; }
 
         List<IAlternative> Results { get; }
 
         /// <summary>
         /// One-based index of the hit used in a row.
         /// </summary>
-        int AlternativeIndex { get; }
+        int AlternativeIndex { get; set; }
 
         /// <summary>
         /// 1 takes one hit; 0 merges every hit from AlternativeIndex on; above 1 merges up to that
         /// many.
         /// </summary>
-        int MaxAlternatives { get; }
+        int MaxAlternatives { get; set; }
 
-        string MergeChars { get; }
+        string MergeChars { get; set; }
 
         XmlElement SaveToXml(XmlDocument xml);
 

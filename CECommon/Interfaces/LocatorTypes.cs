@@ -1,7 +1,8 @@
 namespace CECommon.Interfaces
 {
     /// <summary>
-    /// Kind of a locator.
+    /// Kind of a locator. The designer's extraction fields name some kinds otherwise: those
+    /// names are the same values.
     /// </summary>
     public enum LocatorTypes
     {
@@ -13,11 +14,26 @@ namespace CECommon.Interfaces
         SelectionList,
         Barcode,
         Zone,
-        Combo,
         Script,
-        Default,
+        Combo,
+        Trainable,
+        Invoice,
+        Nlp,
+        Person,
+        MailHeader,
+        Signature,
+        SelectionListModel,
+        OnnxClassifier,
         Tag,
         Set,
-        Custom
+        Custom,
+        Text = Format,
+        Lut = TableLocator,
+        Class = Classification,
+        Default = Barcode,
+        Email = Script,
+        Chunk = Combo,
+        OpenAIBarcode = Person,
+        ActiveBarcode = Signature
     }
 }

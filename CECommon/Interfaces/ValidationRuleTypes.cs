@@ -14,6 +14,15 @@ namespace CECommon.Interfaces
         Function,
         Script,
         Invoice,
+        Normal,
+        Range,
+        Addressing,
+        DomainList,
+        CheckDigit,
+        Service,
+        SelectionList,
+        SelectionListModel,
+        Barcode,
         SearchRM = Lookup,
         Regexp = Regex,
         InvoiceValidation = Invoice,
@@ -21,6 +30,7 @@ namespace CECommon.Interfaces
         Sage200 = List,
         AX = Date,
         Calculation = Function,
-        Computation = Script
+        Computation = Script,
+        RegEx = Regex
     }
 }

@@ -9,5 +9,11 @@ namespace CECommon.Settings
     public class ActivityProcessTypeField : ActivityProcessType
     {
         public string FieldName { get; set; }
+
+        /// <summary>
+        /// The field's name as the classification screens call it.
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public string ExtractionFieldName { get => FieldName; set => FieldName = value; }
     }
 }

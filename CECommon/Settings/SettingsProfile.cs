@@ -144,5 +144,23 @@ namespace CECommon.Settings
         public virtual void ReplaceValidationRuleId(Guid oldId, Guid newId)
         {
         }
+
+        /// <summary>
+        /// Finds a profile of the loaded configuration by id; set by the library that holds the
+        /// profiles, for settings that keep a profile by its id.
+        /// </summary>
+        public static Func<Guid, SettingsProfile> Find { get; set; }
+
+        /// <summary>
+        /// Whether the profile refers to the locator; profiles that refer to locators override it.
+        /// </summary>
+        public virtual bool HasLocatorId(Guid id)
+        {
+            return false;
+        }
+
+        public virtual void ReplaceLocatorId(Guid oldId, Guid newId)
+        {
+        }
     }
 }

@@ -70,9 +70,8 @@ namespace CEImport.Settings
         }
 
         /// <summary>
-        /// Loads the configuration file and makes its locators the loaded ones (LocatorsCollection):
-        /// each locator under ClassLocators is registered with AddItemGlobal(locator,
-        /// duplicateIfExists) and, when registered, joins LocatorsCollection.ClassLocators.
+        /// Loads the configuration file and makes its locators the loaded ones (LocatorsCollection,
+        /// each kind from its element, registered with AddItemGlobal(locator, duplicateIfExists)).
         /// </summary>
         public void LoadFromXml(string fileName, bool optional, bool duplicateIfExists)
         {
@@ -100,15 +99,7 @@ namespace CEImport.Settings
             foreach (XmlNode xnProfile in xnMain.SelectNodes("ValidationSettingsProfiles/ValidationSettings"))
                 ProfilesCollection.ValidationSettingsProfiles.Add((ValidationSettings)new ValidationSettings().LoadFromXml(xnProfile, optional));
 
-            LocatorsCollection.AllItems = new List<BaseLocator>();
-            LocatorsCollection.ClassLocators = new List<BaseLocator>();
-            foreach (XmlNode xnLocator in xnMain.SelectNodes("ClassLocators/Locator"))
-            {
-                BaseLocator locator = (BaseLocator)new ClassLocator().LoadFromXml(xnLocator, optional);
-                LocatorsCollection.AddItemGlobal(locator, duplicateIfExists);
-                if (LocatorsCollection.AllItems.Contains(locator))
-                    LocatorsCollection.ClassLocators.Add(locator);
-            }
+            LocatorsCollection.LoadFromXml(xnMain, optional, duplicateIfExists);
 
             ProjectsCollection.Projects = xnMain.SelectNodes("Projects/Project").Cast<XmlNode>().Select(p => (Project)new Project().LoadFromXml(p, optional)).ToList();
             ProfilesCollection.WorkflowProfiles = xnMain.SelectNodes("WorkflowProfiles/Workflow").Cast<XmlNode>().Select(p => (SettingsProfile)new Workflow().LoadFromXml(p, optional)).ToList();
@@ -130,9 +121,7 @@ namespace CEImport.Settings
             XmlElement xnAccounts = xml.CreateElement("Accounts");
             AccountList.ForEach(p => xnAccounts.AppendChild(p.SaveToXml(xml)));
             xnMain.AppendChild(xnAccounts);
-            XmlElement locators = xml.CreateElement("ClassLocators");
-            LocatorsCollection.ClassLocators.ForEach(p => locators.AppendChild(p.SaveToXml(xml)));
-            xnMain.AppendChild(locators);
+            LocatorsCollection.SaveToXml(xml, xnMain);
             XmlElement projects = xml.CreateElement("Projects");
             ProjectsCollection.Projects.ForEach(p => projects.AppendChild(p.SaveToXml(xml)));
             xnMain.AppendChild(projects);
@@ -178,13 +167,14 @@ namespace CEImport.Settings
         /// <summary>
         /// After a paste: the activities of every workflow and rules flow that refer to a profile
         /// the paste stored anew (Global.UpdatedStoredIds) refer to the new one; unless the paste
-        /// keeps the links, the locators' references also point at the new ids.
+        /// keeps the links, the locators' references also point at the new ids: every locator's
+        /// when it overwrites, only the pasted copies' when it duplicates.
         /// </summary>
         public static void UpdateAllIds(RulePasteLogic logic)
         {
             if (logic != RulePasteLogic.Keep && Global.UpdatedStoredIds != null)
                 foreach (KeyValuePair<Guid, Guid> ids in Global.UpdatedStoredIds)
-                    foreach (BaseLocator locator in LocatorsCollection.AllItems)
+                    foreach (BaseLocator locator in LocatorsCollection.AllItems.Where(p => logic == RulePasteLogic.Overwrite || Global.UpdatedStoredIds.ContainsValue(p.Id)))
                         locator.ReplaceLocatorId(ids.Key, ids.Value);
             var flows = ProfilesCollection.WorkflowProfiles.OfType<IWorkflow>().Concat(AccountList.Select(p => p.Rulesflow));
             foreach (IActivityContainer activity in flows.SelectMany(p => p.Activities))

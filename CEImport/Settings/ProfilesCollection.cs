@@ -16,6 +16,12 @@ namespace CEImport.Settings
     /// </summary>
     public static class ProfilesCollection
     {
+        static ProfilesCollection()
+        {
+            // Settings that keep a profile by id find it here.
+            SettingsProfile.Find = id => OcrSettingsProfiles.Concat(BarcodeSettingsProfiles).FirstOrDefault(p => p.Id.Equals(id) && !id.Equals(Guid.Empty));
+        }
+
         public static List<SettingsProfile> ContentSettingsProfiles { get; set; } = new List<SettingsProfile>();
 
         public static List<SettingsProfile> ArchiveSettingsImportedProfiles { get; set; } = new List<SettingsProfile>();

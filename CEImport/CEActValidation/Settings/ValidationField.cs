@@ -10,8 +10,13 @@ namespace CEActValidation.Settings
     /// name).
     /// </summary>
     [Serializable]
-    public class ValidationField
+    public class ValidationField : IGuidIdentified
     {
+        /// <summary>
+        /// The id the field shares with the extraction field of its document type field.
+        /// </summary>
+        public Guid Id { get; set; }
+
         public string Name { get; set; }
 
         public FieldTypes FieldType { get; set; }

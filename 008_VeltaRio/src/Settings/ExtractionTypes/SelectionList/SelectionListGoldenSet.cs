@@ -25,6 +25,20 @@ public sealed class SelectionListGoldenSet
 
     public IReadOnlyList<SelectionListGoldenRow> Rows { get; }
 
+    /// <summary>
+    /// A golden set whose expected keys are a classifier's labels: those given, or when there are
+    /// none the keys the file holds.
+    /// </summary>
+    public static SelectionListGoldenSet LoadForClassifier(string path, IReadOnlyCollection<string> labels)
+    {
+        var records = Parse(File.ReadAllText(path, System.Text.Encoding.UTF8));
+        var column = records.FirstOrDefault()?.FindIndex(header => header.Trim().Equals("ExpectedProcessKey", StringComparison.OrdinalIgnoreCase)) ?? -1;
+        var keys = labels.Count > 0
+            ? labels.ToList()
+            : records.Skip(1).Select(record => column >= 0 && column < record.Count ? record[column].Trim() : null).Where(key => !string.IsNullOrEmpty(key)).Distinct().ToList();
+        return Load(path, new SelectionListCatalog { Processes = keys.Select(key => new SelectionListProcess { ProcessKey = key }).ToList() });
+    }
+
     public static SelectionListGoldenSet Load(string path, SelectionListCatalog catalog)
     {
         if (!File.Exists(path))
@@ -134,7 +148,8 @@ public sealed class SelectionListGoldenSet
                 ExpectedValuationRuleId = expectedRule,
                 ExpectedDecisionStatus = expectedStatus,
                 Ignore = ignore,
-                Comment = Get("Comment")
+                Comment = Get("Comment"),
+                ExpectedSubprocessKeys = Get("ExpectedSubprocessKeys").Split(';', StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries)
             });
         }
 
@@ -321,6 +336,14 @@ public sealed class SelectionListEvaluationSummary
     public double ValuationAccuracy { get; init; }
     public double MacroF1 { get; init; }
     public IReadOnlyList<SelectionListConfusionCell> ConfusionMatrix { get; init; } = [];
+    /// <summary>
+    /// Rows with an expected valuation rule, and rows with expected subprocesses (with those whose
+    /// subprocesses were all found).
+    /// </summary>
+    public int ValuationCount { get; init; }
+    public int SubprocessCount { get; init; }
+    public int SubprocessCorrectCount { get; init; }
+    public double SubprocessAccuracy { get; init; }
 
     public static SelectionListEvaluationSummary Calculate(IEnumerable<SelectionListEvaluationRow> values)
     {
@@ -364,8 +387,14 @@ public sealed class SelectionListEvaluationSummary
                 return precision + recall == 0 ? 0 : 2 * precision * recall / (precision + recall);
             });
 
+        var subprocessRows = rows.Where(row => row.Golden.ExpectedSubprocessKeys.Count > 0).ToList();
+        var subprocessCorrect = subprocessRows.Count(row => row.Golden.ExpectedSubprocessKeys.All(key => (row.Actual.SubprocessNames ?? "").Split("; ").Contains(key, StringComparer.OrdinalIgnoreCase)));
         return new SelectionListEvaluationSummary
         {
+            ValuationCount = valuationRows.Count,
+            SubprocessCount = subprocessRows.Count,
+            SubprocessCorrectCount = subprocessCorrect,
+            SubprocessAccuracy = Ratio(subprocessCorrect, subprocessRows.Count),
             Count = rows.Count,
             ProcessCorrectCount = rows.Count(row => row.ProcessCorrect),
             ProcessAccuracy = Ratio(rows.Count(row => row.ProcessCorrect), rows.Count),
