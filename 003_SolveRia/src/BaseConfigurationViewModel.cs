@@ -25,6 +25,13 @@ namespace SolveRia
         /// </summary>
         public bool IsDatabaseValid { get; set; }
 
+        /// <summary>
+        /// The configuration's own database has no preview grid to load.
+        /// </summary>
+        public void UpdateDataGrid()
+        {
+        }
+
         public override void LoadChildren()
         {
             Children.Clear();

@@ -18,7 +18,6 @@ using Telerik.Windows.Data;
 using Telerik.Windows.DragDrop;
 using System.Collections.Specialized;
 using System.Reflection;
-using CESelectionListModel = CECommon.SelectionListModel;
 using SolveRia.Properties;
 using Telerik.Windows.Controls.Docking;
 using CEActRecognition.Settings;

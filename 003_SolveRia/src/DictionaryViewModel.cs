@@ -4,6 +4,7 @@ using CECommon.Structures;
 using CECommonUI;
 using VeltaRio.Settings.ExtractionTypes;
 using CEActRouting.Settings;
+using Dictionary = CECommon.Structures.Dictionary;
 
 namespace SolveRia;
 

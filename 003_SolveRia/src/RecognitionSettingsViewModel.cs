@@ -2,7 +2,6 @@ using VeltaRio;
 using CECommon;
 using CECommon.Settings;
 using CECommonUI;
-using CESelectionListModel;
 using FREngine;
 
 namespace SolveRia

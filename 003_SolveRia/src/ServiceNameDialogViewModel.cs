@@ -1,5 +1,4 @@
 using CESelectionListBuilder;
-using CESelectionListModel;
 using Telerik.Windows.Controls;
 
 namespace SolveRia;
