@@ -107,6 +107,7 @@ namespace CECommon
         CompletionMail = Completed,
         CompletionProcessed = Completed,
         EndWorkflow = Completed,
-        Process = Workflow
+        Process = Workflow,
+        Main = Import
     }
 }

@@ -1,10 +1,11 @@
+using CEImport;
 using System.Xml;
 using CECommon;
 using CECommon.Interfaces;
 using CECommon.Settings;
 using CEImport.Settings;
 
-namespace CEImport
+namespace VeltaRio.Settings
 {
     /// <summary>
     /// An extraction profile: its fields, and the fields of its parent profile it inherits (a
@@ -34,6 +35,18 @@ namespace CEImport
             for (ExtractionSettings parent = ParentProfile; parent != null && parent != this; parent = parent.ParentProfile)
                 fields.AddRange(parent.ExtractionFields.Where(p => !fields.Any(q => q.Name.Equals(p.Name, StringComparison.InvariantCultureIgnoreCase))));
             return fields;
+        }
+
+        private List<IExtractionField> extractionFieldsAll;
+
+        /// <summary>
+        /// LoadAllExtractionFields, read once until ResetExtractionFieldsAll.
+        /// </summary>
+        public List<IExtractionField> ExtractionFieldsAll => extractionFieldsAll ??= LoadAllExtractionFields();
+
+        public void ResetExtractionFieldsAll()
+        {
+            extractionFieldsAll = null;
         }
 
         public override bool HasLocatorId(Guid id)

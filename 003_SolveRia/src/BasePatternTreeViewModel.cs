@@ -10,6 +10,7 @@ using CECommon.Structures;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
+using Dictionary = VeltaRio.Settings.ExtractionTypes.Dictionary;
 
 namespace SolveRia
 {

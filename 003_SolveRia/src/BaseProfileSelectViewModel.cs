@@ -10,6 +10,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using _Window = System.Windows.Window;
+using ActivityContainerType = CECommon.ActivityTypes;
 
 namespace SolveRia
 {

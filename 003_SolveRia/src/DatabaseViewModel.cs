@@ -8,6 +8,7 @@ using CECommon.Structures;
 using CECommonUI;
 using VeltaRio.Settings;
 using VeltaRio.Settings.ExtractionTypes;
+using Dictionary = VeltaRio.Settings.ExtractionTypes.Dictionary;
 
 namespace SolveRia;
 

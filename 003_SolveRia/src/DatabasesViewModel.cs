@@ -11,6 +11,7 @@ using System.Linq;
 using System.Reflection;
 using System.Windows;
 using Telerik.Windows.Data;
+using Dictionary = VeltaRio.Settings.ExtractionTypes.Dictionary;
 
 namespace SolveRia
 {

@@ -1,3 +1,4 @@
+using CEActScripting.Settings;
 using CEActClassification.Settings;
 using CEImport.Settings;
 using CECommon;

@@ -8,6 +8,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using CEActMerge.Settings;
+using WorkflowBase = CEImport.Settings.Workflow;
 
 namespace SolveRia
 {

@@ -13,6 +13,7 @@ using FREngine;
 using VeltaRio.Settings;
 using VeltaRio.Settings.ExtractionTypes;
 using CEImport.Settings;
+using Dictionary = VeltaRio.Settings.ExtractionTypes.Dictionary;
 
 namespace SolveRia
 {

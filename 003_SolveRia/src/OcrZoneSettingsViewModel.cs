@@ -13,6 +13,7 @@ using System.Windows.Threading;
 using FREngine;
 using VeltaRio.Settings;
 using VeltaRio.Settings.ExtractionTypes;
+using Dictionary = VeltaRio.Settings.ExtractionTypes.Dictionary;
 
 namespace SolveRia
 {

@@ -21,6 +21,7 @@ using CECommonUI;
 using CEImport.Settings;
 using SolveRia.Properties;
 using Telerik.Windows.Controls;
+using ScriptSettings = CEActScripting.Settings.ScriptSettings;
 
 namespace SolveRia
 {

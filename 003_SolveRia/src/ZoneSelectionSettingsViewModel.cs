@@ -17,6 +17,7 @@ using System.Windows;
 using System.Windows.Controls;
 using Telerik.Windows.Controls;
 using Telerik.Windows.Data;
+using Dictionary = VeltaRio.Settings.ExtractionTypes.Dictionary;
 
 namespace SolveRia
 {

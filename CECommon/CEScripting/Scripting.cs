@@ -91,6 +91,17 @@ namespace CEScripting
         }
 
         /// <summary>
+        /// Saves the script (created from the template if missing) as a new one of that name; an
+        /// existing script of the new name is kept unless replaceExisting.
+        /// </summary>
+        public static void DocumentLoadAndSaveAs(string scriptName, string folderName, string templateName, string newName, bool replaceExisting = true)
+        {
+            if (!replaceExisting && File.Exists(Path.Combine(ScriptsFolder, folderName, newName + ".cs")))
+                return;
+            DocumentSaveAs(GenerateEditor(scriptName, folderName, templateName), newName);
+        }
+
+        /// <summary>
         /// Renames the script's file and class.
         /// </summary>
         public static void UpdateDocumentName(string oldName, string newName)

@@ -8,6 +8,11 @@ namespace CECommon.Interfaces
         Batch,
         Document,
         Normal = Document,
-        Value = Document
+        Value = Document,
+        DocumentField = Document,
+        BatchField = Batch,
+        TextField = Normal,
+        DocumentType,
+        kCeBooleanField
     }
 }

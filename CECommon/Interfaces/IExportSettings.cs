@@ -8,5 +8,10 @@ namespace CECommon.Interfaces
         IDestination IDestination { get; }
 
         ICEContentType DocumentContentType { get; set; }
+
+        /// <summary>
+        /// The logon profile the export uses.
+        /// </summary>
+        Guid AuthenticationSettingsId { get; set; }
     }
 }

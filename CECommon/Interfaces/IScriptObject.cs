@@ -6,5 +6,14 @@ namespace CECommon.Interfaces
     /// </summary>
     public interface IScriptObject
     {
+        string Name { get; set; }
+
+        /// <summary>
+        /// Sets the name alone: the script keeps its class name.
+        /// </summary>
+        string NameNoScriptUpdate
+        {
+            set { Name = value; }
+        }
     }
 }

@@ -11,6 +11,8 @@ namespace CECommon.Interfaces
     {
         new string Name { get; set; }
 
+        ZoneLocatorFieldTypes Type { get; }
+
         Region Region { get; set; }
 
         List<List<IAlternative>> Results { get; }

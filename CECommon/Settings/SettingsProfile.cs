@@ -77,15 +77,6 @@ namespace CECommon.Settings
         }
 
         /// <summary>
-        /// Problems that keep the profile from running; a profile of its own has none. Profiles
-        /// that link others pass on the ids already checked.
-        /// </summary>
-        public virtual List<ValidateResult> Validate(List<Guid> checkedIds)
-        {
-            return new List<ValidateResult>();
-        }
-
-        /// <summary>
         /// The base profile refers to no other items, so there is nothing to store before a copy,
         /// take out after it, or merge back after a paste; profiles that refer to others override
         /// these.
@@ -109,6 +100,10 @@ namespace CECommon.Settings
         public virtual bool HasProfileId(Guid id)
         {
             return false;
+        }
+
+        public virtual void ReplaceProfileId(Guid oldId, Guid newId)
+        {
         }
 
         /// <summary>

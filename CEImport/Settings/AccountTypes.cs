@@ -13,6 +13,7 @@ namespace CEImport.Settings
         StufImport,
         Mail = Exchange,
         File = Filesystem,
-        MailPST = Pst
+        MailPST = Pst,
+        Generic
     }
 }

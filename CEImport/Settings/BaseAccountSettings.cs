@@ -149,12 +149,12 @@ namespace CEImport.Settings
         }
 
         /// <summary>
-        /// The stored folders (selected ones first, then all found) by path, each with the folder
-        /// path its aliases give it.
+        /// The stored folders (selected ones first, then, with allFound, all found) by path, each
+        /// with the folder path its aliases give it.
         /// </summary>
-        public IEnumerable<KeyValuePair<string, string>> GetStoredMailFolders(BaseAccountSettings account)
+        public IEnumerable<KeyValuePair<string, string>> GetStoredMailFolders(BaseAccountSettings account, bool allFound = true)
         {
-            return account.MailFolders.Concat(account.AllMailFolders).Where(p => !string.IsNullOrWhiteSpace(p))
+            return account.MailFolders.Concat(allFound ? account.AllMailFolders : new List<string>()).Where(p => !string.IsNullOrWhiteSpace(p))
                 .Select(p => new KeyValuePair<string, string>(account.UpdateFolderNameByAlias(p), p));
         }
 

@@ -37,6 +37,11 @@ namespace CEImport.Settings
         public FolderSettings FolderSettings { get; set; } = new FolderSettings();
 
         /// <summary>
+        /// Error handling of the loaded configuration outside the workflows.
+        /// </summary>
+        public static MainErrorHandlingSettings MainErrorHandlingSettings { get; set; } = new MainErrorHandlingSettings();
+
+        /// <summary>
         /// The import accounts of the loaded configuration.
         /// </summary>
         public static List<BaseAccountSettings> AccountList { get; set; } = new List<BaseAccountSettings>();
@@ -82,6 +87,9 @@ namespace CEImport.Settings
             ModifiedDateTime = File.GetLastWriteTime(fileName);
             LoggingSettings.LoadFromXml(xnMain.SelectSingleNode("LoggingSettings"), optional);
             LicenseSettings.LoadFromXml(xnMain.SelectSingleNode("LicenseSettings"), optional);
+            MainErrorHandlingSettings = new MainErrorHandlingSettings();
+            if (xnMain.SelectSingleNode("MainErrorHandlingSettings") != null)
+                MainErrorHandlingSettings.LoadFromXml(xnMain.SelectSingleNode("MainErrorHandlingSettings"), optional);
             DatabasesCollection.LoadFromXml(xnMain.SelectSingleNode("Databases"), optional);
             ProfilesCollection.LoadFromXml(xnMain.SelectSingleNode("Profiles"), optional);
             // Configurations made before the folder settings came have none.
@@ -116,6 +124,7 @@ namespace CEImport.Settings
 
             xnMain.AppendChild(LoggingSettings.SaveToXml(xml));
             xnMain.AppendChild(LicenseSettings.SaveToXml(xml));
+            xnMain.AppendChild(MainErrorHandlingSettings.SaveToXml(xml));
             xnMain.AppendChild(FolderSettings.SaveToXml(xml));
 
             XmlElement xnAccounts = xml.CreateElement("Accounts");

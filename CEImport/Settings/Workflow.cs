@@ -14,7 +14,7 @@ namespace CEImport.Settings
     /// workflow's options. A new workflow starts with its import activity.
     /// </summary>
     [Serializable]
-    public class Workflow : SettingsProfile, IWorkflow
+    public class Workflow : SettingsProfile, IWorkflow, IApiImportFieldsContainer
     {
         public Workflow()
         {
@@ -25,6 +25,17 @@ namespace CEImport.Settings
         }
 
         public List<IActivityContainer> Activities { get; set; }
+
+        /// <summary>
+        /// The import fields the workflow's API import takes.
+        /// </summary>
+        public List<CECommon.Structures.ApiImportField> ApiImportFields { get; set; } = new List<CECommon.Structures.ApiImportField>();
+
+        /// <summary>
+        /// The document types the workflow's classification activities assign.
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public List<CECommon.Structures.DocumentType> DocumentTypesInFlow => Activities.Select(p => p.ActivitySettings).OfType<CEActClassification.Settings.ClassificationSettings>().SelectMany(p => p.DocumentTypes).ToList();
 
         /// <summary>
         /// Activities that keep their place: the import first, the completions last.
@@ -126,6 +137,7 @@ namespace CEImport.Settings
                 element.AppendChild(e);
             }
             element.AppendChild(SaveActivitiesToXml(xml, Activities));
+            element.AppendChild(SettingsLoader.SaveObject(xml, "ApiImportFields", ApiImportFields));
             return element;
         }
 
@@ -148,6 +160,8 @@ namespace CEImport.Settings
             IsApiVisible = LoadBool(xnMain, "IsApiVisible");
             MailFolderProcessingPath = SettingsLoader.LoadString(xnMain, "MailFolderProcessingPath", true);
             Activities = LoadActivitiesFromXml(xnMain, optional);
+            if (xnMain.SelectSingleNode("ApiImportFields") != null)
+                ApiImportFields = (List<CECommon.Structures.ApiImportField>)SettingsLoader.LoadObject(xnMain.SelectSingleNode("ApiImportFields"), typeof(List<CECommon.Structures.ApiImportField>));
             return this;
         }
 

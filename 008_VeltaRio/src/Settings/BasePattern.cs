@@ -188,5 +188,26 @@ namespace VeltaRio.Settings
                 Dictionary = DatabasesCollection.Dictionaries.FirstOrDefault(p => p.Id.Equals(newId)) as Dictionary ?? Dictionary;
             Patterns.ForEach(p => p.ReplaceDatabaseId(oldId, newId));
         }
+
+        /// <summary>
+        /// True when the pattern, or a pattern it holds, runs the locator with this id.
+        /// </summary>
+        public bool HasLocatorId(Guid id)
+        {
+            return (PatternTypeObject as PatternTypeLocator)?.Locator?.Id == id || Patterns.Any(p => p.HasLocatorId(id));
+        }
+
+        /// <summary>
+        /// Runs the locator with the new id wherever the one with the old id was run.
+        /// </summary>
+        public void ReplaceLocatorId(Guid oldId, Guid newId)
+        {
+            if (PatternTypeObject is PatternTypeLocator locator && locator.Locator?.Id == oldId)
+            {
+                locator.LocatorId = newId;
+                locator.UnStoreItems();
+            }
+            Patterns.ForEach(p => p.ReplaceLocatorId(oldId, newId));
+        }
     }
 }

@@ -12,6 +12,8 @@ namespace VeltaRio.Settings
     [Serializable]
     public class ZoneLocatorBarcodeField : ZoneLocatorItem
     {
+        public override ZoneLocatorFieldTypes Type => ZoneLocatorFieldTypes.Barcode;
+
         private SettingsProfile barcodeZoneSettings;
 
         public Guid BarcodeZoneSettingsId { get; set; }

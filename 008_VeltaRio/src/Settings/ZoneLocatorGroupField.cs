@@ -10,6 +10,8 @@ namespace VeltaRio.Settings
     [Serializable]
     public class ZoneLocatorGroupField : ZoneLocatorItem, IZoneLocatorGroupField
     {
+        public override ZoneLocatorFieldTypes Type => ZoneLocatorFieldTypes.Group;
+
         public string ConcatSeparator { get; set; } = "";
 
         public List<Guid> FieldIds { get; set; } = new List<Guid>();

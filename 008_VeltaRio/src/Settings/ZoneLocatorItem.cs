@@ -14,6 +14,8 @@ namespace VeltaRio.Settings
 
         public string Name { get; set; }
 
+        public abstract ZoneLocatorFieldTypes Type { get; }
+
         public Region Region { get; set; } = new Region { Width = 10, Height = 5 };
 
         public string DefaultValue { get; set; }

@@ -11,6 +11,8 @@ namespace VeltaRio.Settings
     [Serializable]
     public class ZoneLocatorOmrField : ZoneLocatorItem, IZoneLocatorOmrField
     {
+        public override ZoneLocatorFieldTypes Type => ZoneLocatorFieldTypes.OMR;
+
         private SettingsProfile omrSettings;
 
         public string ReturnValueTrue { get; set; } = "1";

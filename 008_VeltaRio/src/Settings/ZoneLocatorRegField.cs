@@ -12,6 +12,8 @@ namespace VeltaRio.Settings
     [Serializable]
     public class ZoneLocatorRegField : ZoneLocatorItem, IZoneLocatorRegField
     {
+        public override ZoneLocatorFieldTypes Type => ZoneLocatorFieldTypes.RegField;
+
         private SettingsProfile ocrZoneSettings;
 
         public double PositionX { get; set; }

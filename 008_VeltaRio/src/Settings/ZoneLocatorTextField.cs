@@ -11,6 +11,8 @@ namespace VeltaRio.Settings
     [Serializable]
     public class ZoneLocatorTextField : ZoneLocatorItem, IZoneLocatorTextField
     {
+        public override ZoneLocatorFieldTypes Type => ZoneLocatorFieldTypes.Text;
+
         private SettingsProfile ocrZoneSettings;
 
         public int CellCount { get; set; }

@@ -10,6 +10,8 @@ namespace VeltaRio.Settings
     [Serializable]
     public class ZoneLocatorZoneField : ZoneLocatorItem
     {
+        public override ZoneLocatorFieldTypes Type => ZoneLocatorFieldTypes.Zone;
+
         public override List<IAlternative> Read(ZoneLocator locator, WorkflowDocument doc, OcrResult ocr, int processId, IProgress<ProgressMessage> progress, CancellationToken ct)
         {
             return ReadText(ocr, null);

@@ -23,6 +23,11 @@ namespace CEActExport.Settings
         public ICEContentType DocumentContentType { get; set; } = new CEContentType();
 
         /// <summary>
+        /// A folder needs no logon: no export of this kind sets it.
+        /// </summary>
+        public Guid AuthenticationSettingsId { get; set; }
+
+        /// <summary>
         /// A folder is no destination with sites: there is none.
         /// </summary>
         [XmlIgnore]

@@ -25,12 +25,12 @@ namespace CEActFileConverter.Settings
         /// </summary>
         public ConvertTypeSettings GetConvertTypeSettings(SupportedFileFormats format)
         {
-            return SpecificSettings.FirstOrDefault(p => p.Format == format) ?? GeneralSettings;
+            return SpecificSettings.FirstOrDefault(p => p.FileFormat == format) ?? GeneralSettings;
         }
 
         public bool IsSpecificSettings(SupportedFileFormats format)
         {
-            return SpecificSettings.Any(p => p.Format == format);
+            return SpecificSettings.Any(p => p.FileFormat == format);
         }
 
         /// <summary>
@@ -41,13 +41,13 @@ namespace CEActFileConverter.Settings
             if (IsSpecificSettings(format))
                 return;
             ConvertTypeSettings specific = CECommon.ObjectCopier.Clone(GeneralSettings);
-            specific.Format = format;
+            specific.FileFormat = format;
             SpecificSettings.Add(specific);
         }
 
         public void RemoveSpecificSettings(SupportedFileFormats format)
         {
-            SpecificSettings.RemoveAll(p => p.Format == format);
+            SpecificSettings.RemoveAll(p => p.FileFormat == format);
         }
     }
 }

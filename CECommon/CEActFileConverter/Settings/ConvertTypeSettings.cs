@@ -10,7 +10,7 @@ namespace CEActFileConverter.Settings
     /// </summary>
     public class ConvertTypeSettings
     {
-        public SupportedFileFormats Format { get; set; }
+        public SupportedFileFormats FileFormat { get; set; }
 
         public ConversionFormats ConversionFormat { get; set; }
 
@@ -56,6 +56,12 @@ namespace CEActFileConverter.Settings
         public int HasScript(string scriptClass)
         {
             return ConversionFormat == ConversionFormats.SCRIPT && scriptClass != null && scriptClass.Equals(ScriptSettings.ScriptClass) ? 1 : 0;
+        }
+
+        public void ReplaceScript(string oldName, string newName)
+        {
+            if (HasScript(oldName) > 0)
+                ScriptSettings.ScriptClass = newName;
         }
     }
 }

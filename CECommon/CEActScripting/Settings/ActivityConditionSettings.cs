@@ -11,5 +11,16 @@ namespace CEActScripting.Settings
         /// The condition itself, e.g. an ActivityConditionTypeScript.
         /// </summary>
         public object ActivityConditionTypeObject { get; set; }
+
+        public ActivityConditionTypes ActivityConditionType { get; set; }
+
+        /// <summary>
+        /// Switches to the condition type, with a new condition of that type.
+        /// </summary>
+        public void SetActivityConditionType(ActivityConditionTypes activityConditionType)
+        {
+            ActivityConditionType = activityConditionType;
+            ActivityConditionTypeObject = activityConditionType == ActivityConditionTypes.ScriptType ? new ActivityConditionTypeScript() : null;
+        }
     }
 }

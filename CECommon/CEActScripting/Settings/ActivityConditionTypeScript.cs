@@ -5,8 +5,7 @@ namespace CEActScripting.Settings
     /// them.
     /// </summary>
     [Serializable]
-    public class ActivityConditionTypeScript
+    public class ActivityConditionTypeScript : CECommon.Settings.ActivityProcessTypeScript
     {
-        public string ScriptClass { get; set; }
     }
 }

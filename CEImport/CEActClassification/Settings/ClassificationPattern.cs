@@ -111,6 +111,16 @@ namespace CEActClassification.Settings
             return ((ClassificationTypeObject as ActivityProcessTypeScript)?.ScriptClass == scriptClass ? 1 : 0) + Patterns.Sum(p => p.HasScript(scriptClass));
         }
 
+        /// <summary>
+        /// Makes the patterns of this tree that use one script class use another.
+        /// </summary>
+        public void ReplaceScript(string oldName, string newName)
+        {
+            if (ClassificationTypeObject is ActivityProcessTypeScript script && script.ScriptClass == oldName)
+                script.ScriptClass = newName;
+            Patterns.ForEach(p => p.ReplaceScript(oldName, newName));
+        }
+
         public bool HasLocatorId(Guid id)
         {
             return (ClassificationTypeObject as ActivityProcessTypeLocator)?.LocatorId == id || Patterns.Any(p => p.HasLocatorId(id));

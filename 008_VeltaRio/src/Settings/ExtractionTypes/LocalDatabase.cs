@@ -40,6 +40,27 @@ namespace VeltaRio.Settings.ExtractionTypes
         }
 
         /// <summary>
+        /// The locator the designer is testing against this database.
+        /// </summary>
+        public BaseLocator DesignerLocatorTemp { get; set; }
+
+        /// <summary>
+        /// The records read for a designer test; null until loaded and after unloading.
+        /// </summary>
+        public List<List<KeyValuePair<string, string>>> DataList { get; private set; }
+
+        public void LoadDataListLocator()
+        {
+            DataList = ReadRecords(Global.LoadedConfigId);
+        }
+
+        public void UnloadDatabase()
+        {
+            DataList = null;
+            DesignerLocatorTemp = null;
+        }
+
+        /// <summary>
         /// All records of the file, a column per column name; null without a file name.
         /// </summary>
         public override DataTable LoadDatabasePreview()

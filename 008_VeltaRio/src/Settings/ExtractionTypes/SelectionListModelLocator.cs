@@ -15,6 +15,11 @@ namespace VeltaRio.Settings.ExtractionTypes
 
         public List<IClassLocatorResult> Results { get; set; } = new List<IClassLocatorResult>();
 
+        /// <summary>
+        /// The script class run after the classification.
+        /// </summary>
+        public string AfterClassifyScript { get; set; }
+
         public override List<IAlternative> Execute(List<string> targetText, List<WorkflowDocument> docs, int processId, IProgress<ProgressMessage> progress, CancellationToken ct, bool ignorePageRestrictions = false, string? fileCriteria = ".*", IDocumentProcess? docProcess = null, bool stopOnFirst = false)
         {
             throw new NotImplementedException();

@@ -11,7 +11,7 @@ namespace CEActValidation.Settings.FieldFormatters
     /// steps expect. Fields, profiles and locators refer to a formatter by its Id.
     /// </summary>
     [Serializable]
-    public abstract class FieldFormatterBase : ISettingsObject, IGuidIdentified
+    public abstract class FieldFormatterBase : ISettingsObject, IGuidIdentified, IFieldFormatter
     {
         public Guid Id { get; set; } = Guid.NewGuid();
 

@@ -12,7 +12,7 @@ namespace CEActValidation.Settings.ValidationRules
     /// settings and check; fields, profiles and locators refer to a rule by its Id.
     /// </summary>
     [Serializable]
-    public abstract class ValidationRuleBase : ISettingsObject, IGuidIdentified
+    public abstract class ValidationRuleBase : ISettingsObject, IGuidIdentified, IValidationRule
     {
         public Guid Id { get; set; } = Guid.NewGuid();
 
