@@ -38,6 +38,15 @@ namespace CEActValidation.Settings
             }
         }
 
+        /// <summary>
+        /// The rules that check a single value: every kind but the invoice rules, which check
+        /// several fields together.
+        /// </summary>
+        public static List<ValidationRuleBase> AllItemsSingle
+        {
+            get { return AllItems.Where(p => p.ValidationRuleType != ValidationRuleTypes.Invoice).ToList(); }
+        }
+
         public static List<ValidationRuleBase> GetList(ValidationRuleTypes type)
         {
             switch (type)
