@@ -9,12 +9,12 @@ namespace CECommon
     public static class EnumHelper
     {
         /// <summary>
-        /// One pair per value in declaration order: Key is the value's name, Value its description
+        /// One pair per value (a value spelled two ways once) in declaration order: Key is the value's name, Value its description
         /// (the name when it has no Description attribute).
         /// </summary>
         public static List<KeyValuePair<string, string>> GetAllValuesAndDescriptions<T>() where T : struct
         {
-            return Enum.GetValues(typeof(T)).Cast<Enum>()
+            return Enum.GetValues(typeof(T)).Cast<Enum>().Distinct()
                 .Select(value => new KeyValuePair<string, string>(value.ToString(), Description(value)))
                 .ToList();
         }

@@ -11,9 +11,9 @@ namespace CEImport.Settings
         Filesystem,
         Pst,
         StufImport,
+        Generic,
         Mail = Exchange,
         File = Filesystem,
-        MailPST = Pst,
-        Generic
+        MailPST = Pst
     }
 }

@@ -12,7 +12,7 @@ namespace CEActRouting.Settings
     [Serializable]
     public class Project : ISettingsObject, IGuidIdentified, ICopyable
     {
-        public Guid Id { get; set; }
+        public Guid Id { get; set; } = Guid.NewGuid();
 
         public string Name { get; set; }
 
