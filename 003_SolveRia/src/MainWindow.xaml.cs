@@ -21,6 +21,7 @@ namespace SolveRia
         private readonly ObservableCollection<string> output = new ObservableCollection<string>();
         private CEBaseSettings settings;
         private string configurationFileName;
+        private readonly ValidationViewModel validation = new ValidationViewModel();
 
         public MainWindow()
         {
@@ -28,6 +29,8 @@ namespace SolveRia
             Icon = OEMBuildsUI.IconDesigner;
             statusBarView.DataContext = new StatusBarViewModel();
             outputView.DataContext = output;
+            validationView.DataContext = validation;
+            BaseAccountsViewModel.AccountPropertiesClicked += (account, e) => account.Parent.IsExpanded = account.IsSelected = true;
             MessageHandler.SendMessage += message => Dispatcher.Invoke(() => output.Add(message));
             MessageHandler.SendError += message => Dispatcher.Invoke(() => output.Add(message));
         }
@@ -55,6 +58,7 @@ namespace SolveRia
                 ValidationRulesCollectionViewModel.Instance.Settings = settings;
                 FieldFormattersCollectionViewModel.Instance.Settings = settings;
                 ProjectsCollectionViewModel.Instance.Settings = settings;
+                validation.Settings = settings;
                 content.Content = null;
                 menuSave.IsEnabled = menuSaveAs.IsEnabled = true;
 
@@ -110,6 +114,11 @@ namespace SolveRia
         {
             var mru = (RecentMRUs)((FrameworkElement)sender).DataContext;
             OpenConfiguration(Path.Combine(mru.FolderPath, mru.FileName));
+        }
+
+        private void SeparatorSheets_Click(object sender, RoutedEventArgs e)
+        {
+            new SeparatorSheetsDialog() { DataContext = new SeparatorSheetsDialogViewModel(), Owner = this }.ShowDialog();
         }
 
         private void Exit_Click(object sender, RoutedEventArgs e)
