@@ -28,6 +28,16 @@ namespace CEImport
 
         public List<DocumentType> CurrentAssignedDocumentTypes { get; set; } = new List<DocumentType>();
 
+        /// <summary>
+        /// The documents as first imported, the configuration the process runs under and its
+        /// cancellation.
+        /// </summary>
+        public List<WorkflowDocument> OriginalImportedFiles { get; set; } = new List<WorkflowDocument>();
+
+        public Guid ConfigId { get; set; }
+
+        public CancellationToken Ct { get; set; }
+
         public ImportInfo Info { get; set; }
 
         public int ProcessId { get; set; }

@@ -21,7 +21,6 @@ using VeltaRio.Settings.ExtractionTypes.RegionTypes;
 
 using CECommon;
 
-using SolveRia.MainTabItems;
 using System.Windows;
 using CEClassifierBuilder;
 using CESelectionListBuilder;

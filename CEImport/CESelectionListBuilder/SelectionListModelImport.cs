@@ -11,8 +11,9 @@ namespace CESelectionListBuilder
         /// Takes each file's golden row (by its path under root, else its name) and its text;
         /// files without a usable label (none, ignored or the unmatched marker) or without text
         /// are skipped. The role names the dataset part (training or test) the documents are for.
+        /// Without readText, the text is that of the pages readPages gives, in page order.
         /// </summary>
-        public static SelectionListModelImportPreview Prepare(List<string> files, string root, SelectionListGoldenSet golden, string role, Func<string, string> readText, CancellationToken ct)
+        public static SelectionListModelImportPreview Prepare(List<string> files, string root, SelectionListGoldenSet golden, string role, Func<string, string> readText, CancellationToken ct, Func<string, IReadOnlyDictionary<int, string>> readPages = null)
         {
             SelectionListModelImportPreview preview = new SelectionListModelImportPreview();
             if (string.IsNullOrWhiteSpace(role))
@@ -27,7 +28,7 @@ namespace CESelectionListBuilder
                     preview.Skipped.Add(source + ": no usable golden label");
                     continue;
                 }
-                string text = readText(file);
+                string text = readText != null ? readText(file) : string.Join("\n", readPages(file).OrderBy(p => p.Key).Select(p => p.Value));
                 if (string.IsNullOrWhiteSpace(text))
                 {
                     preview.Skipped.Add(source + ": no text");

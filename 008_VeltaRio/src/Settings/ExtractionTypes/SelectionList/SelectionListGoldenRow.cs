@@ -11,6 +11,7 @@ namespace VeltaRio.Settings.ExtractionTypes.SelectionList
         public string RelativePath { get; init; }
         public string ExpectedProcessKey { get; init; }
         public string ExpectedValuationRuleId { get; init; }
+        public string ExpectedWorkProcessKey { get; init; }
         public SelectionListDecisionStatus? ExpectedDecisionStatus { get; init; }
         public bool Ignore { get; init; }
         public string Comment { get; init; }
@@ -19,5 +20,9 @@ namespace VeltaRio.Settings.ExtractionTypes.SelectionList
         /// by ';'); empty when the row names none.
         /// </summary>
         public IReadOnlyList<string> ExpectedSubprocessKeys { get; init; } = [];
+        /// <summary>
+        /// The group of the file: the folder of its RelativePath, as the model import records it.
+        /// </summary>
+        public string? GroupId => string.IsNullOrWhiteSpace(RelativePath) ? null : Path.GetDirectoryName(RelativePath);
     }
 }

@@ -39,6 +39,18 @@ public sealed class SelectionListGoldenSet
         return Load(path, new SelectionListCatalog { Processes = keys.Select(key => new SelectionListProcess { ProcessKey = key }).ToList() });
     }
 
+    /// <summary>
+    /// The golden set of a selection list model, whose expected keys are its catalog's processes.
+    /// </summary>
+    public static SelectionListGoldenSet LoadForModel(string path, SelectionListCatalog catalog) => Load(path, catalog);
+
+    /// <summary>
+    /// True when the CSV's header names the ExpectedProcessKey column, whose labels are process
+    /// keys of a catalog.
+    /// </summary>
+    public static bool UsesNamedLabels(string path)
+        => Parse(File.ReadAllText(path, System.Text.Encoding.UTF8)).FirstOrDefault()?.Any(header => header.Trim().Equals("ExpectedProcessKey", StringComparison.OrdinalIgnoreCase)) == true;
+
     public static SelectionListGoldenSet Load(string path, SelectionListCatalog catalog)
     {
         if (!File.Exists(path))
@@ -146,6 +158,7 @@ public sealed class SelectionListGoldenSet
                 RelativePath = Get("RelativePath"),
                 ExpectedProcessKey = expectedProcess,
                 ExpectedValuationRuleId = expectedRule,
+                ExpectedWorkProcessKey = Get("ExpectedWorkProcessKey"),
                 ExpectedDecisionStatus = expectedStatus,
                 Ignore = ignore,
                 Comment = Get("Comment"),
