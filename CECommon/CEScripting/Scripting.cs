@@ -243,15 +243,19 @@ namespace CEScripting
 
         /// <summary>
         /// Compiles the document of the class in the script type's folder against the assemblies
-        /// loaded in this process and returns a new object of the class. A document that does not
-        /// compile throws with the compiler's errors.
+        /// loaded in this process and the scripts' references, and returns a new object of the
+        /// class. A document that does not compile throws with the compiler's errors.
         /// </summary>
         public static object CreateInstance(string className, string folderName)
         {
             string text = File.ReadAllText(Path.Combine(ScriptsFolder, folderName, className + ".cs"));
-            var references = AppDomain.CurrentDomain.GetAssemblies()
+            var paths = AppDomain.CurrentDomain.GetAssemblies()
                 .Where(p => !p.IsDynamic && !string.IsNullOrEmpty(p.Location))
-                .Select(p => MetadataReference.CreateFromFile(p.Location));
+                .Select(p => p.Location).ToList();
+            // The references of the scripts (References.txt) that are not loaded yet are loaded too.
+            foreach (string path in ReferencePaths().Where(p => File.Exists(p) && !paths.Any(l => Path.GetFileName(l).Equals(Path.GetFileName(p), StringComparison.OrdinalIgnoreCase))))
+                paths.Add(Assembly.LoadFrom(path).Location);
+            var references = paths.Select(p => MetadataReference.CreateFromFile(p));
             CSharpCompilation compilation = CSharpCompilation.Create("Script_" + className + "_" + Guid.NewGuid().ToString("N"),
                 new[] { CSharpSyntaxTree.ParseText(text) }, references, new CSharpCompilationOptions(OutputKind.DynamicallyLinkedLibrary));
             using (MemoryStream stream = new MemoryStream())

@@ -1,5 +1,9 @@
 using Xunit;
 
+// The loaded configuration's collections (CEBaseSettings, LocatorsCollection, DatabasesCollection,
+// ProfilesCollection) are static and shared by most tests: no two collections run at once.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace Brateria.Tests.Designer
 {
     /// <summary>
