@@ -127,6 +127,15 @@ namespace SolveRia
         }
 
         /// <summary>
+        /// A node loads its children when it is shown, so it shows its expander.
+        /// </summary>
+        private void TreeItem_Loaded(object sender, RoutedEventArgs e)
+        {
+            if (((FrameworkElement)sender).DataContext is TreeViewItemViewModel node && !node.HasChildren)
+                node.LoadChildren();
+        }
+
+        /// <summary>
         /// The node selected in any of the trees gets its screen (MainContentTemplateSelector); an
         /// activity left while its profile is edited asks first whether to save it.
         /// </summary>
