@@ -249,32 +249,6 @@ namespace CEImport.Settings
         }
 
         /// <summary>
-        /// Fills the list with the profiles (of type T) under the node; without the node the list
-        /// stays empty when optional.
-        /// </summary>
-        public static void LoadFromXml<T>(XmlNode xnList, List<SettingsProfile> settingsProfiles, bool optional) where T : SettingsProfile, new()
-        {
-            if (xnList == null && !optional)
-                throw new Exception("Profiles missing in the configuration");
-            settingsProfiles.Clear();
-            if (xnList == null)
-                return;
-            foreach (XmlNode xnProfile in xnList.ChildNodes)
-                settingsProfiles.Add((SettingsProfile)new T().LoadFromXml(xnProfile, optional));
-        }
-
-        /// <summary>
-        /// Writes the list's profiles under a node of the given name below xnParent.
-        /// </summary>
-        public static void SaveToXml(XmlDocument xml, XmlNode xnParent, string name, List<SettingsProfile> settingsProfiles)
-        {
-            XmlElement xnList = xml.CreateElement(name);
-            foreach (SettingsProfile profile in settingsProfiles)
-                xnList.AppendChild(profile.SaveToXml(xml));
-            xnParent.AppendChild(xnList);
-        }
-
-        /// <summary>
         /// Reads each list from the element named after it in a configuration's Profiles node; a
         /// list without its element is empty.
         /// </summary>

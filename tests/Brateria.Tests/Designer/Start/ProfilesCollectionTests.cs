@@ -7,6 +7,7 @@ namespace Brateria.Tests.Designer.Start
 {
     // The designer edits a copy of a profile and saves it over the listed one or as a new one
     // (SettingsDialog, profile select screens); the configuration file holds each profile list.
+    [Collection("Configuration")]
     public class ProfilesCollectionTests
     {
         private static SettingsProfile Profile(string name, bool isDefault = false)
@@ -39,31 +40,16 @@ namespace Brateria.Tests.Designer.Start
         }
 
         [Fact]
-        public void ProfileListSavedToFileAndLoadedBack()
+        public void ProfileListsSavedAndLoadedBackWithTheConfiguration()
         {
             var profiles = new List<SettingsProfile> { Profile("Default", true), Profile("Scan") };
-            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xml");
-            var xml = new XmlDocument();
-            XmlNode root = xml.AppendChild(xml.CreateElement("Configuration"));
-            ProfilesCollection.SaveToXml(xml, root, "OcrSettingsProfiles", profiles);
-            xml.Save(file);
+            ProfilesCollection.OcrSettingsProfiles = profiles;
+            XmlElement element = ProfilesCollection.SaveToXml(new XmlDocument());
 
-            var loaded = new List<SettingsProfile> { Profile("stale") };
-            var read = new XmlDocument();
-            read.Load(file);
-            ProfilesCollection.LoadFromXml<SettingsProfile>(read.DocumentElement.SelectSingleNode("OcrSettingsProfiles"), loaded, false);
-            File.Delete(file);
+            ProfilesCollection.OcrSettingsProfiles = new List<SettingsProfile> { Profile("stale") };
+            ProfilesCollection.LoadFromXml(element, false);
 
-            Assert.Equal(profiles.Select(p => (p.Id, p.Name, p.IsDefault)), loaded.Select(p => (p.Id, p.Name, p.IsDefault)));
-        }
-
-        [Fact]
-        public void MissingProfileListRefusedUnlessOptional()
-        {
-            var loaded = new List<SettingsProfile> { Profile("stale") };
-            ProfilesCollection.LoadFromXml<SettingsProfile>(null, loaded, true);
-            Assert.Empty(loaded);
-            Assert.ThrowsAny<Exception>(() => ProfilesCollection.LoadFromXml<SettingsProfile>(null, loaded, false));
+            Assert.Equal(profiles.Select(p => (p.Id, p.Name, p.IsDefault)), ProfilesCollection.OcrSettingsProfiles.Select(p => (p.Id, p.Name, p.IsDefault)));
         }
     }
 }
