@@ -55,6 +55,19 @@ namespace Brateria.Tests.Designer.Annotations
         }
 
         [Fact]
+        public void BarcodeAnnotationIsPrintedAsAReadableCode()
+        {
+            var settings = new BarcodeAnnotationSettings { BarcodeType = AnnotationBarcodeTypes.QR_CODE, DocumentLocation = DocumentLocations.TopLeft, MarginLeft = 10, MarginTop = 10, Width = 80, Height = 80, AnnotationText = "DESK-4711" };
+            var medium = new Medium(WhitePng("page.png"));
+
+            new AnnotationBarcodePrinter(null, 0, CancellationToken.None).PrintBarcode(new WorkflowDocument(null, ""), medium, settings, settings.AnnotationText, null, new AnnotationOutputData());
+
+            using var printed = SKBitmap.Decode(medium.FileName);
+            var source = new ZXing.RGBLuminanceSource(printed.Bytes, printed.Width, printed.Height, ZXing.RGBLuminanceSource.BitmapFormat.BGRA32);
+            Assert.Equal("DESK-4711", new ZXing.BarcodeReaderGeneric().Decode(source)?.Text);
+        }
+
+        [Fact]
         public void SeparatorSheetPdfHoldsTheDocumentTypeAndTheBarcodeText()
         {
             string file = Path.Combine(folder, "Separator_INVOICE_4711.pdf");
