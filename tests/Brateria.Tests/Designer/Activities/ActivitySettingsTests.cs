@@ -49,6 +49,18 @@ namespace Brateria.Tests.Designer.Activities
                 (() => ProfilesCollection.ExportKcProfiles, new CEConnectorKC.Settings.ExportSettings()),
                 (() => ProfilesCollection.KcAuthenticationProfiles, new CEConnectorKC.Settings.AuthenticationSettings()),
                 (() => ProfilesCollection.DossierManagerAuthenticationProfiles, new CEActDossierManager.Settings.AuthenticationSettings()),
+                (() => ProfilesCollection.RecognitionSettingsProfiles, new CEActRecognition.Settings.RecognitionSettings()),
+                (() => ProfilesCollection.OcrZoneSettingsProfiles, new CEActRecognition.Settings.OcrZoneSettings()),
+                (() => ProfilesCollection.IcrSettingsProfiles, new CEActRecognition.Settings.IcrSettings()),
+                (() => ProfilesCollection.OmrSettingsProfiles, new CEActRecognition.Settings.OmrSettings()),
+                (() => ProfilesCollection.BarcodeSettingsProfiles, new CEActRecognition.Settings.BarcodeSettings()),
+                (() => ProfilesCollection.BarcodeZoneSettingsProfiles, new CEActRecognition.Settings.BarcodeZoneSettings()),
+                (() => ProfilesCollection.PdfExportSettingsProfiles, new CEActRecognition.Settings.PdfExportSettings()),
+                (() => ProfilesCollection.ImageCleanupSettingsProfiles, new CEActImageCleanup.Settings.CleanupSettings()),
+                (() => ProfilesCollection.ImageCleanupAdvancedSettingsProfiles, new CEActImageCleanup.Settings.CleanupAdvancedSettings()),
+                (() => ProfilesCollection.ConvertSettingsProfiles, new CEActFileConverter.Settings.ConvertSettings()),
+                (() => ProfilesCollection.TifCompressionSettingsProfiles, new CEActFileConverter.Settings.TifCompressionSettings()),
+                (() => ProfilesCollection.JpegCompressionSettingsProfiles, new CEActFileConverter.Settings.JpegCompressionSettings()),
             };
             var database = new LocalDatabase { FieldSettings = { new LocalDatabaseField { Substitutions = { new KeyValuePair<string, string>("0", "O") } } } };
             var saved = profiles.Select(p => Fill(p.profile)).Concat(new object[] { Fill(database), Fill(new CECommon.Structures.Dictionary()) }).ToList();
