@@ -8,8 +8,10 @@ namespace Brateria.Tests.Designer.Start
     // The designer edits a copy of a profile and saves it over the listed one or as a new one
     // (SettingsDialog, profile select screens); the configuration file holds each profile list.
     [Collection("Configuration")]
-    public class ProfilesCollectionTests
+    public class ProfilesCollectionTests : IDisposable
     {
+        public void Dispose() => ProfilesCollection.OcrSettingsProfiles.Clear();
+
         private static SettingsProfile Profile(string name, bool isDefault = false)
         {
             return new SettingsProfile { Id = Guid.NewGuid(), Name = name, IsDefault = isDefault };
