@@ -2,6 +2,7 @@
 // by unique name), cells, rows, column widths, sort and filter descriptors and the event arguments of
 // its events (namespaces Telerik.Windows.Controls and Telerik.Windows.Controls.GridView).
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
@@ -33,6 +34,17 @@ namespace Telerik.Windows.Controls
                 foreach (ColumnSortDescriptor descriptor in e.NewItems?.OfType<ColumnSortDescriptor>() ?? Enumerable.Empty<ColumnSortDescriptor>())
                     base.Items.SortDescriptions.Add(new SortDescription(descriptor.Column.UniqueName, descriptor.SortDirection));
             };
+        }
+
+        /// <summary>
+        /// Like the real grid, changes made to the items on a background thread reach the grid on
+        /// its own thread.
+        /// </summary>
+        protected override void OnItemsSourceChanged(IEnumerable oldValue, IEnumerable newValue)
+        {
+            if (newValue != null)
+                BindingOperations.EnableCollectionSynchronization(newValue, newValue);
+            base.OnItemsSourceChanged(oldValue, newValue);
         }
 
         public new DataItemCollection Items { get; }
