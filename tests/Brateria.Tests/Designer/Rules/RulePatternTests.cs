@@ -62,10 +62,13 @@ namespace Brateria.Tests.Designer.Rules
                 Match(Applications.File, RulePatternTypes.FileExtension, "PDF", MatchObjectTypes.Fixed, MatchComparators.Equals),
                 Match(Applications.File, RulePatternTypes.FileName, @"^invoice_\d+"),
                 Match(Applications.File, RulePatternTypes.ParentFolderLvl1, "in", MatchObjectTypes.Fixed, MatchComparators.Equals),
+                Match(Applications.File, RulePatternTypes.ParentFolderLvl2, Path.GetFileName(folder), MatchObjectTypes.Fixed, MatchComparators.Equals),
+                Match(Applications.File, RulePatternTypes.ParentFolderLvl3, Path.GetFileName(Path.GetDirectoryName(folder)), MatchObjectTypes.Fixed, MatchComparators.Equals),
                 Match(Applications.File, RulePatternTypes.DatePeriod, settings: p => ((PatternTypePeriod)p).DateAfter = new DateTime(2024, 1, 1)),
                 Match(Applications.File, RulePatternTypes.BatchImportField, "C-1", MatchObjectTypes.Fixed, MatchComparators.StartsWith, p => ((PatternTypeImportField)p).FieldName = "customer"),
                 Match(Applications.File, RulePatternTypes.PdfText, settings: p => ((PatternTypePdfType)p).Count = 1),
-                Match(Applications.File, RulePatternTypes.PdfProtected, settings: p => ((PatternTypePdfType)p).Count = 0)
+                Match(Applications.File, RulePatternTypes.PdfProtected, settings: p => ((PatternTypePdfType)p).Count = 0),
+                Match(Applications.File, RulePatternTypes.PdfSigned, settings: p => ((PatternTypePdfType)p).Count = 0)
             };
             Assert.All(matching, p => Assert.True(IsMatch(p, info), p.PatternTypeString));
 
@@ -83,7 +86,7 @@ namespace Brateria.Tests.Designer.Rules
         [Fact]
         public void MailPatternsMatchHeaderBodyFolderAndAttachments()
         {
-            var info = new ImportInfo(ImportObjectTypes.SingleMail) { From = "billing@supplier.test", To = "scan@example.test", Subject = "Invoice 42", Body = "Please pay", ParentMailFolder = "Inbox/Invoices" };
+            var info = new ImportInfo(ImportObjectTypes.SingleMail) { From = "billing@supplier.test", To = "scan@example.test", Subject = "Invoice 42", Body = "Please pay", BodyHtml = "<p>Please pay</p>", ParentMailFolder = "Inbox/Invoices" };
             info.Children.Add(new WorkflowDocument("invoice.pdf", "invoice.pdf", MailAttachmentTypes.Document));
             info.Children.Add(new WorkflowDocument("logo.png", "logo.png", MailAttachmentTypes.Inline));
 
@@ -92,6 +95,7 @@ namespace Brateria.Tests.Designer.Rules
             Assert.True(IsMatch(Match(Applications.Mail, RulePatternTypes.MailFolder, "Inbox/Invoices", MatchObjectTypes.Fixed, MatchComparators.Equals), info));
             Assert.False(IsMatch(Match(Applications.Mail, RulePatternTypes.To, "billing"), info));
             Assert.False(IsMatch(Match(Applications.Mail, RulePatternTypes.Body, "pay.", MatchObjectTypes.Fixed), info));
+            Assert.True(IsMatch(Match(Applications.Mail, RulePatternTypes.BodyHtml, "<p>", MatchObjectTypes.Fixed, MatchComparators.StartsWith), info));
             Assert.True(IsMatch(Match(Applications.Mail, RulePatternTypes.AttCountInclude, @"\.pdf$", settings: p => { ((PatternTypeAttCount)p).AttachmentType = MailAttachmentTypes.Document; ((PatternTypeAttCount)p).Count = 1; }), info));
             Assert.True(IsMatch(Match(Applications.Mail, RulePatternTypes.AttCountExclude, @"\.pdf$", settings: p => ((PatternTypeAttCount)p).Count = 1), info));
             Assert.False(IsMatch(Match(Applications.Mail, RulePatternTypes.AttCountInclude, @"\.pdf$", settings: p => { ((PatternTypeAttCount)p).CompareLogic = CompareLogic.GreaterThan; ((PatternTypeAttCount)p).Count = 1; }), info));
