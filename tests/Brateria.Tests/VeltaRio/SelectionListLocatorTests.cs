@@ -86,6 +86,18 @@ namespace Brateria.Tests.VeltaRio
         }
 
         [Fact]
+        public void ResolvedSubprocessesAreTheAcceptedProcessesChildren()
+        {
+            SelectionListLocator locator = Locator(Catalog.Replace("\"processes\": [", "\"processes\": [ { \"processKey\": \"credit-notes\", \"parentProcessKey\": \"invoices\", \"selectionListId\": \"sl\", \"official\": { \"title\": \"Credit notes\" } },"));
+            locator.ResolveSubprocesses = true;
+
+            List<SelectionListLocatorResult> results = RunInvoiceAndPermit(locator);
+
+            Assert.Equal(("credit-notes", SelectionListSubprocessStatus.Resolved), (results[0].SubprocessNames, results[0].SubprocessStatus));
+            Assert.Equal(SelectionListSubprocessStatus.Unresolved, results[1].SubprocessStatus);
+        }
+
+        [Fact]
         public void GoldenSetGivesEvaluationSummary()
         {
             SelectionListLocator locator = Locator();

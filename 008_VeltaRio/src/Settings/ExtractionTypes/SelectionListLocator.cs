@@ -182,6 +182,19 @@ namespace VeltaRio.Settings.ExtractionTypes
                     match,
                     configurationHash,
                     stopwatch.Elapsed.TotalMilliseconds);
+                if (ResolveSubprocesses)
+                {
+                    // The subprocesses of the accepted process are the catalog's processes whose
+                    // parent it is.
+                    var subprocessKeys = catalogSnapshot.Catalog.Processes
+                        .Where(process => result.ProcessKey != null && string.Equals(process.ParentProcessKey, result.ProcessKey, StringComparison.OrdinalIgnoreCase))
+                        .Select(process => process.ProcessKey)
+                        .ToList();
+                    result.SubprocessNames = string.Join("; ", subprocessKeys);
+                    result.SubprocessStatus = subprocessKeys.Count > 0
+                        ? SelectionList.SelectionListSubprocessStatus.Resolved
+                        : SelectionList.SelectionListSubprocessStatus.Unresolved;
+                }
                 locatorResults.Add(result);
                 Results.Add(result);
                 if (targetText is null || targetText.Count == 0)
@@ -222,6 +235,12 @@ namespace VeltaRio.Settings.ExtractionTypes
                 element,
                 "DiagnosticTopCandidateCount",
                 DiagnosticTopCandidateCount.ToString(CultureInfo.InvariantCulture));
+            Append(xml, element, "CandidateTypesScriptLocatorId", CandidateTypesScriptLocatorId.ToString());
+            Append(xml, element, "ResolveSubprocesses", ResolveSubprocesses.ToString());
+            Append(xml, element, "PreselectionPath", PreselectionPath);
+            Append(xml, element, "GoldenSetTypeFilterRegex", GoldenSetTypeFilterRegex);
+            Append(xml, element, "DiagnosticFeatureHashKey", DiagnosticFeatureHashKey);
+            Append(xml, element, "DiagnosticFeatureBucketCount", DiagnosticFeatureBucketCount.ToString(CultureInfo.InvariantCulture));
             return element;
         }
 
@@ -243,6 +262,12 @@ namespace VeltaRio.Settings.ExtractionTypes
             // Zero, a negative value or a missing element falls back to 5. Validate still rejects
             // values above 100.
             DiagnosticTopCandidateCount = topCandidates > 0 ? topCandidates : 5;
+            CandidateTypesScriptLocatorId = SettingsLoader.LoadGuid(xnMain, "CandidateTypesScriptLocatorId", optional: true);
+            ResolveSubprocesses = SettingsLoader.LoadString(xnMain, "ResolveSubprocesses", optional: true) == bool.TrueString;
+            PreselectionPath = SettingsLoader.LoadString(xnMain, "PreselectionPath", optional: true);
+            GoldenSetTypeFilterRegex = SettingsLoader.LoadString(xnMain, "GoldenSetTypeFilterRegex", optional: true);
+            DiagnosticFeatureHashKey = SettingsLoader.LoadString(xnMain, "DiagnosticFeatureHashKey", optional: true);
+            DiagnosticFeatureBucketCount = SettingsLoader.LoadInteger(xnMain, "DiagnosticFeatureBucketCount", optional: true);
             Fields = CreateFields();
             Results = new List<IClassLocatorResult>();
             return this;
@@ -807,7 +832,8 @@ namespace VeltaRio.Settings.ExtractionTypes
                 OcrSettingsId,
                 Region?.SearchablePages,
                 DiagnosticOutputMode,
-                DiagnosticTopCandidateCount);
+                DiagnosticTopCandidateCount,
+                ResolveSubprocesses);
             var hash = SHA256.HashData(Encoding.UTF8.GetBytes(payload));
             return Convert.ToHexString(hash).ToLowerInvariant();
         }

@@ -61,8 +61,8 @@ namespace VeltaRio.Settings.ExtractionTypes
 		public SelectionListValuationStatus TopThreeValuationStatus => ValuationStatus;
 		public string ValuationRuleIds => ValuationRuleId;
 		/// <summary>
-		/// Subprocesses found beside the process ("; " between them); the catalog holds none, so
-		/// none are resolved.
+		/// The keys of the accepted process's subprocesses ("; " between them), when the locator
+		/// resolves subprocesses.
 		/// </summary>
 		public string SubprocessNames { get; set; }
 		public SelectionListSubprocessStatus SubprocessStatus { get; set; }

@@ -30,5 +30,20 @@ namespace Brateria.Tests.Designer.Locators
             IExtractionField field = ((ExtractionSettings)ProfilesCollection.ExtractionSettingsProfiles[0]).ExtractionFields[0];
             Assert.Equal(("InvoiceNumber", SearchTypes.Text, (ILocator)loaded), (field.Name, field.SearchType, field.Locator));
         }
+
+        [Fact]
+        public void SelectionListSettingsSaveAndLoadWithTheConfiguration()
+        {
+            string file = Path.Combine(Directory.CreateTempSubdirectory("config").FullName, "config.xml");
+            Guid script = Guid.NewGuid();
+            LocatorsCollection.AllItems = new List<BaseLocator> { new SelectionListLocator { Name = "retention", CandidateTypesScriptLocatorId = script, ResolveSubprocesses = true, PreselectionPath = "pre.json", GoldenSetTypeFilterRegex = "^inv", DiagnosticFeatureHashKey = "ab12", DiagnosticFeatureBucketCount = 4096 } };
+
+            new CEBaseSettings().SaveToXml(file);
+            LocatorsCollection.AllItems = new List<BaseLocator>();
+            new CEBaseSettings().LoadFromXml(file, true, false);
+
+            SelectionListLocator loaded = (SelectionListLocator)Assert.Single(LocatorsCollection.SelectionListLocators);
+            Assert.Equal((script, true, "pre.json", "^inv", "ab12", 4096), (loaded.CandidateTypesScriptLocatorId, loaded.ResolveSubprocesses, loaded.PreselectionPath, loaded.GoldenSetTypeFilterRegex, loaded.DiagnosticFeatureHashKey, loaded.DiagnosticFeatureBucketCount));
+        }
     }
 }
