@@ -47,6 +47,7 @@ namespace SolveRia
                 MessageHandler.SendPopupError += HandlePopupError;
                 MessageHandler.SendConfirm = HandleConfirm;
                 MessageHandler.Log = (message, level) => Trace.WriteLine(message);
+                VeltaRio.Settings.ExtractionTypes.SelectionListModelLocator.Engine = CESelectionListModel.SelectionListModelLocatorEngine.Execute;
 
                 // Colours of the theme, prefixed by the build's colour scheme (e.g.
                 // "BrateriaSolidColorHeader1"); the Marker, Strong, Basic, Main and Validation

@@ -78,9 +78,21 @@ namespace VeltaRio.Settings.ExtractionTypes
             return SelectionListCatalogLoader.Load(Path.Combine(ResolvePath(ModelRoot) ?? "", "catalog.json"));
         }
 
+        /// <summary>
+        /// The model engine (CESelectionListModel), registered by the program that holds it: the
+        /// process key it predicts for each of the documents.
+        /// </summary>
+        public static Func<SelectionListModelLocator, List<WorkflowDocument>, IProgress<ProgressMessage>, CancellationToken, IDocumentProcess?, List<string>>? Engine { get; set; }
+
         public override List<IAlternative> Execute(List<string> targetText, List<WorkflowDocument> docs, int processId, IProgress<ProgressMessage> progress, CancellationToken ct, bool ignorePageRestrictions = false, string? fileCriteria = ".*", IDocumentProcess? docProcess = null, bool stopOnFirst = false)
         {
-            throw new NotImplementedException();
+            progress?.Report(new ProgressMessage("Executing selection list model locator: " + Name, processId, ProgressTypes.Verbose));
+            if (Engine == null)
+                throw new InvalidOperationException("No selection list model engine to run locator '" + Name + "'");
+            List<WorkflowDocument> documents = MatchingDocuments(docs, fileCriteria).ToList();
+            List<string> types = Engine(this, documents, progress, ct, docProcess);
+            Results = documents.Select((doc, index) => (IClassLocatorResult)new ClassLocatorResult { Type = types[index], FileNameFull = doc.StoredFullName, Document = doc }).ToList();
+            return Results.Select(p => (IAlternative)new Alternative { Value = p.Type, FileNameFull = p.FileNameFull }).ToList();
         }
     }
 }

@@ -1,6 +1,7 @@
 using CECommon.Interfaces;
 using CECommon.Structures;
 using CEImport;
+using CESelectionListModel;
 using VeltaRio;
 using VeltaRio.Settings;
 using VeltaRio.Settings.ExtractionTypes;
@@ -34,6 +35,25 @@ namespace Brateria.Tests.Designer.Locators
             new Extractor(null, 0, CancellationToken.None).ExtractFieldsDocument(new BaseDocumentProcess(0, null) { Attachments = { doc } }, doc, settings);
 
             Assert.Equal(new[] { "INV-4711", "none", "invoice" }, doc.ExtractionResults.Results.Select(p => p.Value));
+        }
+
+        [Fact]
+        public void SelectionListModelFieldHandsOnToTheModelEngine()
+        {
+            string model = Directory.CreateTempSubdirectory("model").FullName;
+            Directory.CreateDirectory(Path.Combine(model, "v1"));
+            File.WriteAllText(Path.Combine(model, "v1", "manifest.json"), "{}");
+            File.WriteAllText(Path.Combine(model, "v1", "catalog.json"), "{}");
+            SelectionListModelLocator.Engine = SelectionListModelLocatorEngine.Execute;
+            SelectionListModelLocator locator = new SelectionListModelLocator { Name = "model", ModelRoot = model, ModelVersion = "v1" };
+            LocatorsCollection.AddItemGlobal(locator, false);
+            ExtractionSettings settings = new ExtractionSettings { Name = "retention", ExtractionFields = { Field("Process", SearchTypes.SelectionListModel, locator) } };
+            WorkflowDocument doc = Doc(Result(Line(0, 0.1, (0.1, "Invoice"))));
+            doc.ExtractionResults.Results.Add(new ExtractionResult { ExtractionField = settings.ExtractionFields[0] });
+
+            NotSupportedException error = Assert.Throws<NotSupportedException>(() => new Extractor(null, 0, CancellationToken.None).ExtractFieldsDocument(new BaseDocumentProcess(0, null) { Attachments = { doc } }, doc, settings));
+
+            Assert.Equal("The selection list model engine is not part of this build.", error.Message);
         }
     }
 }
