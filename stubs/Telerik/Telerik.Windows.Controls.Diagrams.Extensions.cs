@@ -1,7 +1,8 @@
 // Stand-in for Telerik UI for WPF, namespace Telerik.Windows.Controls.Diagrams.Extensions.ViewModels:
 // the node and link view-model bases and the serializable graph source (its nodes and links, add
-// and remove, the node id cache and the serialize hooks).
+// and remove, the node id cache and the serialize hooks), which the diagram shows and edits.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using Telerik.Windows.Diagrams.Core;
@@ -23,7 +24,7 @@ namespace Telerik.Windows.Controls.Diagrams.Extensions.ViewModels
         }
     }
 
-    public class LinkViewModelBase<T> : ViewModelBase where T : NodeViewModelBase
+    public class LinkViewModelBase<T> : ViewModelBase, ILink where T : NodeViewModelBase
     {
         public LinkViewModelBase()
         {
@@ -37,11 +38,24 @@ namespace Telerik.Windows.Controls.Diagrams.Extensions.ViewModels
 
         public T Source { get; set; }
         public T Target { get; set; }
+
+        object ILink.Source
+        {
+            get => Source;
+            set => Source = (T)value;
+        }
+
+        object ILink.Target
+        {
+            get => Target;
+            set => Target = (T)value;
+        }
+
         public CapType SourceCapType { get; set; }
         public CapType TargetCapType { get; set; }
     }
 
-    public abstract class SerializableGraphSourceBase<TNode, TLink>
+    public abstract class SerializableGraphSourceBase<TNode, TLink> : IObservableGraphSource
         where TNode : NodeViewModelBase
         where TLink : LinkViewModelBase<TNode>
     {
@@ -61,6 +75,27 @@ namespace Telerik.Windows.Controls.Diagrams.Extensions.ViewModels
         public virtual void AddLink(TLink link) => Links.Add(link);
 
         public virtual bool RemoveLink(TLink link) => Links.Remove(link);
+
+        IEnumerable IGraphSource.Items => Items;
+
+        IEnumerable<ILink> IGraphSource.Links => Links;
+
+        /// <summary>
+        /// A new link between two nodes, drawn on the diagram; not yet added.
+        /// </summary>
+        ILink IObservableGraphSource.CreateLink(object source, object target)
+        {
+            TLink link = Activator.CreateInstance<TLink>();
+            link.Source = (TNode)source;
+            link.Target = (TNode)target;
+            return link;
+        }
+
+        void IObservableGraphSource.AddLink(ILink link) => AddLink((TLink)link);
+
+        bool IObservableGraphSource.RemoveLink(ILink link) => RemoveLink((TLink)link);
+
+        bool IObservableGraphSource.RemoveItem(object item) => item is TNode node && Items.Remove(node);
 
         public virtual void Clear()
         {

@@ -1,6 +1,7 @@
-// Stand-in for Telerik UI for WPF, namespace Telerik.Windows.Diagrams.Core: the shape and connection
-// interfaces, cap types, manipulation kinds, the serialization bag of the graph sources, the zoom
-// limits and the Rect inflating extension.
+// Stand-in for Telerik UI for WPF, namespace Telerik.Windows.Diagrams.Core: the shape, connection,
+// link and graph source interfaces, cap types, manipulation kinds, the serialization bag of the graph
+// sources, the zoom limits and the Rect inflating extension.
+using System.Collections;
 using System.Collections.Generic;
 using System.Windows;
 
@@ -15,6 +16,32 @@ namespace Telerik.Windows.Diagrams.Core
     {
         object Content { get; set; }
         string SourceConnectorPosition { get; set; }
+    }
+
+    public interface ILink
+    {
+        object Source { get; set; }
+        object Target { get; set; }
+    }
+
+    /// <summary>
+    /// What a diagram shows: its items as shapes, its links as connections.
+    /// </summary>
+    public interface IGraphSource
+    {
+        IEnumerable Items { get; }
+        IEnumerable<ILink> Links { get; }
+    }
+
+    /// <summary>
+    /// A graph source the diagram edits: links drawn and items or links deleted on the diagram.
+    /// </summary>
+    public interface IObservableGraphSource : IGraphSource
+    {
+        ILink CreateLink(object source, object target);
+        void AddLink(ILink link);
+        bool RemoveLink(ILink link);
+        bool RemoveItem(object item);
     }
 
     public enum CapType
