@@ -15,16 +15,31 @@ namespace Telerik.Windows.Controls
     public class RadTreeView : System.Windows.Controls.TreeView
     {
         /// <summary>
+        /// Settable and bindable, unlike the WPF tree's; it follows the selection made in the tree.
+        /// </summary>
+        public static new readonly DependencyProperty SelectedItemProperty =
+            DependencyProperty.Register(nameof(SelectedItem), typeof(object), typeof(RadTreeView),
+                new PropertyMetadata((d, e) => ((RadTreeView)d).Select(e.NewValue)));
+
+        /// <summary>
         /// Setting selects the item's container when it is shown.
         /// </summary>
         public new object SelectedItem
         {
-            get => base.SelectedItem;
-            set
-            {
-                if (ItemContainerGenerator.ContainerFromItem(value) is TreeViewItem item)
-                    item.IsSelected = true;
-            }
+            get => GetValue(SelectedItemProperty);
+            set => SetValue(SelectedItemProperty, value);
+        }
+
+        private void Select(object value)
+        {
+            if (ItemContainerGenerator.ContainerFromItem(value) is TreeViewItem item)
+                item.IsSelected = true;
+        }
+
+        protected override void OnSelectedItemChanged(RoutedPropertyChangedEventArgs<object> e)
+        {
+            base.OnSelectedItemChanged(e);
+            SetCurrentValue(SelectedItemProperty, e.NewValue);
         }
 
         /// <summary>

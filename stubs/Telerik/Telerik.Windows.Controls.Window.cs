@@ -11,13 +11,17 @@ namespace Telerik.Windows.Controls
 {
     public class RadWindow : Window
     {
+        public static readonly DependencyProperty HeaderProperty =
+            DependencyProperty.Register(nameof(Header), typeof(object), typeof(RadWindow),
+                new PropertyMetadata((d, e) => ((RadWindow)d).Title = Convert.ToString(e.NewValue)));
+
         /// <summary>
         /// The header is the window's title.
         /// </summary>
         public object Header
         {
-            get => Title;
-            set => Title = value?.ToString();
+            get => GetValue(HeaderProperty);
+            set => SetValue(HeaderProperty, value);
         }
 
         /// <summary>
