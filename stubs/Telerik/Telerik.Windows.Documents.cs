@@ -1,11 +1,14 @@
 // Stand-in for Telerik UI for WPF, the document processing parts the project names: the fixed
-// document and its pages (Telerik.Windows.Documents.Fixed.Model), the PDF format provider
-// (...Fixed.FormatProviders.Pdf) and the HTML data provider of the rich text box
+// document and its pages (Telerik.Windows.Documents.Fixed.Model), the editor that draws images on a
+// page (...Fixed.Model.Editing), the PDF format provider, which writes the pages with PDFsharp
+// (...Fixed.FormatProviders.Pdf), and the HTML data provider of the rich text box
 // (Telerik.Windows.Documents.FormatProviders.Html).
-using System;
+using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.IO;
 using System.Windows;
+using PdfSharp.Drawing;
+using PdfSharp.Pdf;
 using Telerik.Windows.Documents.Fixed.Model;
 
 namespace Telerik.Windows.Documents.Fixed.Model
@@ -17,7 +20,38 @@ namespace Telerik.Windows.Documents.Fixed.Model
 
     public class RadFixedPage
     {
+        /// <summary>
+        /// In device-independent pixels (1/96 inch).
+        /// </summary>
         public Size Size { get; set; }
+
+        /// <summary>
+        /// The images drawn on the page: encoded image, its top left corner and its size.
+        /// </summary>
+        internal List<(byte[] Data, Rect Bounds)> Images { get; } = new List<(byte[] Data, Rect Bounds)>();
+    }
+}
+
+namespace Telerik.Windows.Documents.Fixed.Model.Editing
+{
+    public class FixedContentEditor
+    {
+        private readonly RadFixedPage page;
+
+        public FixedContentEditor(RadFixedPage page)
+        {
+            this.page = page;
+        }
+
+        /// <summary>
+        /// Draws the image (PNG, JPEG or BMP) at the page's top left, at the size given.
+        /// </summary>
+        public void DrawImage(Stream stream, double width, double height)
+        {
+            var data = new MemoryStream();
+            stream.CopyTo(data);
+            page.Images.Add((data.ToArray(), new Rect(0, 0, width, height)));
+        }
     }
 }
 
@@ -26,10 +60,27 @@ namespace Telerik.Windows.Documents.Fixed.FormatProviders.Pdf
     public class PdfFormatProvider
     {
         /// <summary>
-        /// Writing PDF is the real library's work: the stand-in throws.
+        /// Writes a PDF page of the same size for each page, with the page's images on it.
         /// </summary>
-        public void Export(RadFixedDocument document, Stream output) =>
-            throw new NotSupportedException("PDF export of a fixed document needs Telerik Document Processing, which the stand-in does not provide.");
+        public void Export(RadFixedDocument document, Stream output)
+        {
+            // A fixed page measures in 1/96 inch, a PDF page in points (1/72 inch).
+            const double points = 72.0 / 96;
+            using (var pdf = new PdfDocument())
+            {
+                foreach (RadFixedPage page in document.Pages)
+                {
+                    PdfPage pdfPage = pdf.AddPage();
+                    pdfPage.Width = XUnit.FromPoint(page.Size.Width * points);
+                    pdfPage.Height = XUnit.FromPoint(page.Size.Height * points);
+                    using (XGraphics graphics = XGraphics.FromPdfPage(pdfPage))
+                        foreach ((byte[] data, Rect bounds) in page.Images)
+                            using (XImage image = XImage.FromStream(new MemoryStream(data)))
+                                graphics.DrawImage(image, bounds.X * points, bounds.Y * points, bounds.Width * points, bounds.Height * points);
+                }
+                pdf.Save(output, false);
+            }
+        }
     }
 }
 
