@@ -1,6 +1,9 @@
+using System.IO;
+using CECommon.Interfaces;
 using CECommonUI;
 using CEImport.Settings;
 using SolveRia.Interfaces;
+using Telerik.Windows.Controls;
 
 namespace SolveRia
 {
@@ -10,6 +13,9 @@ namespace SolveRia
     /// </summary>
     public class BaseConfigurationViewModel : TreeViewHeaderViewModel, IRelationalDataBaseViewModel
     {
+        private DelegateCommand browseCommand;
+        private DbTypeSqlServerViewModel database;
+
         public BaseConfigurationViewModel(CEBaseSettings settings, TreeViewItemViewModel parent)
             : base(true, Properties.Resources.ConfigurationView_Title, parent)
         {
@@ -18,6 +24,29 @@ namespace SolveRia
         }
 
         public CEBaseSettings Settings { get; set; }
+
+        /// <summary>
+        /// The folder imports and tests write their files to (FolderSettings.TempFolder).
+        /// </summary>
+        public string WorkingFolder
+        {
+            get { return Settings.FolderSettings.TempFolder; }
+            set { Settings.FolderSettings.TempFolder = value; OnPropertyChanged("WorkingFolder"); }
+        }
+
+        public DelegateCommand BrowseCommand
+        {
+            get { return browseCommand ??= new DelegateCommand(p => Browse(), p => true); }
+        }
+
+        /// <summary>
+        /// The SQL Server panel of the product database (DataBaseSettings): its fields write the
+        /// connection string and its connection test opens a connection with it.
+        /// </summary>
+        public DbTypeSqlServerViewModel Database
+        {
+            get { return database ??= new DbTypeSqlServerViewModel(Settings.DataBaseSettings, RelationalDbTypes.SqlServer, this, false); }
+        }
 
         /// <summary>
         /// Set by the database type panels: false after an edit of the connection, true after a
@@ -30,6 +59,15 @@ namespace SolveRia
         /// </summary>
         public void UpdateDataGrid()
         {
+        }
+
+        private void Browse()
+        {
+            var browse = new BrowseHandler();
+            if (Directory.Exists(WorkingFolder))
+                browse.InitialDirectory = WorkingFolder;
+            if (browse.FolderBrowserDialog())
+                WorkingFolder = browse.SelectedLocation;
         }
 
         public override void LoadChildren()

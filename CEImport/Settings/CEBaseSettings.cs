@@ -92,10 +92,13 @@ namespace CEImport.Settings
                 MainErrorHandlingSettings.LoadFromXml(xnMain.SelectSingleNode("MainErrorHandlingSettings"), optional);
             DatabasesCollection.LoadFromXml(xnMain.SelectSingleNode("Databases"), optional);
             ProfilesCollection.LoadFromXml(xnMain.SelectSingleNode("Profiles"), optional);
-            // Configurations made before the folder settings came have none.
+            // Configurations made before the folder and database settings came have none.
             XmlNode xnFolders = xnMain.SelectSingleNode("FolderSettings");
             if (xnFolders != null)
                 FolderSettings.LoadFromXml(xnFolders, optional);
+            XmlNode xnDatabase = xnMain.SelectSingleNode("DataBaseSettings");
+            if (xnDatabase != null)
+                SettingsLoader.LoadObject(xnDatabase, typeof(DataBaseSettings), DataBaseSettings);
 
             AccountList = new List<BaseAccountSettings>();
             foreach (XmlNode xnAccount in xnMain.SelectNodes("Accounts/Account"))
@@ -126,6 +129,7 @@ namespace CEImport.Settings
             xnMain.AppendChild(LicenseSettings.SaveToXml(xml));
             xnMain.AppendChild(MainErrorHandlingSettings.SaveToXml(xml));
             xnMain.AppendChild(FolderSettings.SaveToXml(xml));
+            xnMain.AppendChild(SettingsLoader.SaveObject(xml, "DataBaseSettings", DataBaseSettings));
 
             XmlElement xnAccounts = xml.CreateElement("Accounts");
             AccountList.ForEach(p => xnAccounts.AppendChild(p.SaveToXml(xml)));

@@ -32,5 +32,23 @@ namespace Brateria.Tests.Designer.Start
             var loaded = Assert.IsType<ClassLocator>(Assert.Single(LocatorsCollection.ClassLocators));
             Assert.Equal((locator.Id, "Invoices", "invoices.model"), (loaded.Id, loaded.Name, loaded.ModelFileName));
         }
+
+        // What the configuration screen sets: the working folder and the product database.
+        [Fact]
+        public void SavedConfigurationOpensWithItsWorkingFolderAndDatabase()
+        {
+            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xml");
+            const string connection = "Data Source=sql01;Initial Catalog=Brateria;Integrated Security=True";
+            var settings = new CEBaseSettings();
+            settings.FolderSettings.TempFolder = "/work/brateria";
+            settings.DataBaseSettings.ConnectionString = connection;
+            settings.SaveToXml(file);
+
+            var opened = new CEBaseSettings();
+            opened.LoadFromXml(file, true, false);
+            File.Delete(file);
+
+            Assert.Equal(("/work/brateria", connection), (opened.FolderSettings.TempFolder, opened.DataBaseSettings.ConnectionString));
+        }
     }
 }
