@@ -47,6 +47,7 @@ namespace SolveRia
                 loaded.LoadFromXml(fileName, true, false);
                 settings = loaded;
                 configurationFileName = fileName;
+                CECommon.Global.LoadedProjectFolder = Path.GetDirectoryName(Path.GetFullPath(fileName));
 
                 var root = new BaseApplicationViewModel(settings) { Name = Path.GetFileNameWithoutExtension(fileName), IsExpanded = true };
                 root.LoadChildren();
