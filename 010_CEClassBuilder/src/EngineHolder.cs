@@ -47,6 +47,11 @@ namespace CEClassBuilder
 
                 return engine;
             }
+            // The tests hand in an engine here: without an engine licence the loader refuses.
+            internal set
+            {
+                engine = value;
+            }
         }
 
         private void loadEngine()

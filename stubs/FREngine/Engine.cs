@@ -1,7 +1,8 @@
 // Stand-in for ABBYY FineReader Engine (loaded out of process through OutprocLoaderClass). The engine
 // is not served; this plain replacement lets the class builder run: a document's samples are the text
 // layer of its PDF pages (PdfPig), training data and models are written to and read from JSON files.
-// It does no licensing of its own.
+// The engine's licence stays in force: InitializeEngine refuses, as no engine licence can be verified
+// here; the tests make the Engine themselves.
 using System.Collections;
 using System.Text.Json;
 using UglyToad.PdfPig;
@@ -10,8 +11,12 @@ namespace FREngine
 {
     public class OutprocLoaderClass : IEngineLoader
     {
+        /// <summary>
+        /// Refuses whatever project id and licence it is given: this stand-in cannot verify an
+        /// engine licence.
+        /// </summary>
         public IEngine InitializeEngine(string customerProjectId, string licensePath, string licensePassword, string frDocumentsFolder, string dataFolder, bool isSharedCpuCoresMode)
-            => new Engine();
+            => throw new InvalidOperationException("The engine license is not accepted: this stand-in cannot verify an engine license.");
 
         public void ExplicitlyUnload()
         {

@@ -46,6 +46,7 @@ namespace Brateria.Tests.ClassBuilder
             var messages = new List<ProgressMessage>();
             var locator = new ClassLocator { Name = "Documents", ModelTrainingFolder = training, ModelFileName = Path.Combine(folder, "model.ocm") };
 
+            EngineHolder.Holder.Engine = new FREngine.Engine();
             var trainer = new Trainer(new ConsoleProgress<ProgressMessage>(messages.Add), locator);
             trainer.InitializeTrainingData();
             trainer.Train();
