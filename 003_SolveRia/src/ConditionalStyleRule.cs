@@ -3,12 +3,23 @@ using System.Windows;
 namespace SolveRia
 {
     /// <summary>
-    /// A style a style selector gives the rows whose value equals Value.
+    /// Pairs a value with a style. Selectors compare with Object.Equals, so Value must have the
+    /// compared value's type.
     /// </summary>
     public class ConditionalStyleRule
     {
-        public object Value { get; set; }
+        private object _Value;
+        public object Value
+        {
+            get { return _Value; }
+            set { _Value = value; }
+        }
 
-        public Style Style { get; set; }
+        private Style _Style;
+        public Style Style
+        {
+            get { return _Style; }
+            set { _Style = value; }
+        }
     }
 }

@@ -152,9 +152,10 @@ namespace SolveRia
             CancellationTokenSource cts = new CancellationTokenSource();
 
             var result = new ZoneEngineAbbyy(new ConsoleProgress<ProgressMessage>((ProgressMessage data) => SendMessage(data)), 0, cts.Token).GetRegistrationPointPosition(CurrentImage, Field);
-            // The engine gives the position in percent of the page.
-            XPerc = result.Item1.LocX;
-            YPerc = result.Item1.LocY;
+            // The X and Y setters take pixels and divide by the image size, so LocX and LocY must
+            // come back from the engine in pixels.
+            X = result.Item1.LocX;
+            Y = result.Item1.LocY;
         }
         void SendMessage(ProgressMessage data)
         {

@@ -17,7 +17,7 @@ namespace CEActRecognition.Engines
     /// words inside it, a check box zone the part of it that is dark (marked from 20 percent on), a
     /// group zone the joined values of its zones. Registration zones place the page: the zones
     /// move by the mean offset between where their texts are found and where the template has
-    /// them. Regions are in percent of the page.
+    /// them. Regions are in percent of the page; a registration point's position is in pixels.
     /// </summary>
     public class ZoneEngineAbbyy
     {
@@ -78,14 +78,17 @@ namespace CEActRecognition.Engines
         }
 
         /// <summary>
-        /// Where the registration zone's text is on the image (percent of the page), and what was
-        /// read there; null when it is not found.
+        /// Where the registration zone's text is on the image (in pixels of the image), and what
+        /// was read there; null when it is not found.
         /// </summary>
         public Tuple<Region, string> GetRegistrationPointPosition(string imageFile, IZoneLocatorRegField field)
         {
             OcrPage page = Recognize(imageFile, 1, null, null, new WorkflowDocument(Path.GetFileName(imageFile), imageFile));
             OcrLine found = Find(page, field.Pattern);
-            return Tuple.Create(found == null ? null : new Region { LocX = found.Left * 100, LocY = found.Top * 100, Width = found.Width * 100, Height = found.Height * 100 }, found?.Text ?? "");
+            if (found == null)
+                return Tuple.Create((Region)null, "");
+            using SKBitmap image = Image(imageFile, 1);
+            return Tuple.Create(new Region { LocX = found.Left * image.Width, LocY = found.Top * image.Height, Width = found.Width * image.Width, Height = found.Height * image.Height }, found.Text);
         }
 
         private OcrPage Recognize(string fileName, int pageNumber, OcrSettings settings, IDocumentProcess docProcess, WorkflowDocument document)
