@@ -29,7 +29,7 @@ namespace SolveRia
         #endregion
 
         #region Constructors
-        public ValidationListItemViewModel(ValidateResult result, TreeViewItemViewModel parent) : base(parent, lazyLoadChildren: false, name: result.ErrString)
+        public ValidationListItemViewModel(ValidateResult result, TreeViewItemViewModel parent) : base(parent, expanded: false, caption: result.ErrString)
         {
             this.Result = result;
         }
@@ -135,7 +135,7 @@ namespace SolveRia
     public class ValidationListViewModel : TreeViewItemViewModel
     {
         #region Constructors
-        public ValidationListViewModel(TreeViewItemViewModel parent) : base(parent, lazyLoadChildren: false)
+        public ValidationListViewModel(TreeViewItemViewModel parent) : base(parent, expanded: false)
         {
         }
         #endregion

@@ -4,13 +4,11 @@ namespace CECommonUI
 {
     /// <summary>
     /// Node of a tree view: its parent, children, name and icon, its state in the tree, and the
-    /// context menu of ObservableObjectWithContext. A node made with lazyLoadChildren loads its
-    /// children the first time it is expanded.
+    /// context menu of ObservableObjectWithContext. A node made with expanded starts expanded.
     /// </summary>
     public abstract class TreeViewItemViewModel : ObservableObjectWithContext
     {
         private readonly RadObservableCollection<TreeViewItemViewModel> children = new RadObservableCollection<TreeViewItemViewModel>();
-        private bool lazyLoadChildren;
         private bool isExpanded;
         private bool isSelected;
         private bool isEditing;
@@ -21,11 +19,11 @@ namespace CECommonUI
         {
         }
 
-        protected TreeViewItemViewModel(TreeViewItemViewModel parent, bool lazyLoadChildren, string name = "")
+        protected TreeViewItemViewModel(TreeViewItemViewModel parent, bool expanded, string caption = "")
         {
             Parent = parent;
-            this.lazyLoadChildren = lazyLoadChildren;
-            this.name = name;
+            isExpanded = expanded;
+            name = caption;
         }
 
         public TreeViewItemViewModel Parent { get; set; }
@@ -60,9 +58,6 @@ namespace CECommonUI
             }
         }
 
-        /// <summary>
-        /// Expanding a lazy-loading node for the first time loads its children.
-        /// </summary>
         public bool IsExpanded
         {
             get { return isExpanded; }
@@ -70,11 +65,6 @@ namespace CECommonUI
             {
                 isExpanded = value;
                 OnPropertyChanged("IsExpanded");
-                if (isExpanded && lazyLoadChildren)
-                {
-                    lazyLoadChildren = false;
-                    LoadChildren();
-                }
             }
         }
 
