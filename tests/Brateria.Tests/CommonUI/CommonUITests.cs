@@ -1,28 +1,23 @@
-using System.ComponentModel;
-using CECommon;
+using CECommon.Structures;
+using CECommonUI;
 using Xunit;
 
 namespace Brateria.Tests.CommonUI
 {
-    // The context-menu field groups and selection lists of CECommonUI list enum values through
-    // EnumHelper: Key is the value's name, Value the text shown and inserted.
     public class CommonUITests
     {
-        private enum Fields
-        {
-            CEFirst,
-            [Description("Second field")]
-            CESecond
-        }
-
         [Fact]
-        public void EnumValuesListedWithDescriptionOrName()
+        public void LookupSearchesFilledCellsAndListsResultsUnderSearchRow()
         {
-            Assert.Equal(new[]
-            {
-                new KeyValuePair<string, string>("CEFirst", "CEFirst"),
-                new KeyValuePair<string, string>("CESecond", "Second field")
-            }, EnumHelper.GetAllValuesAndDescriptions<Fields>());
+            Dictionary<string, string> searched = null;
+            var lookup = new FieldLookupDialogViewModel(new List<GridHeader> { new("Name", "Name"), new("City", "City") }, new List<string> { "", "Oslo" },
+                s => { searched = s; return new List<ResultRow> { new() { Results = { "Nor AS", "Oslo" } } }; });
+
+            Assert.True(SpinWait.SpinUntil(() => !lookup.SearchResult.StartsWith("Searching"), 5000));
+            Assert.Equal("Search completed. Showing first 1 results", lookup.SearchResult);
+            Assert.Equal(new Dictionary<string, string> { ["City"] = "Oslo" }, searched);
+            Assert.IsType<SearchRow>(lookup.Items[0]);
+            Assert.Equal(new[] { "Nor AS", "Oslo" }, lookup.Items[1].Results);
         }
     }
 }

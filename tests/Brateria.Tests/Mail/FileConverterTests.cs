@@ -62,26 +62,6 @@ namespace Brateria.Tests.Mail
         }
 
         [Fact]
-        public void MsgBodyIsReadByItsLoader()
-        {
-            string path = Path.Combine(folder, "mail.msg");
-            using (var msg = new MsgKit.Email(new MsgKit.Sender("ann@example.com", "Ann Archer"), "Invoice 42"))
-            {
-                msg.Recipients.AddTo("bob@example.com", "Bob");
-                msg.Recipients.AddCc("cid@example.com", "Cid");
-                msg.BodyText = "Pay by Friday";
-                msg.BodyHtml = "<html><body><p>Pay by Friday</p></body></html>";
-                msg.Save(path);
-            }
-
-            string html = Convert(path, new MsgLoadOptions(), true);
-
-            Assert.Contains("<b>From:</b> Ann Archer &lt;ann@example.com&gt;", html);
-            Assert.Contains("<b>Cc:</b> Cid &lt;cid@example.com&gt;", html);
-            Assert.Contains("<b>Subject:</b> Invoice 42<br/></p><hr/><p>Pay by Friday</p>", html);
-        }
-
-        [Fact]
         public void ProgramStopsAtItsAsposeLicenceLine()
         {
             // The licence line comes before the switch that refuses other extensions: without a

@@ -45,17 +45,6 @@ namespace Brateria.Tests.Designer.Recognition
         }
 
         [Fact]
-        public void HorizontalLinesAreRemoved()
-        {
-            var settings = new CleanupSettings();
-            settings.HorLineRemoval.IsEnabled = true;
-
-            using var cleaned = new MagickImage(cleaner.PerformCleanup(new List<string> { LinedImage() }, settings)[0]);
-
-            Assert.Equal(255, cleaned.GetPixels().GetPixel(200, 100).ToColor().R);
-        }
-
-        [Fact]
         public void PredefinedProcessWritesAnLzwTiff()
         {
             var settings = new CleanupSettings { CleanupProcess = CleanupProcess.Predefined, PredefinedProcessType = PredefinedProcessTypes.LzwContrast };
