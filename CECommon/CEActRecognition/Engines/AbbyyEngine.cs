@@ -2,8 +2,9 @@ namespace CEActRecognition.Engines
 {
     /// <summary>
     /// The OCR engine of the process. Recognition here reads PDF text layers and runs tesseract
-    /// per call (see Recognizer); the engine that InitializeEngine loads serves the licence view of
-    /// the designer. Members come with the parts that use them.
+    /// per call (see Recognizer); the engine that InitializeEngine loads would serve the licence view
+    /// of the designer, but the engine refuses to start without a licence it can verify. Members
+    /// come with the parts that use them.
     /// </summary>
     public static class AbbyyEngine
     {
