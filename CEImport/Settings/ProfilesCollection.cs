@@ -19,7 +19,8 @@ namespace CEImport.Settings
         static ProfilesCollection()
         {
             // Settings that keep a profile by id find it here.
-            SettingsProfile.Find = id => OcrSettingsProfiles.Concat(BarcodeSettingsProfiles).FirstOrDefault(p => p.Id.Equals(id) && !id.Equals(Guid.Empty));
+            SettingsProfile.Find = id => OcrSettingsProfiles.Concat(BarcodeSettingsProfiles).Concat(ImageCleanupSettingsProfiles).Concat(TifCompressionSettingsProfiles)
+                .Concat(JpegCompressionSettingsProfiles).Concat(PdfExportSettingsProfiles).FirstOrDefault(p => p.Id.Equals(id) && !id.Equals(Guid.Empty));
         }
 
         public static List<SettingsProfile> ContentSettingsProfiles { get; set; } = new List<SettingsProfile>();

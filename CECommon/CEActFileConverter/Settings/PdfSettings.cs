@@ -14,12 +14,13 @@ namespace CEActFileConverter.Settings
         public Guid PdfExportSettingsId { get; set; }
 
         /// <summary>
-        /// Setting it sets PdfExportSettingsId.
+        /// The profile of the loaded configuration with PdfExportSettingsId; setting it sets
+        /// PdfExportSettingsId.
         /// </summary>
         [XmlIgnore]
         public SettingsProfile PdfExportSettings
         {
-            get => pdfExportSettings;
+            get => SettingsProfile.Find?.Invoke(PdfExportSettingsId) ?? pdfExportSettings;
             set { pdfExportSettings = value; PdfExportSettingsId = value?.Id ?? Guid.Empty; }
         }
     }

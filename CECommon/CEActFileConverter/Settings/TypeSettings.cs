@@ -23,24 +23,26 @@ namespace CEActFileConverter.Settings
         public Guid ImageCleanupSettingsId { get; set; }
 
         /// <summary>
-        /// Setting it sets ImageCleanupSettingsId.
+        /// The profile of the loaded configuration with ImageCleanupSettingsId; setting it sets
+        /// ImageCleanupSettingsId.
         /// </summary>
         [XmlIgnore]
         public SettingsProfile ImageCleanupSettings
         {
-            get => imageCleanupSettings;
+            get => SettingsProfile.Find?.Invoke(ImageCleanupSettingsId) ?? imageCleanupSettings;
             set { imageCleanupSettings = value; ImageCleanupSettingsId = value?.Id ?? Guid.Empty; }
         }
 
         public Guid CompressionSettingsId { get; set; }
 
         /// <summary>
-        /// Setting it sets CompressionSettingsId.
+        /// The profile of the loaded configuration with CompressionSettingsId; setting it sets
+        /// CompressionSettingsId.
         /// </summary>
         [XmlIgnore]
         public SettingsProfile CompressionSettings
         {
-            get => compressionSettings;
+            get => SettingsProfile.Find?.Invoke(CompressionSettingsId) ?? compressionSettings;
             set { compressionSettings = value; CompressionSettingsId = value?.Id ?? Guid.Empty; }
         }
 
