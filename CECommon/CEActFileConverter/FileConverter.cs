@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -8,9 +9,15 @@ using System.Text.RegularExpressions;
 using System.Threading;
 using Aspose.Email;
 using CEActFileConverter.Settings;
+using CEActImageCleanup;
+using CEActImageCleanup.Settings;
+using CEActRecognition;
+using CEActRecognition.Settings;
 using CECommon.Enums;
 using CECommon.Imaging;
 using CECommon.Structures;
+using CEScripting;
+using ExcelDataReader;
 using ImageMagick;
 using UglyToad.PdfPig.Content;
 using UglyToad.PdfPig.Core;
@@ -65,7 +72,10 @@ namespace CEActFileConverter
         /// folder and returns the files written and true; a file the profile does not convert
         /// comes back as it is with false (or, when the profile says so for a format it does not
         /// name, throws). PDF is made of text, image and PDF files; TIFF and JPEG (a file a page)
-        /// of image and PDF files.
+        /// of image and PDF files, their pages cleaned up and compressed with the profiles the
+        /// target links; a linked PDF export profile makes the PDF searchable. CSV is made of
+        /// workbooks; SCRIPT runs the target's script of the folder Conversion, whose method
+        /// List&lt;string&gt; Convert(string fileName, string outputFolder) returns the files it wrote.
         /// </summary>
         public (List<string>, bool) ConvertFile(string fileName, ConvertSettings settings, WorkflowDocument document)
         {
@@ -81,7 +91,8 @@ namespace CEActFileConverter
                 return (new List<string> { fileName }, false);
             }
 
-            ConversionFormats target = settings.GetConvertTypeSettings(format).ConversionFormat;
+            ConvertTypeSettings typeSettings = settings.GetConvertTypeSettings(format);
+            ConversionFormats target = typeSettings.ConversionFormat;
             if (target == ConversionFormats.NONE)
                 return (new List<string> { fileName }, false);
             this.progress?.Report(new ProgressMessage("Converting " + fileName + " to " + target, this.processId));
@@ -91,20 +102,22 @@ namespace CEActFileConverter
             {
                 case ConversionFormats.PDF:
                     files.Add(output + ".pdf");
-                    if (format == SupportedFileFormats.PDF)
+                    if (format == SupportedFileFormats.PDF && typeSettings.PdfSettings.ImageCleanupSettings == null)
                         File.Copy(fileName, files[0]);
                     else if (format == SupportedFileFormats.TXT || format == SupportedFileFormats.XML)
                         File.WriteAllBytes(files[0], TextToPdf(File.ReadAllLines(fileName)));
                     else
-                        File.WriteAllBytes(files[0], ImagesToPdf(ReadPages(fileName, format)));
+                        File.WriteAllBytes(files[0], ImagesToPdf(ReadPages(fileName, format, typeSettings.PdfSettings)));
+                    if (typeSettings.PdfSettings.PdfExportSettings is PdfExportSettings export)
+                        File.Move(new Recognizer(this.progress, this.processId, this.ct).CreateSearchablePdf(files[0], export.PdfExportTypeSettings.OcrSettings as OcrSettings), files[0], true);
                     break;
                 case ConversionFormats.TIF:
                     files.Add(output + ".tif");
-                    using (MagickImageCollection pages = ReadPages(fileName, format))
+                    using (MagickImageCollection pages = ReadPages(fileName, format, typeSettings.TifSettings))
                         pages.Write(files[0], MagickFormat.Tiff);
                     break;
                 case ConversionFormats.JPG:
-                    using (MagickImageCollection pages = ReadPages(fileName, format))
+                    using (MagickImageCollection pages = ReadPages(fileName, format, typeSettings.JpegSettings))
                     {
                         for (int i = 0; i < pages.Count; i++)
                         {
@@ -113,35 +126,95 @@ namespace CEActFileConverter
                         }
                     }
                     break;
-                default:
-                    throw new NotSupportedException("Conversion to " + target + " is not available here: " + fileName);
+                case ConversionFormats.CSV:
+                    files.AddRange(SheetsToText(fileName, format, output, typeSettings.CsvSettings));
+                    break;
+                case ConversionFormats.SCRIPT:
+                    object script = Scripting.CreateInstance(typeSettings.ScriptSettings.ScriptClass, ScriptTypes.Conversion.ToString());
+                    files.AddRange((List<string>)script.GetType().GetMethod("Convert", new[] { typeof(string), typeof(string) }).Invoke(script, new object[] { fileName, Path.GetDirectoryName(output) }));
+                    break;
             }
             return (files, true);
         }
 
         /// <summary>
-        /// The pages of an image file, or of a PDF rendered page by page.
+        /// The pages of an image file, or of a PDF rendered page by page, cleaned up by the
+        /// target's image cleanup profile and set to the compression of its compression profile.
         /// </summary>
-        private MagickImageCollection ReadPages(string fileName, SupportedFileFormats format)
+        private MagickImageCollection ReadPages(string fileName, SupportedFileFormats format, TypeSettings target)
         {
+            List<string> files = new List<string> { fileName };
             if (format != SupportedFileFormats.PDF)
             {
                 if (!new[] { SupportedFileFormats.JPG, SupportedFileFormats.JPEG, SupportedFileFormats.PNG, SupportedFileFormats.BMP, SupportedFileFormats.GIF, SupportedFileFormats.TIF, SupportedFileFormats.TIFF }.Contains(format))
                     throw new NotSupportedException("Conversion of " + format + " files is not available here: " + fileName);
-                return new MagickImageCollection(fileName);
             }
-
-            MagickImageCollection pages = new MagickImageCollection();
-            string folder = Directory.CreateTempSubdirectory("convert").FullName;
-            using (UglyToad.PdfPig.PdfDocument pdf = UglyToad.PdfPig.PdfDocument.Open(fileName))
+            else
             {
-                for (int page = 1; page <= pdf.NumberOfPages; page++)
+                files.Clear();
+                string folder = Directory.CreateTempSubdirectory("convert").FullName;
+                for (int page = 1, count = GetPdfPageCount(fileName); page <= count; page++)
                 {
                     this.ct.ThrowIfCancellationRequested();
-                    pages.Add(new MagickImage(PdfPageRenderer.RenderPage(fileName, page, folder)));
+                    files.Add(PdfPageRenderer.RenderPage(fileName, page, folder));
+                }
+            }
+
+            if (target.ImageCleanupSettings is CleanupSettings cleanup)
+                files = new ImageCleaner(this.progress, this.processId, this.ct).PerformCleanup(files, cleanup);
+            MagickImageCollection pages = new MagickImageCollection();
+            files.ForEach(p => pages.AddRange(p));
+            if (target.CompressionSettings is BaseCompressionSettings compression)
+            {
+                // One compression for all pages, as a TIFF's pages are written with the first one's:
+                // black and white when every page is grey of at most two shades (a reader gives a
+                // 1-bit image as grey).
+                bool mono = pages.All(p => p.TotalColors <= 2 && p.DetermineColorType() is ColorType.Bilevel or ColorType.Grayscale);
+                foreach (IMagickImage<byte> page in pages)
+                {
+                    page.Quality = (uint)(mono ? compression.CompressionSettingsMono.Quality : compression.CompressionSettingsColor.Quality);
+                    page.Settings.Compression = mono
+                        ? compression.CompressionSettingsMono.CompressionTypeImage switch { CompressionSettingsMono.CompressionTypesMonoImage.Group4 => CompressionMethod.Group4, CompressionSettingsMono.CompressionTypesMonoImage.Lzw => CompressionMethod.LZW, _ => CompressionMethod.NoCompression }
+                        : compression.CompressionSettingsColor.CompressionTypeImage switch { CompressionSettingsColor.CompressionTypesColorImage.Jpeg => CompressionMethod.JPEG, CompressionSettingsColor.CompressionTypesColorImage.Lzw => CompressionMethod.LZW, CompressionSettingsColor.CompressionTypesColorImage.Zip => CompressionMethod.Zip, _ => CompressionMethod.NoCompression };
                 }
             }
             return pages;
+        }
+
+        /// <summary>
+        /// The sheets of a workbook as lines of cells joined by the separator, into a .csv or .txt
+        /// file (the settings' format) a sheet, or one file of all sheets when they are merged. A
+        /// cell holding the separator, a quote or a line break is quoted.
+        /// </summary>
+        private static List<string> SheetsToText(string fileName, SupportedFileFormats format, string output, CsvSettings settings)
+        {
+            if (!new[] { SupportedFileFormats.XLS, SupportedFileFormats.XLSX, SupportedFileFormats.XLSM }.Contains(format))
+                throw new NotSupportedException("Conversion of " + format + " files to CSV is not available here: " + fileName);
+            // Code pages of the binary XLS format.
+            Encoding.RegisterProvider(CodePagesEncodingProvider.Instance);
+            string separator = settings.ExcelTxtSeparator ?? "";
+            List<(string Sheet, string Line)> lines = new List<(string, string)>();
+            using (FileStream stream = File.OpenRead(fileName))
+            using (IExcelDataReader reader = ExcelReaderFactory.CreateReader(stream))
+            {
+                do
+                {
+                    while (reader.Read())
+                    {
+                        lines.Add((reader.Name, string.Join(separator, Enumerable.Range(0, reader.FieldCount).Select(i => Convert.ToString(reader.GetValue(i), CultureInfo.InvariantCulture))
+                            .Select(p => (separator != "" && p.Contains(separator)) || p.IndexOfAny(new[] { '"', '\r', '\n' }) >= 0 ? "\"" + p.Replace("\"", "\"\"") + "\"" : p))));
+                    }
+                } while (reader.NextResult());
+            }
+
+            string extension = "." + settings.ExcelConversionFormat.ToString().ToLowerInvariant();
+            List<string> files = new List<string>();
+            foreach (var sheet in lines.GroupBy(p => settings.ExcelMergeSheets ? "" : "_" + p.Sheet))
+            {
+                files.Add(output + sheet.Key + extension);
+                File.WriteAllLines(files.Last(), sheet.Select(p => p.Line));
+            }
+            return files;
         }
 
         /// <summary>
