@@ -29,6 +29,11 @@ namespace CEImport.Settings
 
         public string Name { get; set; }
 
+        /// <summary>
+        /// The server's id of the folder, set by the connector that listed it.
+        /// </summary>
+        public string Id { get; set; }
+
         [System.Xml.Serialization.XmlIgnore]
         [Newtonsoft.Json.JsonIgnore]
         public MailFolder Parent { get; set; }
