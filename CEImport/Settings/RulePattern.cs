@@ -22,11 +22,6 @@ namespace CEImport.Settings
     [Serializable]
     public class RulePattern : BasePattern
     {
-        /// <summary>
-        /// The pattern and pattern type classes a saved rule holds.
-        /// </summary>
-        internal static readonly Type[] PatternTypes = { typeof(RulePattern), typeof(PatternTypeSimple), typeof(PatternTypeAttCount), typeof(PatternTypePdfType), typeof(PatternTypePeriod), typeof(PatternTypeImportField), typeof(PatternTypeLocator), typeof(PatternTypeScript) };
-
         public RulePattern()
         {
         }

@@ -1,7 +1,5 @@
 using System;
-using System.IO;
 using System.Xml;
-using System.Xml.Serialization;
 using CECommon;
 using CECommon.Settings;
 
@@ -27,18 +25,16 @@ namespace CEImport.Settings
 
         public RulePattern Pattern { get; set; }
 
-        public XmlElement SaveToXml(XmlDocument xml)
+        /// <summary>
+        /// The rule as a "Profile" element; its patterns keep their locators as ids there, and
+        /// find them again when the configuration has loaded its locators (UnStoreItems).
+        /// </summary>
+        public override XmlElement SaveToXml(XmlDocument xml)
         {
             Pattern.StoreItems();
             try
             {
-                using (var writer = new StringWriter())
-                {
-                    CreateSerializer().Serialize(writer, this);
-                    XmlDocument rule = new XmlDocument();
-                    rule.LoadXml(writer.ToString());
-                    return (XmlElement)xml.ImportNode(rule.DocumentElement, true);
-                }
+                return base.SaveToXml(xml);
             }
             finally
             {
@@ -46,22 +42,14 @@ namespace CEImport.Settings
             }
         }
 
-        /// <summary>
-        /// The rule saved by SaveToXml, its locators found again among the loaded ones.
-        /// </summary>
-        public static RuleSettings LoadFromXml(XmlNode xnMain)
+        public override void StoreItems()
         {
-            using (var reader = new XmlNodeReader(xnMain))
-            {
-                var rule = (RuleSettings)CreateSerializer().Deserialize(reader);
-                rule.Pattern.UnStoreItems();
-                return rule;
-            }
+            Pattern.StoreItems();
         }
 
-        private static XmlSerializer CreateSerializer()
+        public override void UnStoreItems()
         {
-            return new XmlSerializer(typeof(RuleSettings), new XmlAttributeOverrides(), RulePattern.PatternTypes, new XmlRootAttribute("Rule"), null);
+            Pattern.UnStoreItems();
         }
     }
 }

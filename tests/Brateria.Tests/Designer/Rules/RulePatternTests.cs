@@ -1,4 +1,5 @@
 using CECommon;
+using CECommon.Settings;
 using CECommon.Structures;
 using CEImport.Settings;
 using UglyToad.PdfPig.Content;
@@ -34,6 +35,20 @@ namespace Brateria.Tests.Designer.Rules
 
         private static bool IsMatch(BasePattern pattern, ImportInfo info) =>
             pattern.IsMatch(info, false, null, CancellationToken.None, Guid.Empty, null, false);
+
+        /// <summary>
+        /// The rule as it comes back when the designer saves the configuration and opens it again.
+        /// </summary>
+        private static RuleSettings SaveAndOpen(RuleSettings rule)
+        {
+            string file = Path.Combine(Directory.CreateTempSubdirectory().FullName, "config.xml");
+            ProfilesCollection.RuleProfiles = new List<SettingsProfile> { rule };
+            new CEBaseSettings().SaveToXml(file);
+            new CEBaseSettings().LoadFromXml(file, true, false);
+            var loaded = (RuleSettings)Assert.Single(ProfilesCollection.RuleProfiles);
+            ProfilesCollection.RuleProfiles = new List<SettingsProfile>();
+            return loaded;
+        }
 
         private static string Pdf(string folder, string name, string text)
         {
@@ -137,19 +152,22 @@ namespace Brateria.Tests.Designer.Rules
         }
 
         [Fact]
-        public void RuleSavesAndLoadsBackWithItsLocator()
+        public void RuleKeepsItsLocatorWhenTheConfigurationIsSavedAndOpened()
         {
-            var locator = new FormatLocator { Name = "invoice number" };
-            LocatorsCollection.AddItemGlobal(locator, false);
+            var locator = new FormatLocator { Name = "invoice number", Patterns = { new Pattern(true) { SearchPattern = @"INV-\d+" } } };
+            LocatorsCollection.AllItems = new List<BaseLocator> { locator };
             var rule = new RuleSettings { Name = "Invoices", RuleApplication = Applications.Mail };
-            rule.Pattern.Patterns.Add(Match(Applications.Mail, RulePatternTypes.Locator, "INV", settings: p => ((PatternTypeLocator)p).Locator = locator));
+            rule.Pattern.Patterns.Add(Match(Applications.Mail, RulePatternTypes.Locator, "INV-42", MatchObjectTypes.Fixed, MatchComparators.Equals, p => ((PatternTypeLocator)p).Locator = locator));
             rule.Pattern.Patterns.Add(Match(Applications.Mail, RulePatternTypes.AttCountExclude, "x", settings: p => ((PatternTypeAttCount)p).Count = 3));
-            var xml = new System.Xml.XmlDocument();
 
-            RuleSettings loaded = RuleSettings.LoadFromXml(rule.SaveToXml(xml));
+            RuleSettings loaded = SaveAndOpen(rule);
 
             Assert.Equal(("Invoices", Applications.Brateria, MatchLogic.AND), (loaded.Name, loaded.RuleApplication, loaded.Pattern.MatchLogic));
-            Assert.Same(locator, ((PatternTypeLocator)loaded.Pattern.Patterns[0].PatternTypeObject).Locator);
+            var pattern = (PatternTypeLocator)loaded.Pattern.Patterns[0].PatternTypeObject;
+            Assert.Equal((locator.Id, LocatorsCollection.FormatLocators[0]), (pattern.LocatorId, pattern.Locator));
+            var info = new ImportInfo(ImportObjectTypes.File);
+            info.Children.Add(Doc(Result(Line(0, 0.1, (0.1, "Invoice"), (0.3, "INV-42")))));
+            Assert.True(IsMatch(loaded.Pattern.Patterns[0], info));
             var attCount = (PatternTypeAttCount)loaded.Pattern.Patterns[1].PatternTypeObject;
             Assert.Equal((PatternTypeAttCount.AttCountTypes.Exclude, 3, "x"), (attCount.AttCountType, attCount.Count, loaded.Pattern.Patterns[1].MatchObject));
             Assert.Same(locator, ((PatternTypeLocator)rule.Pattern.Patterns[0].PatternTypeObject).Locator);
