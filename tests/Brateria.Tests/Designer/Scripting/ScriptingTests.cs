@@ -8,10 +8,20 @@ namespace Brateria.Tests.Designer.Scripting
     [Collection("Configuration")]
     public class ScriptingTests
     {
-        private static string NewSolution()
+        /// <summary>
+        /// A new scripts folder; with templates, it holds the designer's, as the build puts them
+        /// beside the program.
+        /// </summary>
+        internal static string NewSolution(bool templates = false)
         {
-            CEScripting.Scripting.ScriptsFolder = Directory.CreateTempSubdirectory().FullName;
-            return CEScripting.Scripting.ScriptsFolder;
+            string folder = CEScripting.Scripting.ScriptsFolder = Directory.CreateTempSubdirectory().FullName;
+            if (templates)
+            {
+                Directory.CreateDirectory(Path.Combine(folder, "Templates"));
+                foreach (string file in Directory.GetFiles(Path.Combine(AppContext.BaseDirectory, "Scripts", "Templates")))
+                    File.Copy(file, Path.Combine(folder, "Templates", Path.GetFileName(file)));
+            }
+            return folder;
         }
 
         [Fact]
@@ -34,6 +44,20 @@ namespace Brateria.Tests.Designer.Scripting
             CEScripting.Scripting.DocumentRemove("CheckTotal");
             Assert.Empty(CEScripting.Scripting.GetClassesFromFolder("FlowConditions"));
             Assert.False(CEScripting.Scripting.ClassNameExists("CheckTotal"));
+        }
+
+        [Fact]
+        public void EveryTemplateTheDesignerNamesMakesAScriptThatCompiles()
+        {
+            string folder = NewSolution(true);
+            string[] templates = Directory.GetFiles(Path.Combine(folder, "Templates")).Select(Path.GetFileNameWithoutExtension).ToArray();
+
+            Assert.Equal(15, templates.Length);
+            foreach (string template in templates)
+            {
+                CEScripting.Scripting.DocumentLoadNoReturn("New" + template, "Tests", template);
+                Assert.Equal("New" + template, CEScripting.Scripting.CreateInstance("New" + template, "Tests").GetType().Name);
+            }
         }
 
         [Fact]

@@ -13,6 +13,17 @@ namespace Brateria.Tests.Designer.Validation
         }
 
         [Fact]
+        public void NewScriptFormatterFormatsWithTheScriptOfItsTemplate()
+        {
+            Brateria.Tests.Designer.Scripting.ScriptingTests.NewSolution(true);
+            var formatter = new FieldFormatterScript { Name = "CustomerNumber" };
+            // The editor of a new script formatter creates its script from the template.
+            CEScripting.Scripting.GenerateEditor(formatter.Name, "FieldFormatters", "SampleFieldFormatter");
+
+            Assert.Equal("C-100", Format(formatter, "C-100"));
+        }
+
+        [Fact]
         public void SimpleFormatterCleansAndWritesTheOutputFormat()
         {
             var formatter = new FieldFormatterSimple

@@ -1,0 +1,6 @@
+/// <summary>
+/// An activity condition script.
+/// </summary>
+public class SampleActivityCondition
+{
+}

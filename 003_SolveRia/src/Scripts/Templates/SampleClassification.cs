@@ -1,0 +1,6 @@
+/// <summary>
+/// A classification script.
+/// </summary>
+public class SampleClassification
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// A document review script.
+/// </summary>
+public class SampleDocReview
+{
+}

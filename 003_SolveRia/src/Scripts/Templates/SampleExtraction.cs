@@ -1,0 +1,6 @@
+/// <summary>
+/// An extraction script.
+/// </summary>
+public class SampleExtraction
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// A file import script.
+/// </summary>
+public class SampleFileImport
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// A file insertion download script.
+/// </summary>
+public class SampleFileInsertionDownload
+{
+}

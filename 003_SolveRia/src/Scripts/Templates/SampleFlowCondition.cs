@@ -1,0 +1,6 @@
+/// <summary>
+/// A flow condition script.
+/// </summary>
+public class SampleFlowCondition
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// A selection list script run after classification.
+/// </summary>
+public class SampleSelectionListClassify
+{
+}

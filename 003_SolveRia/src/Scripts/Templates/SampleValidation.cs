@@ -1,0 +1,6 @@
+/// <summary>
+/// A validation script.
+/// </summary>
+public class SampleValidation
+{
+}

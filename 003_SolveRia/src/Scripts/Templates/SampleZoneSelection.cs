@@ -1,0 +1,6 @@
+/// <summary>
+/// A zone selection script.
+/// </summary>
+public class SampleZoneSelection
+{
+}
