@@ -108,7 +108,7 @@ namespace CEImport.Settings
                 ProfilesCollection.ValidationSettingsProfiles.Add((ValidationSettings)new ValidationSettings().LoadFromXml(xnProfile, optional));
 
             LocatorsCollection.LoadFromXml(xnMain, optional, duplicateIfExists);
-            // The rules' patterns find the locators they keep by id among those just loaded.
+            // The rules' patterns find the locators and dictionaries they keep by id among those just loaded.
             ProfilesCollection.RuleProfiles.ForEach(p => p.UnStoreItems());
 
             ProjectsCollection.Projects = xnMain.SelectNodes("Projects/Project").Cast<XmlNode>().Select(p => (Project)new Project().LoadFromXml(p, optional)).ToList();

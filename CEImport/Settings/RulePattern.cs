@@ -6,6 +6,7 @@ using System.Threading;
 using CECommon;
 using CECommon.Interfaces;
 using CECommon.Structures;
+using CEScripting;
 using UglyToad.PdfPig;
 using UglyToad.PdfPig.AcroForms.Fields;
 using UglyToad.PdfPig.Exceptions;
@@ -108,8 +109,12 @@ namespace CEImport.Settings
                     return Compare(pdfs, pdfType.CompareLogic, pdfType.Count);
                 case RulePatternTypes.Locator:
                     return IsMatchLocator(info, ignorePageRestrictions, progress, ct, docProcess, stopOnFirst);
+                case RulePatternTypes.Script:
+                    // The script class (script type folder "RulePatterns") decides with its method bool IsMatch(ImportInfo info).
+                    object script = Scripting.CreateInstance(((PatternTypeScript)PatternTypeObject).ScriptClass, "RulePatterns");
+                    return (bool)script.GetType().GetMethod("IsMatch", new[] { typeof(ImportInfo) }).Invoke(script, new object[] { info });
                 default:
-                    throw new NotSupportedException("Pattern type '" + PatternTypeString + "' cannot be matched here: script patterns run through the scripting engine");
+                    throw new NotSupportedException("Pattern type '" + PatternTypeString + "' cannot be matched");
             }
         }
 
@@ -154,6 +159,7 @@ namespace CEImport.Settings
             if (patternType.Locator == null)
                 return false;
             List<WorkflowDocument> docs;
+            List<string> targetText = null;
             switch (patternType.TargetType)
             {
                 case PatternTypeLocator.TargetTypes.All:
@@ -165,11 +171,19 @@ namespace CEImport.Settings
                 case PatternTypeLocator.TargetTypes.Mails:
                     docs = new List<WorkflowDocument> { new WorkflowDocument(Path.GetFileName(info.FileNameFull), info.FileNameFull) };
                     break;
+                case PatternTypeLocator.TargetTypes.Folders:
+                    // The text of the mail's folder path, a folder a line.
+                    docs = new List<WorkflowDocument>();
+                    targetText = (info.ParentMailFolder ?? "").Split('/').ToList();
+                    break;
                 default:
-                    throw new NotSupportedException("Locator target '" + patternType.TargetType + "' is not read by a rule test");
+                    // BrateriaArchive, RelatedArchive: the documents the import took out of the
+                    // archives among the object's documents.
+                    docs = info.Children.SelectMany(p => p.Children).ToList();
+                    break;
             }
             string fileCriteria = patternType.TargetType == PatternTypeLocator.TargetTypes.All ? patternType.FileCriteria : ".*";
-            return patternType.Locator.Execute(null, docs, 0, progress, ct, ignorePageRestrictions, fileCriteria, docProcess, stopOnFirst)
+            return patternType.Locator.Execute(targetText, docs, 0, progress, ct, ignorePageRestrictions, fileCriteria, docProcess, stopOnFirst)
                 .Any(p => IsMatchText(p.Value));
         }
     }

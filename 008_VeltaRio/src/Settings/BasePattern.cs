@@ -1,8 +1,11 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 using System.Threading;
+using CEActRouting.Settings;
+using CECommon;
 using CECommon.Interfaces;
 using CECommon.Structures;
 using VeltaRio.Settings.Patterns.PatternTypes;
@@ -95,13 +98,29 @@ namespace VeltaRio.Settings
 
         /// <summary>
         /// Whether a text matches the match object, read as MatchObjectType and placed as
-        /// MatchComparator says, ignoring case. A null text is empty.
+        /// MatchComparator says, ignoring case; a dictionary pattern matches when one of the
+        /// dictionary's values (regular expressions or fixed text, as its type says) does. A null
+        /// text is empty.
         /// </summary>
         public bool IsMatchText(string text)
         {
             if (MatchObjectType == MatchObjectTypes.Dictionary)
-                throw new NotSupportedException("Dictionary '" + Dictionary?.Name + "' has no values to match");
-            string pattern = MatchObjectType == MatchObjectTypes.Fixed ? Regex.Escape(MatchObject ?? "") : MatchObject ?? "";
+                return DictionaryValues().Any(p => IsMatchText(text, Dictionary.DictionaryType == Dictionary.DictionaryTypes.RegularExpressions ? p : Regex.Escape(p)));
+            return IsMatchText(text, MatchObjectType == MatchObjectTypes.Fixed ? Regex.Escape(MatchObject ?? "") : MatchObject ?? "");
+        }
+
+        /// <summary>
+        /// The values of the dictionary: the lines of its file (ConnectionString, relative to the
+        /// loaded configuration's project), read once while it is in use.
+        /// </summary>
+        private List<string> DictionaryValues()
+        {
+            Dictionary.DictionaryDataList ??= File.ReadAllLines(ProjectsCollection.ParseRelativePath(Dictionary.ConnectionString, Global.LoadedConfigId)).Where(p => p.Trim() != "").ToList();
+            return Dictionary.DictionaryDataList;
+        }
+
+        private bool IsMatchText(string text, string pattern)
+        {
             switch (MatchComparator)
             {
                 case MatchComparators.Equals:
@@ -148,6 +167,7 @@ namespace VeltaRio.Settings
         public void UnStoreItems()
         {
             PatternTypeObject?.UnStoreItems();
+            Dictionary = DatabasesCollection.Dictionaries.FirstOrDefault(p => p.Id.Equals(Dictionary?.Id)) as Dictionary ?? Dictionary;
             Patterns.ForEach(p => p.UnStoreItems());
         }
 

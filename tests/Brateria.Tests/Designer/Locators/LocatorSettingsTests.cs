@@ -30,5 +30,35 @@ namespace Brateria.Tests.Designer.Locators
             IExtractionField field = ((ExtractionSettings)ProfilesCollection.ExtractionSettingsProfiles[0]).ExtractionFields[0];
             Assert.Equal(("InvoiceNumber", SearchTypes.Text, (ILocator)loaded), (field.Name, field.SearchType, field.Locator));
         }
+
+        [Fact]
+        public void ScriptLocatorRunsItsScriptWhenTheConfigurationIsOpened()
+        {
+            string folder = CEScripting.Scripting.ScriptsFolder = Directory.CreateTempSubdirectory("config").FullName;
+            Directory.CreateDirectory(Path.Combine(folder, "Locators"));
+            File.WriteAllText(Path.Combine(folder, "Locators", "CustomerNumber.cs"), """
+                using System.Collections.Generic;
+                using System.Linq;
+                using CECommon.Interfaces;
+                using CECommon.Structures;
+
+                public class CustomerNumber
+                {
+                    public List<IAlternative> Execute(List<string> targetText, List<WorkflowDocument> docs)
+                    {
+                        return targetText.Select(p => (IAlternative)new Alternative { Value = p.ToUpper() }).ToList();
+                    }
+                }
+                """);
+            LocatorsCollection.AllItems = new List<BaseLocator> { new ScriptLocator { Name = "CustomerNumber" } };
+            string file = Path.Combine(folder, "config.xml");
+
+            new CEBaseSettings().SaveToXml(file);
+            LocatorsCollection.AllItems = new List<BaseLocator>();
+            new CEBaseSettings().LoadFromXml(file, true, false);
+
+            BaseLocator loaded = Assert.Single(LocatorsCollection.ScriptLocators);
+            Assert.Equal(new[] { "C-100" }, loaded.Execute(new List<string> { "c-100" }, null, 0, null, CancellationToken.None).Select(p => p.Value));
+        }
     }
 }

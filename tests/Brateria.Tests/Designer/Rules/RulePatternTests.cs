@@ -148,7 +148,59 @@ namespace Brateria.Tests.Designer.Rules
             Assert.True(IsMatch(Logic(MatchLogic.OR, tif, pdf), info));
             Assert.False(IsMatch(Logic(MatchLogic.OR), info));
             Assert.True(IsMatch(Logic(MatchLogic.NOT, tif), info));
-            Assert.Throws<NotSupportedException>(() => IsMatch(Match(Applications.File, RulePatternTypes.Script), info));
+        }
+
+        [Fact]
+        public void ScriptPatternMatchesAsItsScriptSays()
+        {
+            string folder = Brateria.Tests.Designer.Scripting.ScriptingTests.NewSolution(true);
+            // A new rule pattern script starts from its template; its method is then written.
+            CEScripting.Scripting.DocumentLoadNoReturn("InvoiceFiles", "RulePatterns", "SampleRulePattern");
+            string script = Path.Combine(folder, "RulePatterns", "InvoiceFiles.cs");
+            File.WriteAllText(script, File.ReadAllText(script).Replace("return true;", "return info.FileName.StartsWith(\"invoice\");"));
+            var rule = new RuleSettings { Name = "Invoices" };
+            rule.Pattern.Patterns.Add(Match(Applications.File, RulePatternTypes.Script, settings: p => ((PatternTypeScript)p).ScriptClass = "InvoiceFiles"));
+
+            RuleSettings loaded = SaveAndOpen(rule);
+
+            Assert.True(IsMatch(loaded.Pattern, new ImportInfo(ImportObjectTypes.File) { FileNameFull = "/in/invoice_12.pdf" }));
+            Assert.False(IsMatch(loaded.Pattern, new ImportInfo(ImportObjectTypes.File) { FileNameFull = "/in/scan.pdf" }));
+        }
+
+        [Fact]
+        public void DictionaryPatternMatchesTheValuesOfItsDictionary()
+        {
+            string file = Path.Combine(Directory.CreateTempSubdirectory().FullName, "suppliers.txt");
+            File.WriteAllLines(file, new[] { "acme.test", "", "globex.test" });
+            var suppliers = new global::VeltaRio.Settings.ExtractionTypes.Dictionary { Name = "Suppliers", ConnectionString = file };
+            DatabasesCollection.Dictionaries = new List<BaseDataset> { suppliers };
+            RulePattern from = Match(Applications.Mail, RulePatternTypes.From, objectType: MatchObjectTypes.Dictionary, comparator: MatchComparators.EndsWith);
+            from.Dictionary = suppliers;
+            var rule = new RuleSettings { Name = "Suppliers" };
+            rule.Pattern.Patterns.Add(from);
+
+            RuleSettings loaded = SaveAndOpen(rule);
+
+            Assert.Same(DatabasesCollection.Dictionaries[0], loaded.Pattern.Patterns[0].Dictionary);
+            Assert.True(IsMatch(loaded.Pattern, new ImportInfo(ImportObjectTypes.SingleMail) { From = "billing@Globex.test" }));
+            Assert.False(IsMatch(loaded.Pattern, new ImportInfo(ImportObjectTypes.SingleMail) { From = "acme.test@initech.test" }));
+        }
+
+        [Fact]
+        public void LocatorPatternReadsTheMailFoldersAndTheArchivesOfItsDocuments()
+        {
+            var locator = new FormatLocator { Name = "invoice number", Patterns = { new Pattern(true) { SearchPattern = @"INV-\d+" } } };
+            var info = new ImportInfo(ImportObjectTypes.SingleMail) { ParentMailFolder = "Inbox/INV-7" };
+            var zip = new WorkflowDocument("invoices.zip", "invoices.zip");
+            zip.Children.Add(Doc(Result(Line(0, 0.1, (0.3, "INV-42")))));
+            info.Children.Add(zip);
+            RulePattern Target(PatternTypeLocator.TargetTypes target, string value) => Match(Applications.Mail, RulePatternTypes.Locator, value, MatchObjectTypes.Fixed, MatchComparators.Equals,
+                p => { ((PatternTypeLocator)p).Locator = locator; ((PatternTypeLocator)p).TargetType = target; });
+
+            Assert.True(IsMatch(Target(PatternTypeLocator.TargetTypes.Folders, "INV-7"), info));
+            Assert.False(IsMatch(Target(PatternTypeLocator.TargetTypes.Folders, "INV-42"), info));
+            Assert.True(IsMatch(Target(PatternTypeLocator.TargetTypes.RelatedArchive, "INV-42"), info));
+            Assert.False(IsMatch(Target(PatternTypeLocator.TargetTypes.BrateriaArchive, "INV-7"), info));
         }
 
         [Fact]
