@@ -1,4 +1,5 @@
 using CECommon;
+using CECommon.Settings;
 using CECommon.Structures;
 using CEImport.Settings;
 using UglyToad.PdfPig.Content;
@@ -34,6 +35,20 @@ namespace Brateria.Tests.Designer.Rules
 
         private static bool IsMatch(BasePattern pattern, ImportInfo info) =>
             pattern.IsMatch(info, false, null, CancellationToken.None, Guid.Empty, null, false);
+
+        /// <summary>
+        /// The rule as it comes back when the designer saves the configuration and opens it again.
+        /// </summary>
+        private static RuleSettings SaveAndOpen(RuleSettings rule)
+        {
+            string file = Path.Combine(Directory.CreateTempSubdirectory().FullName, "config.xml");
+            ProfilesCollection.RuleProfiles = new List<SettingsProfile> { rule };
+            new CEBaseSettings().SaveToXml(file);
+            new CEBaseSettings().LoadFromXml(file, true, false);
+            var loaded = (RuleSettings)Assert.Single(ProfilesCollection.RuleProfiles);
+            ProfilesCollection.RuleProfiles = new List<SettingsProfile>();
+            return loaded;
+        }
 
         private static string Pdf(string folder, string name, string text)
         {
@@ -133,23 +148,78 @@ namespace Brateria.Tests.Designer.Rules
             Assert.True(IsMatch(Logic(MatchLogic.OR, tif, pdf), info));
             Assert.False(IsMatch(Logic(MatchLogic.OR), info));
             Assert.True(IsMatch(Logic(MatchLogic.NOT, tif), info));
-            Assert.Throws<NotSupportedException>(() => IsMatch(Match(Applications.File, RulePatternTypes.Script), info));
         }
 
         [Fact]
-        public void RuleSavesAndLoadsBackWithItsLocator()
+        public void ScriptPatternMatchesAsItsScriptSays()
         {
-            var locator = new FormatLocator { Name = "invoice number" };
-            LocatorsCollection.AddItemGlobal(locator, false);
-            var rule = new RuleSettings { Name = "Invoices", RuleApplication = Applications.Mail };
-            rule.Pattern.Patterns.Add(Match(Applications.Mail, RulePatternTypes.Locator, "INV", settings: p => ((PatternTypeLocator)p).Locator = locator));
-            rule.Pattern.Patterns.Add(Match(Applications.Mail, RulePatternTypes.AttCountExclude, "x", settings: p => ((PatternTypeAttCount)p).Count = 3));
-            var xml = new System.Xml.XmlDocument();
+            string folder = Brateria.Tests.Designer.Scripting.ScriptingTests.NewSolution(true);
+            // A new rule pattern script starts from its template; its method is then written.
+            CEScripting.Scripting.DocumentLoadNoReturn("InvoiceFiles", "RulePatterns", "SampleRulePattern");
+            string script = Path.Combine(folder, "RulePatterns", "InvoiceFiles.cs");
+            File.WriteAllText(script, File.ReadAllText(script).Replace("return true;", "return info.FileName.StartsWith(\"invoice\");"));
+            var rule = new RuleSettings { Name = "Invoices" };
+            rule.Pattern.Patterns.Add(Match(Applications.File, RulePatternTypes.Script, settings: p => ((PatternTypeScript)p).ScriptClass = "InvoiceFiles"));
 
-            RuleSettings loaded = RuleSettings.LoadFromXml(rule.SaveToXml(xml));
+            RuleSettings loaded = SaveAndOpen(rule);
+
+            Assert.True(IsMatch(loaded.Pattern, new ImportInfo(ImportObjectTypes.File) { FileNameFull = "/in/invoice_12.pdf" }));
+            Assert.False(IsMatch(loaded.Pattern, new ImportInfo(ImportObjectTypes.File) { FileNameFull = "/in/scan.pdf" }));
+        }
+
+        [Fact]
+        public void DictionaryPatternMatchesTheValuesOfItsDictionary()
+        {
+            string file = Path.Combine(Directory.CreateTempSubdirectory().FullName, "suppliers.txt");
+            File.WriteAllLines(file, new[] { "acme.test", "", "globex.test" });
+            var suppliers = new global::VeltaRio.Settings.ExtractionTypes.Dictionary { Name = "Suppliers", ConnectionString = file };
+            DatabasesCollection.Dictionaries = new List<BaseDataset> { suppliers };
+            RulePattern from = Match(Applications.Mail, RulePatternTypes.From, objectType: MatchObjectTypes.Dictionary, comparator: MatchComparators.EndsWith);
+            from.Dictionary = suppliers;
+            var rule = new RuleSettings { Name = "Suppliers" };
+            rule.Pattern.Patterns.Add(from);
+
+            RuleSettings loaded = SaveAndOpen(rule);
+
+            Assert.Same(DatabasesCollection.Dictionaries[0], loaded.Pattern.Patterns[0].Dictionary);
+            Assert.True(IsMatch(loaded.Pattern, new ImportInfo(ImportObjectTypes.SingleMail) { From = "billing@Globex.test" }));
+            Assert.False(IsMatch(loaded.Pattern, new ImportInfo(ImportObjectTypes.SingleMail) { From = "acme.test@initech.test" }));
+        }
+
+        [Fact]
+        public void LocatorPatternReadsTheMailFoldersAndTheArchivesOfItsDocuments()
+        {
+            var locator = new FormatLocator { Name = "invoice number", Patterns = { new Pattern(true) { SearchPattern = @"INV-\d+" } } };
+            var info = new ImportInfo(ImportObjectTypes.SingleMail) { ParentMailFolder = "Inbox/INV-7" };
+            var zip = new WorkflowDocument("invoices.zip", "invoices.zip");
+            zip.Children.Add(Doc(Result(Line(0, 0.1, (0.3, "INV-42")))));
+            info.Children.Add(zip);
+            RulePattern Target(PatternTypeLocator.TargetTypes target, string value) => Match(Applications.Mail, RulePatternTypes.Locator, value, MatchObjectTypes.Fixed, MatchComparators.Equals,
+                p => { ((PatternTypeLocator)p).Locator = locator; ((PatternTypeLocator)p).TargetType = target; });
+
+            Assert.True(IsMatch(Target(PatternTypeLocator.TargetTypes.Folders, "INV-7"), info));
+            Assert.False(IsMatch(Target(PatternTypeLocator.TargetTypes.Folders, "INV-42"), info));
+            Assert.True(IsMatch(Target(PatternTypeLocator.TargetTypes.RelatedArchive, "INV-42"), info));
+            Assert.False(IsMatch(Target(PatternTypeLocator.TargetTypes.BrateriaArchive, "INV-7"), info));
+        }
+
+        [Fact]
+        public void RuleKeepsItsLocatorWhenTheConfigurationIsSavedAndOpened()
+        {
+            var locator = new FormatLocator { Name = "invoice number", Patterns = { new Pattern(true) { SearchPattern = @"INV-\d+" } } };
+            LocatorsCollection.AllItems = new List<BaseLocator> { locator };
+            var rule = new RuleSettings { Name = "Invoices", RuleApplication = Applications.Mail };
+            rule.Pattern.Patterns.Add(Match(Applications.Mail, RulePatternTypes.Locator, "INV-42", MatchObjectTypes.Fixed, MatchComparators.Equals, p => ((PatternTypeLocator)p).Locator = locator));
+            rule.Pattern.Patterns.Add(Match(Applications.Mail, RulePatternTypes.AttCountExclude, "x", settings: p => ((PatternTypeAttCount)p).Count = 3));
+
+            RuleSettings loaded = SaveAndOpen(rule);
 
             Assert.Equal(("Invoices", Applications.Brateria, MatchLogic.AND), (loaded.Name, loaded.RuleApplication, loaded.Pattern.MatchLogic));
-            Assert.Same(locator, ((PatternTypeLocator)loaded.Pattern.Patterns[0].PatternTypeObject).Locator);
+            var pattern = (PatternTypeLocator)loaded.Pattern.Patterns[0].PatternTypeObject;
+            Assert.Equal((locator.Id, LocatorsCollection.FormatLocators[0]), (pattern.LocatorId, pattern.Locator));
+            var info = new ImportInfo(ImportObjectTypes.File);
+            info.Children.Add(Doc(Result(Line(0, 0.1, (0.1, "Invoice"), (0.3, "INV-42")))));
+            Assert.True(IsMatch(loaded.Pattern.Patterns[0], info));
             var attCount = (PatternTypeAttCount)loaded.Pattern.Patterns[1].PatternTypeObject;
             Assert.Equal((PatternTypeAttCount.AttCountTypes.Exclude, 3, "x"), (attCount.AttCountType, attCount.Count, loaded.Pattern.Patterns[1].MatchObject));
             Assert.Same(locator, ((PatternTypeLocator)rule.Pattern.Patterns[0].PatternTypeObject).Locator);
