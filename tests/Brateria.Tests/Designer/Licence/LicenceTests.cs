@@ -50,7 +50,7 @@ namespace Brateria.Tests.Designer.Licence
             serializer.Serialize(content, request);
             File.WriteAllText(file, new RSAEncryptor().Encrypt(content.ToString()));
 
-            Assert.DoesNotContain(Dns.GetHostName(), File.ReadAllText(file));
+            Assert.DoesNotContain("<ServerHostName>", File.ReadAllText(file));
             var read = (LicenseRequest)serializer.Deserialize(new StringReader(new RSAEncryptor().Decrypt(File.ReadAllText(file))));
             Assert.Equal(Dns.GetHostName(), read.ServerHostName);
             Assert.Equal("00155D010203", Assert.Single(read.NetworkInterfaces).MacAddress);
