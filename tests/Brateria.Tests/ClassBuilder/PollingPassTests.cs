@@ -48,8 +48,9 @@ namespace Brateria.Tests.ClassBuilder
             Assert.True(pass.ExitCode == 0, output);
             Assert.True(File.Exists(Path.Combine(folder, "Documents.ocm")), output);
             Assert.True(File.Exists(Path.Combine(training, "TrainingData.otd")), output);
-            string log = File.ReadAllText(Path.Combine(folder, "logs", LicenseSettings.ServerName, DateTime.Now.ToString("yyyyMM"),
-                $"svc_7_{LicenseSettings.ServerName}_{DateTime.Now:yyyyMMdd}.txt"));
+            // One log file a day: a pass across midnight writes two.
+            string log = string.Concat(Directory.GetFiles(Path.Combine(folder, "logs", LicenseSettings.ServerName), $"svc_7_{LicenseSettings.ServerName}_*.txt",
+                SearchOption.AllDirectories).Order().Select(File.ReadAllText));
             Assert.Contains($"Loaded configuration file: {folder}/config.xml", log);
             Assert.Contains("Error validating license: Could not find file", log);
             Assert.Contains("Adding new category: Orders", log);
