@@ -187,11 +187,6 @@ namespace SolveRia
             get { return updateResultsFileCommand ??= new DelegateCommand(p => UpdateResultsFile()); }
         }
 
-        public DelegateCommand CancelCommand
-        {
-            get { return new DelegateCommand(p => (ActionCancel ?? (() => cts?.Cancel()))()); }
-        }
-
         protected virtual void BrowseTestFile()
         {
             var dialog = new BrowseHandler();

@@ -11,7 +11,5 @@ namespace SolveRia
         public IcrEngineAbbyyViewModel(IcrEngineAbbyySettings settings, TreeViewItemViewModel parent) : base(settings, parent)
         {
         }
-
-        public IcrEngineAbbyySettings EngineSettings => (IcrEngineAbbyySettings)Settings;
     }
 }
