@@ -60,9 +60,6 @@ namespace SolveRia
                 Windows8Palette.Palette.BasicColor = (Color)Resources["BasicColor"];
                 Windows8Palette.Palette.MainColor = (Color)Resources["MainColor"];
                 Windows8Palette.Palette.ValidationColor = (Color)Resources["ValidationColor"];
-                Palette.Instance.SolidColorHeader1 = (Color)Resources[definition + "SolidColorHeader1"];
-                Palette.Instance.SolidColorHeader2 = (Color)Resources[definition + "SolidColorHeader2"];
-                Palette.Instance.SolidColorBackground = (Color)Resources[definition + "SolidColorBackground"];
                 Palette.Instance.SolidColorAccent1 = (Color)Resources[definition + "SolidColorAccent1"];
 
                 Splash.Loading("Recent configurations");

@@ -1,56 +1,21 @@
-using System.ComponentModel;
 using System.Windows.Media;
 
 namespace SolveRia
 {
   /// <summary>
-  /// Single shared instance holding the application colours. App.OnStartup sets the theme colours
+  /// Single shared instance holding the application colours. App.OnStartup sets the accent colour
   /// from Templates.xaml; the zone colours are fixed.
   /// </summary>
-  public class Palette : INotifyPropertyChanged
+  public class Palette
   {
     private static readonly Palette instance = new Palette();
-
-    public event PropertyChangedEventHandler PropertyChanged;
-
-    private Color solidColorHeader1;
-    private Color solidColorHeader2;
-    private Color solidColorBackground;
-    private Color solidColorAccent1;
-
-    private void OnPropertyChanged(string propertyName)
-    {
-      PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
-    }
 
     public static Palette Instance
     {
       get { return instance; }
     }
 
-    public Color SolidColorHeader1
-    {
-      get { return this.solidColorHeader1; }
-      set { this.solidColorHeader1 = value; OnPropertyChanged("SolidColorHeader1"); }
-    }
-
-    public Color SolidColorHeader2
-    {
-      get { return this.solidColorHeader2; }
-      set { this.solidColorHeader2 = value; OnPropertyChanged("SolidColorHeader2"); }
-    }
-
-    public Color SolidColorBackground
-    {
-      get { return this.solidColorBackground; }
-      set { this.solidColorBackground = value; OnPropertyChanged("SolidColorBackground"); }
-    }
-
-    public Color SolidColorAccent1
-    {
-      get { return this.solidColorAccent1; }
-      set { this.solidColorAccent1 = value; OnPropertyChanged("SolidColorAccent1"); }
-    }
+    public Color SolidColorAccent1 { get; set; }
 
     // Zone colours: light and transparent for the area, dark for the border.
     public Color GreenLightTransparent { get; } = Color.FromArgb(0x40, 0x00, 0xC0, 0x00);
