@@ -59,9 +59,8 @@ namespace SolveRia
                     string status;
                     try
                     {
-                        WorkflowDocument doc = new WorkflowDocument(Path.GetFileName(file), file);
+                        WorkflowDocument doc = TestHelper.OpenTestDocument(file);
                         doc.ExtractionResults.Results.AddRange(settings.LoadAllExtractionFields().Where(p => p.FieldType == FieldTypes.Normal).Select(p => new ExtractionResult() { ExtractionField = p }));
-                        doc.Media[0].OcrResults = OcrResultHandler.LoadOcrResults(file, true);
                         doc.DocumentTypes.Add(new DocumentType("Unclassified") { Id = Guid.Empty });
                         BaseDocumentProcess batch = new BaseDocumentProcess(0, null)
                         {
