@@ -64,10 +64,6 @@ namespace CEClassBuilder
         private IProgress<ProgressMessage> synch;
         private bool isRunAsService = false;
         /// <summary>
-        /// Set by the designer's entry: the importer runs tests, not imports.
-        /// </summary>
-        private bool isTest = false;
-        /// <summary>
         /// Created lazily in PollingLoop when null, so the service constructor can leave it unset.
         /// </summary>
         private IProgress<ProgressMessage> progress = null;
@@ -148,7 +144,6 @@ namespace CEClassBuilder
         public Importer(IProgress<ProgressMessage> synch, bool isTest)
         {
             this.synch = synch;
-            this.isTest = isTest;
         }
 
         #endregion
