@@ -70,8 +70,6 @@ namespace VeltaRio.Settings.ExtractionTypes
 
         public bool AutoTrainCurrency { get; set; }
 
-        public IFieldFormatter Formatter { get; set; }
-
         public LocalDatabase TaxRatesDatabase { get; set; }
 
         public Guid LocatorTemplateId { get; set; }
