@@ -59,7 +59,7 @@ namespace VeltaRio
             List<ValidateResult> results = new List<ValidateResult>();
             try
             {
-                _ = new System.Text.RegularExpressions.Regex(SearchPattern ?? "");
+                _ = new Regex(SearchPattern ?? "");
             }
             catch (ArgumentException ex)
             {

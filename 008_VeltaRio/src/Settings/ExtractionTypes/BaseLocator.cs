@@ -57,7 +57,6 @@ namespace VeltaRio.Settings.ExtractionTypes
         /// </summary>
         public List<IExtractionPattern> ExcludePatterns { get; set; } = new List<IExtractionPattern>();
 
-
         public bool IgnoreEmptyAlternatives { get; set; }
 
         /// <summary>

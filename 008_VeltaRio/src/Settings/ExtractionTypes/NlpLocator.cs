@@ -40,7 +40,6 @@ namespace VeltaRio.Settings.ExtractionTypes
             return Fields.OfType<LocatorField>().SelectMany(p => p.Results).ToList();
         }
 
-
         /// <summary>
         /// The entities of the text, found by the model.
         /// </summary>

@@ -25,7 +25,6 @@ namespace VeltaRio.Settings.ExtractionTypes
             return Fields.OfType<TrainableLocatorField>().SelectMany(p => p.Results).ToList();
         }
 
-
         public override bool HasLocatorId(Guid id)
         {
             return Fields.OfType<TrainableLocatorField>().Any(p => p.LocatorId.Equals(id));
