@@ -1,5 +1,4 @@
 using CEImport;
-using System.Xml;
 using CECommon;
 using CECommon.Interfaces;
 using CECommon.Settings;
@@ -57,11 +56,6 @@ namespace VeltaRio.Settings
         public override void ReplaceLocatorId(Guid oldId, Guid newId)
         {
             ExtractionFields.OfType<VeltaRio.Settings.ExtractionField>().Where(p => p.LocatorId.Equals(oldId)).ToList().ForEach(p => p.LocatorId = newId);
-        }
-
-        public XmlElement SaveToXml(XmlDocument xml)
-        {
-            return SettingsXml.Save(xml, xml.CreateElement("Profile"), this);
         }
     }
 }
