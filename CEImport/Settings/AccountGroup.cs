@@ -1,5 +1,6 @@
 using System;
 using System.Xml;
+using CECommon;
 using CECommon.Interfaces;
 
 namespace CEImport.Settings
@@ -20,7 +21,7 @@ namespace CEImport.Settings
         {
             XmlElement element = xml.CreateElement("AccountGroup");
             foreach (var (name, value) in new[] { ("Id", Id.ToString()), ("Name", Name), ("Description", Description) })
-                element.AppendChild(xml.CreateElement(name)).InnerText = value ?? "";
+                SettingsLoader.SaveString(element, name, value);
             return element;
         }
     }

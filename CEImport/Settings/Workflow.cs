@@ -131,11 +131,7 @@ namespace CEImport.Settings
                 ("StoreExtInfo", StoreExtInfo.ToString()), ("IgnoreErrorDocuments", IgnoreErrorDocuments.ToString()), ("ProcessResultPath", ProcessResultPath),
                 ("ProcessTag1", ProcessTag1), ("ProcessTag2", ProcessTag2), ("ProcessTag3", ProcessTag3), ("ProcessTag4", ProcessTag4), ("ProcessTag5", ProcessTag5),
                 ("ProcessTagDescription", ProcessTagDescription), ("IsApiVisible", IsApiVisible.ToString()), ("MailFolderProcessingPath", MailFolderProcessingPath) })
-            {
-                XmlElement e = xml.CreateElement(name);
-                e.InnerText = value;
-                element.AppendChild(e);
-            }
+                SettingsLoader.SaveString(element, name, value);
             element.AppendChild(SaveActivitiesToXml(xml, Activities));
             element.AppendChild(SettingsLoader.SaveObject(xml, "ApiImportFields", ApiImportFields));
             return element;
