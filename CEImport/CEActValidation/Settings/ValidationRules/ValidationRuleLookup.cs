@@ -1,3 +1,4 @@
+using System.Text.RegularExpressions;
 using System.Xml;
 using CECommon;
 using CECommon.Interfaces;
@@ -62,7 +63,7 @@ namespace CEActValidation.Settings.ValidationRules
                 return ValidationRuleResult.Invalid("No database to look up in");
 
             string value = result.Value ?? "";
-            System.Text.RegularExpressions.Regex wildcard = new System.Text.RegularExpressions.Regex("^" + System.Text.RegularExpressions.Regex.Escape(value).Replace("\\*", ".*") + "$", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+            Regex wildcard = new Regex("^" + Regex.Escape(value).Replace("\\*", ".*") + "$", RegexOptions.IgnoreCase);
             int found = database.ReadRecords(Guid.Empty).Count(record => record
                 .Where(p => ruleField == null || p.Key.Equals(ruleField.Name, StringComparison.InvariantCultureIgnoreCase))
                 .Any(p => IsRequireWildcard ? wildcard.IsMatch(p.Value) : p.Value.Equals(value, StringComparison.InvariantCultureIgnoreCase)));
