@@ -288,19 +288,10 @@ namespace CEActFileConverter
         /// </summary>
         public void GenerateDocViewerJpeg(string fileName, string jpegFile, int pageNumber)
         {
-            DirectoryInfo temp = Directory.CreateTempSubdirectory("viewer");
-            try
+            using (SkiaSharp.SKBitmap bitmap = CEActRecognition.Engines.ZoneEngineAbbyy.Image(fileName, pageNumber))
+            using (FileStream output = File.Create(jpegFile))
             {
-                string image = fileName.EndsWith(".pdf", StringComparison.OrdinalIgnoreCase) ? CECommon.Imaging.PdfPageRenderer.RenderPage(fileName, pageNumber, temp.FullName) : fileName;
-                using (SkiaSharp.SKBitmap bitmap = SkiaSharp.SKBitmap.Decode(image))
-                using (FileStream output = File.Create(jpegFile))
-                {
-                    bitmap.Encode(output, SkiaSharp.SKEncodedImageFormat.Jpeg, 90);
-                }
-            }
-            finally
-            {
-                temp.Delete(true);
+                bitmap.Encode(output, SkiaSharp.SKEncodedImageFormat.Jpeg, 90);
             }
         }
     }

@@ -106,7 +106,10 @@ namespace CEActRecognition.Engines
             return word.Left >= zone.LocX / 100 && word.Top >= zone.LocY / 100 && word.Left + word.Width <= (zone.LocX + zone.Width) / 100 && word.Top + word.Height <= (zone.LocY + zone.Height) / 100;
         }
 
-        private static SKBitmap Image(string fileName, int pageNumber)
+        /// <summary>
+        /// The image file, or the page (one-based) of a PDF rendered, as a bitmap.
+        /// </summary>
+        internal static SKBitmap Image(string fileName, int pageNumber)
         {
             if (!fileName.EndsWith(".pdf", StringComparison.OrdinalIgnoreCase))
                 return SKBitmap.Decode(fileName);
