@@ -38,7 +38,6 @@ namespace Telerik.Windows.Controls
         /// </summary>
         public new bool? DialogResult { get; set; }
 
-
         public event EventHandler<WindowPreviewClosedEventArgs> PreviewClosed;
 
         public new event EventHandler<WindowClosedEventArgs> Closed;
