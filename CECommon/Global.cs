@@ -39,6 +39,7 @@ namespace CECommon
         /// The build whose names, images and colours the programs show.
         /// </summary>
         public static OEMBuildTypes OEMBuildType { get; set; }
+
         /// <summary>
         /// Licence key and engine folder of the OCR engine the services use, and those of the
         /// designer when it has its own.

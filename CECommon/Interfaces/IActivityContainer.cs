@@ -33,6 +33,8 @@ namespace CECommon.Interfaces
         /// has none.
         /// </summary>
         WorkflowEndPoint SingleEndPoint { get; }
+
+        /// <summary>
         /// How often the activity's conditions use the script, and renaming the script in them.
         /// </summary>
         int HasScriptCnt(string scriptName);
