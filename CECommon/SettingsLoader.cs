@@ -122,7 +122,7 @@ namespace CECommon
             return child == null ? null : LoadObject(child, type);
         }
 
-        private static bool IsValue(Type type)
+        internal static bool IsValue(Type type)
         {
             type = Nullable.GetUnderlyingType(type) ?? type;
             return type.IsPrimitive || type.IsEnum || type == typeof(string) || type == typeof(Guid) || type == typeof(decimal) || type == typeof(DateTime) || type == typeof(TimeSpan);

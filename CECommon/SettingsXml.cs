@@ -27,12 +27,12 @@ namespace CECommon
                 if (value == null)
                     continue;
                 XmlElement e = xml.CreateElement(property.Name);
-                if (IsSimple(property.PropertyType))
+                if (SettingsLoader.IsValue(property.PropertyType))
                     e.InnerText = Convert.ToString(value is Enum ? Convert.ToInt64(value) : value, CultureInfo.InvariantCulture);
                 else if (value is IList list)
                     foreach (object item in list)
                     {
-                        XmlElement xeItem = IsSimple(item.GetType()) ? Text(xml, "Item", item) : Save(xml, xml.CreateElement("Item"), item);
+                        XmlElement xeItem = SettingsLoader.IsValue(item.GetType()) ? Text(xml, "Item", item) : Save(xml, xml.CreateElement("Item"), item);
                         xeItem.SetAttribute("Type", item.GetType().AssemblyQualifiedName);
                         e.AppendChild(xeItem);
                     }
@@ -56,7 +56,7 @@ namespace CECommon
                 XmlNode child = node[property.Name];
                 if (child == null)
                     continue;
-                if (IsSimple(property.PropertyType))
+                if (SettingsLoader.IsValue(property.PropertyType))
                     property.SetValue(settings, Parse(child.InnerText, property.PropertyType));
                 else if (typeof(IList).IsAssignableFrom(property.PropertyType))
                 {
@@ -64,7 +64,7 @@ namespace CECommon
                     foreach (XmlElement xeItem in child.SelectNodes("Item"))
                     {
                         Type type = Type.GetType(xeItem.GetAttribute("Type"));
-                        list.Add(IsSimple(type) ? Parse(xeItem.InnerText, type) : Load(xeItem, Create(type)));
+                        list.Add(SettingsLoader.IsValue(type) ? Parse(xeItem.InnerText, type) : Load(xeItem, Create(type)));
                     }
                     property.SetValue(settings, list);
                 }
@@ -103,12 +103,6 @@ namespace CECommon
             return Convert.ChangeType(text, type, CultureInfo.InvariantCulture);
         }
 
-        private static bool IsSimple(Type type)
-        {
-            type = Nullable.GetUnderlyingType(type) ?? type;
-            return type.IsPrimitive || type.IsEnum || type == typeof(string) || type == typeof(decimal) || type == typeof(Guid) || type == typeof(DateTime) || type == typeof(TimeSpan);
-        }
-
         /// <summary>
         /// The properties saved: public, read/write, not indexers, of simple types, lists or
         /// settings classes (or interfaces); not results, nor objects saved by their id (a property
@@ -119,8 +113,8 @@ namespace CECommon
         {
             return type.GetProperties(BindingFlags.Public | BindingFlags.Instance)
                 .Where(p => p.CanRead && p.CanWrite && p.GetSetMethod() != null && p.GetIndexParameters().Length == 0)
-                .Where(p => p.Name != "Results" && (IsSimple(p.PropertyType) || type.GetProperty(p.Name + "Id") == null))
-                .Where(p => IsSimple(p.PropertyType)
+                .Where(p => p.Name != "Results" && (SettingsLoader.IsValue(p.PropertyType) || type.GetProperty(p.Name + "Id") == null))
+                .Where(p => SettingsLoader.IsValue(p.PropertyType)
                     || (typeof(IList).IsAssignableFrom(p.PropertyType) && !p.PropertyType.IsArray && p.PropertyType.IsGenericType)
                     || ((p.PropertyType.IsClass || p.PropertyType.IsInterface) && !typeof(ISettingsObject).IsAssignableFrom(p.PropertyType) && p.PropertyType.Namespace?.StartsWith("System") != true))
                 .Where(p => !typeof(IFieldFormatter).IsAssignableFrom(p.PropertyType) && !typeof(IValidationRule).IsAssignableFrom(p.PropertyType) && p.PropertyType != typeof(IValidationRuleField));

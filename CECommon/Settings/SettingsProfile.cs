@@ -52,12 +52,9 @@ namespace CECommon.Settings
         protected XmlElement SaveProfileHeader(XmlDocument xml)
         {
             XmlElement element = xml.CreateElement(GetType().Name);
-            foreach (var (name, value) in new[] { ("Id", Id.ToString()), ("Name", Name), ("IsDefault", IsDefault.ToString()) })
-            {
-                XmlElement e = xml.CreateElement(name);
-                e.InnerText = value;
-                element.AppendChild(e);
-            }
+            SettingsLoader.SaveString(element, "Id", Id.ToString());
+            SettingsLoader.SaveString(element, "Name", Name);
+            SettingsLoader.SaveString(element, "IsDefault", IsDefault.ToString());
             return element;
         }
 
