@@ -5,8 +5,6 @@ namespace CECommon.Structures
     /// </summary>
     public class OcrChar
     {
-        public char Char { get; set; }
-
         public bool IsSuspicious { get; set; }
     }
 }
