@@ -113,7 +113,7 @@ namespace CEActValidation.Settings
             }
         }
 
-        public XmlElement SaveToXml(XmlDocument xml)
+        public override XmlElement SaveToXml(XmlDocument xml)
         {
             XmlElement element = SettingsXml.Save(this, xml, "ValidationSettings");
             element.AppendChild(SaveTemplate(xml, "BatchTemplate", BatchTemplate));
@@ -121,7 +121,7 @@ namespace CEActValidation.Settings
             return element;
         }
 
-        public ISettingsObject LoadFromXml(XmlNode xnMain, bool optional)
+        public override ISettingsObject LoadFromXml(XmlNode xnMain, bool optional)
         {
             SettingsXml.Load(this, xnMain);
             BatchTemplate = LoadTemplate(xnMain.SelectSingleNode("BatchTemplate"));

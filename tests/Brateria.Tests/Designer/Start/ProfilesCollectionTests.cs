@@ -1,4 +1,5 @@
 using System.Xml;
+using CEActValidation.Settings;
 using CECommon.Settings;
 using CEImport.Settings;
 using Xunit;
@@ -39,6 +40,17 @@ namespace Brateria.Tests.Designer.Start
             Assert.NotEqual(profiles[0].Id, newId);
             Assert.False(ProfilesCollection.LoadSettings(newId, profiles).IsDefault);
             Assert.True(profiles[0].IsDefault);
+        }
+
+        [Fact]
+        public void UnchangedCopyOfAValidationProfileIsNotChanged()
+        {
+            var profiles = new List<SettingsProfile> { new ValidationSettings { Id = Guid.NewGuid(), Name = "Invoices" } };
+            SettingsProfile copy = ProfilesCollection.LoadSettingsCopy(profiles[0].Id, profiles);
+
+            Assert.False(ProfilesCollection.CheckSettingsChanged(copy, profiles));
+            copy.Name = "Orders";
+            Assert.True(ProfilesCollection.CheckSettingsChanged(copy, profiles));
         }
 
         [Fact]
