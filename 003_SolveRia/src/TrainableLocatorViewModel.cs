@@ -1,5 +1,6 @@
 using CECommon.Interfaces;
 using System.Collections.Generic;
+using System.Data;
 using System.IO;
 using System.Linq;
 using Telerik.Windows.Data;
@@ -27,12 +28,23 @@ namespace SolveRia
         /// </summary>
         public List<List<IAlternative>> Results { get; } = new List<List<IAlternative>>();
 
+        /// <summary>
+        /// The grid's rows, in the order of Results: the document, then each field's value.
+        /// </summary>
+        public DataView DataList { get; private set; }
+
         protected override void ProcessTestFile()
         {
             base.ProcessTestFile();
             Results.Clear();
             Results.Add(Settings.Fields.Select(p => Settings.FieldResults(p.Id).FirstOrDefault()).Append(new CECommon.Structures.Alternative { Value = TestFileName }).ToList());
+            DataTable table = new DataTable();
+            table.Columns.Add("Document");
+            Settings.Fields.ForEach(p => table.Columns.Add(p.Name));
+            Results.ForEach(p => table.Rows.Add(p.SkipLast(1).Select(a => a?.Value).Prepend(Path.GetFileName(p.Last().Value)).ToArray()));
+            DataList = table.DefaultView;
             OnPropertyChanged("Results");
+            OnPropertyChanged("DataList");
         }
     }
 }
