@@ -77,7 +77,8 @@ namespace CEImport
 
         /// <summary>
         /// Writes the service's row (host, index and kind; display name and log folder), adding it
-        /// when there is none. Only a service of a licensed server is written.
+        /// when there is none, with the schema's polling interval of 300 seconds. Only a service of
+        /// a licensed server is written.
         /// </summary>
         public void SynchronizeService(DataBaseSettings dbSettings, Services service, LicensedServer licensedServer)
         {
@@ -88,7 +89,7 @@ namespace CEImport
                 var row = context.Services.SingleOrDefault(p => p.HostName.ToLower() == service.HostName.ToLower() && p.ServiceIndex == service.ServiceIndex && p.ServiceType == service.ServiceType);
                 if (row == null)
                 {
-                    row = new Services(service.ServiceType) { HostName = service.HostName, ServiceIndex = service.ServiceIndex };
+                    row = new Services(service.ServiceType) { HostName = service.HostName, ServiceIndex = service.ServiceIndex, PollingInterval = 300 };
                     context.Services.Add(row);
                 }
                 row.DisplayName = service.DisplayName;

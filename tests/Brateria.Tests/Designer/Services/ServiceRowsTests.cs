@@ -36,6 +36,27 @@ namespace Brateria.Tests.Designer.Services
         }
 
         [Fact]
+        public void NewServiceRowWaitsTheDefaultPollingIntervalAndAnExistingRowKeepsItsOwn()
+        {
+            TestDatabase.Open(clear: true).Dispose();
+            var server = new LicensedServer { Name = "SRV1" };
+            var service = new CECommon.Structures.Services(ServiceTypes.CEImportService) { HostName = "SRV1", ServiceIndex = 1 };
+            var other = new CECommon.Structures.Services(ServiceTypes.CEImportService) { HostName = "SRV1", ServiceIndex = 2 };
+            new ReportDataHandler().SynchronizeService(Database, service, server);
+            new ReportDataHandler().SynchronizeService(Database, other, server);
+            using (var context = TestDatabase.Open())
+            {
+                context.Services.Single(p => p.Id == other.Id).PollingInterval = 60;
+                context.SaveChanges();
+            }
+
+            new ReportDataHandler().SynchronizeService(Database, other, server);
+
+            List<CECommon.Structures.Services> rows = new ReportDataHandler().GetAllServices(Database).OrderBy(p => p.ServiceIndex).ToList();
+            Assert.Equal(new[] { 300, 60 }, rows.Select(p => p.PollingInterval));
+        }
+
+        [Fact]
         public void ServiceOfAnUnlicensedServerIsNotSynchronised()
         {
             TestDatabase.Open(clear: true).Dispose();
