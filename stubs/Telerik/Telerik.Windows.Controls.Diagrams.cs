@@ -33,8 +33,8 @@ namespace Telerik.Windows.Controls
 
         public RadDiagram()
         {
-            // Shapes stand where their Position puts them.
-            ItemsPanel = new ItemsPanelTemplate(new FrameworkElementFactory(typeof(Canvas)));
+            // Shapes stand where their Position puts them, on a canvas the scroll viewer scrolls over.
+            ItemsPanel = new ItemsPanelTemplate(new FrameworkElementFactory(typeof(ItemsCanvas)));
         }
 
         /// <summary>
@@ -95,14 +95,33 @@ namespace Telerik.Windows.Controls
         }
 
         /// <summary>
-        /// Zoom and scrolling are the real diagram's own; the stand-in keeps the view as it is.
+        /// The scroll viewer of its ListBox template, inside the template's border.
+        /// </summary>
+        private ScrollViewer ScrollHost =>
+            (VisualTreeHelper.GetChildrenCount(this) > 0 ? VisualTreeHelper.GetChild(this, 0) as Decorator : null)?.Child as ScrollViewer;
+
+        /// <summary>
+        /// Scrolls the shapes' top left (less the padding) into view; the stand-in does not zoom.
         /// </summary>
         public void AutoFit(Thickness padding, bool useAnimation)
         {
+            Rect bounds = CalculateEnclosingBounds(true, false);
+            if (!bounds.IsEmpty)
+            {
+                ScrollHost?.ScrollToHorizontalOffset(bounds.Left - padding.Left);
+                ScrollHost?.ScrollToVerticalOffset(bounds.Top - padding.Top);
+            }
         }
 
+        /// <summary>
+        /// Moves the view by the offsets: positive ones show what lies left and up, as the wheel
+        /// turned up (a positive delta) does.
+        /// </summary>
         public void Scroll(double horizontalOffset, double verticalOffset)
         {
+            ScrollViewer viewer = ScrollHost;
+            viewer?.ScrollToHorizontalOffset(viewer.HorizontalOffset - horizontalOffset);
+            viewer?.ScrollToVerticalOffset(viewer.VerticalOffset - verticalOffset);
         }
 
         private void OnGraphSourceChanged(IGraphSource oldSource)
@@ -242,13 +261,33 @@ namespace Telerik.Windows.Controls
             else
                 base.OnKeyDown(e);
         }
+
+        /// <summary>
+        /// A canvas as large as its children reach (the largest Left + width and Top + height), so
+        /// the diagram's scroll viewer scrolls over them.
+        /// </summary>
+        private class ItemsCanvas : Canvas
+        {
+            protected override Size MeasureOverride(Size constraint)
+            {
+                base.MeasureOverride(constraint);
+                var size = new Size();
+                foreach (UIElement child in InternalChildren)
+                {
+                    double left = GetLeft(child), top = GetTop(child);
+                    size.Width = Math.Max(size.Width, (double.IsNaN(left) ? 0 : left) + child.DesiredSize.Width);
+                    size.Height = Math.Max(size.Height, (double.IsNaN(top) ? 0 : top) + child.DesiredSize.Height);
+                }
+                return size;
+            }
+        }
     }
 
     public class RadDiagramShape : ListBoxItem, IShape
     {
         public static readonly DependencyProperty PositionProperty =
             DependencyProperty.Register(nameof(Position), typeof(Point), typeof(RadDiagramShape),
-                new PropertyMetadata((d, e) =>
+                new FrameworkPropertyMetadata(new Point(), FrameworkPropertyMetadataOptions.AffectsParentMeasure, (d, e) =>
                 {
                     Canvas.SetLeft((UIElement)d, ((Point)e.NewValue).X);
                     Canvas.SetTop((UIElement)d, ((Point)e.NewValue).Y);
