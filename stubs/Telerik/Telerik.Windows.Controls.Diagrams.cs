@@ -186,7 +186,7 @@ namespace Telerik.Windows.Controls
 
         /// <summary>
         /// A double click opens the shape (ShapeDoubleClicked); a drag moves it; a drag with Shift
-        /// held draws a connection from it to the shape where the mouse is let go, as the real
+        /// held draws a connection from it to another shape where the mouse is let go, as the real
         /// diagram draws one from a shape's connector.
         /// </summary>
         protected override void OnPreviewMouseLeftButtonDown(MouseButtonEventArgs e)
@@ -219,7 +219,7 @@ namespace Telerik.Windows.Controls
         {
             base.OnPreviewMouseLeftButtonUp(e);
             var target = ContainerFromElement((DependencyObject)e.OriginalSource) as RadDiagramShape;
-            if (connecting && pressedShape != null && target != null && GraphSource is IObservableGraphSource graph)
+            if (connecting && pressedShape != null && target != null && target != pressedShape && GraphSource is IObservableGraphSource graph)
             {
                 ILink link = graph.CreateLink(pressedShape.Content, target.Content);
                 var connection = new RadDiagramConnection { Content = link, Source = pressedShape, Target = target };
