@@ -56,7 +56,7 @@ namespace SolveRia
         /// For grid copy and paste
         /// </summary>
         private LocatorZoneItemViewModel CopyItem;
-        private Visibility createGridVisibility;
+        private Visibility createGridVisibility = Visibility.Collapsed;
         public Visibility CreateGridVisibility
         {
             get { return createGridVisibility; }
