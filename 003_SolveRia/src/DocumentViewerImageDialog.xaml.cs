@@ -245,7 +245,8 @@ namespace SolveRia
 
         private void Rectangle_MouseDown(object sender, MouseButtonEventArgs e)
         {
-            //Did nothing
+            // The zone pressed is the one Delete Zone removes.
+            (this.DataContext as DocumentViewerImageDialogViewModel).SelectedZone = (SelectionZone)((FrameworkElement)sender).DataContext;
         }
 
     }
