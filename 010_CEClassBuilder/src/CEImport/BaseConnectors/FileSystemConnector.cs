@@ -25,7 +25,8 @@ namespace CEImport.BaseConnectors
         /// The files whose name matches FileNamePattern and that were last written between
         /// MaxDateReceived and MaxDateReceivedTo, oldest first, at most MaxImportsPerPolling
         /// (all when 0). A file already imported, or with an .imp or .err file beside it when the
-        /// account prevents those, is passed by. Each file is reported as an ImportInfo.
+        /// account prevents those, is passed by. Each file is reported as an ImportInfo, with the
+        /// rules it matched when includeRuleMatching.
         /// </summary>
         public override void Import(BaseAccountSettings account, bool includeRuleMatching, string workingFolder, List<ImportedObject> importedObjects)
         {
@@ -58,6 +59,8 @@ namespace CEImport.BaseConnectors
                     DateReceived = file.LastWriteTime
                 };
                 info.Children.Add(new WorkflowDocument(file.Name, file.FullName));
+                if (includeRuleMatching)
+                    account.Rulesflow.MatchRules(info, Progress, Ct);
                 importedObjects.Add(new ImportedObject { Id = file.FullName });
                 Progress?.Report(info);
                 count++;
