@@ -16,11 +16,14 @@ namespace CEImport.BaseConnectors
         protected BaseConnector(Importer importer, bool isTest, IProgress<object> progress, CancellationToken ct)
         {
             Importer = importer;
+            IsTest = isTest;
             Progress = progress;
             Ct = ct;
         }
 
         protected Importer Importer { get; }
+
+        protected bool IsTest { get; }
 
         protected IProgress<object> Progress { get; }
 

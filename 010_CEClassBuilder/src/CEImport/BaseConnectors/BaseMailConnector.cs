@@ -47,11 +47,17 @@ namespace CEImport.BaseConnectors
         /// not among the imported ones are taken, oldest first, at most MaxImportsPerPolling (all
         /// when 0): each is written to a folder of its own in the working folder, as Mail.eml with
         /// its attachments of the account's AttachmentType beside it.
+        /// The user is reported first, and each mail with the rules it matched when
+        /// includeRuleMatching. A test writes the mails into a folder of its own there, which it
+        /// removes at its end.
         /// </summary>
         public void Import(BaseAccountSettings account, int userIndex, bool includeRuleMatching, string workingFolder, List<ImportedObject> importedObjects)
         {
             MailAccountUser user = account.MailAccountUsers[userIndex];
             Progress?.Report("Mailbox: " + user.UserName + " on " + account.HostName);
+            Progress?.Report(user);
+            if (IsTest)
+                workingFolder = Path.Combine(workingFolder, Guid.NewGuid().ToString("N"));
             Connect(account, user);
             try
             {
@@ -101,6 +107,8 @@ namespace CEImport.BaseConnectors
                             part.Content.DecodeTo(file);
                         info.Children.Add(new WorkflowDocument(name, stored, type));
                     }
+                    if (includeRuleMatching)
+                        account.Rulesflow.MatchRules(info, Progress, Ct);
                     importedObjects.Add(new ImportedObject { Id = mail.Id });
                     Progress?.Report(info);
                 }
@@ -109,6 +117,8 @@ namespace CEImport.BaseConnectors
             finally
             {
                 Disconnect();
+                if (IsTest && Directory.Exists(workingFolder))
+                    Directory.Delete(workingFolder, true);
             }
         }
 
