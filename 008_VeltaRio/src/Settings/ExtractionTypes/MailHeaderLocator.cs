@@ -68,6 +68,12 @@ namespace VeltaRio.Settings.ExtractionTypes
                 OcrLine mail = lines.FirstOrDefault(p => Regex.IsMatch(p.Text, IgnoreAddressNoDot ? @"\S+@\S+\.\S+" : @"\S+@\S+"));
                 result.MailAddress = mail == null ? null : Line(mail, Regex.Match(mail.Text, @"\S+@\S+").Value);
                 List<OcrLine> names = lines.Where(p => p != mail && !(IgnoreNameAllCaps && p.Text == p.Text.ToUpperInvariant())).Take(MergeNameParts ? 1 : 5).ToList();
+                // Blocks only: the header block is one part, not split into names; merged middle
+                // parts: the names between the first and the last are one part.
+                if (ShowBlocksOnly && lines.Any())
+                    names = new List<OcrLine> { Merge(lines) };
+                else if (MergeMidParts && names.Count > 2)
+                    names = new List<OcrLine> { names[0], Merge(names.GetRange(1, names.Count - 2)), names[^1] };
                 result.NameParts = names.Select(p => Line(p, p.Text)).ToList();
                 if (!PartialAddressOnly || result.MailAddress != null)
                     Results.Add(result);
@@ -88,6 +94,14 @@ namespace VeltaRio.Settings.ExtractionTypes
         {
             IAlternative found = locator?.Execute(null, new List<WorkflowDocument> { doc }, processId, progress, ct)?.FirstOrDefault();
             return found?.Line?.Top ?? defaultTop;
+        }
+
+        /// <summary>
+        /// One line over the given lines: their words, their texts joined by spaces.
+        /// </summary>
+        private static OcrLine Merge(List<OcrLine> lines)
+        {
+            return new OcrLine { PageIndex = lines[0].PageIndex, Words = lines.SelectMany(p => p.Words).ToList(), Text = string.Join(" ", lines.Select(p => p.Text)) };
         }
 
         private static IAlternative Line(OcrLine line, string value)
