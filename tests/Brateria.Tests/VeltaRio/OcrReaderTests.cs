@@ -38,6 +38,17 @@ namespace Brateria.Tests.VeltaRio
         }
 
         [Fact]
+        public void AnchorPositionTickedInTheDesignerRaisesItsConfidence()
+        {
+            var anchor = new SolveRia.LocatorAnchorViewModel(new LocatorAnchor { SearchPattern = "Amount due", Weight = 30, AnchorDistanceX = 30 });
+            anchor.AnchorPositionsList.Single(p => p.Text == nameof(AnchorPositions.East)).IsSelected = true;
+
+            List<IAlternative> found = reader.SearchRegex(invoice, Patterns(@"\d{4}"), new Region(), new List<LocatorAnchor> { anchor.Anchor }, null, null, false, 0);
+
+            Assert.Equal(new[] { ("4711", 0), ("9999", 0), ("5050", 30) }, found.Select(p => (p.Value, p.Confidence)));
+        }
+
+        [Fact]
         public void RecordsAndFunctionFilesAreLookedUpInTheText()
         {
             File.WriteAllText(Path.Combine(folder, "customers.csv"), "Name;City\nAcme;Berlin\nBeta;Paris\nGamma;Berlin\n");
