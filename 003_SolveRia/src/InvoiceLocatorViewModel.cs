@@ -69,6 +69,7 @@ namespace SolveRia
             {
                 this.InvoiceLocator.InvoiceLocatorType = value;
                 OnPropertyChanged(nameof(InvoiceLocatorType));
+                OnPropertyChanged(nameof(AdvancedModeVisibility));
             }
         }
 
