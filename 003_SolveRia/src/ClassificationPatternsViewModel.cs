@@ -55,7 +55,16 @@ namespace SolveRia
 
         }
 
-        public ClassificationPatternTreeViewModel SelectedPattern { get; set; }
+        private ClassificationPatternTreeViewModel selectedPattern;
+        public ClassificationPatternTreeViewModel SelectedPattern
+        {
+            get => selectedPattern;
+            set
+            {
+                selectedPattern = value;
+                OnPropertyChanged(nameof(SelectedPattern));
+            }
+        }
 
         public ClassificationPatternsViewModel(System.Collections.Generic.List<ClassificationPattern> patterns, ClassificationViewModel parent)
         {

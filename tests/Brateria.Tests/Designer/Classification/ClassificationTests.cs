@@ -1,6 +1,7 @@
 using CEActClassification.Settings;
 using CECommon.Structures;
 using CEImport.Settings;
+using SolveRia;
 using VeltaRio;
 using VeltaRio.Settings;
 using VeltaRio.Settings.ExtractionTypes;
@@ -51,6 +52,23 @@ namespace Brateria.Tests.Designer.Classification
 
             Assert.Equal("Letter", Assert.Single(loaded.Classify(scan, 0, 2, null, CancellationToken.None)).Name);
             Assert.Equal("Invoice", Assert.Single(loaded.Classify(inv, 1, 2, null, CancellationToken.None)).Name);
+        }
+
+        [Fact]
+        public void NewPatternSetToFileNameTypeClassifiesByFileName()
+        {
+            DocumentType invoice = new DocumentType("Invoice");
+            ClassificationSettings settings = new ClassificationSettings { Name = "mail", DocumentTypes = { invoice } };
+            ClassificationPatternsViewModel patterns = new ClassificationPatternsViewModel(settings.Patterns, null);
+            patterns.AddPattern();
+            ClassificationPatternTreeViewModel pattern = patterns.PatternTreeViewItems[0];
+            pattern.PatternType = ClassificationTypes.FileName;
+            ((ClassificationTypeFileNameViewModel)pattern.PatternTypeVm).Pattern = "^inv";
+            pattern.AddPattern();
+            ((ClassificationTypeResultViewModel)((ClassificationPatternTreeViewModel)pattern.Children[0]).PatternTypeVm).SelectedDocumentType = new(invoice.Id, "Invoice");
+
+            Assert.Equal("Invoice", Assert.Single(settings.Classify(new WorkflowDocument("invoice7.pdf", "invoice7.pdf"), 0, 2, null, CancellationToken.None)).Name);
+            Assert.Empty(settings.Classify(new WorkflowDocument("scan1.pdf", "scan1.pdf"), 1, 2, null, CancellationToken.None));
         }
     }
 }
