@@ -70,5 +70,23 @@ namespace Brateria.Tests.Designer.Classification
             Assert.Equal("Invoice", Assert.Single(settings.Classify(new WorkflowDocument("invoice7.pdf", "invoice7.pdf"), 0, 2, null, CancellationToken.None)).Name);
             Assert.Empty(settings.Classify(new WorkflowDocument("scan1.pdf", "scan1.pdf"), 1, 2, null, CancellationToken.None));
         }
+
+        [Fact]
+        public void FieldMovedUpKeepsItsPlaceAfterSaveAndOpen()
+        {
+            DocumentType invoice = new DocumentType("Invoice");
+            foreach (string name in new[] { "Number", "Total" })
+                invoice.DocumentTypeFields.Add(new DocumentTypeField(new ExtractionField(), new CEActValidation.Settings.ValidationField()) { Name = name });
+            ProfilesCollection.ClassificationSettingsProfiles = new() { new ClassificationSettings { Name = "mail", DocumentTypes = { invoice } } };
+            ClassificationFieldsViewModel fields = new ClassificationFieldsViewModel(invoice, null);
+            fields.SelectedField = fields.Fields[1];
+            fields.MoveUpFieldCommand.Execute(null);
+
+            string file = Path.Combine(Directory.CreateTempSubdirectory("classification").FullName, "config.xml");
+            new CEBaseSettings().SaveToXml(file);
+            new CEBaseSettings().LoadFromXml(file, true, false);
+            ClassificationSettings loaded = (ClassificationSettings)ProfilesCollection.ClassificationSettingsProfiles[0];
+            Assert.Equal(new[] { "Total", "Number" }, loaded.DocumentTypes[0].DocumentTypeFields.Select(p => p.Name));
+        }
     }
 }
