@@ -240,7 +240,7 @@ namespace SolveRia
             set { }
         }
 
-        private System.Windows.Visibility showTextVisibility;
+        private System.Windows.Visibility showTextVisibility = System.Windows.Visibility.Collapsed;
         public System.Windows.Visibility ShowTextVisibility
         {
             get { return showTextVisibility; }

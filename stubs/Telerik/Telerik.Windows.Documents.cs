@@ -1,14 +1,18 @@
 // Stand-in for Telerik UI for WPF, the document processing parts the project names: the fixed
 // document and its pages (Telerik.Windows.Documents.Fixed.Model), the editor that draws images on a
 // page (...Fixed.Model.Editing), the PDF format provider, which writes the pages with PDFsharp
-// (...Fixed.FormatProviders.Pdf), and the HTML data provider of the rich text box
-// (Telerik.Windows.Documents.FormatProviders.Html).
+// (...Fixed.FormatProviders.Pdf), and the HTML data provider that fills a rich text box with the
+// HTML's paragraphs as plain text (Telerik.Windows.Documents.FormatProviders.Html).
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.IO;
+using System.Net;
+using System.Text.RegularExpressions;
 using System.Windows;
+using System.Windows.Documents;
 using PdfSharp.Drawing;
 using PdfSharp.Pdf;
+using Telerik.Windows.Controls;
 using Telerik.Windows.Documents.Fixed.Model;
 
 namespace Telerik.Windows.Documents.Fixed.Model
@@ -88,5 +92,38 @@ namespace Telerik.Windows.Documents.FormatProviders.Html
 {
     public class HtmlDataProvider : FrameworkElement
     {
+        public static readonly DependencyProperty HtmlProperty =
+            DependencyProperty.Register(nameof(Html), typeof(string), typeof(HtmlDataProvider),
+                new PropertyMetadata((d, e) => ((HtmlDataProvider)d).Fill()));
+
+        public static readonly DependencyProperty RichTextBoxProperty =
+            DependencyProperty.Register(nameof(RichTextBox), typeof(RadRichTextBox), typeof(HtmlDataProvider),
+                new PropertyMetadata((d, e) => ((HtmlDataProvider)d).Fill()));
+
+        public string Html
+        {
+            get => (string)GetValue(HtmlProperty);
+            set => SetValue(HtmlProperty, value);
+        }
+
+        public RadRichTextBox RichTextBox
+        {
+            get => (RadRichTextBox)GetValue(RichTextBoxProperty);
+            set => SetValue(RichTextBoxProperty, value);
+        }
+
+        /// <summary>
+        /// Puts the text of each of the HTML's paragraphs, without markup and with its entities
+        /// decoded, into the rich text box's document as a paragraph of its own.
+        /// </summary>
+        private void Fill()
+        {
+            if (RichTextBox == null)
+                return;
+            var document = new FlowDocument();
+            foreach (Match paragraph in Regex.Matches(Html ?? string.Empty, @"<p\b[^>]*>(.*?)</p>", RegexOptions.Singleline | RegexOptions.IgnoreCase))
+                document.Blocks.Add(new Paragraph(new Run(WebUtility.HtmlDecode(Regex.Replace(paragraph.Groups[1].Value, "<[^>]*>", string.Empty)))));
+            RichTextBox.Document = document;
+        }
     }
 }
