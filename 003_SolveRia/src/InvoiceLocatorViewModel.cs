@@ -634,6 +634,17 @@ namespace SolveRia
 
         private void ClearDb()
         {
+            // The shipped sample database is copied over the locator's database again, so the
+            // training it holds is cleared.
+            string sample = Path.Combine(GetAssemblyDirectory(), "Training", "Training.mdb");
+            if (File.Exists(sample))
+            {
+                File.Copy(sample, Path.Combine(Global.LoadedProjectFolder, "Training", Locator.Id.ToString() + ".mdb"), true);
+            }
+            else
+            {
+                MessageHandler.SendPopupError(Resources.Message_TrainingDatabase_Title, Resources.Message_Error_TrainingDatabaseNotFound);
+            }
         }
 
         private void EditDb()
