@@ -44,6 +44,14 @@ namespace SolveRia
             Settings = settings;
             Parent = parent;
 
+            if (BaseAccount != null && BaseAccount != account)
+            {
+                ApiImportFieldsVm = new ApiImportFieldsViewModel(account, this);
+                OnPropertyChanged("ApiImportFieldsVm");
+                BaseAccount = account;
+                StufImportSettingsVm = null;
+            }
+
             BaseAccount = account;
 
             RefreshAccountType();
