@@ -1093,11 +1093,10 @@ namespace SolveRia
             if (folderPath.Split('/').Length > (lvl + 1))
             {
                 // Siblings are matched by FolderName, which has "§§§" turned back into "/". The
-                // raw segment still contains "§§§", so a name holding that marker never matches,
-                // and each call adds a new duplicate child.
-                if (Children.Any(p => (p as MailAccountFolderItemViewModel).FolderName.Equals(folderPath.Split('/')[lvl + 1])))
+                // raw segment is unescaped the same way before comparing.
+                if (Children.Any(p => (p as MailAccountFolderItemViewModel).FolderName.Equals(folderPath.Split('/')[lvl + 1].Replace("§§§", "/"))))
                 {
-                    (Children.First(p => (p as MailAccountFolderItemViewModel).FolderName.Equals(folderPath.Split('/')[lvl + 1])) as MailAccountFolderItemViewModel).UpdateChildren(folderPath);
+                    (Children.First(p => (p as MailAccountFolderItemViewModel).FolderName.Equals(folderPath.Split('/')[lvl + 1].Replace("§§§", "/"))) as MailAccountFolderItemViewModel).UpdateChildren(folderPath);
                 }
                 else
                 {

@@ -72,13 +72,13 @@ namespace SolveRia
             // "Inbox" root through UpdateChildren instead of adding a second root.
             foreach (var f in account.AllMailFolders.Where(p => !string.IsNullOrWhiteSpace(p)))
             {
-                if (!Folders.Any(p => p.FolderName.Equals(f.Split('/')[0], StringComparison.InvariantCultureIgnoreCase)))
+                if (!Folders.Any(p => p.FolderName.Equals(f.Split('/')[0].Replace("§§§", "/"), StringComparison.InvariantCultureIgnoreCase)))
                 {
                     Folders.Add(new MailAccountFolderItemViewModel(this, f, 0));
                 }
                 else
                 {
-                    Folders.First(p => p.FolderName.Equals(f.Split('/')[0], StringComparison.InvariantCultureIgnoreCase)).UpdateChildren(f);
+                    Folders.First(p => p.FolderName.Equals(f.Split('/')[0].Replace("§§§", "/"), StringComparison.InvariantCultureIgnoreCase)).UpdateChildren(f);
                 }
             }
 
@@ -97,13 +97,13 @@ namespace SolveRia
                     }
                     else
                     {
-                        if (!Folders.Any(p => p.FolderName.Equals(f.Split('/')[0], StringComparison.InvariantCultureIgnoreCase)))
+                        if (!Folders.Any(p => p.FolderName.Equals(f.Split('/')[0].Replace("§§§", "/"), StringComparison.InvariantCultureIgnoreCase)))
                         {
                             Folders.Add(new MailAccountFolderItemViewModel(this, f, 0));
                         }
                         else
                         {
-                            Folders.First(p => p.FolderName.Equals(f.Split('/')[0], StringComparison.InvariantCultureIgnoreCase)).UpdateChildren(f);
+                            Folders.First(p => p.FolderName.Equals(f.Split('/')[0].Replace("§§§", "/"), StringComparison.InvariantCultureIgnoreCase)).UpdateChildren(f);
                         }
                     }
                 }
@@ -113,13 +113,13 @@ namespace SolveRia
             // processed twice.
             foreach (var v in account.GetStoredMailFolders(account).Select(p => p.Key).Distinct())
             {
-                if (!Folders.Any(p => p.FolderName.Equals(v.Split('/')[0], StringComparison.InvariantCultureIgnoreCase)))
+                if (!Folders.Any(p => p.FolderName.Equals(v.Split('/')[0].Replace("§§§", "/"), StringComparison.InvariantCultureIgnoreCase)))
                 {
                     Folders.Add(new MailAccountFolderItemViewModel(this, v, 0));
                 }
                 else
                 {
-                    Folders.First(p => p.FolderName.Equals(v.Split('/')[0], StringComparison.InvariantCultureIgnoreCase)).UpdateChildren(v);
+                    Folders.First(p => p.FolderName.Equals(v.Split('/')[0].Replace("§§§", "/"), StringComparison.InvariantCultureIgnoreCase)).UpdateChildren(v);
                 }
             }
 
@@ -131,7 +131,7 @@ namespace SolveRia
                 var currentFolderSet = Folders.ToList();
                 for (var j = 0; j < folders.Length; j++)
                 {
-                    parentFolder = currentFolderSet.FirstOrDefault(p => p.FolderName.Equals(folders[j], StringComparison.InvariantCultureIgnoreCase));
+                    parentFolder = currentFolderSet.FirstOrDefault(p => p.FolderName.Equals(folders[j].Replace("§§§", "/"), StringComparison.InvariantCultureIgnoreCase));
                     currentFolderSet = parentFolder != null ? parentFolder.Children.Select(p => p as MailAccountFolderItemViewModel).ToList() : null;
                 }
                 if (parentFolder != null)
