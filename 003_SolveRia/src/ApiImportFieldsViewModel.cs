@@ -85,6 +85,7 @@ namespace SolveRia
                 {
                     selectedField = value;
                     OnPropertyChanged("SelectedField");
+                    OnPropertyChanged("SelectedFieldDefaultValue");
 
                     // Remove and move buttons are enabled only while a field is selected, so they
                     // are refreshed on every selection change.
@@ -191,7 +192,7 @@ namespace SolveRia
             var index = Fields.IndexOf(field);
 
             // Leaves the last item in place.
-            if (index < Fields.Count - 1)
+            if (index >= 0 && index < Fields.Count - 1)
             {
                 Fields.Move(index, index + 1);
             }

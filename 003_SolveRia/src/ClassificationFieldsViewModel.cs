@@ -236,7 +236,7 @@ namespace SolveRia
             // If button within list, use that input, else use selected item.
             ClassificationFieldViewModel field = p ?? this.SelectedField;
             int index = this.Fields.IndexOf(field);
-            if (index < this.Fields.Count - 1)
+            if (index >= 0 && index < this.Fields.Count - 1)
             {
                 this.Fields.Move(index, index + 1);
             } 

@@ -200,9 +200,8 @@ namespace SolveRia
         {
             var selectedItem = p ?? SelectedUser;
             int index = Users.IndexOf(selectedItem);
-            // Here -1 passes the bounds check, so Move would be called with index -1 when the item
-            // is not in the list.
-            if (index < Users.Count - 1)
+            // An item not in the list gives -1 and is skipped.
+            if (index >= 0 && index < Users.Count - 1)
             {
                 Users.Move(index, index + 1);
             }

@@ -712,9 +712,8 @@ namespace SolveRia
         {
             var f = p ?? SelectedDocumentField;
             var fIndex = DocumentFields.ToList().FindIndex(q => q.Name.Equals(f!.Name, StringComparison.InvariantCultureIgnoreCase));
-            // If the name is not found, fIndex is -1. It passes this check and Move is then called
-            // with -1 and 0.
-            if (fIndex < DocumentFields.Count - 1)
+            // If the name is not found, fIndex is -1 and nothing is moved.
+            if (fIndex >= 0 && fIndex < DocumentFields.Count - 1)
                 DocumentFields.Move(fIndex, fIndex + 1);
         }
 
