@@ -86,10 +86,15 @@ namespace SolveRia
             }
             set
             {
+                // A null value, such as a selection cleared while the list is rebuilt, keeps the
+                // stored column.
+                if (value == null)
+                {
+                    return;
+                }
                 // Choosing the placeholder, in any letter case, stores null, so "no unique column"
-                // is never saved as a column name. This relies on the list having been built,
-                // which the getter does.
-                if (!value.Equals(recordIdColumnList.First(), StringComparison.InvariantCultureIgnoreCase))
+                // is never saved as a column name.
+                if (!value.Equals(recordIdColumnList != null ? recordIdColumnList.First() : "<No unique column>", StringComparison.InvariantCultureIgnoreCase))
                 {
                     Settings.RecordIdColumn = value;
                 }
