@@ -148,13 +148,13 @@ namespace SolveRia
             var bh = new BrowseHandler();
 
             // The dialog starts in the current folder only when that path exists as a directory.
-            if (!string.IsNullOrWhiteSpace(ModelFileName) && Directory.Exists(ModelFileName))
+            if (!string.IsNullOrWhiteSpace(ModelTrainingFolder) && Directory.Exists(ModelTrainingFolder))
             {
-                bh.InitialDirectory = ModelFileName;
+                bh.InitialDirectory = ModelTrainingFolder;
             }
 
             if (bh.FolderBrowserDialog())
-                ModelFileName = bh.SelectedLocation;
+                ModelTrainingFolder = bh.SelectedLocation;
         }
 
         protected override void Dispose(bool disposing)
