@@ -52,7 +52,7 @@ namespace SolveRia
 				// nameHasChanged compares exactly. When the field has no name yet, the new name is
 				// always taken.
 				var uniqueName = string.IsNullOrWhiteSpace(DocumentTypeField.Name) ||
-					!DocumentTypeFields.Any(p => p.Name.Equals(value, StringComparison.OrdinalIgnoreCase));
+					!DocumentTypeFields.Any(p => string.Equals(p.Name, value, StringComparison.OrdinalIgnoreCase));
 
 				if ( nameHasChanged && uniqueName)
 				{
@@ -378,10 +378,12 @@ namespace SolveRia
 					if (value.Name.Equals("<None>"))
 					{
 						ValidationField.ValidationRule = null;
+						OnPropertyChanged(nameof(ValidationRuleFieldsList));
 						return;
 					}
 					ValidationField.ValidationRule = value;
 					OnPropertyChanged(nameof(SelectedValidationRule));
+					OnPropertyChanged(nameof(ValidationRuleFieldsList));
 				}
 			}
 		}
