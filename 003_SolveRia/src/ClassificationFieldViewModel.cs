@@ -338,7 +338,7 @@ namespace SolveRia
 			}
 			set
 			{
-				if (ValidationField.Formatter != value)
+				if (value != null && ValidationField.Formatter != value)
 				{
 					// The placeholder is recognised by its Name rather than by reference, because
 					// FieldFormattersList creates a new "<None>" instance on every read.

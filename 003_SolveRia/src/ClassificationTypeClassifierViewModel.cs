@@ -35,7 +35,7 @@ namespace SolveRia
             get => Settings.Formatter;
             set
             {
-                if (Settings.Formatter != value)
+                if (value != null && Settings.Formatter != value)
                 {
                     if (value.Name.Equals("<None>"))
                         Settings.Formatter = null;

@@ -31,7 +31,9 @@ namespace SolveRia
             get => Settings.Formatter;
             set
             {
-                if (Settings.Formatter != value)
+                // A null value, such as a selection reset by the binding, keeps the stored
+                // formatter.
+                if (value != null && Settings.Formatter != value)
                 {
                     // Choosing the "<None>" placeholder clears the formatter to null rather than
                     // storing the dummy object.

@@ -97,10 +97,9 @@ namespace SolveRia
       get => LocatorField.Formatter;
       set
       {
-        if (LocatorField.Formatter != value)
+        if (value != null && LocatorField.Formatter != value)
         {
-          // The "<None>" entry clears the formatter and returns without PropertyChanged. The value
-          // must not be null, because Name is read.
+          // The "<None>" entry clears the formatter and returns without PropertyChanged.
           if (value.Name.Equals("<None>"))
           {
             LocatorField.Formatter = null;

@@ -143,7 +143,7 @@ namespace SolveRia
             }
             set
             {
-                if (Field.Formatter != value)
+                if (value != null && Field.Formatter != value)
                 {
                     // "<None>" is found by name, not by reference, because FieldFormattersList
                     // makes a new sentinel on every read. It is stored as null, so no formatter is
