@@ -175,7 +175,7 @@ namespace SolveRia
                             }
                         }
                     }
-                    else if(!mailFoldersList.Contains(Settings.MailFolderTargetPath))
+                    else if(Settings.MailFolderTargetPath != null && !mailFoldersList.Contains(Settings.MailFolderTargetPath))
                     {
                         mailFoldersList.Add(Settings.MailFolderTargetPath);
                     }

@@ -430,12 +430,12 @@ namespace SolveRia
                         foreach (var container in Workflow.Activities.Where(p => p.ActivitySettings is CompletionSettings))
                         {
                             var settings = container.ActivitySettings as CompletionSettings;
-                            if (settings.FinalizeLogicMail == FinalizeLogic.MailFolder && !mailFoldersList.Contains(settings.MailFolderTargetPath))
+                            if (settings.FinalizeLogicMail == FinalizeLogic.MailFolder && settings.MailFolderTargetPath != null && !mailFoldersList.Contains(settings.MailFolderTargetPath))
                             {
                                 mailFoldersList.Add(settings.MailFolderTargetPath);
                             }
                         }
-                        if (!mailFoldersList.Contains(Workflow.MailFolderProcessingPath))
+                        if (Workflow.MailFolderProcessingPath != null && !mailFoldersList.Contains(Workflow.MailFolderProcessingPath))
                         {
                             mailFoldersList.Add(Workflow.MailFolderProcessingPath);
                         }
