@@ -233,8 +233,8 @@ namespace SolveRia
                 ScriptNameIndex = scriptList.FindIndex(p => p.Equals(vm.ScriptName));
             }
 
-            // This loop also runs when the dialog is cancelled; the names are then normally the
-            // same, so nothing is replaced.
+            // Rule profiles are rewired only when the rename was confirmed.
+            if (d.DialogResult == true)
             foreach (var r in CEImport.Settings.ProfilesCollection.RuleProfiles)
             {
                 (r as RuleSettings).Pattern.ReplaceScript(originName, vm.ScriptName);

@@ -233,12 +233,12 @@ public class PatternTypeScriptViewModel : PatternTypeSimpleViewModel
 			// the same index.
 			ScriptNameIndex = -1;
 			ScriptNameIndex = l.FindIndex(p => p.Equals(vm.ScriptName));
-		}
 
-		// change the name of script also in all rule(s) patterns
-		foreach (RuleSettings r in ProfilesCollection.RuleProfiles)
-		{
-			r.Pattern.ReplaceScript(oldName, vm.ScriptName);
+			// change the name of script also in all rule(s) patterns
+			foreach (RuleSettings r in ProfilesCollection.RuleProfiles)
+			{
+				r.Pattern.ReplaceScript(oldName, vm.ScriptName);
+			}
 		}
 	}
 
