@@ -635,10 +635,14 @@ namespace SolveRia
             OnPropertyChanged(nameof(SelectedFileFormats));
             OnPropertyChanged(nameof(SupportedFileFormatsList));
             // After removal the selection moves to the first remaining format. If none remain, the
-            // stale selection is kept.
+            // selection is cleared.
             if (SelectedFileFormats.Count > 0)
             {
                 SelectedFileFormatAdded = SelectedFileFormats[0];
+            }
+            else
+            {
+                SelectedFileFormatAdded = null;
             }
         }
 
