@@ -36,7 +36,7 @@ namespace SolveRia
             // selected database column (compared case-insensitively).
             foreach (IDatabaseLocatorField field in DatabaseLocator.Fields)
             {
-                if (!DatabaseLocator.Database.SelectedColumns.Any(p => p.Equals(field.Name.Replace("\"", ""), StringComparison.InvariantCultureIgnoreCase)))
+                if (DatabaseLocator.Database != null && !DatabaseLocator.Database.SelectedColumns.Any(p => p.Equals(field.Name.Replace("\"", ""), StringComparison.InvariantCultureIgnoreCase)))
                 {
                     sb.AppendLine(String.Format(Properties.Resources.DatabaseLocator_DatabaseFieldMissing, field.Name));
                 }
@@ -68,7 +68,7 @@ namespace SolveRia
                 List<IDatabaseLocatorField> fields = new List<IDatabaseLocatorField>();
                 foreach (string col in DatabaseLocator.Database.SelectedColumns)
                 {
-                    IDatabaseLocatorField field = DatabaseLocator.Fields.FirstOrDefault(p => p.Name.Equals(col, StringComparison.InvariantCultureIgnoreCase));
+                    IDatabaseLocatorField field = DatabaseLocator.Fields.FirstOrDefault(p => p.Name.Replace("\"", "").Equals(col, StringComparison.InvariantCultureIgnoreCase));
                     if (field != null)
                     {
                         fields.Add(field);

@@ -40,9 +40,7 @@ namespace SolveRia
             // database columns, ignoring case, so a field "Amount" matches a column Amount.
             foreach (IValidationRuleField field in this.Settings.Fields)
             {
-                // Settings.Database is dereferenced here without a null check, so this loop relies
-                // on a database being set whenever Fields is non-empty.
-                if (!this.Settings.Database.SelectedColumns.Any(p => p.Equals(field.Name.Replace("\"", ""), StringComparison.InvariantCultureIgnoreCase)))
+                if (this.Settings.Database != null && !this.Settings.Database.SelectedColumns.Any(p => p.Equals(field.Name.Replace("\"", ""), StringComparison.InvariantCultureIgnoreCase)))
                 {
                     sb.AppendLine($"Field '{field.Name}' has no corresponding field in the database");
                 }
