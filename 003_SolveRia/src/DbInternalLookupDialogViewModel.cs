@@ -52,12 +52,18 @@ namespace SolveRia
             {
                 if (CanRunQuery)
                 {
-                    using (SqlDataAdapter da = new SqlDataAdapter(SQLSelectStatement, new SqlConnection(ConnectionString)))
+                    using (SqlConnection conn = new SqlConnection(ConnectionString))
                     {
-                        using (System.Data.DataTable dt = new System.Data.DataTable(""))
+                        conn.Open();
+                        using (SqlTransaction tx = conn.BeginTransaction())
+                        using (SqlDataAdapter da = new SqlDataAdapter(new SqlCommand(SQLSelectStatement, conn, tx)))
                         {
-                            da.Fill(dt);
-                            r.ItemsSource = dt.DefaultView;
+                            using (System.Data.DataTable dt = new System.Data.DataTable(""))
+                            {
+                                da.Fill(dt);
+                                tx.Rollback();
+                                r.ItemsSource = dt.DefaultView;
+                            }
                         }
                     }
                     
