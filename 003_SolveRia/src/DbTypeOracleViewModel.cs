@@ -186,11 +186,12 @@ namespace SolveRia
                 TablesList.Clear();
 
                 IsBusy = true;
+                // The test works on a copy of the builder, so its timeout is not written into the
+                // saved settings.
+                var testBuilder = new OracleConnectionStringBuilder(builder.ConnectionString);
+                testBuilder.ConnectionTimeout = 15;
                 Task.Run(() => {
-                    // The builder itself is changed here, so the next write of
-                    // builder.ConnectionString into the settings also carries this timeout.
-                    builder.ConnectionTimeout = 15 * 1000;
-                    using (OracleConnection conn = new OracleConnection(builder.ConnectionString))
+                    using (OracleConnection conn = new OracleConnection(testBuilder.ConnectionString))
                     {
                         try
                         {
@@ -263,7 +264,7 @@ namespace SolveRia
                                 });
                             }
                         }
-                        catch (OracleException se)
+                        catch (Exception se)
                         {
                             Application.Current.Dispatcher.Invoke(() =>
                             {

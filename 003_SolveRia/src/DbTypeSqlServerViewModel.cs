@@ -265,7 +265,7 @@ namespace SolveRia
                                 });
                             }
                         }
-                        catch (SqlException se)
+                        catch (Exception se)
                         {
                             Application.Current.Dispatcher.Invoke(() =>
                             {
