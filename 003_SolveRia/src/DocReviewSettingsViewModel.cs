@@ -127,7 +127,7 @@ namespace SolveRia
                     {
                         foreach (DocumentType docType in s.DocumentTypesAll)
                         {
-                            if (!alldocs.Any(p => p.Name.Equals(docType.FullDescription, StringComparison.OrdinalIgnoreCase)))
+                            if (!alldocs.Any(p => p.FullDescription.Equals(docType.FullDescription, StringComparison.OrdinalIgnoreCase)))
                             {
                                 alldocs.Add(docType);
                             }
