@@ -48,10 +48,13 @@ namespace SolveRia
 
         private void RegionViewModel_RegionChanged(IAlternative alternative, object notUsed)
         {
-            // Only the first visible zone is updated; this throws if no zone is visible on the
-            // current page.
-            VisibleZones.FirstOrDefault().CurrentAlternative.Line = alternative.Line;
-            VisibleZones.FirstOrDefault().RefreshZone();
+            // Only the first visible zone is updated; nothing is updated if no zone is visible on
+            // the current page.
+            var zone = VisibleZones.FirstOrDefault();
+            if (zone == null)
+                return;
+            zone.CurrentAlternative.Line = alternative.Line;
+            zone.RefreshZone();
         }
 
         private string header;
@@ -327,6 +330,11 @@ namespace SolveRia
         {
             ShowImageVisibility = System.Windows.Visibility.Visible;
             ShowTextVisibility = System.Windows.Visibility.Collapsed;
+            // The page bitmap may have been skipped while the image view was hidden, so the
+            // current page is loaded again.
+            var current = pageIndex;
+            pageIndex = -1;
+            PageIndex = current;
         }
 
         private void ShowText()
