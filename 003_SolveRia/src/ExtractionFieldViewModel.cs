@@ -171,6 +171,7 @@ namespace SolveRia
                 {
                     this.isInherited = value;
                     OnPropertyChanged("IsInherited");
+                    OnPropertyChanged("IsReadOnly");
                 }
             }
         }
@@ -209,8 +210,8 @@ namespace SolveRia
         public bool IsReadOnly
         {
             // Read-only is derived from IsInherited, not from CanInherit, even though CanInherit
-            // is what raises the IsReadOnly notification.
-            get { return !this.IsInherited; }
+            // also raises the IsReadOnly notification.
+            get { return this.IsInherited; }
         }
 
         #endregion IExtractionFieldViewModel
