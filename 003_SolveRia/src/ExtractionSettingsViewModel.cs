@@ -404,9 +404,8 @@ namespace SolveRia
         {
             var field = p != null ? p : SelectedField;
             int index = Fields.IndexOf(field);
-            // If the field is not in the list, IndexOf gives -1 and Move would be called with that
-            // index.
-            if (index < Fields.Count - 1)
+            // If the field is not in the list, IndexOf gives -1 and nothing is moved.
+            if (index >= 0 && index < Fields.Count - 1)
                 Fields.Move(index, index + 1);
         }
 
