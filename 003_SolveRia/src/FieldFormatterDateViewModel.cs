@@ -317,7 +317,7 @@ namespace SolveRia
                 }
                 else
                 {
-                    SelectedAvailableIndex = 0;
+                    SelectedAvailableIndex = -1;
                 }
 
                 AddAssignedCommand.InvalidateCanExecute();
