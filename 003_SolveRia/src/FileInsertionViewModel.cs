@@ -158,11 +158,11 @@ namespace SolveRia
                 List<string> classList = ScriptNamesList.ToList();
                 ScriptNameIndex = -1;
                 ScriptNameIndex = classList.FindIndex(p => p.Equals(vm.ScriptName));
-            }
 
-            foreach (var profile in ProfilesCollection.RuleProfiles)
-            {
-                ((RuleSettings)profile).Pattern.ReplaceScript(key, vm.ScriptName);
+                foreach (var profile in ProfilesCollection.RuleProfiles)
+                {
+                    ((RuleSettings)profile).Pattern.ReplaceScript(key, vm.ScriptName);
+                }
             }
         }
         private void RemoveScript()
@@ -206,7 +206,7 @@ namespace SolveRia
                 {
                     cnt += profile.DownloadTypeObject.HasScriptCnt(Settings.ScriptClass);
                 }
-                if (cnt > 1)
+                if (cnt > 0)
                     return false;
                 return true;
             }
@@ -234,7 +234,7 @@ namespace SolveRia
             {
                 if(!(Settings.DocumentTypeName?.Equals("--", StringComparison.InvariantCultureIgnoreCase) ?? false))
                     return Settings.DocumentTypeName;
-                return "<All>";
+                return AllTypesString;
             }
             set
             {
@@ -393,7 +393,6 @@ namespace SolveRia
             List<string> items = Settings.Files;
             items.RemoveAll(p => p == null);
             Files = null;
-            items.Remove(newFile);
             Files = items;
         }
     }
@@ -505,8 +504,8 @@ namespace SolveRia
         }
         internal void RefreshView()
         {
-            if(downloadTypeVm is ClassificationTypeScriptViewModel)
-                (downloadTypeVm as ClassificationTypeScriptViewModel).RefreshView();
+            if(downloadTypeVm is DownloadTypeScriptViewModel)
+                (downloadTypeVm as DownloadTypeScriptViewModel).RefreshView();
         }
 
         public FileInsertionTypes Type
