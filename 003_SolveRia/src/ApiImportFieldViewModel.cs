@@ -92,7 +92,7 @@ namespace SolveRia
             get => Field.ValidationRule;
             set
             {
-                if (Field.ValidationRule != value)
+                if (value != null && Field.ValidationRule != value)
                 {
                     // The "<None>" entry from ValidationRulesList clears the rule.
                     if (value.Name.Equals("<None>"))

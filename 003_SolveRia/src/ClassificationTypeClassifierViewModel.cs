@@ -72,7 +72,7 @@ namespace SolveRia
             get => Settings.ValidationRule;
             set
             {
-                if (Settings.ValidationRule != value)
+                if (value != null && Settings.ValidationRule != value)
                 {
                     if (value.Name.Equals("<None>"))
                         Settings.ValidationRule = null;

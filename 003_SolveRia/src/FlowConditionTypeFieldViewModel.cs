@@ -32,7 +32,9 @@ namespace SolveRia
       get => Settings.Formatter;
       set
       {
-        if (Settings.Formatter != value)
+        // A null from the binding (the rebuilt list lacks the stored formatter) keeps the stored
+        // formatter.
+        if (value != null && Settings.Formatter != value)
         {
           // Matched by name, since the placeholder is a new instance on every list read and never
           // equals a stored formatter.
@@ -65,7 +67,7 @@ namespace SolveRia
       {
         // Same placeholder rule as the formatter; clearing the rule also skips the change
         // notification.
-        if (Settings.ValidationRule != value)
+        if (value != null && Settings.ValidationRule != value)
         {
           if (value.Name.Equals("<None>"))
           {

@@ -128,7 +128,7 @@ namespace SolveRia
       get => LocatorField.ValidationRule;
       set
       {
-        if (LocatorField.ValidationRule != value)
+        if (value != null && LocatorField.ValidationRule != value)
         {
           if (value.Name.Equals("<None>"))
           {

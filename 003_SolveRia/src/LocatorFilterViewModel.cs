@@ -111,7 +111,7 @@ namespace SolveRia
             get { return Locator.Formatter as FieldFormatterBase; }
             set
             {
-                if (Locator.Formatter != value)
+                if (value != null && Locator.Formatter != value)
                 {
                     // The "<None>" placeholder from FieldFormattersList maps to a null formatter;
                     // no change notification is raised in that case.
@@ -150,7 +150,7 @@ namespace SolveRia
             get { return Locator.ValidationRule as ValidationRuleBase; }
             set
             {
-                if (Locator.ValidationRule != value)
+                if (value != null && Locator.ValidationRule != value)
                 {
                     // Choosing "<None>" clears the rule, just as for the formatter.
                     if (value.Name.Equals("<None>", StringComparison.InvariantCultureIgnoreCase))

@@ -190,7 +190,7 @@ namespace SolveRia
             }
             set
             {
-                if (Field.ValidationRule != value)
+                if (value != null && Field.ValidationRule != value)
                 {
                     // Same "<None>" rule as the formatter. The sentinel maps to a null rule on the
                     // field.
@@ -215,7 +215,7 @@ namespace SolveRia
             }
             set
             {
-                if (Field.ValidationRule2 != value)
+                if (value != null && Field.ValidationRule2 != value)
                 {
                     // Second rule slot. It follows the same "<None>" to null mapping as the first
                     // slot, independently of it.
