@@ -77,6 +77,11 @@ namespace SolveRia
 
                 return this.Rules[1].Style;//mismatch
             }
+            if (string.IsNullOrWhiteSpace(result.Value))
+            {
+                return string.IsNullOrWhiteSpace(expected) ? this.Rules[2].Style : this.Rules[1].Style;
+            }
+
             // Commas become dots before an invariant parse, so "12,50" and "12.5" both give 12.5
             // and count as a match.
             var resultAmount = decimal.Parse(result.Value.Replace(",", "."), System.Globalization.CultureInfo.InvariantCulture);
