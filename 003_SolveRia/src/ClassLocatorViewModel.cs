@@ -172,7 +172,7 @@ namespace SolveRia
 
         protected override void ProcessTestFile()
         {
-            var cts = new CancellationTokenSource();
+            cts = new CancellationTokenSource();
             try
             {
                 var progress = new CECommon.Structures.ConsoleProgress<CECommon.Structures.ProgressMessage>(data =>

@@ -204,7 +204,7 @@ namespace SolveRia
 
         protected override void ProcessTestFile()
         {
-            var cts = new CancellationTokenSource();
+            cts = new CancellationTokenSource();
 
             try
             {

@@ -325,9 +325,9 @@ namespace SolveRia
             {
                 if (InvoiceLocator.LocatorCountry != value)
                 {
-                    // Only the exact name "<None>" is stored as null. Any other choice is kept as
-                    // the locator.
-                    if (value.Name.Equals("<None>"))
+                    // The placeholder names begin with "<" and are stored as null. Any other
+                    // choice is kept as the locator.
+                    if (value.Name.StartsWith("<"))
                     {
                         InvoiceLocator.LocatorCountry = null;
                     }
@@ -685,7 +685,7 @@ namespace SolveRia
         /// </summary>
         protected override void ProcessTestFile()
         {
-            CancellationTokenSource cts = new CancellationTokenSource();
+            cts = new CancellationTokenSource();
             try
             {
                 IProgress<ProgressMessage> progress = new ConsoleProgress<ProgressMessage>(data => SendMessage(data));

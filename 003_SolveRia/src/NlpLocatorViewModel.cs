@@ -164,7 +164,7 @@ namespace SolveRia
 		/// </summary>
 		protected override async void ProcessTestFile()
 		{
-            using (CancellationTokenSource cts = new CancellationTokenSource())
+            using (cts = new CancellationTokenSource())
             {
                 try
                 {
