@@ -84,10 +84,10 @@ namespace SolveRia
                         progress.Report(new ProgressMessage("KC before initialize"));
                         StaticExporters.InitializeKcExporter(progress, this.cts.Token);
                         progress.Report(new ProgressMessage("KC after intialize"));
-                        // Both login branches sit inside this check. When no authentication
-                        // profiles are stored, no login is attempted and the exporter is only
+                        // Both login branches sit inside this check. When the profile collection
+                        // is missing, no login is attempted and the exporter is only
                         // initialized and then disposed.
-                        if ((CEImport.Settings.ProfilesCollection.KcAuthenticationProfiles != null) && (CEImport.Settings.ProfilesCollection.KcAuthenticationProfiles.Count > 0))
+                        if (CEImport.Settings.ProfilesCollection.KcAuthenticationProfiles != null)
                         {
                             progress.Report(new ProgressMessage("KC check auth profile"));
                             if (CEImport.Settings.ProfilesCollection.KcAuthenticationProfiles.Any(p => (p as AuthenticationSettings).AuthenticationType == AuthenticationTypes.KCPasswordBased))
@@ -278,7 +278,7 @@ namespace SolveRia
                     // The saved object, not the cached one, stays at index 0 so the selection
                     // keeps its field links. It borrows the fields of the cached class. When the
                     // class is gone from the system, bcLoaded is null, AvailableFields becomes
-                    // null, and the field cleanup below throws into the catch block.
+                    // null, and the field cleanup below is skipped.
                     BatchClasses.Add(Settings.BatchClass as CEContentType);
                     (Settings.BatchClass as CEContentType).AvailableFields = bcLoaded?.AvailableFields;
                     // The cached match is left out so the saved class is not listed twice.
@@ -362,7 +362,7 @@ namespace SolveRia
                 FolderClasses.ResumeNotifications();
 
                 #region Remove/Clean Fields
-                if (Settings.BatchClass != null)
+                if (Settings.BatchClass != null && (Settings.BatchClass as CEContentType).AvailableFields != null)
                 {
                     // Links whose name is not among the available fields, compared without regard
                     // to case, are offered for removal one at a time. ToList takes a snapshot
@@ -377,7 +377,7 @@ namespace SolveRia
                     batchFieldMappingsVM.FieldCollectionKV = (Settings.BatchClass as CEContentType).AvailableFields;
                 }
 
-                if (Settings.DocumentClass != null && !string.IsNullOrEmpty(Settings.DocumentClass.Name))
+                if (Settings.DocumentClass != null && !string.IsNullOrEmpty(Settings.DocumentClass.Name) && (Settings.DocumentClass as CEContentType).AvailableFields != null)
                 {
                     foreach (var f in Settings.DocumentClass.FieldLinks.Where(p => !(Settings.DocumentClass as CEContentType).AvailableFields.Any(q => q.Equals(p.Name, StringComparison.InvariantCultureIgnoreCase))).ToList())
                     {
@@ -389,7 +389,7 @@ namespace SolveRia
                     documentFieldMappingsVM.FieldCollectionKV = (Settings.DocumentClass as CEContentType).AvailableFields;
                 }
 
-                if (Settings.FolderClass != null && !string.IsNullOrEmpty(Settings.FolderClass.Name))
+                if (Settings.FolderClass != null && !string.IsNullOrEmpty(Settings.FolderClass.Name) && (Settings.FolderClass as CEContentType).AvailableFields != null)
                 {
                     foreach (var f in Settings.FolderClass.FieldLinks.Where(p => !(Settings.FolderClass as CEContentType).AvailableFields.Any(q => q.Equals(p.Name, StringComparison.InvariantCultureIgnoreCase))).ToList())
                     {
@@ -488,11 +488,12 @@ namespace SolveRia
             get
             {
                 // Without a loaded cache, the getter adds the saved class to the list so the bound
-                // selector can show it offline. Every read adds it again, and it adds null when
+                // selector can show it offline. It is added only once, and not at all when
                 // there is no saved class.
                 if (StaticExporters.ExporterKC == null || StaticExporters.ExporterKC.BatchClassesCached == null)
                 {
-                    BatchClasses.Add(Settings.BatchClass as CEContentType);
+                    if (Settings.BatchClass != null && !BatchClasses.Contains(Settings.BatchClass as CEContentType))
+                        BatchClasses.Add(Settings.BatchClass as CEContentType);
                 }
                 return Settings.BatchClass as CEContentType;
             }
@@ -581,13 +582,14 @@ namespace SolveRia
             get
             {
                 // When no document class is saved, the first listed class is shown. The setter
-                // treats choosing index 0 as "none".
+                // stores whichever class is chosen.
                 if (Settings.DocumentClass != null && !string.IsNullOrEmpty(Settings.DocumentClass.Name))
                 {
                     if (StaticExporters.ExporterKC == null || StaticExporters.ExporterKC.BatchClassesCached == null)
                     {
                         (Settings.DocumentClass as CEContentType).Parent = Settings.BatchClass;
-                        DocumentClasses.Add(Settings.DocumentClass as CEContentType);
+                        if (!DocumentClasses.Contains(Settings.DocumentClass as CEContentType))
+                            DocumentClasses.Add(Settings.DocumentClass as CEContentType);
                     }
                     return Settings.DocumentClass as CEContentType;
                 }
@@ -602,9 +604,8 @@ namespace SolveRia
             }
             set
             {
-                // Index 0 stands for "no selection". Choosing it, or null, clears the setting.
-                // This throws when the list is empty and value is not null.
-                if (value == null || value.Name.Equals(DocumentClasses[0].Name))
+                // Null clears the setting.
+                if (value == null)
                 {
                     Settings.DocumentClass = null;
                 }
@@ -650,7 +651,8 @@ namespace SolveRia
                     if (StaticExporters.ExporterKC == null || StaticExporters.ExporterKC.BatchClassesCached == null)
                     {
                         (Settings.FolderClass as CEContentType).Parent = Settings.BatchClass;
-                        FolderClasses.Add(Settings.FolderClass as CEContentType);
+                        if (!FolderClasses.Contains(Settings.FolderClass as CEContentType))
+                            FolderClasses.Add(Settings.FolderClass as CEContentType);
                     }
                     return Settings.FolderClass as CEContentType;
                 }
@@ -665,9 +667,8 @@ namespace SolveRia
             }
             set
             {
-                // Same index-0 rule as DocumentClass: the first folder class means none is saved.
-                // The list must not be empty.
-                if (value == null || value.Name.Equals(FolderClasses[0].Name))
+                // As in DocumentClass, only null clears the saved folder class.
+                if (value == null)
                 {
                     Settings.FolderClass = null;
                 }
@@ -701,7 +702,8 @@ namespace SolveRia
                     if (StaticExporters.ExporterKC == null || StaticExporters.ExporterKC.BatchClassesCached == null)
                     {
                         (Settings.FormType as CEContentType).Parent = Settings.DocumentClass;
-                        FormTypes.Add(Settings.FormType as CEContentType);
+                        if (!FormTypes.Contains(Settings.FormType as CEContentType))
+                            FormTypes.Add(Settings.FormType as CEContentType);
                     }
                     return Settings.FormType as CEContentType;
                 }
@@ -716,9 +718,9 @@ namespace SolveRia
             }
             set
             {
-                // Index 0 means no form type is saved. DocumentClass is raised again because its
-                // getter can depend on the current lists.
-                if (value == null || value.Name.Equals(FormTypes[0].Name))
+                // As in DocumentClass, only null clears the saved form type. DocumentClass is
+                // raised again because its getter can depend on the current lists.
+                if (value == null)
                 {
                     Settings.FormType = null;
                 }
