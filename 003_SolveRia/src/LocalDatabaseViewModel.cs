@@ -114,6 +114,10 @@ public class LocalDatabaseViewModel : BaseDatabaseViewModel, IScriptViewModel
                             SelectedColumns.Add(listItem);
                         }
                     }
+                    else
+                    {
+                        return;
+                    }
                 }
                 else
                 {
