@@ -106,8 +106,8 @@ public class LocalDatabaseFieldViewModel : TreeViewItemViewModel
             MatchCollection matches = Regex.Matches(value, @"\[[^\[]*\]");
             // Accepted only when there are as many "|" and as many matches as "[". For "[a|b]
             // [c|d]" all three counts are 2; an unclosed "[" or a missing "|" gives a mismatch,
-            // and the stored list is kept.
-            if (value.Count(f => f == '[') != bracketsCount || (value.Count(f => f == '|') != bracketsCount || matches.Count != bracketsCount))
+            // and the stored list is kept. Every match must hold a "|".
+            if (matches.Cast<Match>().Any(m => !m.Value.Contains("|")) || (value.Count(f => f == '|') != bracketsCount || matches.Count != bracketsCount))
             {
                 MessageHandler.SendPopupError(Properties.Resources.Message_Error_InvalidSubstitution_Title,Properties.Resources.Message_Error_InvalidSubstitution);
                 return;

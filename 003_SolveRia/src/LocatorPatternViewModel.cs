@@ -160,7 +160,7 @@ namespace SolveRia
                 // it has two '[' but one group.
                 var bracketsCounter = value.Count(f => f == '[');
                 var expressionCounter = Regex.Matches(value, @"\[[^\[]*\]");
-                if (value.Count(f => f == '[') != bracketsCounter || value.Count(f => f == '|') != bracketsCounter || expressionCounter.Count != bracketsCounter)
+                if (expressionCounter.Cast<Match>().Any(m => !m.Value.Contains("|")) || value.Count(f => f == '|') != bracketsCounter || expressionCounter.Count != bracketsCounter)
                 {
                     MessageHandler.SendPopupError.Invoke(Resources.Message_Error_InvalidSubstitution_Title, Resources.Message_Error_InvalidSubstitution);
                     return;
