@@ -41,7 +41,7 @@ namespace SolveRia
             // a new one is created just when none exists.
             var viewModel = DataContext as NlpLocatorViewModel;
             var result = (sender as Telerik.Windows.Controls.RadGridView).SelectedItem as DataRowView;
-            var index = (sender as Telerik.Windows.Controls.RadGridView).Items.IndexOf(result);
+            var index = result != null ? result.Row.Table.Rows.IndexOf(result.Row) : -1;
 
             if (result != null)
             {

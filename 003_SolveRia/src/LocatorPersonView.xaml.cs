@@ -34,9 +34,9 @@ namespace SolveRia
         {
             var viewModel = DataContext as PersonLocatorViewModel;
             var result = (sender as Telerik.Windows.Controls.RadGridView).SelectedItem as DataRowView;
-            // The row position in the grid's items is used as the index into Results, so both must
+            // The row position in the underlying table is used as the index into Results, so both must
             // stay in the same order.
-            var index = (sender as Telerik.Windows.Controls.RadGridView).Items.IndexOf(result);
+            var index = result != null ? result.Row.Table.Rows.IndexOf(result.Row) : -1;
 
             if (result != null)
             {

@@ -74,9 +74,9 @@ namespace SolveRia
             var vm = this.DataContext as TrainableLocatorViewModel;
             var rgv = (sender as RadGridView);
             var dr = rgv.SelectedItem as DataRowView;
-            // The grid position is used as the index into vm.Results, so rows and results must
-            // stay in the same order; sorting the grid would break this pairing.
-            var index = rgv.Items.IndexOf(dr);
+            // The row position in the underlying table is used as the index into vm.Results, so
+            // rows and results must stay in the same order.
+            var index = dr is not null ? dr.Row.Table.Rows.IndexOf(dr.Row) : -1;
             if (dr is not null)
             {
                 // find open document viewer
