@@ -40,10 +40,12 @@ namespace SolveRia
         private void LocatorTableView_DataContextChanged(object sender, DependencyPropertyChangedEventArgs e)
         {
             var vm = this.DataContext as TableLocatorViewModel;
+            this.radGridViewResults.Columns.Clear();
+            if (vm is null) return;
             int i = 0;
             // Column i binds to Values[i], so the header order must match the order of the values
-            // in each result row. Columns are appended, not cleared, so a second data context
-            // change adds a second set of columns.
+            // in each result row. Columns are cleared first, so each data context change builds
+            // a single set of columns.
             foreach (GridHeader gridHeader in vm.GridHeaders)
             {
                 GridViewDataColumn col = new GridViewDataColumn();
