@@ -61,11 +61,13 @@ public class LocatorZoneFieldsViewModel : ObservableObjectWithContext
                 items = [];
                 items.CollectionChanged += Fields_CollectionChanged;
             }
-            // Every read clears the list, and that clear arrives as a Reset, which the handler
-            // ignores, so Locator.Fields is left as it was.
+            // Every read refills the list with the text fields of Locator.Fields, which the template
+            // dialog edits directly; that refill arrives as a Reset, which the handler ignores, so
+            // Locator.Fields is left as it was. Without a template dialog there is no parent.
             items.SuspendNotifications();
             items.Clear();
-
+            foreach (ZoneLocatorTextField field in Locator.Fields.OfType<ZoneLocatorTextField>())
+                items.Add(new LocatorZoneTextFieldViewModel(0, 0, field, Locator.Fields, Locator.TemplateFileName, null));
             items.ResumeNotifications();
             return items;
         }
@@ -99,6 +101,7 @@ public class LocatorZoneFieldsViewModel : ObservableObjectWithContext
         {
             settings.Name = "<New Field " + (fieldNr++).ToString() + ">";
         }
+        Items.Add(new LocatorZoneTextFieldViewModel(0, 0, settings, Locator.Fields, Locator.TemplateFileName, null));
     }
 
     protected internal void CopyItem()
@@ -114,6 +117,7 @@ public class LocatorZoneFieldsViewModel : ObservableObjectWithContext
                 settings.Name = oldName + " - Copy" + (fieldNr++).ToString();
             }
             settings.Id = Guid.NewGuid();
+            Items.Add(new LocatorZoneTextFieldViewModel(0, 0, settings, Locator.Fields, Locator.TemplateFileName, null));
         }
     }
 
