@@ -85,7 +85,7 @@ namespace SolveRia
                     // The handler is attached before the first AddRange so that the initial fill
                     // is also written back into FieldIds.
                     assignedFieldsList.CollectionChanged += AssignedList_CollectionChanged;
-                    assignedFieldsList.AddRange(fieldsList.Where(p => Field.FieldIds.Contains(p.Id)));
+                    assignedFieldsList.AddRange(fieldsList.Where(p => Field.FieldIds.Contains(p.Id)).OrderBy(p => Field.FieldIds.IndexOf(p.Id)));
                 }
                 return assignedFieldsList;
             }
