@@ -242,9 +242,10 @@ namespace SolveRia
                     item.Settings.Region.LocX = value;
                     if (item.Settings.Region.Width > 100 - value)
                     {
-                        // This goes through the RegionWidth setter, so the new width is applied to
-                        // the whole selection, each zone bounded by its own LocX.
-                        item.RegionWidth = 100 - value;
+                        // Only this zone's width is shrunk; the other selected zones keep theirs.
+                        item.Settings.Region.Width = 100 - value;
+                        item.OnPropertyChanged("RegionWidth");
+                        item.OnPropertyChanged("Width");
                     }
                     item.OnPropertyChanged("RegionLocX");
                     item.OnPropertyChanged("X");
@@ -261,7 +262,10 @@ namespace SolveRia
                     item.Settings.Region.LocY = value;
                     if (item.Settings.Region.Height > 100 - value)
                     {
-                        item.RegionHeight = 100 - value;
+                        // Only this zone's height is shrunk; the other selected zones keep theirs.
+                        item.Settings.Region.Height = 100 - value;
+                        item.OnPropertyChanged("RegionHeight");
+                        item.OnPropertyChanged("Height");
                     }
                     item.OnPropertyChanged("RegionLocY");
                     item.OnPropertyChanged("Y");
