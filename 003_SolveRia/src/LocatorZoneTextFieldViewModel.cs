@@ -29,16 +29,16 @@ namespace SolveRia
             get => Field.DefaultValue;
             set
             {
-                // Runs once per selected text field, but always writes this field. After the first
-                // write the values match, so further passes change nothing. With no text field
-                // selected, nothing is stored.
-                foreach (var item in parent.SelectedItems.Where(p => p is LocatorZoneTextFieldViewModel))
+                // Writes the value to every selected text field. With no text field
+                // selected, nothing is stored. Outside the template dialog (no parent), only this
+                // field is written.
+                foreach (var item in parent?.SelectedItems.Where(p => p is LocatorZoneTextFieldViewModel) ?? [this])
                 {
                     var dropdownItem = (LocatorZoneTextFieldViewModel)item;
-                    if (Field.DefaultValue == null || !Field.DefaultValue.Equals(value))
+                    if (dropdownItem.Field.DefaultValue == null || !dropdownItem.Field.DefaultValue.Equals(value))
                     {
-                        Field.DefaultValue = value;
-                        OnPropertyChanged("DefaultValue");
+                        dropdownItem.Field.DefaultValue = value;
+                        dropdownItem.OnPropertyChanged("DefaultValue");
                     }
                 }
             }
