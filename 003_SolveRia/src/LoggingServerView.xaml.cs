@@ -55,7 +55,11 @@ namespace SolveRia
         private void UserControl_Unloaded(object sender, RoutedEventArgs e)
         {
             // Unsubscribing and disabling the list stops lines from being pushed to a view that is
-            // no longer shown. This assumes Loaded has set vm beforehand.
+            // no longer shown. Nothing is done when Loaded has not set vm beforehand.
+            if (vm is null)
+            {
+                return;
+            }
             vm.UnsubscribeEvents();
             vm.EnableLogList = false;
             vm = null;
@@ -63,7 +67,7 @@ namespace SolveRia
 
         private void UserControl_Loaded(object sender, RoutedEventArgs e)
         {
-            if (DataContext is not null)
+            if (DataContext is LoggingServerViewModel)
             {
                 vm = (DataContext as LoggingServerViewModel);
                 // The view subscribes on every load, and the matching unsubscribe is done on
