@@ -351,11 +351,9 @@ namespace SolveRia
             {
                 if (Clipboard.ContainsData(typeof(ClassificationPattern).ToString() + Assembly.GetExecutingAssembly().GetName().Version?.ToString()))
                 {
-                    Clipboard.GetData(typeof(ClassificationPattern).ToString() + Assembly.GetExecutingAssembly().GetName().Version?.ToString());
-
-                    // This checks a clone of this node's own pattern, not the clipboard content;
-                    // CanDropPattern only looks at this node's MatchLogic anyway.
-                    var cp = CECommon.ObjectCopier.Clone(Pattern);
+                    // The drop check runs on a clone of the clipboard pattern, so the check cannot
+                    // change the clipboard data.
+                    var cp = CECommon.ObjectCopier.Clone(Clipboard.GetData(typeof(ClassificationPattern).ToString() + Assembly.GetExecutingAssembly().GetName().Version?.ToString()) as ClassificationPattern);
 
                     return (CanDropPattern(cp) == null);
                 }

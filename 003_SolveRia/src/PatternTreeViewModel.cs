@@ -85,10 +85,10 @@ namespace SolveRia
                 // only data of the same TPattern from the same build counts as pasteable.
                 if (Clipboard.ContainsData(typeof(TPattern).ToString() + Assembly.GetExecutingAssembly().GetName().Version.ToString()))
                 {
-                    Clipboard.GetData(typeof(TPattern).ToString() + Assembly.GetExecutingAssembly().GetName().Version.ToString());
-                    // The drop check runs on a clone of this node's pattern, so the check cannot
-                    // change the live pattern.
-                    BasePattern pattern = ObjectCopier.Clone<BasePattern>(Pattern);
+                    BasePattern clipboardPattern = Clipboard.GetData(typeof(TPattern).ToString() + Assembly.GetExecutingAssembly().GetName().Version.ToString()) as BasePattern;
+                    // The drop check runs on a clone of the clipboard pattern, so the check cannot
+                    // change the clipboard data.
+                    BasePattern pattern = ObjectCopier.Clone<BasePattern>(clipboardPattern);
 
                     // CanDropPattern returning null means no objection, and only then is paste
                     // allowed.
