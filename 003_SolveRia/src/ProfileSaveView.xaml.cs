@@ -7,4 +7,8 @@ namespace SolveRia;
 /// </summary>
 public partial class ProfileSaveView : UserControl
 {
+    public ProfileSaveView()
+    {
+        InitializeComponent();
+    }
 }
