@@ -288,6 +288,12 @@ namespace SolveRia
                 case CEActRecognition.Settings.OmrSettings omr when settingsProfiles[0] is CEActImageCleanup.Settings.CleanupAdvancedSettings:
                     omr.ImageCleanupAdvancedSettingsId = guid;
                     break;
+                case CEActRecognition.Settings.BarcodeZoneSettings barcodeZoneSettings when settingsProfiles[0] is CEActImageCleanup.Settings.CleanupAdvancedSettings:
+                    barcodeZoneSettings.ImageCleanupAdvancedSettingsId = guid;
+                    break;
+                case CEActRecognition.Settings.OcrZoneSettings ocrZoneSettings when settingsProfiles[0] is CEActImageCleanup.Settings.CleanupAdvancedSettings:
+                    ocrZoneSettings.ImageCleanupAdvancedSettingsId = guid;
+                    break;
                 case CEActImageCleanup.Settings.Filters.BlankPageRemoval removeBlank when settingsProfiles[0] is CEActImageCleanup.Settings.CleanupAdvancedSettings:
                     removeBlank.ImageCleanupAdvancedSettingsId = guid;
                     break;
