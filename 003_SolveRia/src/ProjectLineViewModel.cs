@@ -178,6 +178,10 @@ namespace SolveRia
             {
                 viewModel = new ProjectBaseViewModel(item);
             }
+            else
+            {
+                return;
+            }
 
             SettingsDialogViewModel vm = new SettingsDialogViewModel((ISettingsObjectViewModel)viewModel, this, item.GetType().ToString(), Items) { ScrollBarVisibility = scrollbarVisibility };
             // At most one dialog per dialog name; an open one is activated instead.
