@@ -86,7 +86,7 @@ namespace SolveRia
 			// The drop is refused by default; only the end of this method allows it, so each early
 			// return leaves it refused.
 			data.DropAction = DropAction.None;
-			visual.IsDropPossible = false;
+			if (visual != null) visual.IsDropPossible = false;
 
 			if ((draggedNode == null) || (visual == null))
 			{

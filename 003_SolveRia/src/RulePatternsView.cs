@@ -107,7 +107,7 @@ namespace SolveRia
             treeViewDragDropData.DropAction = DropAction.None;
             // Set before the null checks so a rejected pass never keeps a stale "possible" state
             // from an earlier position.
-            visual.IsDropPossible = false;
+            if (visual != null) visual.IsDropPossible = false;
             
             // Now determine if we can drop
             if (viewModel == null || visual == null)

@@ -72,7 +72,7 @@ namespace SolveRia
             // Starts refused, so every early return below leaves the drop disallowed; only the
             // path that reaches the end turns it into a move.
             data.DropAction = DropAction.None; // Disallow drop
-            treeViewDragVisual.IsDropPossible = false;
+            if (treeViewDragVisual != null) treeViewDragVisual.IsDropPossible = false;
 
             if (data.DropTargetItem.Item == designBaseItem ||
                 designBaseItem == null ||
