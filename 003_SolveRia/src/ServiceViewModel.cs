@@ -650,19 +650,19 @@ namespace SolveRia
                     // Waits at most 5000 ms. The result is judged by the exit code, not by whether
                     // the wait finished.
                     process.WaitForExit(5000);
+                    // ExitCode throws if the process is still running, so a timeout is reported
+                    // through the catch below.
+                    if (process.ExitCode != 0)
+                    {
+                        UpdateWindow("Error: " + stdOutput.ToString());
+                        errorMsg = stdOutput.ToString();
+                    }
                 }
                 catch (Exception ex)
                 {
                     UpdateWindow("Error: " + ex.Message);
                     errorMsg = ex.Message;
 
-                }
-                // ExitCode throws if the process never started or is still running, so a start
-                // failure or a timeout ends up as an exception from this method.
-                if (process.ExitCode != 0)
-                {
-                    UpdateWindow("Error: " + stdOutput.ToString());
-                    errorMsg = stdOutput.ToString();
                 }
             }
             DeleteFile(filename);
@@ -809,8 +809,11 @@ namespace SolveRia
             IsEventLogUpdating = true;
             service.ServiceNames = serviceNames;
             service.RefreshEventLogs();
-            EventLogInfos.Clear();
-            EventLogInfos.AddRange(service.EventLogInfos);
+            System.Windows.Application.Current.Dispatcher.Invoke(new Action(() =>
+            {
+                EventLogInfos.Clear();
+                EventLogInfos.AddRange(service.EventLogInfos);
+            }));
             IsEventLogUpdating = false;
         }
 
