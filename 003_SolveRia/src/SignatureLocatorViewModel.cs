@@ -50,15 +50,15 @@ namespace SolveRia
             get { return Settings.TimeToLive; }
             set
             {
-                // Zero is replaced by 1800000, but the following check then compares against zero
-                // and stores zero anyway, so both notifications fire.
+                // Zero is replaced by 1800000; any other value is stored when it differs from the
+                // current one.
                 if ( value == 0 )
                 {
                     Settings.TimeToLive = 1800000;
                     OnPropertyChanged( "TimeToLive" );
                 }
 
-                if ( Settings.TimeToLive != value )
+                else if ( Settings.TimeToLive != value )
                 {
                     Settings.TimeToLive = value;
                     OnPropertyChanged( "TimeToLive" );
