@@ -237,7 +237,8 @@ namespace SolveRia
                     DefaultValueHandling = DefaultValueHandling.Ignore,
                     ContractResolver = new WritablePropertiesOnlyResolver(),
                     TypeNameHandling = TypeNameHandling.Auto,
-                    ObjectCreationHandling = ObjectCreationHandling.Replace
+                    ObjectCreationHandling = ObjectCreationHandling.Replace,
+                    SerializationBinder = new LogTypesBinder()
                 };
                 ActiveLog = serializer.Deserialize<StructureLog>(reader);
             }
@@ -248,6 +249,37 @@ namespace SolveRia
                 Steps.Add(p.ActivityName);
             });
                    
+        }
+
+        private sealed class LogTypesBinder : ISerializationBinder
+        {
+            private readonly DefaultSerializationBinder inner = new DefaultSerializationBinder();
+
+            public Type BindToType(string assemblyName, string typeName)
+            {
+                Type type = inner.BindToType(assemblyName, typeName);
+                if (!IsAllowed(type))
+                    throw new JsonSerializationException($"Type '{typeName}' is not permitted in a structure log.");
+                return type;
+            }
+
+            public void BindToName(Type serializedType, out string assemblyName, out string typeName)
+            {
+                inner.BindToName(serializedType, out assemblyName, out typeName);
+            }
+
+            private static bool IsAllowed(Type type)
+            {
+                if (type.IsArray)
+                    return IsAllowed(type.GetElementType());
+                if (type.IsGenericType && !type.IsGenericTypeDefinition)
+                    return IsAllowed(type.GetGenericTypeDefinition()) && type.GetGenericArguments().All(IsAllowed);
+                if (type.IsPrimitive || type.IsEnum || type == typeof(string) || type == typeof(decimal) || type == typeof(DateTime) || type == typeof(Guid) || type == typeof(Nullable<>))
+                    return true;
+                string ns = type.Namespace ?? String.Empty;
+                return ns == "System.Collections.Generic" || ns == "System.Collections.ObjectModel"
+                    || ns.StartsWith("CE") || ns.StartsWith("VeltaRio");
+            }
         }
 
         private void StepUp()
