@@ -25,7 +25,7 @@ namespace SolveRia
         #region Constructors
         /// <summary>
         /// Builds the table locator screen; grid columns are added from the view model's headers
-        /// each time the data context changes.
+        /// each time the data context or its headers change.
         /// </summary>
         public LocatorTableView()
         {
@@ -38,6 +38,20 @@ namespace SolveRia
         #region EventHandling
 
         private void LocatorTableView_DataContextChanged(object sender, DependencyPropertyChangedEventArgs e)
+        {
+            // The columns are built again when the view model announces new headers, e.g. after
+            // a test run with fields added or removed.
+            if (e.OldValue is TableLocatorViewModel oldVm) oldVm.PropertyChanged -= this.Vm_PropertyChanged;
+            if (e.NewValue is TableLocatorViewModel newVm) newVm.PropertyChanged += this.Vm_PropertyChanged;
+            this.BuildColumns();
+        }
+
+        private void Vm_PropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
+        {
+            if (e.PropertyName == "GridHeaders") this.BuildColumns();
+        }
+
+        private void BuildColumns()
         {
             var vm = this.DataContext as TableLocatorViewModel;
             this.radGridViewResults.Columns.Clear();

@@ -35,8 +35,8 @@ namespace SolveRia
         public TableLocatorViewModel( BaseLocator locator ) : base( locator )
         {
             GridHeaders = new List<GridHeader>();
-            // One grid column per field existing at construction; fields added later get no header
-            // here.
+            // One grid column per field existing at construction; each test run builds the headers
+            // again from the current fields.
             foreach ( ITableLocatorField field in ( Locator as TableLocator ).TableLocatorFields )
             {
                 GridHeaders.Add( new GridHeader( field.Name, "Value" ) );
@@ -226,9 +226,9 @@ namespace SolveRia
             if ( SelectedField != null )
             {
                 MessageHandler.SendMessage.Invoke( "Field removed: " + SelectedField.Name );
-                // SelectedField may be an instance from an earlier rebuild of Fields, in which
-                // case Remove finds nothing and the locator keeps the field.
-                fields.Remove( SelectedField );
+                // SelectedField may be an instance from an earlier rebuild of Fields, so the
+                // current instance wrapping the same locator field is removed.
+                fields.Remove( fields.FirstOrDefault( p => p.TableLocatorField == SelectedField.TableLocatorField ) );
             }
             OnPropertyChanged( "Fields" );
         }
@@ -289,6 +289,13 @@ namespace SolveRia
 
                 OcrResultHandler.StoreOcrResults( doc );
 
+                GridHeaders.Clear();
+                foreach ( ITableLocatorField field in TableLocator.TableLocatorFields )
+                {
+                    GridHeaders.Add( new GridHeader( field.Name, "Value" ) );
+                }
+                OnPropertyChanged( "GridHeaders" );
+
                 DataRows.Clear();
 
                 // Row count comes from the first field; fields with fewer results throw out of
@@ -300,7 +307,7 @@ namespace SolveRia
                     foreach ( ITableLocatorField field in TableLocator.TableLocatorFields )
                     {
                         // Values follow the order of TableLocatorFields, matching the GridHeaders
-                        // built in the constructor.
+                        // rebuilt above.
                         row.Values.Add( field.Results[ rowIndex ].Value );
                     }
                     DataRows.Add( row );
@@ -310,6 +317,7 @@ namespace SolveRia
             }
             catch ( AggregateException ae )
             {
+                progWindow?.Dispatcher.Invoke( progWindow.Close );
                 // Cancellation wrapped by a task is reported as a message rather than an error
                 // popup.
                 if ( ae.InnerExceptions.Any( p => p is OperationCanceledException ) )
@@ -323,10 +331,12 @@ namespace SolveRia
             }
             catch ( OperationCanceledException )
             {
+                progWindow?.Dispatcher.Invoke( progWindow.Close );
                 MessageHandler.SendMessage( "Task cancelled" );
             }
             catch ( Exception ex )
             {
+                progWindow?.Dispatcher.Invoke( progWindow.Close );
                 MessageHandler.SendPopupError( Resources.Message_Error_ProcessingFile_Title, ex.Message );
             }
             finally
