@@ -306,7 +306,7 @@ namespace SolveRia
             foreach (string sp in searchPatterns)
                 files.AddRange(System.IO.Directory.GetFiles(path, sp, searchOption));
             files.Sort();
-            return files.ToArray();
+            return files.Distinct().ToArray();
         }
 
         private DelegateCommand browserFolderCommand;
