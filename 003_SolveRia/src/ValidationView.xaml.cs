@@ -24,7 +24,7 @@ namespace SolveRia
             ValidationListViewModel viewModel = ((ValidationViewModel)DataContext).ValidationPresentation as ValidationListViewModel;
             // Jumps to the source of the selected validation error; nothing happens without a
             // selection.
-            if (viewModel.SelectedValidationItem != null)
+            if (viewModel != null && viewModel.SelectedValidationItem != null)
             {
                 viewModel.SelectedValidationItem.GoToError();
             }
