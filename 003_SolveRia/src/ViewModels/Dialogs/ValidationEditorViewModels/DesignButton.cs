@@ -37,7 +37,7 @@ public class DesignButton : DesignBaseItem
         // silently, so the old name stays and no change is raised.
         set
         {
-            if (!MainParent.AllElements.Any(p => p.Name.Equals(value, StringComparison.InvariantCultureIgnoreCase)))
+            if (!MainParent.AllElements.Any(p => string.Equals(p.Name, value, StringComparison.InvariantCultureIgnoreCase)))
             {
                 Item.Name = value;
             }

@@ -44,7 +44,7 @@ public class DesignExpander : DesignContainer
         get => Item.Name;
         set
         {
-            if (!MainParent.AllElements.Any(p => p.Name.Equals(value, System.StringComparison.InvariantCultureIgnoreCase)))
+            if (!MainParent.AllElements.Any(p => string.Equals(p.Name, value, System.StringComparison.InvariantCultureIgnoreCase)))
             {
                 Item.Name = value;
 

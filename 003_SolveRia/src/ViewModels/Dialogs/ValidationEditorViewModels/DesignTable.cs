@@ -30,7 +30,7 @@ public class DesignTable : DesignBaseItem
         get => Item.Name;
         set
         {
-            if (!MainParent.AllElements.Any(p => p.Name.Equals(value, System.StringComparison.InvariantCultureIgnoreCase)))
+            if (!MainParent.AllElements.Any(p => string.Equals(p.Name, value, System.StringComparison.InvariantCultureIgnoreCase)))
             {
                 Item.Name = value;
             }
