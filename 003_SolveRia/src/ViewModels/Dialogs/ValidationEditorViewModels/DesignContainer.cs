@@ -170,7 +170,7 @@ public abstract class DesignContainer : DesignBaseItem
         // case-insensitively.
         var btnName = "Button1";
         var ind = 2;
-        while (MainParent.AllElements.Any(p => p.Name.Equals(btnName, StringComparison.InvariantCultureIgnoreCase)))
+        while (MainParent.AllElements.Any(p => p.Name != null && p.Name.Equals(btnName, StringComparison.InvariantCultureIgnoreCase)))
         {
             btnName = "Button" + ind;
             ind++;
