@@ -166,8 +166,8 @@ namespace SolveRia
             }
             // The remaining activities go in at index 1, after the first fixed one, so any other
             // fixed ones end up behind them. With fixed [A, B] and others [x, y] the result is [A,
-            // x, y, B]. If no fixed activity was found, acts is empty and InsertRange at 1 throws.
-            acts.InsertRange(1, workflow.Activities);
+            // x, y, B]. If no fixed activity was found, acts is empty and they go in at index 0.
+            acts.InsertRange(Math.Min(1, acts.Count), workflow.Activities);
             workflow.Activities = acts;
 
             (w).DialogResult = true;
