@@ -135,8 +135,7 @@ namespace SolveRia
             }
 
             // Fixed activities move to the front as in the type dialog, and the rest go in after
-            // the first fixed one. If no fixed activity was found, acts is empty and InsertRange
-            // at 1 throws.
+            // the first fixed one. If no fixed activity was found, the rest keep their order.
             List<IActivityContainer> acts = new List<IActivityContainer>();
             foreach (CECommon.ActivityTypes type in workflow.FixedActivityTypes)
             {
@@ -147,7 +146,7 @@ namespace SolveRia
                     workflow.Activities.Remove(act);
                 }
             }
-            acts.InsertRange(1, workflow.Activities);
+            acts.InsertRange(Math.Min(1, acts.Count), workflow.Activities);
             workflow.Activities = acts;
 
             (w).DialogResult = true;
