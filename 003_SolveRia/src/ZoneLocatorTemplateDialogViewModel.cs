@@ -658,13 +658,16 @@ namespace SolveRia
 
             var rows = this.RowPrefixes.Split(';');
             var cols = this.ColSuffixes.Split(';');
+            if (numberOfRows < 1 || numberOfColumns < 1 || numberOfRows > rows.Length || numberOfColumns > cols.Length)
+            {
+                return;
+            }
 
             // The step is the corner distance divided by the gaps. For corners X=100 and X=400
             // with 4 columns, widthX = 300/3 = 100, which places columns at 100, 200, 300 and 400.
-            // A count of 1 divides by zero; with integer operands that throws, and with
-            // floating-point operands it gives infinity or NaN.
-            var widthX = (last.RegionLocX - first.RegionLocX) / (numberOfColumns - 1);
-            var heightY = (last.RegionLocY - first.RegionLocY) / (numberOfRows - 1);
+            // A count of 1 gives a step of 0.
+            var widthX = numberOfColumns > 1 ? (last.RegionLocX - first.RegionLocX) / (numberOfColumns - 1) : 0;
+            var heightY = numberOfRows > 1 ? (last.RegionLocY - first.RegionLocY) / (numberOfRows - 1) : 0;
 
             //ready to create grid.
             //SelectedItems[0] is cornertopleft.. selectItems[1] = cornerbottomright
@@ -758,10 +761,14 @@ namespace SolveRia
 
             //create new viewmodel containing from settings
             LocatorZoneItemViewModel newZone;
-            // Fixed (Zone) items fall through to the exception, so copying them is allowed but
-            // pasting them throws.
+            // Any type not listed below falls through to the exception.
             switch (CopyItem.Type)
             {
+                case ZoneLocatorFieldTypes.Zone:
+                    newZone = new LocatorZoneZoneFieldViewModel((int)ImgSrc.Width, (int)ImgSrc.Height, newSetting as ZoneLocatorZoneField, Locator.Fields, ImgSrcPath, this);
+                    SelectedItem = newZone;
+                    Zones.Add(newZone);
+                    break;
                 case ZoneLocatorFieldTypes.Text:
                     newZone = new LocatorZoneTextFieldViewModel((int)ImgSrc.Width, (int)ImgSrc.Height, newSetting, Locator.Fields, ImgSrcPath, this);
                     SelectedItem = newZone;
