@@ -338,7 +338,8 @@ namespace SolveRia
                 //Add all other that are not in collection yet (Except wl_ ones)
                 foreach (IExtractionField field in availableExtractionFields)
                 {
-                    if (!field.Name.StartsWith("wl_", StringComparison.InvariantCultureIgnoreCase))
+                    if (!field.Name.StartsWith("wl_", StringComparison.InvariantCultureIgnoreCase)
+                        && !observableFieldsColl.Any(p => p.Field.Name.Equals(field.Name, StringComparison.InvariantCultureIgnoreCase)))
                     {
                         // Upstream fields with no saved entry get a new default ZoneRemovalField,
                         // except "wl_" system fields.
