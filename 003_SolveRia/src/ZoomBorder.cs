@@ -125,6 +125,8 @@ namespace SolveRia
       TranslateTransform panTransform = GetTranslateTransform(this.child);
       double x = relative.X * zoomTransform.ScaleX + panTransform.X;
       double y = relative.Y * zoomTransform.ScaleY + panTransform.Y;
+      zoomTransform.ScaleX += zoom;
+      zoomTransform.ScaleY += zoom;
 
       Point bottomRight = new Point(
         inner.ActualWidth * zoomTransform.ScaleX + panTransform.X,
