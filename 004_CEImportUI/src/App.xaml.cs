@@ -79,6 +79,7 @@ namespace CEImportUI
             {
                 // Any failure above, including a missing colour key, ends the application here.
                 var msg = ex.Message;
+                HandleFatalError(msg);
                 Shutdown();
             }
         }
@@ -106,7 +107,6 @@ namespace CEImportUI
             window.Show();
             MessageBox.Show(window, $"A fatal error occurred before the application could start.\n\nTechnical Details: {msg}", "Fatal Error", MessageBoxButton.OK, MessageBoxImage.Error);
             this.Shutdown();
-            throw new Exception();
         }
 
         private void HandlePopupMessage(string header, string content)
