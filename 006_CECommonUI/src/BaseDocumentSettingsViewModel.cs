@@ -75,9 +75,9 @@ namespace CECommonUI
             foreach (FieldLink fl in Settings.DocumentContentType.FieldLinks)
             {
               
-              // First throws if a saved link name has no match in the loaded type, so both must
-              // have the same link names.
-              contentType.FieldLinks.First(p => p.Name.ToLower().Equals(fl.Name.ToLower())).Value = fl.Value;
+              // A saved link whose name has no match in the loaded type is skipped.
+              if (contentType.FieldLinks.Any(p => p.Name.ToLower().Equals(fl.Name.ToLower())))
+                contentType.FieldLinks.First(p => p.Name.ToLower().Equals(fl.Name.ToLower())).Value = fl.Value;
             }
             Settings.DocumentContentType = contentType;
             // DocumentFieldMappingsVM must already be assigned before ContentTypes is set,
@@ -114,6 +114,7 @@ namespace CECommonUI
             ICEContentType ct = ContentTypes.First(p => !string.IsNullOrEmpty(p.Name) && p.Name.Equals(value.Name));
             // Values whose link names exist in the new type are carried over, so switching types
             // keeps shared mappings.
+            if (Settings.DocumentContentType != null)
             foreach (FieldLink fl in Settings.DocumentContentType.FieldLinks)
             {
               if (ct.FieldLinks.Any(p => p.Name.ToLower().Equals(fl.Name.ToLower())))
