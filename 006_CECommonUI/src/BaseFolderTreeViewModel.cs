@@ -224,6 +224,10 @@ namespace CECommonUI
         /// </summary>
         private void DeleteFolder()
         {
+            if (this.SelectedFolder == null)
+            {
+                return;
+            }
             if (this.SelectedFolder.Parent is BaseFolderTreeItemViewModel)
             {
                 (this.SelectedFolder.Parent as BaseFolderTreeItemViewModel).BaseFolder.RemoveChildFolder();
