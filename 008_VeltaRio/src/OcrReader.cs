@@ -399,7 +399,7 @@ namespace VeltaRio
                                             break;
                                     }
 
-                                    if (TextAlignmentMatches == true && alternative.Line.Top - distanceY < anchorAlternative.Line.Bottom && alternative.Line.Left - distanceX < anchorAlternative.Line.Right)
+                                    if (TextAlignmentMatches == true && (TextAlignment == AnchorDistanceLogic.Maximum || (alternative.Line.Top - distanceY < anchorAlternative.Line.Bottom && alternative.Line.Left - distanceX < anchorAlternative.Line.Right)))
                                     {
                                         if (!matchedAnchors.Contains(anchorAlternative.Anchor))
                                         {
