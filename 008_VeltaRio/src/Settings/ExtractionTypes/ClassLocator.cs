@@ -41,6 +41,8 @@ namespace VeltaRio.Settings.ExtractionTypes
 
                 foreach (WorkflowDocument d in docs)
                 {
+                        if (!fileMatcher.IsMatch(System.IO.Path.GetFileName(d.StoredFullName)))
+                            continue;
                         // A new recognizer is made for each document, tied to this call's progress
                         // sink, process id and cancellation token.
                         var recognizer = new CEActRecognition.Recognizer(progress, processId, ct);
