@@ -449,7 +449,7 @@ namespace VeltaRio.Settings.ExtractionTypes
                     // Prefers the result for the configured profile, otherwise the first one
                     // returned, which may be null.
                     return ocrResults.FirstOrDefault(
-                               result => result.ProfileId == profileId)
+                               result => result?.ProfileId == profileId)
                            ?? ocrResults.FirstOrDefault();
                 }
             }
