@@ -283,7 +283,7 @@ namespace VeltaRio.Settings.ExtractionTypes
             }
             if (field.MaxAlternatives > 1 || field.MaxAlternatives == 0)
             {
-                if (alternatives.Any())
+                if (alternatives.Any() && alternatives.Count >= field.AlternativeIndex)
                 {
                     // Hits after the chosen one are appended to it with MergeChars between them.
                     // For example, hits A, B and C with index 1, max 0 and MergeChars " " give "A
@@ -291,7 +291,7 @@ namespace VeltaRio.Settings.ExtractionTypes
                     int i = field.AlternativeIndex;
                     // With MaxAlternatives 2 and three hits, the loop stops at 2, so only hit 2 is
                     // merged into hit 1.
-                    while (i < ((field.MaxAlternatives == 0) ? alternatives.Count : Math.Min(field.MaxAlternatives, alternatives.Count)))
+                    while (i < ((field.MaxAlternatives == 0) ? alternatives.Count : Math.Min(field.AlternativeIndex - 1 + field.MaxAlternatives, alternatives.Count)))
                     {
                         alternatives[field.AlternativeIndex - 1].Value += field.MergeChars + alternatives[i].Value;
                         alternatives[field.AlternativeIndex - 1].Line.Words.AddRange(alternatives[i].Line.Words);
