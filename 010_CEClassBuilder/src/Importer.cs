@@ -709,7 +709,7 @@ namespace CEClassBuilder
             LogMessageToFile("Thread "
                        + Thread.CurrentThread.ManagedThreadId.ToString()
                        + " ---> " + processId + strMessage + " <---"
-                       + "\n\nStacktrace: " + e.StackTrace + processId,
+                       + "\n\nStacktrace: " + e?.StackTrace + processId,
                         baseSettings.LoggingSettings.CurrentLogFileName);
 
             if (synch != null)
