@@ -1,5 +1,6 @@
 using CECommon;
 using CEImport.Settings;
+using SolveRia;
 using Xunit;
 
 namespace Brateria.Tests.Designer.Accounts
@@ -35,6 +36,19 @@ namespace Brateria.Tests.Designer.Accounts
             Assert.Equal(("scan@example.test", "secret", "invoices"), (user.UserName, user.PassWord, user.Mailbox));
             Assert.Equal(new[] { "Inbox/Invoices" }, loaded.MailFolders);
             Assert.Equal("Inbox/Rechnungen", loaded.UpdateFolderNameByAlias("Posteingang/Rechnungen"));
+        }
+
+        [Fact]
+        public void FolderNameWithSlashIsShownOnceInFolderTree()
+        {
+            var account = new BaseAccountSettings { AllMailFolders = { "Inbox/A§§§B", "Inbox/A§§§B/C" } };
+            var folders = new MailAccountFoldersViewModel(account, null, false);
+            folders.RefreshFolders();
+
+            MailAccountFolderItemViewModel inbox = Assert.Single(folders.Folders);
+            var child = (MailAccountFolderItemViewModel)Assert.Single(inbox.Children);
+            Assert.Equal("A/B", child.FolderName);
+            Assert.Single(child.Children);
         }
     }
 }
