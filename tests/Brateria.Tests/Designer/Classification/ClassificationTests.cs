@@ -88,5 +88,20 @@ namespace Brateria.Tests.Designer.Classification
             ClassificationSettings loaded = (ClassificationSettings)ProfilesCollection.ClassificationSettingsProfiles[0];
             Assert.Equal(new[] { "Total", "Number" }, loaded.DocumentTypes[0].DocumentTypeFields.Select(p => p.Name));
         }
+
+        [Fact]
+        public void MoveDownOfRowDroppedByRebuildLeavesFieldOrder()
+        {
+            DocumentType invoice = new DocumentType("Invoice");
+            foreach (string name in new[] { "Number", "Total" })
+                invoice.DocumentTypeFields.Add(new DocumentTypeField(new ExtractionField(), new CEActValidation.Settings.ValidationField()) { Name = name });
+            ClassificationFieldsViewModel fields = new ClassificationFieldsViewModel(invoice, null);
+            fields.SelectedField = fields.Fields[0];
+            // The rows are rebuilt while the old selected row is kept.
+            fields.Settings = invoice;
+            fields.MoveDownFieldCommand.Execute(null);
+
+            Assert.Equal(new[] { "Number", "Total" }, invoice.DocumentTypeFields.Select(p => p.Name));
+        }
     }
 }
