@@ -1,4 +1,7 @@
 using System.Data;
+using CECommonUI;
+using SolveRia;
+using VeltaRio.Settings.Databases;
 using VeltaRio.Settings.ExtractionTypes;
 using Xunit;
 
@@ -21,6 +24,19 @@ namespace Brateria.Tests.Designer.Datasets
 
             Assert.Equal(new[] { "Number", "Name", "City" }, database.DataListPreviewCaptions);
             Assert.Equal(new[] { "4711|Acme|Berlin", "5050|Brix|Oslo" }, preview.Rows.Cast<DataRow>().Select(p => string.Join("|", p.ItemArray)));
+        }
+
+        [Fact]
+        public void SubstitutionGroupWithoutSeparatorIsRefusedAndKeepsTheStoredList()
+        {
+            MessageHandler.SendPopupError ??= (title, text) => { };
+            var field = new LocalDatabaseField();
+            var vm = new LocalDatabaseFieldViewModel(field, null);
+            vm.Substitutions = "[0|O] [1|I]";
+
+            vm.Substitutions = "[ab] [c|d|e]";
+
+            Assert.Equal("[0|O] [1|I]", vm.Substitutions);
         }
     }
 }
