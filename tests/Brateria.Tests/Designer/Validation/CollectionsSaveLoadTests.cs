@@ -5,6 +5,7 @@ using CEActValidation.Settings;
 using CEActValidation.Settings.FieldFormatters;
 using CEActValidation.Settings.ValidationRules;
 using CEImport.Settings;
+using SolveRia.ViewModels.Dialogs.ValidationEditorViewModels;
 using VeltaRio;
 using Xunit;
 
@@ -58,6 +59,21 @@ namespace Brateria.Tests.Designer.Validation
             Assert.True(loaded.HasValidationRuleId(lookup.Id) && loaded.HasFormatterId(date.Id));
             Assert.Equal("Main", ((ValidationFormTabItem)loaded.DocumentTemplate.Items.Single()).Header);
             Assert.Equal("Customer", loaded.DocumentTemplate.Items.OfType<ValidationFormContainer>().Single().Items.OfType<ValidationFormTextBox>().Single().LabelText);
+        }
+
+        [Fact]
+        public void FormEditorAddsAndRenamesAButtonBesideACombineRow()
+        {
+            var editor = new SolveRia.ValidationEditorDialogViewModel(new ValidationSettings(), FieldTypes.Document);
+            editor.RunContextCommand.Execute("ADDTAB");
+            DesignTabItem tab = editor.Children.OfType<DesignTabItem>().Single();
+            tab.RunContextCommand.Execute("ADDCOMBINE");
+            tab.RunContextCommand.Execute("ADDBUTTON");
+
+            DesignButton button = tab.Children.OfType<DesignButton>().Single();
+            Assert.Equal("Button1", button.Name);
+            button.Name = "Save";
+            Assert.Equal("Save", button.Name);
         }
 
         private static string Save()
