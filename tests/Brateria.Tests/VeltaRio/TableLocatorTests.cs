@@ -50,6 +50,23 @@ namespace Brateria.Tests.VeltaRio
         }
 
         [Fact]
+        public void AFieldIndexPastTheHitsOfARowGivesAnEmptyResult()
+        {
+            TableLocator table = Table();
+            table.TableLocatorFields[1].AlternativeIndex = 5;
+            table.TableLocatorFields[1].MaxAlternatives = 0;
+            OcrResult ocr = Result(
+                Line(0, 0.1, (0.1, "Item"), (0.3, "Description"), (0.7, "Amount")),
+                Line(0, 0.2, (0.1, "A-1"), (0.3, "Widget"), (0.7, "10.00")),
+                Line(0, 0.3, (0.1, "A-2"), (0.3, "Gadget"), (0.7, "25.50")),
+                Line(0, 0.4, (0.1, "Total"), (0.7, "35.50")));
+
+            Assert.Null(table.Execute(null, new List<WorkflowDocument> { Doc(ocr) }, 0, new ConsoleProgress<ProgressMessage>(_ => { }), CancellationToken.None));
+
+            Assert.Equal(new string[] { null, null }, table.TableLocatorFields[1].Results.Select(p => p.Value));
+        }
+
+        [Fact]
         public void PastedTableRegistersItsLocatorsAsThePasteLogicSays()
         {
             TableLocator table = Table();
