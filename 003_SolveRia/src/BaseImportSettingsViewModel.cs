@@ -88,7 +88,7 @@ namespace SolveRia
         /// </summary>
         private void ExtensionReplacements_CollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
         {
-            int iny;
+            int index;
 
             switch (e.Action)
             {
@@ -96,9 +96,9 @@ namespace SolveRia
                     // The item is removed from Settings and reinserted at the index it has in the
                     // view collection, so the saved order follows the grid order and no duplicate
                     // entry is left behind.
-                    iny = ExtensionReplacements.IndexOf((CEImport.Settings.ExtensionReplacement)e.NewItems[0]);
+                    index = ExtensionReplacements.IndexOf((CEImport.Settings.ExtensionReplacement)e.NewItems[0]);
                     Settings.ExtensionReplacements.Remove((CEImport.Settings.ExtensionReplacement)e.NewItems[0]);
-                    Settings.ExtensionReplacements.Insert(iny, (CEImport.Settings.ExtensionReplacement)e.NewItems[0]);
+                    Settings.ExtensionReplacements.Insert(index, (CEImport.Settings.ExtensionReplacement)e.NewItems[0]);
                     break;
                 case NotifyCollectionChangedAction.Remove:
                     Settings.ExtensionReplacements.Remove(e.OldItems[0] as CEImport.Settings.ExtensionReplacement);
@@ -567,27 +567,27 @@ namespace SolveRia
         /// </summary>
         private void AddIgnoredFileFormat()
         {
-            string iny = NewIgnoredFileFormat;
+            string newFormat = NewIgnoredFileFormat;
 
-            List<string> igns = Settings.IgnoredFileFormats;
+            List<string> ignoredFormats = Settings.IgnoredFileFormats;
 
             // Null entries are dropped first so the Exists comparison below cannot hit a null.
-            igns.RemoveAll(p => p == null);
+            ignoredFormats.RemoveAll(p => p == null);
 
-            if (!String.IsNullOrWhiteSpace(iny) && !igns.Exists(p => p.Equals(iny)))
+            if (!String.IsNullOrWhiteSpace(newFormat) && !ignoredFormats.Exists(p => p.Equals(newFormat)))
             {
                 try
                 {
                     // The match runs on an empty string only to let Regex parse the pattern. An
                     // invalid pattern throws ArgumentException and the error popup is shown
                     // instead.
-                    System.Text.RegularExpressions.Regex.Match("", iny);
+                    System.Text.RegularExpressions.Regex.Match("", newFormat);
                     // The setter assigns to the same list instance, so it is set to null first and
                     // then back; this makes the change event carry a new value and the bound list
                     // refreshes.
                     IgnoredFileFormats = null;
-                    igns.Add(iny);
-                    IgnoredFileFormats = igns;
+                    ignoredFormats.Add(newFormat);
+                    IgnoredFileFormats = ignoredFormats;
                     NewIgnoredFileFormat = "";
                     MessageHandler.SendMessage(Properties.Resources.Message_Content_IgnoredFileFormat);
                 }
@@ -608,11 +608,11 @@ namespace SolveRia
         private void RemoveIgnoredFileFormat()
         {
             Settings.IgnoredFileFormats.Remove(SelectedIgnoredFileFormat);
-            List<string> igns = Settings.IgnoredFileFormats;
-            igns.RemoveAll(p => p == null);
+            List<string> ignoredFormats = Settings.IgnoredFileFormats;
+            ignoredFormats.RemoveAll(p => p == null);
             IgnoredFileFormats = null;
-            igns.Remove(NewIgnoredFileFormat);
-            IgnoredFileFormats = igns;
+            ignoredFormats.Remove(NewIgnoredFileFormat);
+            IgnoredFileFormats = ignoredFormats;
         }
 
 

@@ -16,7 +16,7 @@ namespace SolveRia
 	/// </summary>
 	public class DocReviewFieldViewModel : TreeViewItemViewModel
 	{
-		#region PrivaFte Members
+		#region Private Members
 
 		/// <summary>
 		/// Held only in the view model and never written to Field, so it is not saved with the

@@ -354,7 +354,7 @@ namespace SolveRia
             get
             {
                 if (addFileCommand == null)
-                    addFileCommand = new DelegateCommand(p => AddIgnoredFileFormat(), p => true);
+                    addFileCommand = new DelegateCommand(p => AddFile(), p => true);
                 return addFileCommand;
             }
         }
@@ -364,12 +364,12 @@ namespace SolveRia
             get
             {
                 if (removeFileCommand == null)
-                    removeFileCommand = new DelegateCommand(p => RemoveIgnoredFileFormat(), p => !string.IsNullOrEmpty(SelectedFile));
+                    removeFileCommand = new DelegateCommand(p => RemoveFile(), p => !string.IsNullOrEmpty(SelectedFile));
                 return removeFileCommand;
             }
         }
 
-        void AddIgnoredFileFormat()
+        void AddFile()
         {
             string newFile = NewFile;
             List<string> items = Settings.Files;
@@ -387,7 +387,7 @@ namespace SolveRia
                 NewFile = "";
         }
 
-        void RemoveIgnoredFileFormat()
+        void RemoveFile()
         {            
             Settings.Files.Remove(SelectedFile);
             List<string> items = Settings.Files;

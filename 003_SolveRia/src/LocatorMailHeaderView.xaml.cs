@@ -136,13 +136,13 @@ namespace SolveRia
 		        var model = DataContext as MailHeaderLocatorViewModel;
 		        
 		        editedImgPath = viewerImg;
-		        var documentViewerImageDialogViewModil =
+		        var documentViewerImageDialogViewModel =
 			        new DocumentViewerImageDialogViewModel(new CECommon.Structures.Alternative(),
 				        viewerImg, model.TestDocument, Path.GetFileName(editedImgPath));
 
 		        var documentViewWindow = new DocumentViewerImageDialog
 		        {
-			        DataContext = documentViewerImageDialogViewModil,
+			        DataContext = documentViewerImageDialogViewModel,
 			        Owner = Application.Current.Windows[0]
 		        };
 

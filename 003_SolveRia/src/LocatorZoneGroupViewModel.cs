@@ -218,8 +218,8 @@ namespace SolveRia
                 List<IZoneLocatorItem> results = [.. assignedFieldsList];
                 results.Add(Field);
 
-                var ngate = new ZoneEngineAbbyy(new ConsoleProgress<ProgressMessage>((ProgressMessage data) => SendMessage(data)), 0, cts.Token);
-                ngate.PerformZoneRecog([new WorkflowDocument(System.IO.Path.GetFileName(CurrentImage), CurrentImage)], results, [],
+                var engine = new ZoneEngineAbbyy(new ConsoleProgress<ProgressMessage>((ProgressMessage data) => SendMessage(data)), 0, cts.Token);
+                engine.PerformZoneRecog([new WorkflowDocument(System.IO.Path.GetFileName(CurrentImage), CurrentImage)], results, [],
                     null, null, new Region() { SearchablePages = "1" });
 
                 // Shows only the first value of the group's first result.

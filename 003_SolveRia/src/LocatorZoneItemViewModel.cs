@@ -328,10 +328,10 @@ namespace SolveRia
 
             try
             {
-                var ngate = new ZoneEngineAbbyy(new ConsoleProgress<ProgressMessage>((ProgressMessage data) => SendMessage(data)), 0, cts.Token);
+                var engine = new ZoneEngineAbbyy(new ConsoleProgress<ProgressMessage>((ProgressMessage data) => SendMessage(data)), 0, cts.Token);
                 // Runs recognition on the first page only. Results are written back into Settings,
                 // where ShowTestResult reads them.
-                ngate.PerformZoneRecog([new WorkflowDocument(System.IO.Path.GetFileName(CurrentImage), CurrentImage)], [Settings], [],
+                engine.PerformZoneRecog([new WorkflowDocument(System.IO.Path.GetFileName(CurrentImage), CurrentImage)], [Settings], [],
                     null, null, new Region() { SearchablePages = "1" });
                 ShowTestResult();
             }

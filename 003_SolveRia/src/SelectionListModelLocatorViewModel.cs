@@ -424,12 +424,12 @@ namespace SolveRia
       var documents=inputs.ToDictionary(input=>input.Item1,input=>{var document=new WorkflowDocument(Path.GetFileName(input.Item1),input.Item1);document.Media[0].OcrResults=OcrResultHandler.LoadOcrResults(input.Item1,UseExistingRecogFiles);return document;});
       var session=new CEImport.BaseDocumentProcess{ConfigId=CECommon.Global.LoadedConfigId,Ct=token,Attachments=documents.Values.ToList(),OriginalImportedFiles=documents.Values.ToList(),CurrentAssignedDocumentTypes=documents.Values.SelectMany(d=>d.DocumentTypes).DistinctBy(t=>t.Id).ToList()};
       var classificationSession=Settings.CreateClassificationSession(session,progress,0,token);
-      Dictionary<string,SelectionListPreparedPrediction> qwen=null;
+      Dictionary<string,SelectionListPreparedPrediction> preparedPredictions=null;
       OnnxClassifierVotes fusionVotes=null;
       if(Settings.ClassifierLocatorId!=System.Guid.Empty){
         // Per-document preparation and classifier votes are computed only when a classifier is
-        // linked; qwen stays null otherwise and each document gets a null prepared prediction.
-        qwen=documents.ToDictionary(p=>p.Key,p=>Settings.PrepareTestDocument(p.Value,model,progress,token));
+        // linked; preparedPredictions stays null otherwise and each document gets a null prepared prediction.
+        preparedPredictions=documents.ToDictionary(p=>p.Key,p=>Settings.PrepareTestDocument(p.Value,model,progress,token));
         fusionVotes=Settings.ExecuteClassifierVotes(documents.Values.ToList(),progress,token,evaluation:formal);
       }
       // Stored for EnsureIndependentBertEvaluation, which reads the training state of these votes.
@@ -437,7 +437,7 @@ namespace SolveRia
       for(int i=0;i<inputs.Count;i++){
         token.ThrowIfCancellationRequested();
         var input=inputs[i];progWindow?.UpdateProgress(string.Format(Properties.Resources.LocatorView_ProcessingDocument,i+1,inputs.Count,System.IO.Path.GetFileName(input.Item1)),i+1,inputs.Count);
-        var document=documents[input.Item1];var result=Settings.ExecutePreparedTestDocument(document,model,progress,token,fusionVotes,qwen!=null?qwen.GetValueOrDefault(input.Item1):null,input.row?.ExpectedProcessKey,input.row?.ExpectedWorkProcessKey,classificationSession,session);OcrResultHandler.StoreOcrResults(document);
+        var document=documents[input.Item1];var result=Settings.ExecutePreparedTestDocument(document,model,progress,token,fusionVotes,preparedPredictions!=null?preparedPredictions.GetValueOrDefault(input.Item1):null,input.row?.ExpectedProcessKey,input.row?.ExpectedWorkProcessKey,classificationSession,session);OcrResultHandler.StoreOcrResults(document);
         // Only results that carry fusion evidence become rows for calibration or validation.
         var testResult=new SelectionListModelTestResult(result,input.row);diagnosticsRun.Add(input.Item1,testResult);if(result.Fusion!=null)fusionEvaluationRows.Add(testResult);
         if(!formal)Application.Current.Dispatcher.Invoke(()=>Results.Add(testResult));

@@ -7,7 +7,7 @@ namespace SolveRia
 {
 	public class StufImportViewModel : SettingsProfileViewModel
 	{
-		#region PrivaFte Members
+		#region Private Members
 
 		private StufFieldMappingsViewModel stufFieldMappingsVM;
 

@@ -747,10 +747,10 @@ namespace SolveRia
             // ignoring case. Only its position is moved.
             var newSetting = ObjectCopier.Clone(CopyItem.Settings as ZoneLocatorItem);
 
-            var existtingFieldZone = Locator.RegistrationFields.Union(Locator.Fields).ToList();
-            var unique = existtingFieldZone.Count() + 1;
+            var existingFieldZones = Locator.RegistrationFields.Union(Locator.Fields).ToList();
+            var unique = existingFieldZones.Count() + 1;
             newSetting.Name = "<Zone " + unique + ">";
-            while (existtingFieldZone.Any(p => p.Name.Equals(newSetting.Name, StringComparison.InvariantCultureIgnoreCase)))
+            while (existingFieldZones.Any(p => p.Name.Equals(newSetting.Name, StringComparison.InvariantCultureIgnoreCase)))
             {
                 newSetting.Name = "<Zone " + unique++ + ">";
             }

@@ -295,20 +295,20 @@ namespace SolveRia
                 IWorkflow parentWorkflow = (workflowModel as IWorkflowViewModel).IWorkflow;
                 //Get activities directly connected
                 List<IActivityContainer> activities = parentWorkflow.Activities.Where(p => !p.ActivitySettings.IsDefault).ToList();
-                List<IActivityContainer> parenDrectlyConnectedActivities = new List<IActivityContainer>();
+                List<IActivityContainer> parentDirectlyConnectedActivities = new List<IActivityContainer>();
                 foreach (IActivityContainer actCont in activities) 
                 {
                     // This cast assumes an activity node was found whenever a workflow node was; a
                     // null result would throw here.
                     if (parentWorkflow.HasEndPointActivity(actCont, (parentActivityModel as BaseProfileSelectViewModel).ActivityContainer))
                     {
-                        if (!parenDrectlyConnectedActivities.Contains(actCont))
+                        if (!parentDirectlyConnectedActivities.Contains(actCont))
                         {
-                            parenDrectlyConnectedActivities.Add(actCont);
+                            parentDirectlyConnectedActivities.Add(actCont);
                         }
                     }                                                
                 }
-                List<IActivityContainer> extractionActivities = parenDrectlyConnectedActivities.Where(p => p.ActivityType == ActivityTypes.Extraction).ToList();
+                List<IActivityContainer> extractionActivities = parentDirectlyConnectedActivities.Where(p => p.ActivityType == ActivityTypes.Extraction).ToList();
                 
                 List<IExtractionField> availableExtractionFields = new List<IExtractionField>();
                 foreach (IActivityContainer actCont in extractionActivities)

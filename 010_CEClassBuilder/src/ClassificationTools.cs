@@ -41,7 +41,7 @@ namespace CEClassBuilder
         /// folds give "67% / 33%" and 4 give "75% / 25%". Zero returns early to avoid dividing by
         /// zero.
         /// </summary>
-        public static string GetTraingTestProportion(int foldsCount)
+        public static string GetTrainingTestProportion(int foldsCount)
         {
             if (foldsCount == 0)
                 return "Undefined";

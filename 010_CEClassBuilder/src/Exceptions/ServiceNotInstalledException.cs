@@ -112,7 +112,7 @@ namespace CEClassBuilder.Exceptions
         public TempFolderCreateException(string message) : base(message) { }
 
         /// <summary>
-        /// Overridden construestor with the exception message and <see cref="SerializationInfo">SerializationInfo</see> and 
+        /// Overridden constructor with the exception message and <see cref="SerializationInfo">SerializationInfo</see> and 
         /// <see cref="StreamingContext">StreamingContext</see> objects as parameters.
         /// </summary>
         /// <param name="info"><see cref="SerializationInfo">SerializationInfo</see> object with the serialization information for this exception.</param>
@@ -133,7 +133,7 @@ namespace CEClassBuilder.Exceptions
         public TempFolderDeleteException(string message) : base(message) { }
 
         /// <summary>
-        /// Overridden construestor with the exception message and <see cref="SerializationInfo">SerializationInfo</see> and 
+        /// Overridden constructor with the exception message and <see cref="SerializationInfo">SerializationInfo</see> and 
         /// <see cref="StreamingContext">StreamingContext</see> objects as parameters.
         /// </summary>
         /// <param name="info"><see cref="SerializationInfo">SerializationInfo</see> object with the serialization information for this exception.</param>
