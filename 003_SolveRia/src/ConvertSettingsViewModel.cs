@@ -727,7 +727,7 @@ namespace SolveRia
                         t1.Start();
                         _progressWindowWaitHandle.WaitOne();
                     }
-                    progWindow.UpdateProgress("Performing conversion ...", 0, 100);
+                    progWindow.UpdateProgress("Performing conversion ...", 0, MaxProgressUpdates);
 
                     // The token only prevents a start that has not begun yet; a conversion already
                     // running is not stopped by it.

@@ -416,7 +416,6 @@ namespace SolveRia
                     alt.IsValidationConfirmed = true;
                     break;
                 case NotifyCollectionChangedAction.Remove:
-                    var oldAlt = ((SelectionZone)e.OldItems[0]).CurrentAlternative;
                     break;
                 case NotifyCollectionChangedAction.Replace:
                     break;

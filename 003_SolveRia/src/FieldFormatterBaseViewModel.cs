@@ -91,8 +91,6 @@ namespace SolveRia
             }
             set
             {
-                Guid id = Item.Id;
-
                 if (!Item.Id.Equals(value))
                 {
                     Item.Id = value;

@@ -10,9 +10,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
-using Ceta = CEActAnnotations;
 using Cevm = CEActValidation.Settings.FieldFormatters;
-using CeScrip = CEScripting;
 
 namespace SolveRia
 {

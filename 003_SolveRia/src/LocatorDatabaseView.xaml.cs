@@ -40,7 +40,7 @@ namespace SolveRia
             if (row == null) return;
             // The last column of the result table holds the index into DatabaseLocator.Results; a
             // non-numeric value there throws.
-            int id = (int)System.Convert.ToInt32(row.Row[row.Row.Table.Columns.Count - 1].ToString());
+            int id = System.Convert.ToInt32(row.Row[row.Row.Table.Columns.Count - 1].ToString());
             // A null result entry leaves fields null, so no zones are drawn but the document still
             // opens.
             List<VeltaRio.Settings.ExtractionTypes.LocalDbDataField>? fields = ctx.DatabaseLocator.Results[id]?.Fields;

@@ -144,9 +144,8 @@ namespace SolveRia
           // Start the process
           System.Diagnostics.Process.Start(startInfo);
         }
-        catch (Exception ex3)
+        catch (Exception)
         {
-          var message = ex3.Message;
         }
       }
       else

@@ -18,10 +18,10 @@ public sealed class MonitorConfigurationLoader
     public MonitorConfigurationLoader(IConfiguration configuration)
         => _configuration = configuration ?? throw new ArgumentNullException(nameof(configuration));
 
-    public MonitorRuntimeConfiguration Load(int serviceIndex = 1)
+    public MonitorRuntimeConfiguration Load(int serviceIndex = Monitor.ServiceIndex)
     {
         // Only index 1 is accepted, matching Monitor.ServiceIndex.
-        if (serviceIndex != 1)
+        if (serviceIndex != Monitor.ServiceIndex)
             throw new InvalidOperationException("CEMonitorService uses the fixed internal service index 1.");
 
         // Falls back to the raw key when GetConnectionString finds nothing under that name.
