@@ -454,7 +454,7 @@ namespace SolveRia
                                     PreserveReferencesHandling = PreserveReferencesHandling.Objects,
                                     DefaultValueHandling = DefaultValueHandling.Ignore,
                                     ContractResolver = new WritablePropertiesOnlyResolver(),
-                                    TypeNameHandling = TypeNameHandling.Auto,
+                                    TypeNameHandling = TypeNameHandling.None,
                                     ObjectCreationHandling = ObjectCreationHandling.Replace,
                                 };
                                 settings = json.Deserialize<TestSuiteModel>(jsonReader);
