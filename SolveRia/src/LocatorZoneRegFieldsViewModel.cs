@@ -1,7 +1,9 @@
 using VeltaRio.Settings.ExtractionTypes;
+using CECommon.Interfaces;
 using CECommonUI;
 using System;
 using System.Collections.Specialized;
+using System.Linq;
 using Telerik.Windows.Data;
 
 
@@ -49,8 +51,9 @@ namespace SolveRia
         }
 
         /// <summary>
-        /// Every read empties the list. Notifications are suspended during the clear, so the
-        /// handler does not run and the locator's fields are kept.
+        /// Every read refills the list with the locator's registration fields. Notifications are
+        /// suspended during the refill, so the handler does not run and the locator's fields are
+        /// kept.
         /// </summary>
         public RadObservableCollection<LocatorZoneRegFieldViewModel> Items
         {
@@ -62,10 +65,12 @@ namespace SolveRia
                     items.CollectionChanged += Items_CollectionChanged;
                 }
 
-                // With notifications suspended, the clear raises at most a Reset on resume, which
-                // the handler ignores.
+                // With notifications suspended, the refill raises at most a Reset on resume, which
+                // the handler ignores. Without a template dialog there is no parent and no mark.
                 items.SuspendNotifications();
                 items.Clear();
+                foreach (IZoneLocatorRegField field in Locator.RegistrationFields)
+                    items.Add(new LocatorZoneRegFieldViewModel(0, 0, field, Locator.RegistrationFields.Select(p => (IZoneLocatorItem)p).ToList(), Locator.TemplateFileName, null, null));
                 items.ResumeNotifications();
 
                 return items;
