@@ -165,10 +165,10 @@ namespace SolveRia
                             if (service.ServiceName.StartsWith("CEImportService", StringComparison.OrdinalIgnoreCase))
                             {
                                 // Import and class-builder names are expected as "Prefix_N", for
-                                // example "CEImportService_2" gives index 2. A name with no "_N"
-                                // suffix, or a suffix that is not a number, throws here and is
-                                // reported by the catch below.
-                                var serviceIndex = int.Parse(service.ServiceName.Split('_')[1]);
+                                // example "CEImportService_2" gives index 2; a name with no "_N"
+                                // suffix gives index 0. A suffix that is not a number throws here
+                                // and is reported by the catch below.
+                                var serviceIndex = service.ServiceName.Contains('_') ? int.Parse(service.ServiceName.Split('_')[1]) : 0;
 
                                 var dbService = dbServices.FirstOrDefault(p => p.HostName.Equals(serverName, StringComparison.InvariantCultureIgnoreCase) &&
                                                     p.ServiceIndex == serviceIndex && p.ServiceType == ServiceTypes.CEImportService);
@@ -197,7 +197,7 @@ namespace SolveRia
 
                             if (service.ServiceName.StartsWith("CEClassBuilderService", StringComparison.OrdinalIgnoreCase))
                             {
-                                var serviceIndex = int.Parse(service.ServiceName.Split('_')[1]);
+                                var serviceIndex = service.ServiceName.Contains('_') ? int.Parse(service.ServiceName.Split('_')[1]) : 0;
 
                                 var dbService = dbServices.FirstOrDefault(p => p.HostName.Equals(serverName, StringComparison.InvariantCultureIgnoreCase) &&
                                                     p.ServiceIndex == serviceIndex && p.ServiceType == ServiceTypes.CEClassBuilderService);
