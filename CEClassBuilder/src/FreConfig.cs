@@ -70,6 +70,7 @@ namespace CEClassBuilder
 
         public CEClassBuilderService(string serviceName)
         {
+            InitializeComponent();
             this.eventLog1 = new System.Diagnostics.EventLog();
             ((System.ComponentModel.ISupportInitialize)(this.eventLog1)).BeginInit();
             this.eventLog1.Log = "LOG";
@@ -80,7 +81,6 @@ namespace CEClassBuilder
             this.ServiceName = serviceName;
 
             ((System.ComponentModel.ISupportInitialize)(this.eventLog1)).EndInit();
-            InitializeComponent();
         }
 
         protected override void Dispose(bool disposing)

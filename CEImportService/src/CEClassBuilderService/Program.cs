@@ -15,6 +15,10 @@ namespace CEClassBuilderService
 
         public CEImportService()
         {
+            // InitializeComponent sets the bare "CEImportService" first, so the instance name
+            // below replaces it.
+            InitializeComponent();
+
             // Index 1 is the first argument after the executable path, so the process needs an
             // instance argument or this throws. For example, "Nightly" gives
             // "CEImportService_Nightly".
@@ -27,10 +31,6 @@ namespace CEClassBuilderService
             eventLog.Source = ServiceName;
             AutoLog = true;
             ((System.ComponentModel.ISupportInitialize)(eventLog)).EndInit();
-
-            // InitializeComponent resets ServiceName to the bare "CEImportService", so only
-            // myServiceName and eventLog.Source keep the instance suffix.
-            InitializeComponent();
         }
 
         protected override void OnStart(string[] args)

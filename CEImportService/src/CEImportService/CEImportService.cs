@@ -14,6 +14,8 @@ namespace CEImportService
 
         public CEImportService()
         {
+            InitializeComponent();
+
             // GetCommandLineArgs()[0] is the executable, so the instance name is the first
             // argument, and construction throws when none is given.
             ServiceName = OEMBuilds.ApplicationNameImportService + "_" + Environment.GetCommandLineArgs()[1];
@@ -26,8 +28,6 @@ namespace CEImportService
             eventLog.Source = ServiceName;
             AutoLog = true;
             ((System.ComponentModel.ISupportInitialize)(this.eventLog)).EndInit();
-
-            InitializeComponent();
         }
 
         protected override void OnStart(string[] args)
