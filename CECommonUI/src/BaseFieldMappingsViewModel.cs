@@ -324,8 +324,8 @@ namespace CECommonUI
     {
       ComposeContextMenuFields(true, true, false, false);
 
-      // Lookup is offered only for DataRow fields; SelectedField must be non-null here.
-      if (SelectedField.Type == FieldLink.Types.DataRow)
+      // Lookup is offered only for a selected DataRow field.
+      if (SelectedField?.Type == FieldLink.Types.DataRow)
       {
         ContextMenuItem itemLookup = new ContextMenuItem("Lookup", "Lookup", RunContextCommand, true);
 
