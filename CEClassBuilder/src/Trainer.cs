@@ -114,9 +114,9 @@ namespace CEClassBuilder
             // Writes to a temporary name first and then moves it over the final file, so readers
             // never see a half-written file.
             var tempFileName = Path.Combine(locator.ModelTrainingFolder, "TrainingData.otd_tmp");
-            // The model is written next to ModelFileName but is named after locator.Name, for
-            // example "Invoices.ocm".
-            var tempModelFileName = Path.Combine(Path.GetDirectoryName(locator.ModelFileName), $"{locator.Name}.ocm_tmp");
+            // The model is written to ModelFileName with the ".ocm" extension, for example
+            // "Invoices.ocm".
+            var tempModelFileName = Path.ChangeExtension(locator.ModelFileName, ".ocm_tmp");
             
             progress.Report(new ProgressMessage($"Storing training data to {tempFileName}"));
             TrainingData.SaveToFile(tempFileName);

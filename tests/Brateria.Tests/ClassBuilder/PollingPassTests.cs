@@ -46,7 +46,7 @@ namespace Brateria.Tests.ClassBuilder
             Assert.True(pass.WaitForExit(120000), output);
 
             Assert.True(pass.ExitCode == 0, output);
-            Assert.True(File.Exists(Path.Combine(folder, "Documents.ocm")), output);
+            Assert.True(File.Exists(Path.Combine(folder, "model.ocm")), output);
             Assert.True(File.Exists(Path.Combine(training, "TrainingData.otd")), output);
             // One log file a day: a pass across midnight writes two.
             string log = string.Concat(Directory.GetFiles(Path.Combine(folder, "logs", LicenseSettings.ServerName), $"svc_7_{LicenseSettings.ServerName}_*.txt",

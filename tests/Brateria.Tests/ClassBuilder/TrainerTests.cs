@@ -51,9 +51,9 @@ namespace Brateria.Tests.ClassBuilder
             trainer.InitializeTrainingData();
             trainer.Train();
 
-            Assert.Equal(new[] { "Documents.ocm" }, Directory.GetFiles(folder).Select(Path.GetFileName));
+            Assert.Equal(new[] { "model.ocm" }, Directory.GetFiles(folder).Select(Path.GetFileName));
             Assert.Equal(new[] { "TrainingData.otd" }, Directory.GetFiles(training).Select(Path.GetFileName));
-            using var model = JsonDocument.Parse(File.ReadAllText(Path.Combine(folder, "Documents.ocm")));
+            using var model = JsonDocument.Parse(File.ReadAllText(Path.Combine(folder, "model.ocm")));
             Assert.Equal(new Dictionary<string, int> { ["Invoices"] = 2, ["Orders"] = 1 }, model.RootElement.GetProperty("Categories").Deserialize<Dictionary<string, int>>());
             ProgressMessage error = Assert.Single(messages, p => p.Type == ProgressTypes.Error);
             Assert.Contains("scan.pdf: File " + Path.Combine(training, "Orders", "scan.pdf") + " doesn't contain information for text classifiers", error.Text);
