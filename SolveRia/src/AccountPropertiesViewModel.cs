@@ -490,8 +490,11 @@ namespace SolveRia
             {
                 base.Dispose(true);
 
-                // The type editor is created by this node, so it is disposed together with it.
+                // The type editor and the rules flow are created by this node, so they are
+                // disposed together with it.
                 AccountTypeVm?.Dispose();
+                foreach (TreeViewItemViewModel child in Children)
+                    child.Dispose();
             }
         }
     }

@@ -38,11 +38,9 @@ namespace SolveRia
             Account = account;
             this.Name = Resources.RulesFlow_Title;
 
-            // Static events are subscribed with lambdas and never removed, so each instance stays
-            // reachable from MessageHandler and keeps receiving alerts for as long as the process
-            // runs.
-            MessageHandler.SendRulesFlowMessage += msg => { HandleMessage(msg); };
-            MessageHandler.SendRulesFlowError += msg => { HandleError(msg); };
+            // The static events keep this instance reachable until Dispose removes the handlers.
+            MessageHandler.SendRulesFlowMessage += HandleMessage;
+            MessageHandler.SendRulesFlowError += HandleError;
 
             dispatcherTimerAlert = new DispatcherTimer();
             dispatcherTimerAlert.Tick += DispatcherTimerAlert_Tick;
@@ -426,5 +424,17 @@ namespace SolveRia
             AlertMessageVisibility = Visibility.Hidden;
         }
         #endregion
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                base.Dispose(true);
+
+                MessageHandler.SendRulesFlowMessage -= HandleMessage;
+                MessageHandler.SendRulesFlowError -= HandleError;
+                dispatcherTimerAlert.Stop();
+            }
+        }
     }
 }
