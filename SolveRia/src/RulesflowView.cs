@@ -53,16 +53,14 @@ public partial class RulesflowView : UserControl
 				// Copies the connector position into the link model so the side it leaves from is
 				// kept when the link is rebuilt.
 				link.SourceConnectorPosition = e.Connection.SourceConnectorPosition;
-				// Only an unassigned end point is bound here; a link already pointing at a node
-				// keeps its TargetId.
+				// Only an unassigned end point is bound here, and not to a node refused below; a
+				// link already pointing at a node keeps its TargetId.
 				if ((e.ManipulationPoint.Type == ManipulationPointType.End) &&
-					(link.EndPoint?.TargetId == Guid.Empty))
+					(link.EndPoint?.TargetId == Guid.Empty) && !(content is RuleStartNode) && link.Source != content)
 				{
 					(link.EndPoint.TargetId) = (content as RuleNodeBase).Id;
 				}
 
-				// TargetId has already been written above before this rejection, so a refused
-				// attach has already updated the end point.
 				if (content is RuleStartNode)
 				{
 					MessageHandler.SendRulesFlowError("Start nodes cannot be attached to.");
