@@ -298,9 +298,9 @@ namespace SolveRia
 
                 DataRows.Clear();
 
-                // Row count comes from the first field; fields with fewer results throw out of
-                // range, and an empty field list throws from First.
-                for ( int rowIndex = 0; rowIndex < TableLocator.TableLocatorFields.First().Results.Count(); rowIndex++ )
+                // Row count comes from the first field, none without fields; a field with fewer
+                // results leaves its later cells empty.
+                for ( int rowIndex = 0; rowIndex < ( TableLocator.TableLocatorFields.FirstOrDefault()?.Results.Count() ?? 0 ); rowIndex++ )
                 {
                     CEDataRow row = new CEDataRow();
 
@@ -308,7 +308,7 @@ namespace SolveRia
                     {
                         // Values follow the order of TableLocatorFields, matching the GridHeaders
                         // rebuilt above.
-                        row.Values.Add( field.Results[ rowIndex ].Value );
+                        row.Values.Add( field.Results.ElementAtOrDefault( rowIndex )?.Value );
                     }
                     DataRows.Add( row );
                 }
