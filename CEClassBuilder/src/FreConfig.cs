@@ -71,6 +71,7 @@ namespace CEClassBuilder
         public CEClassBuilderService(string serviceName)
         {
             InitializeComponent();
+
             this.eventLog1 = new System.Diagnostics.EventLog();
             ((System.ComponentModel.ISupportInitialize)(this.eventLog1)).BeginInit();
             this.eventLog1.Log = "LOG";

@@ -115,7 +115,7 @@ namespace CEClassBuilder
             // never see a half-written file.
             var tempFileName = Path.Combine(locator.ModelTrainingFolder, "TrainingData.otd_tmp");
             // The model is written to ModelFileName with the ".ocm" extension, for example
-            // "Invoices.ocm".
+            // "Invoices.ocm" for "Invoices.ocm" or "Invoices.model".
             var tempModelFileName = Path.ChangeExtension(locator.ModelFileName, ".ocm_tmp");
             
             progress.Report(new ProgressMessage($"Storing training data to {tempFileName}"));
